@@ -1,0 +1,8 @@
+using System.Net.NetworkInformation;
+using Android.Content;
+using Android.Content.PM;
+using Android.Nfc;
+using Android.OS;
+using Com.Scottyab.Rootbeer;
+
+namespace BelteZo.Droid { }

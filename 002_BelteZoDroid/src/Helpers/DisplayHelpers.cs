@@ -1,0 +1,62 @@
+using System;
+using Android.App;
+using Android.Content;
+using Android.Graphics;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+
+namespace BelteZo.Droid.Helpers
+{
+    public static class DisplayHelpers
+    {
+        public static int ConvertPixelsToDp(Context context, int pixels)
+        {
+            var displayMetrics = context.Resources.DisplayMetrics;
+            // Divides by the 160 dpi baseline using the physical Xdpi, so at 320 dpi 100 px
+            // becomes 200. It multiplies where a px-to-dp conversion would divide.
+            var dp = (int) Math.Round(pixels * (displayMetrics.Xdpi / 160f));
+            return dp;
+        }
+        
+        public static int ConvertDpToPixels(Context context, int dp)
+        {
+            var displayMetrics = context.Resources.DisplayMetrics;
+            // Uses the density bucket. Example: 24 dp at 480 dpi gives 24 * 3 = 72 px.
+            var pixels = (int) Math.Round(dp * ((int)displayMetrics.DensityDpi / 160f));
+            return pixels;
+        }
+
+        public static DisplaySize GetDisplaySize(Activity activity)
+        {
+            // Below API 30 the size comes from the deprecated display metrics, which already leave
+            // out the system bars.
+            if (SdkVersionHelpers.RunningBelowApi30())
+            {
+                var windowManager = activity.GetSystemService(Context.WindowService).JavaCast<IWindowManager>();
+                var displayMetrics = new DisplayMetrics();
+                
+                windowManager.DefaultDisplay.GetMetrics(displayMetrics);
+                
+                var deviceWidth = displayMetrics.WidthPixels;
+                var deviceHeight = displayMetrics.HeightPixels;
+                return new DisplaySize(deviceWidth, deviceHeight);
+            }
+            else
+            {
+                var windowMetrics = activity.WindowManager.CurrentWindowMetrics;
+                var windowInsets = windowMetrics.WindowInsets;
+                // From API 30 the window bounds include the navigation bar and cutout, so those
+                // insets are subtracted to match the older path.
+                var insets = windowInsets.GetInsetsIgnoringVisibility(WindowInsets.Type.NavigationBars() | WindowInsets.Type.DisplayCutout());
+                var insetsWidth = insets.Right + insets.Left;
+                var insetsHeight = insets.Top + insets.Bottom;
+                var bounds = windowMetrics.Bounds;
+                
+                var deviceWidth = bounds.Width() - insetsWidth;
+                var deviceHeight = bounds.Height() - insetsHeight;
+                return new DisplaySize(deviceWidth, deviceHeight);
+            }
+        }
+    }
+}

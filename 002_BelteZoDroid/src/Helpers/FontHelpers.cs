@@ -1,0 +1,19 @@
+using Android.Content;
+using Android.Graphics;
+using AndroidX.Core.Content.Resources;
+
+namespace BelteZo.Droid.Helpers
+{
+    public static class FontHelpers
+    {
+        public static Typeface GetFont(Context context, int fontResourceId)
+        {
+            // A non-positive id falls back to the built-in default font id.
+            if (fontResourceId <= 0)
+                fontResourceId = 2131296259;
+            
+            var typeface = ResourcesCompat.GetFont(context, fontResourceId);
+            return typeface;
+        }
+    }
+}

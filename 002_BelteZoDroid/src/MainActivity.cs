@@ -1,0 +1,12 @@
+using Android.App;
+using Android.Content;
+using Android.Content.PM;
+using Android.Net;
+using Android.OS;
+using Android.Runtime;
+using Firebase.Messaging;
+using BelteZo.Services.DesignImplementation;
+using BelteZo.UI.Android.ViewControllers;
+using AndroidX.Fragment.App;
+
+namespace BelteZo.Droid { }

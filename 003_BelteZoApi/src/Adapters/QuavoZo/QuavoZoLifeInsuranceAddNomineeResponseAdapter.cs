@@ -1,0 +1,28 @@
+using BelteZo.Api.Base;
+using QuavoZoLifeInsuranceAddNomineeResponseDto = BelteZo.Api.Dtos.QuavoZo.LifeInsuranceAddNomineeResponseQuavoZoDto;
+using QuavoZoLifeInsuranceAddNomineeResponseModel = BelteZo.Models.QuavoZo.LifeInsuranceAddNomineeResponseQuavoZo;
+
+namespace BelteZo.Api.Adapters.QuavoZo;
+
+/// <summary>
+/// Maps the app model to the DTO, the reverse of the usual response direction, and also carries Id.
+/// </summary>
+public class QuavoZoLifeInsuranceAddNomineeResponseAdapter: AdapterBase<QuavoZoLifeInsuranceAddNomineeResponseModel, QuavoZoLifeInsuranceAddNomineeResponseDto>
+{
+    public override QuavoZoLifeInsuranceAddNomineeResponseDto? Adapt(QuavoZoLifeInsuranceAddNomineeResponseModel? dto)
+    {
+        if (dto is null)
+        {
+            return default;
+        }
+
+        return new QuavoZoLifeInsuranceAddNomineeResponseDto
+               {
+           RelationshipTypeId = dto.RelationshipTypeId,
+           CountryCode = dto.CountryCode,
+           Name = dto.Name,
+           PhoneNumber = dto.PhoneNumber,
+           Id = dto.Id
+               };
+    }
+}

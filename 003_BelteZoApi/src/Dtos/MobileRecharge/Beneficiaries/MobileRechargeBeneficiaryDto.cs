@@ -1,0 +1,53 @@
+namespace BelteZo.Api.Dtos.MobileRecharge.Beneficiaries
+{
+    /// <summary>
+    /// A saved top-up recipient; Status and Remarks show whether it can be used.
+    /// </summary>
+    public class MobileRechargeBeneficiaryDto
+    {
+        public string BeneficiaryId
+        {
+            get; set;
+        }
+
+        public string FullName
+        {
+            get; set;
+        }
+
+        public string PhoneNumber
+        {
+            get; set;
+        }
+
+        public string RechargeType
+        {
+            get; set;
+        }
+
+        public string CountryCode
+        {
+            get; set;
+        }
+
+        public string ProviderName
+        {
+            get; set;
+        }
+
+        public string ProviderLogo
+        {
+            get; set;
+        }
+
+        public string Status
+        {
+            get; set;
+        }
+
+        public string Remarks
+        {
+            get; set;
+        }
+    }
+}

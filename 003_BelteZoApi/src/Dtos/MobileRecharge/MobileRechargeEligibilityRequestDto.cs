@@ -1,0 +1,12 @@
+using BelteZo.Api.Base;
+using BelteZo.Models.ErrorHandling;
+
+namespace BelteZo.Api.Dtos.MobileRecharge
+{
+    /// <summary>
+    /// Carries only the base request fields; eligibility needs no other input.
+    /// </summary>
+    public class MobileRechargeEligibilityRequestDto : BaseRequestDto
+    {
+    }
+}

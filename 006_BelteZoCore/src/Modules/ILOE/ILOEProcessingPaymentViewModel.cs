@@ -1,0 +1,93 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using BelteZo.Base.Utilities;
+using BelteZo.Base.ViewModels;
+using BelteZo.Base.ViewServices;
+using BelteZo.Base.ViewServices.Navigation;
+using BelteZo.Core.Services.ILOE;
+using BelteZo.Localization;
+using BelteZo.Localization.Enums;
+using BelteZo.Models;
+using BelteZo.Models.ILOE;
+
+namespace BelteZo.Core.Modules.ILOE
+{
+    /// <summary>
+    /// Sends either an instalment payment or a renewal as soon as the screen starts, then leaves
+    /// the screen whatever the result.
+    /// </summary>
+    public class ILOEProcessingPaymentViewModel : ViewModelBase
+    {
+        private readonly IILOEService _iloeService;
+        private readonly IDialogService _dialogService;
+
+        public override string NavigationKey => ViewModels.ILOEProcessingPayment;
+
+        public ILOEProcessingPaymentViewModel(ITaskManagerFactory taskManagerFactory, INavigationService navigationService, IILOEService iloeService, IDialogService dialogService) : base(taskManagerFactory, navigationService)
+        {
+            _iloeService = iloeService;
+            _dialogService = dialogService;
+        }
+
+        protected override async Task StartAsync(CancellationToken cancellationToken)
+        {
+            await base.StartAsync(cancellationToken);
+
+            EventTracker?.Log(EventNames.ILOE.UnemploymentInsuranceRenewProcessingScreenOpen);
+
+            await PostILOERenewalRequestAsync(cancellationToken);
+        }
+
+        private async Task PostILOERenewalRequestAsync(CancellationToken cancellationToken)
+        {
+            PaymentResponse paymentResponse = null;
+
+            try
+            {
+                // The instalment flag picks the request type; a missing instalment sends number 0
+                // and a null due date.
+                if (NavigationServiceParameters.ILOE.IsPayingForInstallment)
+                {
+                    var installmentNumber = NavigationServiceParameters.ILOE.Installment?.InstallmentNumber ?? 0;
+                    var dueDate = NavigationServiceParameters.ILOE.Installment?.DueDate;
+                    var payNowRequest = new ILOEPayNowRequest
+                    {
+                        DueDate = dueDate,
+                        InstallmentNumber = installmentNumber
+                    };
+                    paymentResponse = await _iloeService.PostILOEPayNowRequestAsync(payNowRequest, cancellationToken);
+                }
+                else
+                {
+                    paymentResponse = await _iloeService.PostILOERenewalRequestAsync(cancellationToken);
+                }
+
+                // A null response is treated as a failure: a generic dialog is shown and the user
+                // is sent back to policy details.
+                if (paymentResponse != null)
+                {
+                    NavigationServiceParameters.ILOE.PaymentResponse = paymentResponse;
+                    // The payment status screen reads both the response and the wizard flow, so
+                    // both are set before navigating.
+                    NavigationServiceParameters.WizardFlow = PaymentConfirmationFlow.ILOE;
+                    await NavigateToAsync(ViewModels.ILOEPaymentStatus, NavigationLink.CleanNavigation);
+
+                    return;
+                }
+
+                var title = LocalizationHelpers.GetString(LocalizationKeys.Generic);
+                var submitButtonText = LocalizationHelpers.GetString(LocalizationKeys.CTA_Ok);
+                await _dialogService.ShowAsync(null, title, submitButtonText, cancellationToken);
+                await NavigateToAsync(ViewModels.ILOEPolicyDetails, NavigationLink.CleanNavigation);
+            }
+            catch (Exception ex)
+            {
+                // Errors also end on policy details, so the user is never left on the processing
+                // screen.
+                await ErrorHandler.HandleErrorAsync(ex, cancellationToken);
+                await NavigateToAsync(ViewModels.ILOEPolicyDetails, NavigationLink.CleanNavigation);
+            }
+        }
+    }
+}

@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using BelteZo.Base.Services.Helpers;
+using BelteZo.Base.Utilities;
+using BelteZo.Base.ViewModels;
+using BelteZo.Base.ViewServices.Navigation;
+using BelteZo.Core.Services.ILOE;
+using BelteZo.Localization;
+using BelteZo.Localization.Enums;
+using BelteZo.Models;
+using BelteZo.Models.ILOE;
+using BelteZo.Base.Commands;
+
+namespace BelteZo.Core.Modules.ILOE
+{
+    /// <summary>
+    /// Loads the premium options, preselects the annual plan and keeps the chosen option in the
+    /// shared navigation parameters for the later steps.
+    /// </summary>
+    public class ILOESelectPremiumViewModel : ViewModelBase
+    {
+        private readonly IILOEService _iloeService;
+        private IReadOnlyList<ILOEPaymentOption> _paymentOptions;
+
+        public IReadOnlyList<ILOEPaymentOption> PaymentOptions
+        {
+            get => _paymentOptions;
+            private set => Set(ref _paymentOptions, value);
+        }
+
+        public IAsyncCommand<ILOEPaymentOption> SelectPaymentOptionAsyncCommand { get; }
+        public override string NavigationKey => ViewModels.ILOESelectPremium;
+
+        public ILOESelectPremiumViewModel(ITaskManagerFactory taskManagerFactory, INavigationService navigationService, IILOEService iiloeService) : base(taskManagerFactory, navigationService)
+        {
+            _iloeService = iiloeService;
+
+            SelectPaymentOptionAsyncCommand = Command<ILOEPaymentOption>.Async(ExecuteSelectPaymentOptionCommandAsync);
+        }
+
+        protected override string GetTitle() => LocalizationHelpers.GetString("ILOE_SelectPremium_Title");
+
+        protected override async Task StartAsync(CancellationToken cancellationToken)
+        {
+            await base.StartAsync(cancellationToken);
+
+            EventTracker?.Log(EventNames.ILOE.UnemploymentInsurancePaymentOptionsScreenOpen);
+
+            await GetPaymentOptionsAsync(cancellationToken);
+        }
+
+        private async Task GetPaymentOptionsAsync(CancellationToken cancellationToken)
+        {
+            try
+            {
+                _paymentOptions = await _iloeService.GetILOEPaymentOptionsAsync(cancellationToken);
+                // First throws when no annual option exists, and that exception is handled by the
+                // catch below, which clears the selection.
+                var defaultOption = PaymentOptions?.First(x => x.PaymentMode.EqualsCI(ILOEPaymentOptionNames.Annual));
+                if (defaultOption != null)
+                {
+                    defaultOption.IsSelected = true;
+                }
+                NavigationServiceParameters.ILOE.SelectedPaymentOption = defaultOption;
+                CanContinue = defaultOption != null;
+            }
+            catch (Exception ex)
+            {
+                // After a failure both the list and the stored selection are cleared so the next
+                // steps cannot use stale data.
+                _paymentOptions = null;
+                NavigationServiceParameters.ILOE.SelectedPaymentOption = null;
+                await ErrorHandler.HandleErrorAsync(ex, cancellationToken);
+            }
+            finally
+            {
+                // CanContinue is derived again here so that it stays in step with the stored
+                // selection on both the success and the error path.
+                CanContinue = NavigationServiceParameters.ILOE.SelectedPaymentOption != null;
+                RaisePropertyChanged(nameof(PaymentOptions));
+            }
+        }
+
+        protected override async Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
+        {
+            if (NavigationServiceParameters.ILOE.SelectedPaymentOption == null)
+            {
+                return;
+            }
+
+            await NavigateToAsync(ViewModels.ILOETermsAndConditions, NavigationLink.CleanNavigation);
+        }
+
+        private Task ExecuteSelectPaymentOptionCommandAsync(ILOEPaymentOption paymentOption)
+        {
+            // The list is raised again so the view can redraw the selected state of the options.
+            RaisePropertyChanged(nameof(PaymentOptions));
+            NavigationServiceParameters.ILOE.SelectedPaymentOption = paymentOption;
+            CanContinue = NavigationServiceParameters.ILOE.SelectedPaymentOption != null;
+
+            var analyticsProperties = new Dictionary<string, string>
+            {
+                ["payment_mode"] = paymentOption.Name
+            };
+            EventTracker?.Log(EventNames.ILOE.UnemploymentInsurancePaymentOptionsSelected, analyticsProperties);
+
+            return Task.CompletedTask;
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using BelteZo.Models.Attributes;
+using BelteZo.Models.Consts;
+
+namespace BelteZo.Models.Api.Products
+{
+    [Preserve(AllMembers = true)]
+    public class BillPaymentAmountPackages
+    {
+        public string ProductCode { get; set; }
+        public string DisplayName { get; set; }
+        public string Description { get; set; }
+     
+        public string ProviderCode { get; set; }
+        public string OperatorName { get; set; }
+        public string ProviderName { get; set; }
+        public string ProviderLogoURL { get; set; }
+        public string CustomerCareNumber { get; set; }
+        public string CountryCode { get; set; }
+      
+        public string ProductType { get; set; }
+        public TransactionAmount SendAmount { get; set; }
+        public TransactionAmount ReceiveAmount { get; set; }
+        
+        public string ValidityPeriodIso { get; set; }
+        public string Region { get; set; }
+        public BillPaymentsAmountState State { get; set; }
+        public TransactionAmount CustomerFee { get; set; }
+        public TransactionAmount TotalSendAmount { get; set; }
+    }
+}

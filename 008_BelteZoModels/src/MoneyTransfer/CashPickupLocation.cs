@@ -1,0 +1,9 @@
+namespace BelteZo.Models.MoneyTransfer
+{
+    public class CashPickupLocation
+    {
+        public string Url { get; set; }
+        public string Name { get; set; }
+        public string City { get; set; }
+    }
+}

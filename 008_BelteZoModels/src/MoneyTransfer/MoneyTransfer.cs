@@ -1,0 +1,55 @@
+namespace BelteZo.Models.MoneyTransfer
+{
+    using System;
+    using System.Collections.Generic;
+
+    using BelteZo.Models.Api;
+    using BelteZo.Models.Attributes;
+
+    [Preserve(AllMembers = true)]
+    public class MoneyTransfer
+    {
+        public string Id { get; set; }
+
+        public string BeneficiaryFullName { get; set; }
+
+        public string BeneficiaryPhoneNumber { get; set; }
+
+        public TransactionAmount SendAmount { get; set; }
+
+        public TransactionAmount ReceiveAmount { get; set; }
+
+        public string TransferMethod { get; set; }
+
+        public DateTime DateSent { get; set; }
+
+        public string ReferralCode { get; set; }
+
+        public string Status { get; set; }
+
+        public string Remarks { get; set; }
+
+        /// <summary>
+        /// The Delay fields below are nullable and may all be null when the transfer has no delay.
+        /// </summary>
+        public MoneyTransferDelayType DelayType { get; set; }
+
+        public DateTime? DelayStartDate { get; set; }
+
+        public DateTime? DelayEndDate { get; set; }
+
+        public double? DelayTimeRemainingInHours { get; set; }
+
+        public string DelayCountryCode { get; set; }
+
+        public string DelayCountryName { get; set; }
+
+        public string FirstName { get; set; }
+
+        public string LastName { get; set; }
+
+        public CashPickupTransferDetails CashPickupTransferDetails { get; set; }
+
+        public Dictionary<string, string> TransferSummary { get; set; }
+    }
+}

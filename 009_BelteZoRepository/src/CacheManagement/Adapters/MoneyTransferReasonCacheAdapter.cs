@@ -1,0 +1,58 @@
+using BelteZo.Base.Services.Serialization;
+using BelteZo.Models.MoneyTransfer;
+using BelteZo.Repository.CacheManagement.Tables;
+
+namespace BelteZo.Repository.CacheManagement.Adapters
+{
+    /// <summary>
+    /// Reasons are flat, so every field copies directly and nothing goes through the serializer.
+    /// </summary>
+    public class MoneyTransferReasonCacheAdapter : CacheAdapterBase<MoneyTransferReasonCache, MoneyTransferReason>
+    {
+        public MoneyTransferReasonCacheAdapter(IJsonSerializer jsonSerializer) : base(jsonSerializer)
+        {
+        }
+
+        /// <summary>
+        /// IsSelected is stored with the reason, so a cached list keeps whatever selection it had
+        /// when written.
+        /// </summary>
+        public override MoneyTransferReason Adapt(MoneyTransferReasonCache cache)
+        {
+            if (cache == null)
+            {
+                return null;
+            }
+
+            var result = new MoneyTransferReason
+            {
+                Id = cache.Id,
+                Reason = cache.Reason,
+                IsSelected = cache.IsSelected
+            };
+
+            return result;
+        }
+
+        /// <summary>
+        /// Null in gives null out, matching the other adapters so the list overloads can pass nulls
+        /// through.
+        /// </summary>
+        public override MoneyTransferReasonCache Adapt(MoneyTransferReason model)
+        {
+            if (model == null)
+            {
+                return null;
+            }
+
+            var result = new MoneyTransferReasonCache
+            {
+                Id = model.Id,
+                Reason = model.Reason,
+                IsSelected = model.IsSelected
+            };
+
+            return result;
+        }
+    }
+}
