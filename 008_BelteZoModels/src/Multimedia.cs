@@ -1,3 +1,5 @@
+using BelteZo.Models.MoneyTransfer;
+
 namespace BelteZo.Models;
 
 /// <summary>

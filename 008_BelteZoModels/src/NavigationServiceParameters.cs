@@ -4,7 +4,6 @@ using BelteZo.Models.KYC;
 using BelteZo.Models.Api.Subscriptions;
 using BelteZo.Models.MoneyTransfer;
 using BelteZo.Models.MoneyTransfer.MoneyTransferBankSearch;
-using BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary;
 using System.Collections.Generic;
 using BelteZo.Models.InputFields;
 using BelteZo.Api.Dtos.ILOE;
@@ -39,6 +38,8 @@ namespace BelteZo.Models
         public const string KYC_IsIdealFaceMatchPercentage = nameof(KYC_IsIdealFaceMatchPercentage);
         public const string KYC_EmiratesIdData = nameof(KYC_EmiratesIdData);
         public const string KYC_UpdateEmiratesId_Destination = nameof(KYC_UpdateEmiratesId_Destination);
+        public const string SelectLanguage = nameof(SelectLanguage);
+        public const string VideoLanguage = nameof(VideoLanguage);
         /// <summary>
         /// Starts as Unknown until a flow assigns one.
         /// </summary>

@@ -90,5 +90,6 @@ namespace BelteZo.Models.Api
         public int MTInternationalBeneficiaryCount { get; set; }
         public DateTime? FreeTransferExpiryDate { get; set; }
         public DateTime? MtGoldIncentiveExpiryDate { get; set; }
+        public IReadOnlyList<SocialProofing> SocialProofing { get; set; }
     }
 }

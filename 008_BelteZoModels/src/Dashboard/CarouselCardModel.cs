@@ -1,6 +1,7 @@
 using BelteZo.Models.Attributes;
 using BelteZo.Models.Consts;
 using SQLite;
+using PreserveAttribute = BelteZo.Models.Attributes.PreserveAttribute;
 
 namespace BelteZo.Models.Dashboard
 {

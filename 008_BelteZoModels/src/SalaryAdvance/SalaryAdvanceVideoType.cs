@@ -6,6 +6,8 @@ namespace BelteZo.Models.SalaryAdvance
 	public enum SalaryAdvanceVideoType
 	{
 		IntroductionVideo,
-		EthicalLendingVideo
+		EthicalLendingVideo,
+		Educational,
+		LotCheck
     }
 }

@@ -14,5 +14,11 @@ namespace BelteZo.Models.Stories
 		ShowCTA,
 		[Description("CloseInEnd")]
 		CloseInEnd,
+		[Description("Text")]
+		Text,
+		[Description("Native")]
+		Native,
+		[Description("Underplayer")]
+		Underplayer,
 	}
 }

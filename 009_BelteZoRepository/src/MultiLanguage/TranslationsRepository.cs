@@ -142,20 +142,20 @@ namespace BelteZo.Repository.MultiLanguage
 
             switch (translationFileType)
             {
-                case TranslationFileTypes.UIStrings:
+                case TranslationFileTypes.Strings:
                     {
                         fileType = "strings";
                         break;
                     }
 
-                case TranslationFileTypes.ErrorMessages:
+                case TranslationFileTypes.Errors:
                     {
                         fileType = "errors";
                         break;
                     }
             }
 
-            // Example: language "ar" with ErrorMessages gives "ar.errors.xml" in the app data
+            // Example: language "ar" with Errors gives "ar.errors.xml" in the app data
             // directory.
             return Path.Combine(path1: FileSystem.AppDataDirectory, path2: $"{languageCode}.{fileType}.xml");
         }

@@ -65,10 +65,10 @@ namespace BelteZo.Core.Services.MultiLanguage
             // Screen text is downloaded and saved before error messages are requested, so a
             // failure or cancellation on the second download leaves the new screen text stored but
             // not yet loaded.
-            var stringTranslations = await _translationsApi.DownloadTranslationAsync(languageCode, TranslationFileTypes.AppStrings, cancellationToken).ConfigureAwait(false);
-            await _translationsRepository.SaveTranslationToCacheAsync(languageCode, stringTranslations, TranslationFileTypes.AppStrings, cancellationToken).ConfigureAwait(false);
-            var errorTranslations = await _translationsApi.DownloadTranslationAsync(languageCode, TranslationFileTypes.ErrorMessages, cancellationToken).ConfigureAwait(false);
-            await _translationsRepository.SaveTranslationToCacheAsync(languageCode, errorTranslations, TranslationFileTypes.ErrorMessages, cancellationToken).ConfigureAwait(false);
+            var stringTranslations = await _translationsApi.DownloadTranslationAsync(languageCode, TranslationFileTypes.Strings, cancellationToken).ConfigureAwait(false);
+            await _translationsRepository.SaveTranslationToCacheAsync(languageCode, stringTranslations, TranslationFileTypes.Strings, cancellationToken).ConfigureAwait(false);
+            var errorTranslations = await _translationsApi.DownloadTranslationAsync(languageCode, TranslationFileTypes.Errors, cancellationToken).ConfigureAwait(false);
+            await _translationsRepository.SaveTranslationToCacheAsync(languageCode, errorTranslations, TranslationFileTypes.Errors, cancellationToken).ConfigureAwait(false);
             // Loading runs only after both files are saved, so the active resources switch to the
             // new language only when both downloads succeeded.
             await LoadTranslationsFromCacheAsync(languageCode, cancellationToken).ConfigureAwait(false);
@@ -78,8 +78,8 @@ namespace BelteZo.Core.Services.MultiLanguage
         {
             // Both resource sets are replaced from the stored copies, so what the app shows is
             // whatever the repository returns, not the downloaded payload directly.
-            LocalizationHelpers.StringResources = await _translationsRepository.LoadTranslationFromCacheAsync(languageCode, TranslationFileTypes.AppStrings, cancellationToken).ConfigureAwait(false);
-            LocalizationHelpers.ErrorResources = await _translationsRepository.LoadTranslationFromCacheAsync(languageCode, TranslationFileTypes.ErrorMessages, cancellationToken).ConfigureAwait(false);
+            LocalizationHelpers.StringResources = await _translationsRepository.LoadTranslationFromCacheAsync(languageCode, TranslationFileTypes.Strings, cancellationToken).ConfigureAwait(false);
+            LocalizationHelpers.ErrorResources = await _translationsRepository.LoadTranslationFromCacheAsync(languageCode, TranslationFileTypes.Errors, cancellationToken).ConfigureAwait(false);
         }
     }
 }

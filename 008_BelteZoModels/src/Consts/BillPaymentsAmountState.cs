@@ -1,0 +1,9 @@
+namespace BelteZo.Models.Consts
+{
+    /// <summary>
+    /// State of a bill payment amount package; no member is read or set anywhere yet.
+    /// </summary>
+    public enum BillPaymentsAmountState
+    {
+    }
+}

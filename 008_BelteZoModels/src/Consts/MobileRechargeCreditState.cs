@@ -1,0 +1,17 @@
+namespace BelteZo.Models.Consts
+{
+    /// <summary>
+    /// State of one amount tile in a selectable grid of amounts (recharge credits, donation amounts).
+    /// </summary>
+    public enum MobileRechargeCreditState
+    {
+        Available,
+        Unavailable,
+        Selectable,
+        Selected,
+        NotSelected,
+        Pressed,
+        Deactivated,
+        Blocked
+    }
+}

@@ -1,0 +1,15 @@
+namespace BelteZo.Models.Consts
+{
+    /// <summary>
+    /// Outcome shown on the unsubscribe status screen.
+    /// </summary>
+    public enum QuavoZoStatusNavigationType
+    {
+        CancellationSuccess,
+        CancellationFailedNoPreviousSubscription,
+        CancellationFailedSystemError,
+        WasLongTimeUser,
+        WasNewToService,
+        WasNotAbleToUnsubscribed
+    }
+}

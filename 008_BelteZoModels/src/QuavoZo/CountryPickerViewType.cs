@@ -1,0 +1,12 @@
+namespace BelteZo.Models.QuavoZo
+{
+    /// <summary>
+    /// Kind of row in the country picker list.
+    /// </summary>
+    public enum CountryPickerViewType
+    {
+        ListItem,
+        Header,
+        Country
+    }
+}

@@ -1,0 +1,19 @@
+namespace BelteZo.Models
+{
+    /// <summary>
+    /// Events a web view reports about the page it shows.
+    /// </summary>
+    public enum WebPageEventTypes
+    {
+        PageStarted,
+        PageFinished,
+        PageLoadStop,
+        ContentLoaded,
+        Complete,
+        RedirectToAppFlow,
+        OnRedirect,
+        PageError,
+        OnReceivedError,
+        Error
+    }
+}
