@@ -19,8 +19,9 @@ namespace BelteZo.Base.ErrorManagement
         Task HandleErrorAsync(Exception exception, CancellationToken cancellationToken, IDictionary<string, string> optionalParams = null);
 
         /// <summary>
-        /// For failures that have only a message and no exception object.
+        /// For failures that have only a message and no exception object; showDialog false only
+        /// reports it.
         /// </summary>
-        Task HandleErrorAsync(string message, CancellationToken cancellationToken, IDictionary<string, string> optionalParams = null);
+        Task HandleErrorAsync(string message, CancellationToken cancellationToken, IDictionary<string, string> optionalParams = null, bool showDialog = true);
     }
 }

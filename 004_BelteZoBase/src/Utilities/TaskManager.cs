@@ -258,7 +258,7 @@ namespace BelteZo.Base.Utilities
                         throw new TaskCanceledByUserException(ex.Message, ex);
                     }
                 }
-                await ErrorHandler.HandleErrorAsync(ex).ConfigureAwait(true);
+                await ErrorHandler.HandleErrorAsync(ex, CancellationToken.None).ConfigureAwait(true);
             }
             catch (TaskCanceledByUserException)
             {
@@ -281,7 +281,7 @@ namespace BelteZo.Base.Utilities
                     // An OperationCanceledException that nobody requested is reported as a
                     // timeout.
                     var exception = new TimeoutException("Timeout", ex);
-                    await ErrorHandler.HandleErrorAsync(exception).ConfigureAwait(true);
+                    await ErrorHandler.HandleErrorAsync(exception, CancellationToken.None).ConfigureAwait(true);
                 }
             }
             catch (Exception ex)

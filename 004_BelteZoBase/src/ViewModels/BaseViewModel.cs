@@ -6,7 +6,6 @@ using BelteZo.Base.ErrorManagement;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Models;
-using BelteZo.Models.Base;
 
 namespace BelteZo.Base.ViewModels
 {

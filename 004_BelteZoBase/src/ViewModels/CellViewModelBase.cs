@@ -2,7 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Base.Commands;
 using BelteZo.Base.ErrorManagement;
-using BelteZo.Base.Models;
 
 namespace BelteZo.Base.ViewModels
 {

@@ -12,6 +12,10 @@ namespace BelteZo.Base.ViewServices
     {
         Task StartWhatsAppChatAsync(string phoneNumber);
 
+        Task StartWhatsAppSendList(string sharePin);
+
+        Task CopyString(string value);
+
         /// <summary>
         /// Resolves to the picked date, starting from initialDate.
         /// </summary>
@@ -32,6 +36,8 @@ namespace BelteZo.Base.ViewServices
         DeviceSecurityStatus GetDeviceSecurityStatus();
 
         string GetDeviceOsVersion();
+
+        BelteZo.Models.DeviceSecurityCheck.DeviceNetworkStatus GetNetworkStrength();
 
         Task PresentAppStoreReviewPopup();
 

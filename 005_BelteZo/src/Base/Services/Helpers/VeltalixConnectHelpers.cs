@@ -7,7 +7,23 @@ namespace BelteZo.Base.Services.Helpers
 {
     public static class VeltalixConnectHelpers
     {
+        /// <summary>
+        /// Names of the redirects under "Redirect" in the settings: where the sign-in page sends
+        /// the browser after a sign-in, and after "forgot password".
+        /// </summary>
+        public const string LoginRedirectUri = "Success";
+
+        public const string ForgotRedirectUri = "Forgot";
+
         private static string _codeVerifier;
+
+        /// <summary>
+        /// The redirect URI of the given name, as the settings hold it (e.g. "Redirect:Success").
+        /// </summary>
+        public static string BuildRedirectUri( string redirectName )
+        {
+            return EdcConfigurationManager.Settings[$"Redirect:{redirectName}"];
+        }
         
         /// <summary>
         /// Each call replaces the stored code verifier, so only the latest login URL can be

@@ -11,7 +11,7 @@ namespace BelteZo.Base.Services.Monitoring
     public interface IEventTrackingManager
     {
         void Log(string @event, IDictionary<string, string> optionalParams = null);
-        Task ErrorAsync(System.Exception exception, IDictionary<string, string> optionalParams = null);
+        Task ErrorAsync(System.Exception ex, IDictionary<string, string> optionalParams = null);
         Task ErrorAsync(string message, IDictionary<string, string> optionalParams = null);
         Task UpdateUserProfileAsync(IDictionary<string, string> profileData);
         Task UpdateUserProfileAsync(string key, string value);
