@@ -7,8 +7,6 @@ namespace BelteZo.Models
     {
         Unknown,
         Etisalat,
-        Du,
-        Digi,
-        Orange
+        Du
     }
 }

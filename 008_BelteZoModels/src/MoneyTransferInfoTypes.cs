@@ -2,19 +2,15 @@ namespace BelteZo.Models
 {
     /// <summary>
     /// Which money transfer information screen to show; Full is the reset value.
+    /// IntlTransferConfirmation is a bank transfer, Local a card-to-card transfer.
     /// </summary>
     public enum MoneyTransferInfoTypes
     {
         Full,
-        Success,
-        SuccessOtp,
-        SuccessWalletOtp,
-        C3toC3,
-        Local,
+        BenificiaryCheck,
+        IntlTransferConfirmation,
         CashPickup,
         Wallet,
-        IntlTransferConfirmation,
-        BenificiaryCheck,
-        FailedBeneficiary
+        Local
     }
 }

@@ -7,13 +7,7 @@ namespace BelteZo.Models
     {
         PageStarted,
         PageFinished,
-        PageLoadStop,
-        ContentLoaded,
-        Complete,
         RedirectToAppFlow,
-        OnRedirect,
-        PageError,
-        OnReceivedError,
-        Error
+        PageError
     }
 }

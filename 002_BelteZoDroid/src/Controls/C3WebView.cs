@@ -57,7 +57,7 @@ namespace BelteZo.Droid.Controls
 
             switch (@event?.EventType)
             {
-                case WebPageEventTypes.Error:
+                case WebPageEventTypes.PageError:
                     ShowError();
                     break;
             }

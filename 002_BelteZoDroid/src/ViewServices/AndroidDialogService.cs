@@ -137,7 +137,7 @@ namespace BelteZo.Droid.ViewServices
 
             if (!string.IsNullOrWhiteSpace(ok))
             {
-                builder = builder.SetPositiveButton(ok, (sender, e) => tcs.TrySetResult(DialogResponse.OK));
+                builder = builder.SetPositiveButton(ok, (sender, e) => tcs.TrySetResult(DialogResponse.Ok));
             }
 
 

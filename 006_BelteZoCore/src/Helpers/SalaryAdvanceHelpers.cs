@@ -149,14 +149,14 @@ namespace BelteZo.Core.Helpers
         {
             DialogResponse response = await dialogService.ShowEmiratesIdStatusDialogAsync(emiratesIdStatus, "SalaryAdvance");
 
-            if (response != DialogResponse.Yes) 
+            if (response != DialogResponse.Ok) 
                 return;
 
-            NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.UpdateEmiratesId;
+            NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Renewal;
             NavigationServiceParameters.KYC.FinishDestinationKey = "Dashboard";
             NavigationServiceParameters.KYC.CancelDestinationKey = "Dashboard";
             NavigationServiceParameters.WizardFlow = WizardFlow.UpdateEmiratesId.ToString();
-            NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.Emirates;
+            NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
             NavigationServiceParameters.KYC.AllowPassport = false;
             await navigationService.NavigateToAsync(navigationKey, "IdPhotoFront", NavigationLink.OnTopOfCurrentPage);
 

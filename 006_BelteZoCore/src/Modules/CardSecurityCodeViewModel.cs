@@ -407,7 +407,7 @@ namespace BelteZo.Core.Modules
             var result = await _dialogService.ShowAsync(msg, p2, p1, cancellationToken: cancellationToken);
 
             // Resume to navigation or cancel
-            if (result == DialogResponse.SecondaryButton)
+            if (result == DialogResponse.Ok)
             {
                 // Resume to key is needed to indicate where to take the user upon his return from the call page
                 if (Globals.DevicePlatform == DevicePlatform.Android)
@@ -499,7 +499,7 @@ namespace BelteZo.Core.Modules
                 var p2 = LocalizationHelpers.GetString("CTA_TryAgain");
                 var result = await _dialogService.ShowAsync(msg, p1, p2, cancellationToken: cancellationToken);
 
-                if (result == DialogResponse.SecondaryButton)
+                if (result == DialogResponse.Ok)
                 {
                     await NavigationService.NavigateBackAsync("CardNumberV2");
                 }

@@ -225,12 +225,12 @@ namespace BelteZo.Core.Modules
                     if (documentType == IdentificationDocumentType.EmiratesId)
                     {
                         var updateMode = NavigationServiceParameters.KYC.IdentificationUpdateMode;
-                        if (updateMode == IdentificationUpdateMode.Passport2Passport)
+                        if (updateMode == IdentificationUpdateMode.New)
                         {
                             return LocalizationHelpers.GetString("VerifyingWait24Hours");
                         }
 
-                        if (updateMode == IdentificationUpdateMode.EmiratesId2EmiratesId)
+                        if (updateMode == IdentificationUpdateMode.Renewal)
                         {
                             return LocalizationHelpers.GetString("Verifying");
                         }
@@ -321,7 +321,7 @@ namespace BelteZo.Core.Modules
                 {
                     // The rating flow is reset first. It is set to the bill-payment flow only when
                     // the rating service allows an in-app prompt.
-                    NavigationServiceParameters.InAppRatingFlow = InAppRatingFlows.None;
+                    NavigationServiceParameters.InAppRatingFlow = InAppRatingFlows.Unknown;
 
                     var biller = NavigationService.GetParameter<Biller>("BillPaymentSelectedBiller");
                     var dictionary = new Dictionary<string, string>()
@@ -383,7 +383,7 @@ namespace BelteZo.Core.Modules
                 }
                 else if (wizardFlow == "SignUp")
                 {
-                    NavigationServiceParameters.EmailUpdateMode = EmailUpdateMode.SignUp;
+                    NavigationServiceParameters.EmailUpdateMode = EmailUpdateMode.Signup;
                     await NavigateToAsync("Email", NavigationLink.PopToRoot);
                 }
             }
@@ -430,9 +430,9 @@ namespace BelteZo.Core.Modules
 
         private Task StartUpdateIdFlowAsync(CancellationToken cancellationToken)
         {
-            // The document type is reset to None and then immediately set to EmiratesId.
+            // The document type is reset to Unknown and then immediately set to EmiratesId.
             // AllowPassport still lets the user switch to a passport.
-            NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.None;
+            NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.Unknown;
 
             // Workaround -> mandatory in this flow.
             NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;

@@ -112,7 +112,7 @@ namespace BelteZo.Core.Modules
 
         protected override string GetTitle()
         {
-            return NavigationServiceParameters.EmailUpdateMode == EmailUpdateMode.UpdateEmail
+            return NavigationServiceParameters.EmailUpdateMode == EmailUpdateMode.Update
                 ? LocalizationHelpers.GetString(StringResources.Profile_UpdateEmailAddress)
                 : LocalizationHelpers.GetString(StringResources.UserProfile_AddEmailAddress);
         }
@@ -291,7 +291,7 @@ namespace BelteZo.Core.Modules
                 LocalizationHelpers.GetString(StringResources.CreateAccount_Email_Skip),
                 cancellationToken: cancellationToken);
 
-            return driverResponse == DialogResponse.Secondary;
+            return driverResponse == DialogResponse.Ok;
         }
 
         private async Task NavigateToSecurityAlertsSubscriptionAsync(CancellationToken cancellationToken)

@@ -380,7 +380,7 @@ namespace BelteZo.Core.Modules
             EventTracker?.Log("create_password_back_button_click", param);
 
             // In ResetPassword, back never returns to the previous step. The dialog either stays
-            // on this screen or logs out when the LogOut (negative) option is chosen.
+            // on this screen or logs out when the LogOut (second) option is chosen.
             if (StringsHelpers.EqualsCI(NavigationServiceParameters.WizardFlow, "ResetPassword"))
             {
                 var dialogResponse = await _dialogService.ShowAsync(string.Empty,
@@ -389,7 +389,7 @@ namespace BelteZo.Core.Modules
                                                                     LocalizationHelpers.GetString("LogOut"),
                                                                     false,
                                                                     CancellationToken.None);
-                if (dialogResponse == DialogResponse.Negative)
+                if (dialogResponse == DialogResponse.Ok)
                 {
                     await _loginService.LogoutAsync(LogoutReasons.NotSpecified);
                 }

@@ -394,8 +394,8 @@ namespace BelteZo.Core.Modules
                 false,
                 cancellationToken);
 
-            // A Neutral response dials the support number. Any other response returns to login.
-            if (response == DialogResponse.Neutral)
+            // An Ok response dials the support number. Any other response returns to login.
+            if (response == DialogResponse.Ok)
             {
                 // On Android only a resume key is set, and the app is expected to come back to
                 // "IntroductivePage" after the call. On iOS the app navigates to login before

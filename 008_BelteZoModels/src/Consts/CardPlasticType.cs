@@ -12,8 +12,6 @@ namespace BelteZo.Models.Consts
         PersonalBlue,
         BusinessBlack,
         OtherCard,
-        LowerLimitBlack,
-        UpperLimitPlatinum,
         WarningRed,
         Copper,
         CantoTeal,

@@ -1,15 +1,14 @@
 namespace BelteZo.Models.Consts
 {
     /// <summary>
-    /// How a dialog was closed: the confirming button (Ok), the cancelling one or the dismissal
-    /// (Cancel), the button that goes on to the next step (Next), or the dialog could not be
-    /// shown (Error).
+    /// How a dialog was closed: the confirming button, i.e. the one given the ok label or the
+    /// button that goes on (Ok), the cancelling one given the cancel label or the dismissal
+    /// (Cancel), or the dialog could not be shown (Error).
     /// </summary>
     public enum DialogResponse
     {
         Ok,
         Cancel,
-        Next,
         Error
     }
 }

@@ -1,20 +1,17 @@
 namespace BelteZo.Models.Consts
 {
     /// <summary>
-    /// Why the email screen is shown; None when no flow set it.
+    /// Why the email screen is shown; None when no flow set it. Signup is the sign-up step (skip
+    /// allowed, no going back); Add and Update come from the profile; Verification follows an
+    /// Emirates ID update that failed too often; ExistingCard is sign-up without an ID.
     /// </summary>
     public enum EmailUpdateMode
     {
         None,
         Add,
         Update,
-        UpdateEmail,
-        SignUp,
         Signup,
         Verification,
-        VerifyAndUpdate,
-        ExistingCard,
-        EmiratesIdUpdateStandAlone,
-        IdentityRenewal
+        ExistingCard
     }
 }

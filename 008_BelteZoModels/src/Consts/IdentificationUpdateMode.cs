@@ -1,49 +1,17 @@
 namespace BelteZo.Models.Consts
 {
     /// <summary>
-    /// Why the identification (KYC) flow runs; None when no flow set it.
+    /// Why the identification (KYC) flow runs; None when no flow set it. Update runs in a session
+    /// verified by OTP (sign-up, PIN reveal) and goes through the sign-up service with the OTP and
+    /// phone number; New (no document on file) and Renewal (the document on file is replaced) run
+    /// for a signed-in user through the identification service.
     /// </summary>
     public enum IdentificationUpdateMode
     {
         None,
         New,
-        Add,
-        ADD_NEW,
-        NewIdentification,
-        CreateDocument,
-        AddEidNumber,
         Update,
-        UPDATE_EXISTING,
-        UpdateDocument,
-        UpdateDetailsOnly,
-        UpdateEidNumber,
-        UpdateEmiratesId,
-        UpdateExpiredIdentification,
-        RequiredUpdate,
-        Renew,
         Renewal,
-        ExpiredDocument,
-        PoorQualityDocument,
-        EmirateIdExpired,
-        EmiratesId,
-        EmiratesIdUpdate,
-        UAEId,
-        PassportUpdate,
-        Passport2Passport,
-        EmiratesId2EmiratesId,
-        KYC,
-        KYCCorporateOfficerValidation,
-        RMT,
-        EmiratesIdAndRMT,
-        UpdateEmirateIdDuringMoneyTransfer,
-        PinReveal,
-        AtmPinCheck,
-        AccountBlocked,
-        iLoe,
-        ForgetPassword,
-        UpgradeFromDryAccount,
-        Phone,
-        Email,
-        Reject
+        UpgradeFromDryAccount
     }
 }

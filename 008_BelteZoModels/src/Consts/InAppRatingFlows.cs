@@ -1,30 +1,20 @@
 namespace BelteZo.Models.Consts
 {
     /// <summary>
-    /// The flow that led to the in-app rating screen; Unknown until a flow sets one.
+    /// The flow that led to the in-app rating screen; Unknown until a flow sets one. The name is
+    /// sent to the server as the rated feature.
     /// </summary>
     public enum InAppRatingFlows
     {
         Unknown,
-        None,
-        InAppRating,
-        NavigationService,
         MoneyTransfer,
         MtPk,
         C3ToC3,
-        BalanceInquiry,
-        Transactions,
-        ReferMoneyTransferFriend,
-        StartActivation,
-        BuySPEConsolidated,
-        VirtualCards,
         MobileRecharge,
-        MobileReload,
         NavigateToMobileRecharge,
-        AirtimeAdvance,
-        NazaraAdvance,
+        VirtualCards,
         SalaryAdvanceFlow,
-        Bbps,
+        AirtimeAdvance,
         InAppRating_BillPayment
     }
 }

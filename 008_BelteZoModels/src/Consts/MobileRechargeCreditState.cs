@@ -7,11 +7,6 @@ namespace BelteZo.Models.Consts
     {
         Available,
         Unavailable,
-        Selectable,
-        Selected,
-        NotSelected,
-        Pressed,
-        Deactivated,
-        Blocked
+        Selected
     }
 }

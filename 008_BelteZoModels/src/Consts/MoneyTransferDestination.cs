@@ -1,30 +1,15 @@
 namespace BelteZo.Models.Consts
 {
     /// <summary>
-    /// Where a money transfer flow is headed; None when no flow set it.
+    /// Where a money transfer flow is headed; None when no flow set it. C3ToC3 is the local
+    /// card-to-card (direct) transfer, International the transfer abroad.
     /// </summary>
     public enum MoneyTransferDestination
     {
         None,
-        MoneyTransfer,
         International,
-        InternationalDestination,
-        Pakistan,
-        UAE,
-        Account,
-        BankAccount,
-        DirectTransfer,
-        DIRECT,
         C3ToC3,
-        C3Transfer,
-        BelteZo,
-        OtherCards,
-        Other,
-        PersonalDetails,
-        BeneficiaryDestination,
-        Dashboard,
-        MMW,
-        DraraRix,
-        Airport
+        Pakistan,
+        Dashboard
     }
 }

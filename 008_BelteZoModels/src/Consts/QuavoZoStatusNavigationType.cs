@@ -7,9 +7,6 @@ namespace BelteZo.Models.Consts
     {
         CancellationSuccess,
         CancellationFailedNoPreviousSubscription,
-        CancellationFailedSystemError,
-        WasLongTimeUser,
-        WasNewToService,
-        WasNotAbleToUnsubscribed
+        CancellationFailedSystemError
     }
 }

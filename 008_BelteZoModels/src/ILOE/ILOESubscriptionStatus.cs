@@ -9,8 +9,6 @@ namespace BelteZo.Models.ILOE
         INPROGRESS,
         PENDINGPAYMENT,
         RETRYING,
-        Expired,
-        InProcessWithAvailableBalance,
-        InProcessWithNotAvailableBalance
+        Expired
     }
 }

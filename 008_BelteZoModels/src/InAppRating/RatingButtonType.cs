@@ -8,7 +8,6 @@ namespace BelteZo.Models.InAppRating
         None,
         Red,
         Orange,
-        Green,
-        Great
+        Green
     }
 }

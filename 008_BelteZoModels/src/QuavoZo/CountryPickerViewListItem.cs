@@ -9,7 +9,7 @@ namespace BelteZo.Models.QuavoZo
 		/// <summary>
 		/// The view type.
 		/// </summary>
-		public CountryPickerViewType ViewType = CountryPickerViewType.ListItem;
+		public CountryPickerViewType ViewType = CountryPickerViewType.Country;
 
 		/// <summary>
 		/// Gets or sets the title.

@@ -5,8 +5,7 @@ namespace BelteZo.Models.QuavoZo
     /// </summary>
     public enum CountryPickerViewType
     {
-        ListItem,
-        Header,
-        Country
+        Country,
+        Header
     }
 }

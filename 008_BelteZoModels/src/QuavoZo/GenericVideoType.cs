@@ -1,16 +1,12 @@
 namespace BelteZo.Models.QuavoZo
 {
     /// <summary>
-    /// Which video the generic video screen plays.
+    /// Which video the generic video screen plays. The name is part of the logged event names.
     /// </summary>
     public enum GenericVideoType
     {
-        Onboarding,
-        IntroductionVideo,
-        Insurance,
-        CNsurance,
         DrawOnBoarding,
-        LifeInsuranceHelper,
-        QuavoZoLifeInsuranceNominee
+        Insurance,
+        CNsurance
     }
 }

@@ -6,8 +6,6 @@ namespace BelteZo.Models.SalaryAdvance
 	public enum SalaryAdvanceVideoType
 	{
 		IntroductionVideo,
-		EthicalLendingVideo,
-		Educational,
-		LotCheck
+		EthicalLendingVideo
     }
 }

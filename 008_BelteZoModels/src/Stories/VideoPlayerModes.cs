@@ -14,11 +14,5 @@ namespace BelteZo.Models.Stories
 		ShowCTA,
 		[Description("CloseInEnd")]
 		CloseInEnd,
-		[Description("Text")]
-		Text,
-		[Description("Native")]
-		Native,
-		[Description("Underplayer")]
-		Underplayer,
 	}
 }

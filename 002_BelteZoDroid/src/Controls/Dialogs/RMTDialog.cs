@@ -132,7 +132,7 @@ namespace BelteZo.Droid.Controls.Dialogs
                     break;
                 case "Missing":
                 case "Expired":
-                    _executeActionAfterDismiss = DialogResponse.Next;
+                    _executeActionAfterDismiss = DialogResponse.Ok;
                     break;
                 default:
                     _executeActionAfterDismiss = DialogResponse.Cancel;

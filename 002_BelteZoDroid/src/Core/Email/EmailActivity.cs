@@ -67,9 +67,9 @@ namespace BelteZo.Droid.Core.Email
             base.SetupToolbarControls();
             UIHelpers.SetText(_skipTextView, LocalizationHelpers.GetString("CreateAccount_Email_Skip"));
 
-            // Skip appears only in verify-and-update mode, where it replaces the title and back
+            // Skip appears only in sign-up mode, where it replaces the title and back
             // button, so the user cannot go back from that step.
-            var isSkipButtonVisible = NavigationServiceParameters.EmailUpdateMode == EmailUpdateMode.VerifyAndUpdate;
+            var isSkipButtonVisible = NavigationServiceParameters.EmailUpdateMode == EmailUpdateMode.Signup;
 
             UIHelpers.SetVisible(_skipTextView, isSkipButtonVisible, true);
             UIHelpers.SetVisible(Toolbar?.ToolbarTitleTextView, !isSkipButtonVisible);

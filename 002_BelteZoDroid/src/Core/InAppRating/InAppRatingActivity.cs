@@ -185,16 +185,16 @@ namespace BelteZo.Droid.Core.InAppRating
         {
             switch (NavigationServiceParameters.InAppRatingFlow)
             {
-                case InAppRatingFlows.MobileReload:
+                case InAppRatingFlows.NavigateToMobileRecharge:
                     return string.Format(LocalizationHelpers.GetString("InAppRating_RateProduct"), LocalizationHelpers.GetString("InAppRating_MobileRecharge"));
                 case InAppRatingFlows.C3ToC3:
                     return string.Format(LocalizationHelpers.GetString("InAppRating_RateProduct"), LocalizationHelpers.GetString("InAppRating_C3ToC3"));
                 case InAppRatingFlows.MoneyTransfer:
                     return string.Format(LocalizationHelpers.GetString("InAppRating_RateProduct"), LocalizationHelpers.GetString("InAppRating_MoneyTransfer"));
-                case InAppRatingFlows.Bbps:
+                case InAppRatingFlows.InAppRating_BillPayment:
                     return string.Format(LocalizationHelpers.GetString("InAppRating_RateProduct"), LocalizationHelpers.GetString("InAppRating_BillPayments"));
                 // Both advance flows share the salary advance label.
-                case InAppRatingFlows.NazaraAdvance:
+                case InAppRatingFlows.SalaryAdvanceFlow:
                 case InAppRatingFlows.AirtimeAdvance:
                     return string.Format(LocalizationHelpers.GetString("InAppRating_RateProduct"), LocalizationHelpers.GetString("InAppRating_SalaryAdvance"));
                 default:

@@ -50,8 +50,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
         public override RV.RecyclerView.ViewHolder OnCreateViewHolder(Android.Views.ViewGroup parent, int viewType)
         {
-            // DIRECT uses its own row layout; every other destination shares the default one.
-            var layoutRes = _moneyTransferType == MoneyTransferDestination.DIRECT
+            // C3ToC3 uses its own row layout; every other destination shares the default one.
+            var layoutRes = _moneyTransferType == MoneyTransferDestination.C3ToC3
                 ? Resource.Layout.beneficiary_direct_list_item_layout
                 : Resource.Layout.beneficiary_list_item_layout;
 

@@ -269,7 +269,7 @@ public class MoneyTransferBeneficiaryBankAccountActivity : ActivityBase<MoneyTra
                     // own message. For example, limits 11 and 14 give "11, 14" and a single 12
                     // gives "12".
                     if (ViewModel.SelectedBankDetails.AccountNumberLengthLimitType ==
-                        MoneyTransferBankSearch.AccountNumberLengthLimitType.Fixed)
+                        MoneyTransferBankSearch.AccountNumberLengthLimitType.Exact)
                     {
                         _subtitleTextView?.SetVisible();
 

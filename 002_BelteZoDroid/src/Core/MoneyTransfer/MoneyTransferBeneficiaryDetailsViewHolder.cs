@@ -150,7 +150,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                     _validationMessageTextView?.SetVisible(true);
                     _validationMessageTextView?.SetText(LocalizationHelpers.GetString("MoneyTransfer_AccountRangeValidation_Pak"));
                 }
-                else if (_selectedBankDetails.AccountNumberLengthLimitType is AccountNumberLengthLimitType.Fixed)
+                else if (_selectedBankDetails.AccountNumberLengthLimitType is AccountNumberLengthLimitType.Exact)
                 {
                     _validationMessageTextView?.SetVisible(true);
 

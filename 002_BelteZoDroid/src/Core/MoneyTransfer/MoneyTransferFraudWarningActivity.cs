@@ -36,7 +36,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
         {
             if (@event == null) return;
 
-            ContinueButton.SetEnabled(@event.EventType == WebPageEventTypes.Complete);
+            ContinueButton.SetEnabled(@event.EventType == WebPageEventTypes.PageFinished);
         }
 
         protected override void FindControls()

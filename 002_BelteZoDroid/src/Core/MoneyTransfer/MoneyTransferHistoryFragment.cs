@@ -127,7 +127,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
         {
             base.SetupControls(view);
 
-            if (NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.DirectTransfer)
+            if (NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.C3ToC3)
             {
                 _noTransferTitleTextView.SetText(LocalizationHelpers.GetString("DirectTransfer_NoTransferFound"));
                 _noTransferTip1TextView.SetText(LocalizationHelpers.GetString("DirectTransfer_NoTransferFound_Instructions"));
@@ -300,7 +300,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
         }
 
         /// <summary>
-        /// The banner shows only when the destination is not DirectTransfer, nothing is loading,
+        /// The banner shows only when the destination is not C3ToC3, nothing is loading,
         /// and there is current or earlier history.
         /// </summary>
         private void UpdateReferralProgramVisibility()
@@ -308,7 +308,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             var isBusy = ViewModel?.IsBusy ?? false;
             var hasHistory = ViewModel?.Batch?.Any() ?? false;
             var historyCount = ViewModel?.PreviousHistoryCount ?? 0;
-            var showOnDirectTransfer = NavigationServiceParameters.MoneyTransfer.Destination != MoneyTransferDestination.DirectTransfer;
+            var showOnDirectTransfer = NavigationServiceParameters.MoneyTransfer.Destination != MoneyTransferDestination.C3ToC3;
 
             _referralProgramLayout?.SetVisible(showOnDirectTransfer && !isBusy && (hasHistory || historyCount > 0));
         }

@@ -127,9 +127,9 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             VideoBusySpinner?.SetVisible(false);
             VideoBusySpinner = null;
 
-            // In non-native mode the base class handles completion. In native mode a video opened
+            // Without CloseInEnd the base class handles completion. With CloseInEnd a video opened
             // from help goes back, and any other video runs the completion command.
-            if (ViewModel?.VideoPlayerModes?.Contains(VideoPlayerModes.Native) != true)
+            if (ViewModel?.VideoPlayerModes?.Contains(VideoPlayerModes.CloseInEnd) != true)
             {
                 base.OnCompletion(mp);
             }
@@ -175,9 +175,9 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
         private void SetVideoControls()
         {
-            // The close button appears only in Underplayer mode and is never hidden again here
+            // The close button appears only in CanClose mode and is never hidden again here
             // once shown.
-            if (ViewModel.VideoPlayerModes.Contains(VideoPlayerModes.Underplayer))
+            if (ViewModel.VideoPlayerModes.Contains(VideoPlayerModes.CanClose))
             {
                 _closeButton?.SetVisible(true);
             }

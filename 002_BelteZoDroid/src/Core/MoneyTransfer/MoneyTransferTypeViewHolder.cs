@@ -85,7 +85,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             // Destinations without a case here keep the layout's default icon and text.
             switch (destinationTyoe)
             {
-                case MoneyTransferDestination.C3Transfer:
+                case MoneyTransferDestination.C3ToC3:
                     _typeImageView.SetImageResourceEx(_context, Resource.Drawable.icon_drawer_local_money_transfer);
                     _transferTypeTextView.SetText(LocalizationHelpers.GetString("MoneyTransfer_Type_C3_Title"));
                     break;

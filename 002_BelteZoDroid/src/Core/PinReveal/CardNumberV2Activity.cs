@@ -76,7 +76,7 @@ namespace BelteZo.Droid.Core.PinReveal
             int resImg;
             switch (NavigationServiceParameters.CardPlasticType)
             {
-                case CardPlasticType.LowerLimitBlack:
+                case CardPlasticType.BlackV1:
                     resImg = Resource.Drawable.card_black;
                     break;
                 case CardPlasticType.WarningRed:

@@ -153,7 +153,7 @@ namespace BelteZo.Droid.Core.PinReveal
             int resImg;
             switch (NavigationServiceParameters.CardPlasticType)
             {
-                case CardPlasticType.LowerLimitBlack:
+                case CardPlasticType.BlackV1:
                     resImg = Resource.Drawable.card_black_code;
                     break;
                 case CardPlasticType.WarningRed:
@@ -161,7 +161,7 @@ namespace BelteZo.Droid.Core.PinReveal
                     break;
                 // Platinum uses the same picture as the default and is listed only to make that
                 // explicit.
-                case CardPlasticType.UpperLimitPlatinum:
+                case CardPlasticType.PLATINUM:
                     resImg = Resource.Drawable.card_white_code;
                     break;
                 default:

@@ -57,7 +57,7 @@ public class TermsAndConditionsQuavoZo : Java.Lang.Object, IWebViewListener
 
         // The button is enabled only on a ContentLoaded event. Any other event type disables it
         // again, so a reload or error leaves it off.
-        UIHelpers.SetEnabled(_bottomSheetContinueButton, @event.EventType == WebPageEventTypes.ContentLoaded);
+        UIHelpers.SetEnabled(_bottomSheetContinueButton, @event.EventType == WebPageEventTypes.PageFinished);
     }
 
     internal void SetupControls(string buttonText, float blurRadius, bool isShown = false)

@@ -96,15 +96,15 @@ namespace BelteZo.Droid.Core.Recharge
 
         private void SetupImageView1(MobileOperators @operator)
         {
-            // Zero means no drawable. Operators other than Digi and Orange get resource id 0, and
+            // Zero means no drawable. Operators other than Du and Etisalat get resource id 0, and
             // the effect of that depends on SetImageResourceEx.
             var drawableResourceId = 0;
             switch (@operator)
             {
-                case MobileOperators.Digi:
+                case MobileOperators.Du:
                     drawableResourceId = Resource.Drawable.digi_pastila;
                     break;
-                case MobileOperators.Orange:
+                case MobileOperators.Etisalat:
                     drawableResourceId = Resource.Drawable.orange_pastila;
                     break;
             }
@@ -119,10 +119,10 @@ namespace BelteZo.Droid.Core.Recharge
             var drawableResourceId = 0;
             switch (@operator)
             {
-                case MobileOperators.Digi:
+                case MobileOperators.Du:
                     drawableResourceId = Resource.Drawable.digi_oblong;
                     break;
-                case MobileOperators.Orange:
+                case MobileOperators.Etisalat:
                     drawableResourceId = Resource.Drawable.orange_oblong;
                     break;
             }

@@ -70,7 +70,7 @@ namespace BelteZo.Droid.Core.SignUp
             // not reflected.
             switch (NavigationServiceParameters.KYC.IdentificationDocumentType)
             {
-                case IdentificationDocumentType.Emirates:
+                case IdentificationDocumentType.EmiratesId:
                     ShowEmiratesIdHelp();
                     break;
                 case IdentificationDocumentType.Passport:

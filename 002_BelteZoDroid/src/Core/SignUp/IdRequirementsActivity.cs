@@ -151,7 +151,7 @@ namespace BelteZo.Droid.Core.SignUp
 
             switch (NavigationServiceParameters.KYC.IdentificationDocumentType)
             {
-                case IdentificationDocumentType.Emirates:
+                case IdentificationDocumentType.EmiratesId:
                 // With Emirates ID, the help text depends on whether a passport is allowed
                 // instead.
                 var isPassportAllowed = NavigationServiceParameters.KYC.AllowPassport;
@@ -172,7 +172,7 @@ namespace BelteZo.Droid.Core.SignUp
         {
             switch (NavigationServiceParameters.KYC.IdentificationDocumentType)
             {
-                case IdentificationDocumentType.Emirates:
+                case IdentificationDocumentType.EmiratesId:
                 UIHelpers.SetText(ContinueButton, LocalizationHelpers.GetString("CreateAccount_Have_EmiratesId"));
                 break;
                 case IdentificationDocumentType.Passport:
@@ -185,7 +185,7 @@ namespace BelteZo.Droid.Core.SignUp
         {
             switch (NavigationServiceParameters.KYC.IdentificationDocumentType)
             {
-                case IdentificationDocumentType.Emirates:
+                case IdentificationDocumentType.EmiratesId:
                 UIHelpers.SetText(_stepTitleTextView, LocalizationHelpers.GetString("KYC_IdRequirements_EmiratesId_Title"));
                 break;
                 case IdentificationDocumentType.Passport:

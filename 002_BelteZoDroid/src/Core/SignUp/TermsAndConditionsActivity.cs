@@ -54,7 +54,7 @@ namespace BelteZo.Droid.Core.SignUp
 
 			// Any event other than load stop, such as a new load start, disables acceptance again
 			// until that load completes.
-			ContinueButton.SetEnabled(@event.EventType == WebPageEventTypes.PageLoadStop);
+			ContinueButton.SetEnabled(@event.EventType == WebPageEventTypes.PageFinished);
 		}
 
 		#endregion

@@ -60,11 +60,11 @@ namespace BelteZo.Droid.Core.Start
 
             switch(@event.EventType)
             {
-                case WebPageEventTypes.OnRedirect:
+                case WebPageEventTypes.RedirectToAppFlow:
                     DoOnLoginWebPageRedirect(@event);
                     break;
 
-                case WebPageEventTypes.OnReceivedError:
+                case WebPageEventTypes.PageError:
                     var extras = new System.Collections.Generic.Dictionary<string, string>
                     {
                         { "url", @event.Url }

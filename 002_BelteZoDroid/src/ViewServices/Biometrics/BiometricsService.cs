@@ -131,7 +131,7 @@ namespace BelteZo.Droid.ViewServices.Biometrics
                     return Task.FromResult(BiometricsAuthResult.Unknown);
                 }
 
-                if (!_permissionsService.HasPermission(BelteZo.Models.Consts.Permissions.UseBiometrics))
+                if (!_permissionsService.HasPermission(BelteZo.Models.Consts.Permissions.Biometric))
                 {
                     _eventTrackingManager.UpdateUserProfileAsync("BiometricsStatus", BiometricsAuthResult.InsufficientPermissions.ToString());
                     return Task.FromResult(BiometricsAuthResult.InsufficientPermissions);

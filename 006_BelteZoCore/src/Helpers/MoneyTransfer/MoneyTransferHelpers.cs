@@ -433,13 +433,13 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
                 }
                 else
                 {
-                    if (beneficiary.TransactionFailureReason.Equals(TransactionFailureReasons.InvalidName))
+                    if (beneficiary.TransactionFailureReason.Equals(TransactionFailureReasons.InvalidBeneficiaryName))
                     {
                         await dialogService?.ShowAsync(
                             LocalizationHelpers.GetError("MoneyTransfer_SelectBeneficiary_InvalidName", true),
                             LocalizationHelpers.GetString("CTA_Ok"), cancellationToken);
                     }
-                    else if (beneficiary.TransactionFailureReason.Equals(TransactionFailureReasons.InvalidAccountNumber))
+                    else if (beneficiary.TransactionFailureReason.Equals(TransactionFailureReasons.InvalidBeneficiaryAccountNumber))
                     {
                         await dialogService?.ShowAsync(
                             LocalizationHelpers.GetError(
@@ -634,7 +634,7 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
                         LocalizationHelpers.GetString("CTA_NotNow"),
                         LocalizationHelpers.GetString("CTA_Delete"),
                         false, cancellationToken))
-                    is DialogResponse.Positive)
+                    is DialogResponse.Ok)
                 {
                     ClearOldMoneyTransferBeneficiaryDetails(navigationService);
                     await navigationService?.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,
@@ -781,11 +781,11 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
             // exit-at-end has priority, then exit-at-end alone, then the CTA; with none of these
             // the modes stay null.
             if (canClose & closeInEnd)
-                playerModes = new[] { VideoPlayerModes.Close, VideoPlayerModes.ExitAfterEndOfVideo };
+                playerModes = new[] { VideoPlayerModes.CanClose, VideoPlayerModes.CloseInEnd };
             else if (closeInEnd)
-                playerModes = new[] { VideoPlayerModes.ExitAfterEndOfVideo };
+                playerModes = new[] { VideoPlayerModes.CloseInEnd };
             else if (showCTA)
-                playerModes = new[] { VideoPlayerModes.ShowCta };
+                playerModes = new[] { VideoPlayerModes.ShowCTA };
 
             var config = new StoryVideoConfig()
             {

@@ -335,11 +335,11 @@ namespace BelteZo.Core.Modules.AppUnblock
                 var message = LocalizationHelpers.GetError("WrongCombination", true);
                 string ctaOk = LocalizationHelpers.GetString("CTA_Ok");
                 string ctaTryAgain = LocalizationHelpers.GetString("CTA_TryAgain");
-                // Cancelled is the result of the second button, Try Again in this call.
+                // Ok is the result of the second button, Try Again in this call.
                 // DeviceBinding goes back one step; the other flows go back to card-number entry.
                 var response = await _dialogService.ShowAsync(message, ctaOk, ctaTryAgain, false, cancellationToken);
 
-                if (response == DialogResponse.Cancelled)
+                if (response == DialogResponse.Ok)
                 {
                     if (NavigationServiceParameters.WizardFlow == "DeviceBinding")
                     {

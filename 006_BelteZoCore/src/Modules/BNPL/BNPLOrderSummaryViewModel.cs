@@ -173,7 +173,7 @@ public class BNPLOrderSummaryViewModel : ViewModelBase
             string blockCardButton = LocalizationHelpers.GetString("CTA_UnblockCard");
             var response = await _dialogService.ShowAsync(null, message, cancelButton, blockCardButton, false, cancellationToken);
 
-            if (response == DialogResponse.Right)
+            if (response == DialogResponse.Ok)
             {
                 await NavigateToAsync("BlockCard", NavigationLink.New);
             }

@@ -336,7 +336,7 @@ namespace BelteZo.Core.Modules.BillPayments
 
                 // Only the positive (delete) button proceeds; any other response leaves the list
                 // unchanged.
-                if (dialogResult == DialogResponse.PositiveResult)
+                if (dialogResult == DialogResponse.Ok)
                 {
                     EventTracker?.Log("bills_delete_yes", eventParams);
 

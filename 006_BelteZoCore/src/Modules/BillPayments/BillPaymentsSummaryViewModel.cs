@@ -407,7 +407,7 @@ namespace BelteZo.Core.Modules.BillPayments
                 }
                 else if (emiratesIdStatus.EqualsCI("Missing"))
                 {
-                    if (await _dialogService.ShowRmtDialogAsync("Missing", "BillPayments") == DialogResponse.Positive)
+                    if (await _dialogService.ShowRmtDialogAsync("Missing", "BillPayments") == DialogResponse.Ok)
                     {
                         // The update flow starts only if the user accepts the dialog.
                         await StartUpdateIdentificationFlow(emiratesIdStatus);
@@ -437,10 +437,10 @@ namespace BelteZo.Core.Modules.BillPayments
             }
             else
             {
-                NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Update;
+                NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Renewal;
             }
 
-            NavigationServiceParameters.KYC.IdentificationDocumentType = Models.KYC.IdentificationDocumentType.EID;
+            NavigationServiceParameters.KYC.IdentificationDocumentType = Models.KYC.IdentificationDocumentType.EmiratesId;
             // Only the Emirates ID document is accepted here.
             NavigationServiceParameters.KYC.AllowPassport = false;
 
@@ -470,7 +470,7 @@ namespace BelteZo.Core.Modules.BillPayments
                                                               LocalizationHelpers.GetString("CTA_Cancel"),
                                                               LocalizationHelpers.GetString("CTA_UnblockCard"), false, cancellationToken);
 
-                if (response == DialogResponse.Positive)
+                if (response == DialogResponse.Ok)
                 {
                     await NavigateToAsync("BlockCard", NavigationLink.AppendNew);
                 }

@@ -160,7 +160,7 @@ namespace BelteZo.Core.Modules.BiometricLogin
 
                     // Only the positive button, labelled Settings, opens enrollment; "Not now"
                     // just closes the dialog.
-                    if (result == DialogResponse.Positive)
+                    if (result == DialogResponse.Ok)
                     {
                         _biometricsService.EnrollBiometrics();
                     }

@@ -51,8 +51,8 @@ namespace BelteZo.Core.Modules.Camera
 
 			try
 			{
-				// Phone mode extracts through the sign-up service with the OTP and phone number
-				// from navigation; Email and Reject use the identification service without them.
+				// Update mode extracts through the sign-up service with the OTP and phone number
+				// from navigation; New and Renewal use the identification service without them.
 				var flow = NavigationServiceParameters.KYC.IdentificationUpdateMode;
 				var frontScanFileName = NavigationService.GetParameter("FrontScanFileName");
 				var backScanFileName = ImageQualityResponse.FileName;
@@ -61,7 +61,7 @@ namespace BelteZo.Core.Modules.Camera
 
 				switch (flow)
 				{
-					case IdentificationUpdateMode.Phone:
+					case IdentificationUpdateMode.Update:
 						{
 							var phoneNumber = NavigationService.GetParameter("PhoneNumber");
 							var otpCode = NavigationService.GetParameter("OtpCode");
@@ -69,8 +69,8 @@ namespace BelteZo.Core.Modules.Camera
 							identificationData = await _signupService.ExtractDataAsync(frontScanFileName, backScanFileName, otpCode, phoneNumber, IdentificationDocumentType.EmiratesId, cancellationToken);
 							break;
 						}
-					case IdentificationUpdateMode.Email:
-					case IdentificationUpdateMode.Reject:
+					case IdentificationUpdateMode.New:
+					case IdentificationUpdateMode.Renewal:
 						{
 							identificationData = await IdentificationService.ExtractDataAsync(frontScanFileName, backScanFileName, IdentificationDocumentType.EmiratesId, cancellationToken);
 							break;
@@ -143,7 +143,7 @@ namespace BelteZo.Core.Modules.Camera
 							LocalizationHelpers.GetString("CTA_ContactUs"),
 							false, cancellationToken);
 
-						if (dialogResponse == DialogResponse.Positive)
+						if (dialogResponse == DialogResponse.Ok)
 						{
 							await _platformService.DialPhoneNumberAsync("+971 6000 00000");
 						}

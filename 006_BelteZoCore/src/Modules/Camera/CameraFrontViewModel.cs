@@ -55,7 +55,7 @@ public class CameraFrontViewModel : CameraViewModelBase
     protected override async Task NavigateNextAsync(string destinationKey, CancellationToken cancellationToken)
     {
         NavigationService.AddParameter(NavigationServiceParametersKeys.ImageString, ImageBase64);
-        if (NavigationServiceParameters.KYC.IdentificationDocumentType == IdentificationDocumentType.EmiratesIdFront)
+        if (NavigationServiceParameters.KYC.IdentificationDocumentType == IdentificationDocumentType.EmiratesId)
         {
             await base.NavigateNextAsync(PageNavigationKeys.CameraFrontConfirmation, cancellationToken);
         }
@@ -93,12 +93,12 @@ public class CameraFrontViewModel : CameraViewModelBase
 
             string? frontScanFileName = ImageQualityResponse?.FileName;
             ScanEmiratesIdResponse? idGlassTechResponse = null;
-            // Forget-password and dry-account upgrade go through the sign-up service with the OTP
+            // Update mode and dry-account upgrade go through the sign-up service with the OTP
             // and phone number from navigation, and every other mode goes through the
             // identification service.
             switch (EmiratesIdUpdateMode)
             {
-                case IdentificationUpdateMode.ForgetPassword:
+                case IdentificationUpdateMode.Update:
                 case IdentificationUpdateMode.UpgradeFromDryAccount:
                     string? otpCode = NavigationService.GetParameter(NavigationServiceParametersKeys.Account.OtpCode);
                     string? phoneNumber = NavigationService.GetParameter(NavigationServiceParametersKeys.Account.PhoneNumber);

@@ -152,8 +152,8 @@ namespace BelteZo.Core.Modules.Camera
                         NavigationServiceParameters.EmailUpdateMode = EmailUpdateMode.Verification;
                         target = "Email";
                         break;
-                    case IdentificationUpdateMode.KYC:
-                    case IdentificationUpdateMode.KYCCorporateOfficerValidation:
+                    case IdentificationUpdateMode.New:
+                    case IdentificationUpdateMode.Renewal:
                         var finishDestination = NavigationServiceParameters.KYC.FinishDestinationKey;
                         // The finish destination is cleared before navigating so it cannot be
                         // reused by a later flow; when none was set, Profile is the target.
@@ -256,7 +256,7 @@ namespace BelteZo.Core.Modules.Camera
                 // earlier attempt in place.
                 ImageQualityResponse = null;
                 // Update mode goes through the sign-up service with the OTP code and phone number;
-                // both KYC modes use the identification service. Any other mode leaves the
+                // the New and Renewal modes use the identification service. Any other mode leaves the
                 // response null, which counts as poor quality.
                 switch (EmiratesIdUpdateMode)
                 {
@@ -264,8 +264,8 @@ namespace BelteZo.Core.Modules.Camera
                         var phone = NavigationService.GetParameter<string>("PhoneNumber");
                         ImageQualityResponse = await SignupService.CheckImageQualityAsync(imageQualityRequest, otpCode, phone, cancellationToken);
                         break;
-                    case IdentificationUpdateMode.KYC:
-                    case IdentificationUpdateMode.KYCCorporateOfficerValidation:
+                    case IdentificationUpdateMode.New:
+                    case IdentificationUpdateMode.Renewal:
                         ImageQualityResponse = await IdentificationService.CheckImageQualityAsync(imageQualityRequest, cancellationToken);
                         break;
                 }
@@ -430,7 +430,7 @@ namespace BelteZo.Core.Modules.Camera
 
         /// <summary>
         /// The camera-permission fallback uses the same targets as the max-out path, except that in
-        /// KYC modes it always goes to Profile and ignores FinishDestinationKey.
+        /// New and Renewal modes it always goes to Profile and ignores FinishDestinationKey.
         /// </summary>
         private async Task DoOnPermissionNotGrantedAsync()
         {

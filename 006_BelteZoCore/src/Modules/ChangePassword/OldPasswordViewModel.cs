@@ -218,7 +218,7 @@ namespace BelteZo.Core.Modules.ChangePassword
 
             // The second button is the contact option; any other response, including dismissal,
             // logs the user out.
-            if (response == DialogResponse.Button2)
+            if (response == DialogResponse.Ok)
             {
                 // Exchange-house users and users with no profile get a phone call instead of the
                 // in-app contact page.

@@ -115,7 +115,7 @@ namespace BelteZo.Core.Modules.Dashboard
         {
             NavigationServiceParameters.WizardFlow = "PinRevealUpdateEmiratesId";
             NavigationServiceParameters.KYC.FinishDestinationKey = "Dashboard";
-            NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.AtmPinCheck;
+            NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Update;
             await NavigateToAsync("PrepareSignUp");
         }
 

@@ -88,7 +88,7 @@ namespace BelteZo.Core.Modules.Donations
                     foreach (var amount in donationAmounts.Amounts)
                     {
                         // Clears any state left on the items before one is pre-selected.
-                        amount.State = MobileRechargeCreditState.NotSelected;
+                        amount.State = MobileRechargeCreditState.Available;
                     }
 
                     // The pre-selection is only consulted when the service returned at least one
@@ -108,7 +108,7 @@ namespace BelteZo.Core.Modules.Donations
                     var donationAmountToSelect = donationAmounts?.Amounts?.First(item => item.Amount == preSelectedDonationAmount);
                     if (donationAmountToSelect is not null)
                     {
-                        donationAmountToSelect.State = MobileRechargeCreditState.Pressed;
+                        donationAmountToSelect.State = MobileRechargeCreditState.Selected;
                         _selectedDonationAmount = donationAmountToSelect;
                         DonationAmount = donationAmountToSelect.Amount;
 
@@ -162,7 +162,7 @@ namespace BelteZo.Core.Modules.Donations
                 // CancellationToken.None keeps the confirmation open even if the screen's token is
                 // cancelled, so the user's answer is always awaited.
                 var action = await _dialogService.ShowAsync(titleYes, description, titleNo, yesarDonatingDescription, false, CancellationToken.None);
-                if (action == DialogResponse.Yes)
+                if (action == DialogResponse.Ok)
                 {
                     var me = await _usersService.GetUserProfileFromCacheAsync(cancellationToken);
                     // Values are logged as strings; a missing cached profile gives a null name.
@@ -200,7 +200,7 @@ namespace BelteZo.Core.Modules.Donations
                     var buttonClicked = await _dialogService.ShowAsync(tittle, subtitle, backbutton, confirmationButton, false, CancellationToken.None);
                     // Confirming the cancellation still opens the status screen, with no payment
                     // response set.
-                    if (buttonClicked == DialogResponse.Yes)
+                    if (buttonClicked == DialogResponse.Ok)
                     {
                         NavigationServiceParameters.WizardFlow = "Donations";
                         await NavigateToAsync("ILOEPaymentStatus", NavigationLink.NewTaskRoot);
@@ -244,12 +244,12 @@ namespace BelteZo.Core.Modules.Donations
             {
                 foreach (var amount in DonationAmounts)
                 {
-                    amount.State = MobileRechargeCreditState.NotSelected;
+                    amount.State = MobileRechargeCreditState.Available;
                 }
                 var selectedRecharge = DonationAmounts.First(item => decimal.Equals(item.Amount, DonationAmount));
                 if (selectedRecharge is not null)
                 {
-                    selectedRecharge.State = MobileRechargeCreditState.Pressed;
+                    selectedRecharge.State = MobileRechargeCreditState.Selected;
                 }
             }
 
@@ -271,19 +271,19 @@ namespace BelteZo.Core.Modules.Donations
                 _selectedDonationAmount = null;
                 // Blocked amounts cannot be chosen and keep their Blocked state while the others
                 // are reset.
-                if (donationAmount is not null && donationAmount.State != MobileRechargeCreditState.Blocked && DonationAmounts.Any())
+                if (donationAmount is not null && donationAmount.State != MobileRechargeCreditState.Unavailable && DonationAmounts.Any())
                 {
                     foreach (var amount in DonationAmounts)
                     {
-                        if (amount.State != MobileRechargeCreditState.Blocked)
+                        if (amount.State != MobileRechargeCreditState.Unavailable)
                         {
-                            amount.State = MobileRechargeCreditState.NotSelected;
+                            amount.State = MobileRechargeCreditState.Available;
                         }
                         // Matching is by value, so every entry equal to the chosen amount is
                         // pressed, and the tapped instance becomes the selection.
                         if (amount.Amount == donationAmount.Amount)
                         {
-                            amount.State = MobileRechargeCreditState.Pressed;
+                            amount.State = MobileRechargeCreditState.Selected;
                             _selectedDonationAmount = donationAmount;
 
                             DonationAmount = donationAmount.Amount;

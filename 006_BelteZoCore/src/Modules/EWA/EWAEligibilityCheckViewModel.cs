@@ -117,7 +117,7 @@ namespace BelteZo.Core.Modules.EWA
             {
                 // Secondary is the Try Again button; the retry recurses, and each level keeps its
                 // own busy count until it unwinds.
-                if (await _dialogService.ShowAsync(errorNotification, LocalizationHelpers.GetString("CTA_Cancel"), LocalizationHelpers.GetString("CTA_TryAgain"), false, cancellationToken) == DialogResponse.Secondary)
+                if (await _dialogService.ShowAsync(errorNotification, LocalizationHelpers.GetString("CTA_Cancel"), LocalizationHelpers.GetString("CTA_TryAgain"), false, cancellationToken) == DialogResponse.Ok)
                 {
                     _eligibilityCheckRetryCount++;
                     await CheckForEligibilityAsync(cancellationToken);

@@ -88,7 +88,7 @@ namespace BelteZo.Core.Modules.EditBeneficiaries
 
                 // Only the right-hand button, which is labelled Delete, goes ahead; Cancel or
                 // dismissing leaves the list unchanged.
-                if (result == DialogResponse.Right)
+                if (result == DialogResponse.Ok)
                 {
                     // The flag is set before the delete call, so other screens reload recipients
                     // even if the delete then fails.

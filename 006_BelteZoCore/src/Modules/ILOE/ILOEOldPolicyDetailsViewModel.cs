@@ -81,7 +81,7 @@ namespace BelteZo.Core.Modules.ILOE
 
             // Raising the change without altering the value lets a bound toggle snap back to the
             // unchanged state.
-            if (dialogResponse is DialogResponse.Cancel or DialogResponse.Closed)
+            if (dialogResponse is DialogResponse.Cancel)
             {
                 RaisePropertyChanged(nameof(IsAutoPaymentEnabled));
                 return;

@@ -118,7 +118,7 @@ namespace BelteZo.Core.Modules.ILOE
             // token is cancelled. Only the service calls below observe cancellation.
             var response = await _dialogService.ShowAsync(string.Empty, message, negativeButtonTitle,
                 positiveButtonTitle, false, CancellationToken.None);
-            if (response == DialogResponse.Cancel || response == DialogResponse.NegativeResponse)
+            if (response == DialogResponse.Cancel)
             {
                 // Re-raising without changing the value makes a bound toggle snap back to the
                 // stored state after the user declines.
@@ -228,7 +228,7 @@ namespace BelteZo.Core.Modules.ILOE
                 positiveButtonTitle: LocalizationHelpers.GetString(text: "ILOE_PayInstallment_Now"), autoCancel: false, cancellationToken: cancellationToken);
             // Anything other than an explicit positive answer, including cancel, dismisses without
             // paying.
-            if (response != DialogResponse.PositiveResponse)
+            if (response != DialogResponse.Ok)
             {
                 return;
             }
@@ -267,7 +267,7 @@ namespace BelteZo.Core.Modules.ILOE
             string messsage = string.Format(LocalizationHelpers.GetString("ILOE_Renew_Policy_Confirmation"), amountString);
             var response = await _dialogService?.ShowAsync(message: messsage, negativeButtonTitle: LocalizationHelpers.GetString(text: "CTA_No_Cancel"),
                 positiveButtonTitle: LocalizationHelpers.GetString(text: "ILOE_Confirm_Payment"), autoCancel: false, cancellationToken: cancellationToken);
-            if (response != DialogResponse.PositiveResponse)
+            if (response != DialogResponse.Ok)
             {
                 EventTracker?.Log("unemployment_ins_renew_now_decline_payment");
                 return;

@@ -66,8 +66,8 @@ namespace BelteZo.Core.Modules.ILOE
                 // The status screen shows different text for a covered premium and one that is
                 // still pending because of the balance.
                 NavigationServiceParameters.ILOE.SubscriptionStatus = userHasEnoughBalance
-                    ? ILOESubscriptionStatus.InProcessWithAvailableBalance
-                    : ILOESubscriptionStatus.InProcessWithNotAvailableBalance;
+                    ? ILOESubscriptionStatus.INPROGRESS
+                    : ILOESubscriptionStatus.PENDINGPAYMENT;
 
                 await NavigateToAsync(ViewModels.ILOEPolicyStatus, NavigationLink.CleanNavigation);
             }
@@ -123,7 +123,7 @@ namespace BelteZo.Core.Modules.ILOE
                 var cancelButtonText = LocalizationHelpers.GetString(LocalizationKeys.CTA_Cancel);
                 var unblockCardButtonText = LocalizationHelpers.GetString(LocalizationKeys.CTA_UnblockCard);
                 var response = await _dialogService.ShowAsync(null, message, cancelButtonText, unblockCardButtonText, false, cancellationToken);
-                if (response == DialogResponse.PrimaryButton)
+                if (response == DialogResponse.Ok)
                 {
                     // Navigation happens inside the check, but the caller still goes on to post
                     // the payment afterwards.

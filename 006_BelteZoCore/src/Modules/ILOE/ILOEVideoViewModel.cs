@@ -82,12 +82,12 @@ namespace BelteZo.Core.Modules.ILOE
             if (profile?.EmiratesIdStatus == EmiratesIdStatuses.Missing)
             {
                 var response = await _dialogService?.ShowRmtDialogAsync(EmiratesIdStatuses.Missing, "UnemploymentInsurance");
-                if (response == DialogResponse.PrimaryButton)
+                if (response == DialogResponse.Ok)
                 {
                     NavigationServiceParameters.WizardFlow = IdentificationFlow.IloeUpdateEmiratesId;
                     NavigationServiceParameters.KYC.FinishDestinationKey = ViewModels.ILOEVideo;
-                    NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Add;
-                    NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.Emirates;
+                    NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.New;
+                    NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
                     // Only an Emirates ID is accepted here; a passport is not offered.
                     NavigationServiceParameters.KYC.AllowPassport = false;
 

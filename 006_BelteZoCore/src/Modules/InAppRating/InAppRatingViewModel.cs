@@ -182,7 +182,7 @@ namespace BelteZo.Core.Modules.InAppRating
             // case here leaves the user on this screen.
             switch (NavigationServiceParameters.InAppRatingFlow)
             {
-                case InAppRatingFlows.BalanceInquiry:
+                case InAppRatingFlows.NavigateToMobileRecharge:
                     NavigationHelpersCore.ClearMobileRechargeNavigationParameters(NavigationService);
                     // The tab index is set before navigating so the target screen opens on its
                     // second tab.
@@ -190,13 +190,13 @@ namespace BelteZo.Core.Modules.InAppRating
 
                     await NavigateToAsync("MobileRechargeMain");
                     break;
-                case InAppRatingFlows.ReferMoneyTransferFriend:
-                    NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.MoneyTransfer;
+                case InAppRatingFlows.C3ToC3:
+                    NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.C3ToC3;
                     NavigationServiceParameters.MoneyTransfer.C3ToC3_SelectedTopTab = 1;
 
                     await NavigateToAsync("MoneyTransferReferralProgram", NavigationLink.ToRoot);
                     break;
-                case InAppRatingFlows.StartActivation:
+                case InAppRatingFlows.MtPk:
                     var beneficiary = NavigationService.GetParameter<MoneyTransferBeneficiary>("SelectedBeneficiary");
                     // Pakistan-bound beneficiaries return to the international tab of the main
                     // transfer screen. All others go to referral or loyalty, depending on the
@@ -212,7 +212,7 @@ namespace BelteZo.Core.Modules.InAppRating
                     }
 
                     break;
-                case InAppRatingFlows.BuySPEConsolidated:
+                case InAppRatingFlows.InAppRating_BillPayment:
                     NavigationServiceParameters.BillPayments.SelectedTopTab = 1;
 
                     await NavigateToAsync("BillPaymentsMain");
@@ -222,7 +222,7 @@ namespace BelteZo.Core.Modules.InAppRating
 
                     await NavigateToAsync("MoneyTransferMain");
                     break;
-                case InAppRatingFlows.Transactions:
+                case InAppRatingFlows.SalaryAdvanceFlow:
                     await NavigateToAsync("Dashboard", NavigationLink.ToRoot);
                     break;
             }
@@ -245,7 +245,7 @@ namespace BelteZo.Core.Modules.InAppRating
             // The store prompt shows at most once per screen: only for a Great rating, only if the
             // server allowed it, and never again after being presented, even if the user
             // re-selects Great.
-            if (_canShowStoreRating == false || _rating.Value != RatingButtonType.Great || _rating.ShowedStoreRating)
+            if (_canShowStoreRating == false || _rating.Value != RatingButtonType.Green || _rating.ShowedStoreRating)
             {
                 return;
             }

@@ -387,7 +387,7 @@ namespace BelteZo.Core.Modules.MainMenu
                 var isPendingOrSuccessfulExists = false;
                 var request = new MoneyTransferGetHistoryRequest { PageNumber = 1, PageSize = 10 };
                 // For bank account transfers, history is limited to direct transfers.
-                if(NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.BankAccount)
+                if(NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.C3ToC3)
                 {
                     request.TransferMethod = "DIRECTTRANSFER";
                 }

@@ -117,7 +117,7 @@ namespace BelteZo.Core.Modules.MainMenu
         /// </summary>
         private Task ExecuteUpdateEmiratesIdCommandAsync()
         {
-            NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.ExpiredDocument;
+            NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Renewal;
             NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
 
             NavigationServiceParameters.KYC.FinishDestinationKey = NavigationKey;
@@ -231,7 +231,7 @@ namespace BelteZo.Core.Modules.MainMenu
 			await TaskManager.ExecuteWithCancellationToken(ct => ExecuteLogoutCommandAsync(ct));
 		}
 		/// <summary>
-		/// Secondary is the second button, "Logout". Any other response, including dismissing the
+		/// Ok is the second button, "Logout". Any other response, including dismissing the
 		/// dialog, does nothing.
 		/// </summary>
 		private async Task ExecuteLogoutCommandAsync(CancellationToken cancellationToken)
@@ -241,7 +241,7 @@ namespace BelteZo.Core.Modules.MainMenu
 			var logout = LocalizationHelpers.GetString(Strings.CTA_Logout);
 			var dialogResponse = await _dialogService.ShowAsync(string.Empty, message, cancell, logout);
 
-			if (dialogResponse == DialogResponse.Secondary)
+			if (dialogResponse == DialogResponse.Ok)
 			{
 				try
 				{
@@ -332,7 +332,7 @@ namespace BelteZo.Core.Modules.MainMenu
 		{
 			NavigationServiceParameters.WizardFlow = Constants.WizardFlowNames.PinRevealUpdateEmiratesId;
 			NavigationServiceParameters.KYC.FinishDestinationKey = ModuleNames.Profile;
-			NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.ExpiredDocument;
+			NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Renewal;
 			NavigationServiceParameters.KYC.AllowPassport = true;
 			NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
 
@@ -381,7 +381,7 @@ namespace BelteZo.Core.Modules.MainMenu
 
                     case ProfileSetting.UpdateEmiratesId:
                         NavigationServiceParameters.KYC.FinishDestinationKey = NavigationKey;
-                        NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.PoorQualityDocument;
+                        NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Renewal;
                         NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
                         NavigationServiceParameters.KYC.AllowPassport = false;
                         await StartFlowAsync(ModuleNames.IdPhotoFront, Constants.WizardFlowNames.UpdateEmiratesId);

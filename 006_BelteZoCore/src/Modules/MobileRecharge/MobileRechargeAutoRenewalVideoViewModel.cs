@@ -192,7 +192,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
             // The cancel label is passed before the confirm label; only a positive response
             // activates auto-renewal.
             var result = await _dialogService.ShowAsync(string.Empty, alertmessage, title, actiontitle);
-            if (result == DialogResponse.Positive)
+            if (result == DialogResponse.Ok)
             {
                 EventTracker?.Log("v2_recharge_auto_renewal_activate_click", null);
                 var selectedBeneficiary = NavigationService.GetParameter<MobileRechargeBeneficiary>(ConstsCore.KeysCore.MobileRecharge.SelectedBeneficiary);

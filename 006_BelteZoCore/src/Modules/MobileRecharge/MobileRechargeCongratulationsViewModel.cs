@@ -78,13 +78,13 @@ namespace BelteZo.Core.Modules.MobileRecharge
                     return;
                 }
                 
-                // The flow stays on NavigationService unless the rating service explicitly allows
+                // The flow stays on MobileRecharge unless the rating service explicitly allows
                 // in-app rating. A null response counts as not allowed.
-                InAppRatingFlow = InAppRatingFlows.NavigationService;
+                InAppRatingFlow = InAppRatingFlows.MobileRecharge;
                 var shouldRateInTheApp = (await TaskManager.ExecuteWithCancellationToken(_ratingService.GetShowRatingAsync))?.CanShowInApp == true;
                 if (shouldRateInTheApp == true)
                 {
-                    InAppRatingFlow = InAppRatingFlows.InAppRating;
+                    InAppRatingFlow = InAppRatingFlows.NavigateToMobileRecharge;
                     await NavigateToAsync("InAppRating", NavigationLink.ClearBackStackAndNavigateTo);
                     return;
                 }

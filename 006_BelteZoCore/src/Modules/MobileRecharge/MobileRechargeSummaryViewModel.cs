@@ -250,7 +250,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
 
         private async Task ExecuteCancelRechargeCommandAsync()
         {
-            // In this class, DialogResponse.Left answers the second label passed (here "Yes"). The
+            // In this class, DialogResponse.Ok answers the second label passed (here "Yes"). The
             // toggle and Emirates ID dialogs follow the same pairing.
             var confirmation = await TaskManager.ExecuteWithCancellationToken(async ct => await _dialogService.ShowAsync(
                 LocalizationHelpers.GetString("CTA_CancelRecharge_Message"),
@@ -259,7 +259,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
                 false,
                 ct));
 
-            if (confirmation is not DialogResponse.Left)
+            if (confirmation is not DialogResponse.Ok)
             {
                 return;
             }
@@ -458,8 +458,8 @@ namespace BelteZo.Core.Modules.MobileRecharge
 
             var response = await _dialogService.ShowAsync(null, message, cancelButton, okButton, false, cancellationToken);
 
-            // Left is the update or add button. Any other answer just closes the dialog.
-            if (response is DialogResponse.Left)
+            // Ok is the update or add button. Any other answer just closes the dialog.
+            if (response is DialogResponse.Ok)
             {
                 // The KYC wizard returns to the recharge start when finished, and the user may use
                 // a passport instead.
@@ -471,11 +471,11 @@ namespace BelteZo.Core.Modules.MobileRecharge
                 // "Missing" creates a new document. Any other status updates the existing one.
                 if (emiratesIdStatus.EqualsCI("Missing"))
                 {
-                    NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.CreateDocument;
+                    NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.New;
                 }
                 else
                 {
-                    NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.UpdateDocument;
+                    NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Renewal;
                 }
 
                 NavigationServiceParameters.KYC.AllowPassport = true;
@@ -604,9 +604,9 @@ namespace BelteZo.Core.Modules.MobileRecharge
 
             if (TransactionDetails?.SelectedProduct != null)
             {
-                // Only the confirm button (Left) activates renewal. Cancelling or dismissing
+                // Only the confirm button (Ok) activates renewal. Cancelling or dismissing
                 // leaves it off even though the switch was turned on.
-                TransactionDetails.SelectedProduct.IsAutoRenewalActivated = result is DialogResponse.Left;
+                TransactionDetails.SelectedProduct.IsAutoRenewalActivated = result is DialogResponse.Ok;
                 IsAutoRenewalActivated = TransactionDetails.SelectedProduct.IsAutoRenewalActivated;
             }
             // Raised unconditionally, so the switch snaps back to the stored value when there is

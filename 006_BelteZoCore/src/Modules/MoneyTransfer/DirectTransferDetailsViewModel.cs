@@ -175,7 +175,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 // dialog leaves the transfer untouched.
                 var response = await _dialogService.ShowAsync(message, LocalizationHelpers.GetString("CTA_NotNow"), LocalizationHelpers.GetString("Cancel_Transfer"), false, cancellationToken);
 
-                if (response == DialogResponse.Yes)
+                if (response == DialogResponse.Ok)
                 {
                     EventTracker?.Log("c3toc3_cancel_payment_confirm");
 

@@ -598,7 +598,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 var result =
                     await _dialogService.ShowAsync(string.Empty, LocalizationHelpers.GetString("Beneficiary_Delete_Confirm"),
                         LocalizationHelpers.GetString("CTA_No_Cancel"), LocalizationHelpers.GetString("CTA_Yes_Delete"), false, cancellationToken);
-                if (result == DialogResponse.Yes)
+                if (result == DialogResponse.Ok)
                 {
                     // The event is logged before the delete call, so it is recorded even if the
                     // server delete fails.

@@ -391,7 +391,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
               int inputFieldLength = str.Replace(" ", "").Length;
               bool flag = false;
               MoneyTransferBankSearch.AccountNumberLengthLimitType? lengthLimitType = this.SelectedBankDetails.AccountNumberLengthLimitType;
-              MoneyTransferBankSearch.AccountNumberLengthLimitType lengthLimitType1 = MoneyTransferBankSearch.AccountNumberLengthLimitType.FixedLength;
+              MoneyTransferBankSearch.AccountNumberLengthLimitType lengthLimitType1 = MoneyTransferBankSearch.AccountNumberLengthLimitType.Exact;
               if (lengthLimitType.GetValueOrDefault() == lengthLimitType1 & lengthLimitType.HasValue)
               {
                 // FixedLength means AccountNumberLimits lists each allowed length as a string; for
@@ -402,7 +402,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
               else
               {
                 lengthLimitType = this.SelectedBankDetails.AccountNumberLengthLimitType;
-                MoneyTransferBankSearch.AccountNumberLengthLimitType lengthLimitType2 = MoneyTransferBankSearch.AccountNumberLengthLimitType.RangeOfLength;
+                MoneyTransferBankSearch.AccountNumberLengthLimitType lengthLimitType2 = MoneyTransferBankSearch.AccountNumberLengthLimitType.Range;
                 if (lengthLimitType.GetValueOrDefault() == lengthLimitType2 & lengthLimitType.HasValue)
                 {
                   IReadOnlyList<string> accountNumberLimits = this.SelectedBankDetails.AccountNumberLimits;

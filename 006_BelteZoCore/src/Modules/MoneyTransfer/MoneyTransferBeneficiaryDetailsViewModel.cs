@@ -1070,7 +1070,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 if (beneficiary.Status.EqualsCI("Failed"))
                 {
                     errorMessage = beneficiary.Status;
-                    NavigationServiceParameters.MoneyTransfer.InfoType = MoneyTransferInfoTypes.FailedBeneficiary;
+                    NavigationServiceParameters.MoneyTransfer.InfoType = MoneyTransferInfoTypes.BenificiaryCheck;
                     await NavigateToAsync("MoneyTransferInfo", NavigationLink.NewWithStackAndHistory);
                 }
                 else

@@ -81,7 +81,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 { "Tab Title", LocalizationHelpers.GetString("TransferStatus") },
 
             };
-            if (NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.Account)
+            if (NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.C3ToC3)
             {
                 dict.Add("Transfer Method", "DIRECTTRANSFER");
             }
@@ -144,7 +144,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
                 await NavigateToAsync("MoneyTransferDetails", NavigationLink.CloseModalPage);
             }
-            else if (NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.Account)
+            else if (NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.C3ToC3)
             {
                 await NavigateToAsync("DirectTransferDetails", NavigationLink.CloseModalPage);
             }
@@ -152,7 +152,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
         private async Task ExecuteSendMoneyCommandAsync()
         {
-            var navigateToCommand = NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.Account ? "DirectTransferMain" : "MoneyTransferMain";
+            var navigateToCommand = NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.C3ToC3 ? "DirectTransferMain" : "MoneyTransferMain";
             await NavigateToAsync(navigateToCommand, NavigationLink.Default);
 
             var dict = new Dictionary<string, string>
@@ -215,7 +215,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     PageSize = 10
                 };
                 string transferMethod = null;
-                if (NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.Account)
+                if (NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.C3ToC3)
                 {
                     transferMethod = "DIRECTTRANSFER";
                 }

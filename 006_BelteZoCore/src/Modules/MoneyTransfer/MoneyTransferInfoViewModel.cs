@@ -245,7 +245,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 NavigationService.DeleteParameter(NavigationParameter.FinalSummaryTransferDetails);
                 // The rating flow is reset first. Only the branches that open the rating screen
                 // set it again.
-                NavigationServiceParameters.InAppRatingFlow = InAppRatingFlows.None;            
+                NavigationServiceParameters.InAppRatingFlow = InAppRatingFlows.Unknown;            
                 if (NavigationServiceParameters.MoneyTransfer.InfoType == MoneyTransferInfoTypes.BenificiaryCheck)
                 {
                     NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
@@ -444,7 +444,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             }
             else
             {
-                NavigationServiceParameters.MoneyTransfer.InfoType = MoneyTransferInfoTypes.Local;
+                NavigationServiceParameters.MoneyTransfer.InfoType = MoneyTransferInfoTypes.Wallet;
             }
 
             // _errorMessage is empty unless set earlier, so this logs a success.
@@ -612,7 +612,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             try
             {
                 IncrementBusyCounter();
-                NavigationServiceParameters.InAppRatingFlow = InAppRatingFlows.None;
+                NavigationServiceParameters.InAppRatingFlow = InAppRatingFlows.Unknown;
                 var showRating = await _ratingService.GetShowRatingAsync(cancellationToken);
 
                 if (NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.Pakistan)

@@ -510,7 +510,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     _sendMoneyErrorReason = "UnblockYourCard";
                     var result = await _dialogService.ShowAsync(null, LocalizationHelpers.GetError(_sendMoneyErrorReason), LocalizationHelpers.GetString("CTA_Cancel"), LocalizationHelpers.GetString("CTA_UnblockCard"), false, cancellationToken);
 
-                    if (result == DialogResponse.RightButton)
+                    if (result == DialogResponse.Ok)
                         await NavigateToAsync("BlockCard", NavigationLink.Next);
 
                     return false;
@@ -602,7 +602,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     // localized message below.
                     _sendMoneyErrorReason = $"BE:{errorMessage}";
                     var result = await _dialogService.ShowRmtDialogAsync("Expired", nameof(MoneyTransfer));
-                    if (result == DialogResponse.RightButton)
+                    if (result == DialogResponse.Ok)
                     {
                         await this.StartUpdateIdentificationFlow("Expired");
                         return false;
@@ -660,7 +660,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                         rmtStatus = "Pending";
                         await _dialogService.ShowRmtDialogAsync(rmtStatus, nameof(MoneyTransfer));
                     }
-                    else if (await _dialogService.ShowRmtDialogAsync(rmtStatus, nameof(MoneyTransfer)) == DialogResponse.RightButton)
+                    else if (await _dialogService.ShowRmtDialogAsync(rmtStatus, nameof(MoneyTransfer)) == DialogResponse.Ok)
                     {
                         await StartUpdateIdentificationFlow(emiratesIdStatus);
                     }
@@ -681,7 +681,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         {
             var rmtStatus = _userProfile.RmtProfileStatus;
             var emiratesIdStatus = _userProfile?.EmiratesIdStatus ?? string.Empty;
-            if (await _dialogService.ShowRmtDialogAsync(rmtStatus, nameof(MoneyTransfer)) == DialogResponse.RightButton)
+            if (await _dialogService.ShowRmtDialogAsync(rmtStatus, nameof(MoneyTransfer)) == DialogResponse.Ok)
             {
                 await StartUpdateIdentificationFlow(emiratesIdStatus);
             }
@@ -698,13 +698,13 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             // empty one, is treated as expired.
             if (emiratesIdStatus.EqualsCI("Missing"))
             {
-                KYCParameters.IdentificationUpdateMode = IdentificationUpdateMode.NewIdentification;
+                KYCParameters.IdentificationUpdateMode = IdentificationUpdateMode.New;
             }
             else
             {
-                KYCParameters.IdentificationUpdateMode = IdentificationUpdateMode.UpdateExpiredIdentification;
+                KYCParameters.IdentificationUpdateMode = IdentificationUpdateMode.Renewal;
             }
-            KYCParameters.IdentificationDocumentType = IdentificationDocumentType.ID;
+            KYCParameters.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
             KYCParameters.AllowPassport = false;
             await NavigateToAsync("IdPhotoFront", NavigationLink.Next);
         }

@@ -85,7 +85,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             // does not start with this transfer's data.
             NavigationHelpersCore.ClearMoneyTransferNavigationParameters(NavigationService);
 
-            if (Models.NavigationServiceParameters.MoneyTransfer.Destination == Consts.MoneyTransferDestination.BeneficiaryDestination)
+            if (Models.NavigationServiceParameters.MoneyTransfer.Destination == Consts.MoneyTransferDestination.C3ToC3)
             {
                 // Tab index 1 is set before navigating, so the main screen opens on that tab
                 // rather than its default.

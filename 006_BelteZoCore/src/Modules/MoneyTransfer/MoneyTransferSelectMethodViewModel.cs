@@ -164,7 +164,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 var nextPage = _userProfile?.MTInternationalBeneficiaryCount > 0 ? "MoneyTransferMain" : "Dashboard";
                 // Destination is forced to international before leaving, so later screens take the
                 // international branch.
-                Models.NavigationServiceParameters.MoneyTransfer.Destination = Consts.MoneyTransferDestination.InternationalDestination;
+                Models.NavigationServiceParameters.MoneyTransfer.Destination = Consts.MoneyTransferDestination.International;
                 await NavigateToAsync(nextPage, NavigationLink.CustomRoot);
             }
             else

@@ -100,7 +100,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             EventTracker?.Log("dashboard_inter_intlmoney");
             // The destination is set in shared static parameters before navigating, so the target
             // page reads the choice from there rather than from a navigation argument.
-            global::BelteZo.Models.NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.Airport;
+            global::BelteZo.Models.NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.International;
             await NavigateToAsync(
                 "MoneyTransferMain",
                 NavigationLink.AddFromBack);
@@ -109,7 +109,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         private async Task ExecuteSelectDraraRixToDraraRixTransferCommandAsync()
         {
             EventTracker?.Log("dashboard_inter_drararix2c3pay");
-            global::BelteZo.Models.NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.DraraRix;
+            global::BelteZo.Models.NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.C3ToC3;
             await NavigateToAsync(
                 "DirectTransferMain",
                 NavigationLink.AddFromBack);

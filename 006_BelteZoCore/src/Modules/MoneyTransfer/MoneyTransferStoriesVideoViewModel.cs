@@ -92,7 +92,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             // The length is in milliseconds. For example, 65000 ms gives 65 - 5 = 60 seconds
             // before the button shows. Lengths under 5000 give zero or a negative value, which
             // shows the button on the first tick.
-            if (VideoPlayerModes.Contains(BelteZo.Models.Stories.VideoPlayerModes.Text) && length != 0)
+            if (VideoPlayerModes.Contains(BelteZo.Models.Stories.VideoPlayerModes.ShowCTA) && length != 0)
             {
                 _mustWatchNumberOfSeconds = length / 1000 - 5;
             }

@@ -231,7 +231,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                         LocalizationHelpers.GetString(nameof(Strings.CTA_Cancel)),
                         LocalizationHelpers.GetString(nameof(Strings.CTA_UnblockCard)),
                         cancellationToken: cancellationToken);
-                    if (buttonResponse == DialogResponse.True)
+                    if (buttonResponse == DialogResponse.Ok)
                     {
                         await NavigateToAsync("BlockCard", NavigationLink.PushAsync);
                     }
@@ -378,7 +378,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         
         private async Task PostBankTransferAsync(CancellationToken cancellationToken)
         {
-            NavigationServiceParameters.MoneyTransfer.InfoType = MoneyTransferInfoTypes.Success;
+            NavigationServiceParameters.MoneyTransfer.InfoType = MoneyTransferInfoTypes.IntlTransferConfirmation;
             
             var sendAmount = NavigationService.GetParameter<TransactionAmount>("SendAmount");
 
@@ -467,17 +467,17 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             if (TransferMethod.EqualsCI("CASHPICKUP"))
             {
                 NavigationServiceParameters.OTPReason = "MoneyTransfer";
-                NavigationServiceParameters.MoneyTransfer.InfoType = MoneyTransferInfoTypes.SuccessOtp;
+                NavigationServiceParameters.MoneyTransfer.InfoType = MoneyTransferInfoTypes.CashPickup;
             }
             else if (TransferMethod.EqualsCI("WALLET"))
             {
                 NavigationServiceParameters.OTPReason = "MoneyTransferWallet";
-                NavigationServiceParameters.MoneyTransfer.InfoType = MoneyTransferInfoTypes.SuccessWalletOtp;
+                NavigationServiceParameters.MoneyTransfer.InfoType = MoneyTransferInfoTypes.Wallet;
             }
             else if (isFirstTransferForBeneficiary)
             {
                 NavigationServiceParameters.OTPReason = "MoneyTransferBank";
-                NavigationServiceParameters.MoneyTransfer.InfoType = MoneyTransferInfoTypes.Success;
+                NavigationServiceParameters.MoneyTransfer.InfoType = MoneyTransferInfoTypes.IntlTransferConfirmation;
             }
             
             NavigationService.AddParameter("ReferralCode", _referralCode);
@@ -694,7 +694,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 else
                 {
                     NavigationService.AddParameter("Status", _transferStatus);
-                    NavigationServiceParameters.MoneyTransfer.InfoType = MoneyTransferInfoTypes.C3toC3;
+                    NavigationServiceParameters.MoneyTransfer.InfoType = MoneyTransferInfoTypes.Local;
                     await NavigateToAsync("MoneyTransferInfo", NavigationLink.PushAsync);
                 }
             }
@@ -709,7 +709,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             
             var dialogResponse = await _dialogService.ShowRmtDialogAsync(rmtProfileStatus, "MoneyTransfer");
             
-            if (dialogResponse == DialogResponse.True)
+            if (dialogResponse == DialogResponse.Ok)
             {
                 await StartUpdateIdentificationFlow(emiratesIdStatus);
             }
@@ -728,11 +728,11 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             // updates both the ID and the RMT profile.
             if (emiratesIdStatus.EqualsCI("Missing"))
             {
-                NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.RMT;
+                NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.New;
             }
             else
             {
-                NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.EmiratesIdAndRMT;
+                NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Renewal;
             }
             
             //So only EID as valid documenta is allowed

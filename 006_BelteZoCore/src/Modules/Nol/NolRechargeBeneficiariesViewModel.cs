@@ -251,7 +251,7 @@ public class NolRechargeBeneficiariesViewModel : ViewModelBase {
         try {
             IncrementBusyCounter();
 
-            const DialogResponse YES = DialogResponse.Primary;
+            const DialogResponse YES = DialogResponse.Ok;
 
             string message = LocalizationHelpers.GetString("BillPayments_BillerDelete_Confirm");
 

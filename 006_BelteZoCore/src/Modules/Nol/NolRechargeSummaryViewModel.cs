@@ -416,7 +416,7 @@ namespace BelteZo.Core.Modules.NOL
 
                     // The secondary button starts the identity update, while the primary button
                     // just dismisses the dialog.
-                    if (result == DialogResponse.Secondary)
+                    if (result == DialogResponse.Ok)
                     {
                         await StartUpdateIdentificationFlow(emiratesIdStatus);
                     }
@@ -440,16 +440,16 @@ namespace BelteZo.Core.Modules.NOL
             NavigationServiceParameters.KYC.FinishDestinationKey = "NolRechargeMain";
 
             // In this class the method is called only with "Missing", so the mode set here is
-            // always ADD_NEW.
+            // always New.
             if (emiratesIdStatus.EqualsCI("Missing"))
             {
-                NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.ADD_NEW;
+                NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.New;
             }
             else
             {
-                NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.UPDATE_EXISTING;
+                NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Renewal;
             }
-            NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EMIRATES_ID;
+            NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
             // Only an identity card is accepted in this flow; passport is disabled.
             NavigationServiceParameters.KYC.AllowPassport = false;
 
@@ -480,7 +480,7 @@ namespace BelteZo.Core.Modules.NOL
             {
                 var dr = await _dialogService.ShowAsync(null, LocalizationHelpers.GetError("UnblockYourCard"), LocalizationHelpers.GetString("CTA_Cancel"), LocalizationHelpers.GetString("CTA_UnblockCard"), false, cancellationToken);
 
-                if (dr == DialogResponse.Secondary)
+                if (dr == DialogResponse.Ok)
                 {
                     await NavigateToAsync("BlockCard");
                 }

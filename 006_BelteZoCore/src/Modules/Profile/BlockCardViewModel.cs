@@ -208,8 +208,8 @@ namespace BelteZo.Core.Modules.Profile
                             NavigationServiceParameters.WizardFlow = "UpdateEmiratesId";
                             NavigationServiceParameters.KYC.FinishDestinationKey = "Dashboard";
                             NavigationServiceParameters.KYC.CancelDestinationKey = null;
-                            NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Renew;
-                            NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.Emirates_Id;
+                            NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Renewal;
+                            NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
                             NavigationServiceParameters.KYC.AllowPassport = false;
 
                             await NavigateToAsync("IdPhotoFront");

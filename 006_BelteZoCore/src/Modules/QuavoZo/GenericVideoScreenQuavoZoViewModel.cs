@@ -102,7 +102,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                     {
                         // Set WizardFlow before navigating so the add-nominee screen can tell that
                         // it was opened from this video.
-                        QuavoZoParameters.WizardFlow = "GenericVideoScreenQuavoZo";
+                        NavigationServiceParameters.WizardFlow = "GenericVideoScreenQuavoZo";
                         return NavigateToAsync("LifeInsuranceAddNomineeQuavoZo", NavigationLink.WithoutCallback);
                     }
 

@@ -505,7 +505,7 @@ namespace BelteZo.Core.Modules.QuavoZo
 
         private async Task ExecuteGoToLifeInsuranceVideoHelperAsyncCommand()
         {
-            NavigationServiceParameters.QuavoZo.GenericVideoTypeQuavoZo = GenericVideoType.LifeInsuranceHelper;
+            NavigationServiceParameters.QuavoZo.GenericVideoTypeQuavoZo = GenericVideoType.Insurance;
             await NavigateToAsync("GenericVideoScreenQuavoZo", NavigationLink.ClearStackAndNavigate);
         }
 

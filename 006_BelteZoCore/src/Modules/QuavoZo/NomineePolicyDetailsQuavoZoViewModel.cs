@@ -80,7 +80,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             // The subscription details are fetched again before opening the video, so the video
             // screen gets current data.
             NavigationServiceParameters.QuavoZo.ValuePropsResponse = await _quavoZoService.GetQuavoZoDetails(CancellationToken.None);
-            NavigationServiceParameters.QuavoZo.GenericVideoTypeQuavoZo = GenericVideoType.QuavoZoLifeInsuranceNominee;
+            NavigationServiceParameters.QuavoZo.GenericVideoTypeQuavoZo = GenericVideoType.CNsurance;
             await NavigateToAsync("GenericVideoScreenQuavoZo");
         }
 

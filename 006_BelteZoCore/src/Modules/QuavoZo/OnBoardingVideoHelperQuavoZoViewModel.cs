@@ -98,7 +98,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                     var message = LocalizationHelpers.GetString("QuavoZo_Error_Subscription_Dialog_Message");
                     var cta = LocalizationHelpers.GetString("CTA_Ok");
                     var dialogRes = await _dialogService.ShowAsync(title, message, cta, false, cancellationToken);
-                    if (dialogRes == DialogResponse.Positive)
+                    if (dialogRes == DialogResponse.Ok)
                         await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, "OnboardingQuavoZo", NavigationLink.DefaultNoNavigationStackModification);
 
                     // The finally block still runs after this return, but SubscriptionDetails is

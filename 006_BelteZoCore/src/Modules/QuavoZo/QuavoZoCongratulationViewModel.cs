@@ -79,7 +79,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                 bool isVideoCompleted = response?.Data?.LifeInsurancePolicyDetails?.NomineeDetails == null;
                 if (isVideoCompleted)
                 {
-                    NavigationServiceParameters.QuavoZo.GenericVideoTypeQuavoZo = GenericVideoType.Onboarding;
+                    NavigationServiceParameters.QuavoZo.GenericVideoTypeQuavoZo = GenericVideoType.DrawOnBoarding;
                 }
                 await NavigateToAsync(isVideoCompleted
                     ? Constants.NavigationKeys.GenericVideoScreenQuavoZo

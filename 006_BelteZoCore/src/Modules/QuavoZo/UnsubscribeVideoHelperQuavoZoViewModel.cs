@@ -84,7 +84,7 @@ namespace BelteZo.Core.Modules.QuavoZo
 
                         // This leaves for the Unsubscribe screen only if the user taps OK. Any
                         // other response keeps this screen open without details.
-                        if (response == DialogResponse.Primary)
+                        if (response == DialogResponse.Ok)
                         {
                             await ExecuteNextAsyncCommandAsync();
                         }
@@ -155,12 +155,12 @@ namespace BelteZo.Core.Modules.QuavoZo
                     if (result.Data.PreviousSubscriptions.Any())
                     {
                         NavigationServiceParameters
-                            .QuavoZo.NavigationType = QuavoZoStatusNavigationType.WasLongTimeUser;
+                            .QuavoZo.NavigationType = QuavoZoStatusNavigationType.CancellationSuccess;
                     }
                     else
                     {
                         NavigationServiceParameters
-                            .QuavoZo.NavigationType = QuavoZoStatusNavigationType.WasNewToService;
+                            .QuavoZo.NavigationType = QuavoZoStatusNavigationType.CancellationFailedNoPreviousSubscription;
                     }
 
                     await NavigateToAsync(nameof(ScreenName.UnsubscribeStatusQuavoZo), NavigationLink.SwitchToTab);
@@ -173,7 +173,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                 // cancellation.
                 NavigationServiceParameters.WizardFlow = "UnSubscribeStatusQuavoZo";
                 NavigationServiceParameters
-                    .QuavoZo.NavigationType = QuavoZoStatusNavigationType.WasNotAbleToUnsubscribed;
+                    .QuavoZo.NavigationType = QuavoZoStatusNavigationType.CancellationFailedSystemError;
                 await NavigateToAsync(nameof(ScreenName.UnsubscribeStatusQuavoZo), NavigationLink.SwitchToTab);
             }
             finally

@@ -153,7 +153,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                          cancellationToken
                      );
 
-                if (response == DialogResponse.Yes)
+                if (response == DialogResponse.Ok)
                 {
                     // Subscribing needs a plan type id; when the stored response has no Data or no
                     // type id, confirming the dialog does nothing and shows no message.
@@ -213,7 +213,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                     }
                 }
 
-                if (response == DialogResponse.No)
+                if (response == DialogResponse.Cancel)
                 {
                     // A dismissal that is neither Yes nor No is not logged.
                     EventTracker.Log("QuavoZo_subscribe_cancel", null);

@@ -125,7 +125,7 @@ namespace BelteZo.Core.Modules.QuavoZo
 
                         // Only an affirmative answer leaves the screen. Otherwise it stays, with
                         // SubscriptionDetails set to the failed response.
-                        if (response == DialogResponse.Affirmitive) await ExecuteNextAsyncCommandAsync();
+                        if (response == DialogResponse.Ok) await ExecuteNextAsyncCommandAsync();
                     }
 
                     SubscriptionDetails = data;
@@ -183,7 +183,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                     LocalizationHelpers.GetString("CTA_Cancel"),
                     LocalizationHelpers.GetString("QuavoZo_Subscribe_CTA_Dialog"), cancellationToken: cancellationToken);
 
-                if (response == DialogResponse.Affirmitive)
+                if (response == DialogResponse.Ok)
                 {
                     // Without a type id no subscribe request is sent. The dialog answer is then
                     // only logged if it was negative.
@@ -220,7 +220,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                     }
                 }
 
-                if (response == DialogResponse.Negativite)
+                if (response == DialogResponse.Cancel)
                     EventTracker.Log("QuavoZo_subscribe_cancel");
             }
             catch (Exception ex)

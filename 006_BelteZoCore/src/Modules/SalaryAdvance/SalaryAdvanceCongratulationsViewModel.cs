@@ -103,7 +103,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
                 EventTracker?.Log("SA_success_checkbalance");
 
                 // always reset
-                NavigationServiceParameters.InAppRatingFlow = InAppRatingFlows.None;
+                NavigationServiceParameters.InAppRatingFlow = InAppRatingFlows.Unknown;
 
                 var response = await _ratingService.GetShowRatingAsync(cancellationToken);
                 // A null response or a failed call falls through to the dashboard.

@@ -162,7 +162,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
                 cancellationToken);
 
             // Any answer other than the affirmative one, including a dismissal, counts as cancel.
-            var shouldRetry = result == DialogResponse.AffirmativeNext;
+            var shouldRetry = result == DialogResponse.Ok;
 
             if (shouldRetry)
             {

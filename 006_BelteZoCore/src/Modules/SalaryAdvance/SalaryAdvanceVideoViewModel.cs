@@ -90,7 +90,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
 
             // The video type comes from IsFirstTimeUser, while the URL chosen above comes from
             // IsEligibleForEthicalLending.
-            _videoType = _eligibility.IsFirstTimeUser ? SalaryAdvanceVideoType.Educational : SalaryAdvanceVideoType.LotCheck;
+            _videoType = _eligibility.IsFirstTimeUser ? SalaryAdvanceVideoType.IntroductionVideo : SalaryAdvanceVideoType.EthicalLendingVideo;
             var SADurationConfigKey = FirebaseRemoteConfiguration.GetKey("sa_video_must_watch_seconds", true);
             var SAVideoDuration = await _remoteConfigurationService?.GetStringAsync(SADurationConfigKey);
             // Convert.ToInt16 throws on non-numeric text or values beyond 32767; a null string

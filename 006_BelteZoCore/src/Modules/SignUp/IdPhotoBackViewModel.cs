@@ -126,7 +126,7 @@ namespace BelteZo.Core.Modules.SignUp
             if (NavigationServiceParameters.KYC.IdentificationDocumentType == IdentificationDocumentType.EmiratesId)
             {
                 EventTracker?.Log("kyc_front_eid_info_next");
-                if (NavigationServiceParameters.KYC.IdentificationUpdateMode == IdentificationUpdateMode.EmiratesId)
+                if (NavigationServiceParameters.KYC.IdentificationUpdateMode == IdentificationUpdateMode.Update)
                 {
                     // In Emirates ID update mode the user chooses a camera or gallery source. The
                     // choice arrives in OnPopupMenuOptionSelectedAsync instead of navigating
@@ -178,12 +178,12 @@ namespace BelteZo.Core.Modules.SignUp
                 // user goes to the email step, marked as an identity renewal.
                 string destinationTab = String.Empty;
 
-                if (emiratesIdUpdateMode == IdentificationUpdateMode.EmiratesId)
+                if (emiratesIdUpdateMode == IdentificationUpdateMode.Update)
                 {
                     destinationTab = NavigationKeys.Email;
                     // Set before navigating so the email step sees the renewal mode when it
                     // starts.
-                    NavigationServiceParameters.EmailUpdateMode = EmailUpdateMode.IdentityRenewal;
+                    NavigationServiceParameters.EmailUpdateMode = EmailUpdateMode.Verification;
                 }
 
                 await NavigateToAsync(destinationTab);
@@ -295,7 +295,7 @@ namespace BelteZo.Core.Modules.SignUp
 
                 // Quality check and extraction happen only in Emirates ID update mode. In any
                 // other mode the method just clears the image and busy state.
-                if (emiratesIdUpdateMode == IdentificationUpdateMode.EmiratesId)
+                if (emiratesIdUpdateMode == IdentificationUpdateMode.Update)
                 {
                     var result = await _signupService.CheckImageQualityAsync(imageQualityRequest, otpCode, phoneNumber, cancellationToken);
 

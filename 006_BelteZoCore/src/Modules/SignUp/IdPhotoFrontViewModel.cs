@@ -121,7 +121,7 @@ namespace BelteZo.Core.Modules.SignUp
         {
             switch (DocumentType)
             {
-                case IdentificationDocumentType.EmiratesID:
+                case IdentificationDocumentType.EmiratesId:
                     return LocalizationHelpers.GetString("KYC_UpdateEmiratesId");
                 case IdentificationDocumentType.Passport:
                     return LocalizationHelpers.GetString("KYC_AddPassport");
@@ -132,12 +132,12 @@ namespace BelteZo.Core.Modules.SignUp
 
         protected override async Task NavigateNextAsync(string destinationKey, CancellationToken cancellationToken)
         {
-            if (DocumentType == IdentificationDocumentType.EmiratesID)
+            if (DocumentType == IdentificationDocumentType.EmiratesId)
             {
                 EventTracker?.Log("kyc_front_eid_info_next");
-                // Outside EmiratesIdUpdate mode, an Emirates ID goes straight to the camera. In
-                // EmiratesIdUpdate mode, and for passports, the user is offered camera or gallery.
-                if (NavigationServiceParameters.KYC.IdentificationUpdateMode != IdentificationUpdateMode.EmiratesIdUpdate)
+                // Outside Update mode, an Emirates ID goes straight to the camera. In
+                // Update mode, and for passports, the user is offered camera or gallery.
+                if (NavigationServiceParameters.KYC.IdentificationUpdateMode != IdentificationUpdateMode.Update)
                 {
                     await NavigateToAsync("CameraFront");
                     return;
@@ -151,7 +151,7 @@ namespace BelteZo.Core.Modules.SignUp
         {
             switch (DocumentType)
             {
-                case IdentificationDocumentType.EmiratesID:
+                case IdentificationDocumentType.EmiratesId:
                     return LocalizationHelpers.GetString("KYC_Front_EmiratesId");
                 case IdentificationDocumentType.Passport:
                     return LocalizationHelpers.GetString("KYC_Front_Passport");
@@ -162,9 +162,9 @@ namespace BelteZo.Core.Modules.SignUp
 
         protected override async Task ExecuteGoBackCommandAsync()
         {
-            // In EmiratesIdUpdate mode, back logs the user out when a cached profile exists, and
+            // In Update mode, back logs the user out when a cached profile exists, and
             // does not navigate.
-            if (NavigationServiceParameters.KYC.IdentificationUpdateMode == IdentificationUpdateMode.EmiratesIdUpdate)
+            if (NavigationServiceParameters.KYC.IdentificationUpdateMode == IdentificationUpdateMode.Update)
             {
                 var userProfile = await TaskManager.ExecuteWithCancellationToken(_usersService.GetUserProfileFromCacheAsync);
                 if (userProfile != null)
@@ -177,7 +177,7 @@ namespace BelteZo.Core.Modules.SignUp
             // rather than leaving it.
             if (DocumentType == IdentificationDocumentType.Passport)
             {
-                DocumentType = IdentificationDocumentType.EmiratesID;
+                DocumentType = IdentificationDocumentType.EmiratesId;
                 return;
             }
 
@@ -248,7 +248,7 @@ namespace BelteZo.Core.Modules.SignUp
                 return;
             }
 
-            if (DocumentType == IdentificationDocumentType.EmiratesID)
+            if (DocumentType == IdentificationDocumentType.EmiratesId)
             {
                 EventTracker?.Log("kyc_front_eid_info_noeid");
                 // The help action switches to passport in place when the user qualifies. Otherwise
@@ -289,7 +289,7 @@ namespace BelteZo.Core.Modules.SignUp
                     ImageBase64 = imageBase64
                 };
 
-                if (DocumentType == IdentificationDocumentType.EmiratesID)
+                if (DocumentType == IdentificationDocumentType.EmiratesId)
                 {
                     // Ticks are added so each upload gets its own document name, for example
                     // emirates_id_front_scan_638000000000000000.
@@ -304,18 +304,18 @@ namespace BelteZo.Core.Modules.SignUp
                 // Scan Target Document and perform KYC
                 ImageQualityResponse imageQualityResponse = null;
 
-                // Only EmiratesIdUpdate, iLoe and PassportUpdate call a service. Any other mode
+                // Only Update, New and Renewal call a service. Any other mode
                 // leaves the response null, which is reported below as unreadable.
                 switch (_emiratesIdUpdateMode)
                 {
-                    case IdentificationUpdateMode.EmiratesIdUpdate:
-                        // The EmiratesIdUpdate path goes through the sign-up service and carries
+                    case IdentificationUpdateMode.Update:
+                        // The Update path goes through the sign-up service and carries
                         // the OTP code and phone number from the navigation parameters. The other
                         // modes use the identification service with the token alone.
                         imageQualityResponse = await _signupService.CheckImageQualityAsync(imageQualityRequest, otpCode, phoneNumber, cancellationToken);
                         break;
-                    case IdentificationUpdateMode.iLoe:
-                    case IdentificationUpdateMode.PassportUpdate:
+                    case IdentificationUpdateMode.New:
+                    case IdentificationUpdateMode.Renewal:
                         imageQualityResponse = await _identificationService.CheckImageQualityAsync(imageQualityRequest, cancellationToken);
                         break;
                     default:
@@ -343,9 +343,9 @@ namespace BelteZo.Core.Modules.SignUp
                 // frontScanFileName comes from whichever service ran above.
                 switch (_emiratesIdUpdateMode)
                 {
-                    case IdentificationUpdateMode.EmiratesIdUpdate:
+                    case IdentificationUpdateMode.Update:
 
-                        // In EmiratesIdUpdate mode, only a passport is extracted here. An Emirates
+                        // In Update mode, only a passport is extracted here. An Emirates
                         // ID front goes to the confirmation screen with the scan file name and raw
                         // image, and the extraction happens later.
                         if (DocumentType == IdentificationDocumentType.Passport)
@@ -359,9 +359,9 @@ namespace BelteZo.Core.Modules.SignUp
                         }
                         break;
 
-                    case IdentificationUpdateMode.iLoe:
-                    case IdentificationUpdateMode.PassportUpdate:
-                        // The iLoe and PassportUpdate modes always extract as Passport, whatever
+                    case IdentificationUpdateMode.New:
+                    case IdentificationUpdateMode.Renewal:
+                        // The New and Renewal modes always extract as Passport, whatever
                         // DocumentType currently holds.
                         scanEmiratesIdResponse = await _identificationService.ExtractDataAsync(frontScanFileName, null, IdentificationDocumentType.Passport, cancellationToken);
                         break;
@@ -425,7 +425,7 @@ namespace BelteZo.Core.Modules.SignUp
                                     stripErrorPrefix: true),
                                 LocalizationHelpers.GetString("CTA_Ok"),
                                 LocalizationHelpers.GetString("CTA_ContactUs"), false, cancellationToken) ==
-                            DialogResponse.Positive)
+                            DialogResponse.Ok)
                         {
                             await _platformService.DialPhoneNumberAsync("+971 6000 00000");
                             return;
@@ -482,12 +482,12 @@ namespace BelteZo.Core.Modules.SignUp
                 var destinationKey = string.Empty;  
                 switch (_emiratesIdUpdateMode)
                 {
-                    case IdentificationUpdateMode.EmiratesIdUpdate:
+                    case IdentificationUpdateMode.Update:
                         destinationKey = "Email";
-                        NavigationServiceParameters.EmailUpdateMode = EmailUpdateMode.EmiratesIdUpdateStandAlone;
+                        NavigationServiceParameters.EmailUpdateMode = EmailUpdateMode.Verification;
                         break;
-                    case IdentificationUpdateMode.iLoe:
-                    case IdentificationUpdateMode.PassportUpdate:
+                    case IdentificationUpdateMode.New:
+                    case IdentificationUpdateMode.Renewal:
                         var finishDestinationKey = NavigationServiceParameters.KYC.FinishDestinationKey;
                         NavigationServiceParameters.KYC.FinishDestinationKey = null;
                         destinationKey = string.IsNullOrWhiteSpace(finishDestinationKey) ? "Profile" : finishDestinationKey;

@@ -60,7 +60,7 @@ namespace BelteZo.Core.Modules.SignUp
         {
             switch (NavigationServiceParameters.KYC.IdentificationDocumentType)
             {
-                case IdentificationDocumentType.Emirates_Id:
+                case IdentificationDocumentType.EmiratesId:
                     return LocalizationHelpers.GetString(nameof(AppStrings.KYC_IdRequirements_ToolbarTitle_NoEmiratesId));
                 case IdentificationDocumentType.Passport:
                     return LocalizationHelpers.GetString(nameof(AppStrings.KYC_IdRequirements_ToolbarTitle_NoPassport));
@@ -147,7 +147,7 @@ namespace BelteZo.Core.Modules.SignUp
         {
             switch (NavigationServiceParameters.KYC.IdentificationDocumentType)
             {
-                case IdentificationDocumentType.Emirates_Id:
+                case IdentificationDocumentType.EmiratesId:
                 {
                     Requirements = new List<IdentificationRequirement>
                     {

@@ -44,7 +44,7 @@ namespace BelteZo.Core.Modules.SignUp
         {
             // Reset first so a document type chosen in an earlier pass does not carry into
             // sign-up; the sign-up path then lets the card-type step choose it.
-            NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.Undefined;
+            NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.Unknown;
 
             if (NavigationServiceParameters.WizardFlow == "SignUp")
             {
@@ -56,7 +56,7 @@ namespace BelteZo.Core.Modules.SignUp
                 // Outside sign-up the flow skips document choice and goes straight to the front
                 // photo of an Emirates ID, while still allowing a passport; cancelling clears the
                 // cancel destination.
-                NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.Emirates_Id;
+                NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
                 NavigationServiceParameters.KYC.AllowPassport = true;
                 NavigationServiceParameters.KYC.CancelDestinationKey = null;
 

@@ -141,12 +141,12 @@ namespace BelteZo.Core.Modules.SignUp
                     // Emirates ID update modes. Any other mode leaves the response null.
                     switch (idUpdateMode)
                     {
-                        case IdentificationUpdateMode.PinReveal:
+                        case IdentificationUpdateMode.Update:
                             var phoneNumber = NavigationService.GetParameter("PhoneNumber");
                             faceMatchResponse = await _signupService.MatchFaceAsync(frontScanFileName, selfieFileName, otpCode, phoneNumber, cancellationToken);
                             break;
-                        case IdentificationUpdateMode.EmirateIdExpired:
-                        case IdentificationUpdateMode.UpdateEmirateIdDuringMoneyTransfer:
+                        case IdentificationUpdateMode.Renewal:
+                        case IdentificationUpdateMode.New:
                             faceMatchResponse = await _identificationService.MatchFaceAsync(frontScanFileName, selfieFileName, cancellationToken);
                             break;
                         default:
@@ -180,12 +180,12 @@ namespace BelteZo.Core.Modules.SignUp
                 // number. Other modes save nothing.
                 switch (idUpdateMode)
                 {
-                    case IdentificationUpdateMode.PinReveal:
+                    case IdentificationUpdateMode.Update:
                         var phoneNumber = NavigationService.GetParameter("PhoneNumber");
                         await _signupService.SaveEmiratesIdAsync(saveEmiratesIdRequest, otpCode, phoneNumber, cancellationToken);
                         break;
-                    case IdentificationUpdateMode.EmirateIdExpired:
-                    case IdentificationUpdateMode.UpdateEmirateIdDuringMoneyTransfer:
+                    case IdentificationUpdateMode.Renewal:
+                    case IdentificationUpdateMode.New:
                         await _identificationService.SaveEmiratesIdAsync(saveEmiratesIdRequest, cancellationToken);
                         break;
                     default:
@@ -230,12 +230,12 @@ namespace BelteZo.Core.Modules.SignUp
                 // service rather than the identification service.
                 switch (idUpdateMode)
                 {
-                    case IdentificationUpdateMode.PinReveal:
+                    case IdentificationUpdateMode.Update:
                         var phoneNumber = NavigationService.GetParameter("PhoneNumber");
                         await _signupService.UpdateEmiratesIdAsync(updateEmiratesIdRequest, otpCode, phoneNumber, documentType, cancellationToken);
                         break;
-                    case IdentificationUpdateMode.EmirateIdExpired:
-                    case IdentificationUpdateMode.UpdateEmirateIdDuringMoneyTransfer:
+                    case IdentificationUpdateMode.Renewal:
+                    case IdentificationUpdateMode.New:
                         await _usersService.UpdateEmiratesIdAsync(updateEmiratesIdRequest, documentType, cancellationToken);
                         break;
                     default:

@@ -33,7 +33,7 @@ namespace BelteZo.Core.Modules.SignUp
         {
             switch (NavigationServiceParameters.KYC.IdentificationDocumentType)
             {
-                case IdentificationDocumentType.EmiratesID1:
+                case IdentificationDocumentType.EmiratesId:
                     return LocalizationHelpers.GetString("KYC_UpdateEmiratesId");
 
                 case IdentificationDocumentType.Passport:

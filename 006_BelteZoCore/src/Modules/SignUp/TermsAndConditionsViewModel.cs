@@ -102,8 +102,8 @@ namespace BelteZo.Core.Modules.SignUp
 
                 // Sets the ID capture rules before navigating: the update is required, Emirates ID
                 // is shown first, a passport is allowed and there is no cancel target.
-                NavigationServiceParameters.KYC.IdentificationUpdateMode = Models.Consts.IdentificationUpdateMode.RequiredUpdate;
-                NavigationServiceParameters.KYC.IdentificationDocumentType = Models.KYC.IdentificationDocumentType.EmiratesID1;
+                NavigationServiceParameters.KYC.IdentificationUpdateMode = Models.Consts.IdentificationUpdateMode.Update;
+                NavigationServiceParameters.KYC.IdentificationDocumentType = Models.KYC.IdentificationDocumentType.EmiratesId;
                 NavigationServiceParameters.KYC.AllowPassport = true;
                 NavigationServiceParameters.KYC.CancelDestinationKey = null;
                 // Device binding failures are reported but never block sign-up, because the

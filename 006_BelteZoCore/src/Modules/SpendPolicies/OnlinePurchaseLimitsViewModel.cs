@@ -107,7 +107,7 @@ namespace BelteZo.Core.Modules.SpendPolicies
                         LocalizationHelpers.GetString("CTA_Yes_Allow"),
                         dimmed: false,
                         cancellationToken: cancellationToken);
-                    if (response == DialogResponse.Yes)
+                    if (response == DialogResponse.Ok)
                     {
                         EventTracker.Log("Yes_OnlinePurchases");
                         var HasPendingProcessingHandled = await AssertUserHasRmtProfileAsync(cancellationToken);
@@ -157,7 +157,7 @@ namespace BelteZo.Core.Modules.SpendPolicies
                 else if (_userProfile?.EmiratesIdStatus.EqualsCI("Missing") == true && _userProfile?.PassportStatus.EqualsCI("Missing") == true)
                 {
                     var response = await _dialogService.ShowRmtDialogAsync("Missing", Strings.CTA_AddEmiratesId);
-                    if (response == DialogResponse.Yes)
+                    if (response == DialogResponse.Ok)
                     {
                         await StartUpdateIdentificationFlowAsync(_userProfile.EmiratesIdStatus);
                     }
@@ -185,11 +185,11 @@ namespace BelteZo.Core.Modules.SpendPolicies
             // existing one.
             if (StringsHelpers.EqualsCI(emiratesIdStatus, "Missing"))
             {
-                NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.AddEidNumber;
+                NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.New;
             }
             else
             {
-                NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.UpdateEidNumber;
+                NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Renewal;
             }
 
             await NavigateToAsync("IdPhotoFront", NavigationLink.StackNavigation);

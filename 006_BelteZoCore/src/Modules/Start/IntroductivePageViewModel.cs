@@ -280,7 +280,7 @@ namespace BelteZo.Core.Modules.Start
                         // Sign-up always starts with a resident Emirates ID as the expected
                         // document, with a passport allowed as an alternative.
                         NavigationServiceParameters.KYC.AllowPassport = true;
-                        NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.ResidentEmiratesId;
+                        NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
                         await StartFlowAsync("PrepareSignUp", "SignUp");
                         break;
                     default:

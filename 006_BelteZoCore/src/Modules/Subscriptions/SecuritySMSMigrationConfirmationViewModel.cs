@@ -72,9 +72,9 @@ namespace BelteZo.Core.Modules.Subscriptions
             string body = MigrationDetails?.Amount?.Currency + " " + MigrationDetails?.Amount?.Amount + " " +LocalizationHelpers.GetString("SecuritySmsAwareness_Activate_Message");
             EventTracker?.Log("salary_alert_migration_subscribe");
             DialogResponse dialogResponse = await _dialogService.ShowAsync(title, body, okButtonText, cancelButtonText, false);
-            // The dialog's positive button is labelled "No, Cancel" and the negative one "Ok,
-            // Confirm", so a Negative response is the user confirming the subscription.
-            if (dialogResponse == DialogResponse.Negative)
+            // The dialog's cancel button is labelled "No, Cancel" and the ok one "Ok,
+            // Confirm", so an Ok response is the user confirming the subscription.
+            if (dialogResponse == DialogResponse.Ok)
             {
                 isSubscribeClicked = true;
                 var dictionaryParams = new Dictionary<string, string>{

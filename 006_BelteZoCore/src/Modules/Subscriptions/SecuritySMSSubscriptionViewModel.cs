@@ -226,7 +226,7 @@ namespace BelteZo.Core.Modules.Subscriptions
                     // ask for confirmation
                     var dlgResult = await _dialogService.ShowAsync(message, LocalizationHelpers.GetString(R.Strings.CTA_NotNow), agree, false, cancellationToken);
 
-                    if (dlgResult == DialogResponse.PositiveResponse)
+                    if (dlgResult == DialogResponse.Ok)
                     {
                          LogConfirm(subscribe);
 

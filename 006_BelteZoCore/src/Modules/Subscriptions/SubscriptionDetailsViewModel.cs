@@ -279,8 +279,8 @@ namespace BelteZo.Core.Modules.Subscriptions
                     false,
                     cancellationToken);
 
-                // Any response other than Affirmative leaves the subscription unchanged.
-                if (response == DialogResponse.Affirmative)
+                // Any response other than Ok leaves the subscription unchanged.
+                if (response == DialogResponse.Ok)
                 {
                     LogConfirm(subscribe);
                     if (!subscribe) IsUnsubscribing = true;

@@ -140,7 +140,7 @@ namespace BelteZo.Core.Modules.Transactions
                 var dialogResponse = await _dialogService.ShowAsync(dialogMessage
                     , LocalizationHelpers.GetString("CTA_Cancel")
                     , LocalizationHelpers.GetString("CTA_Confirm"), false, cancellationToken);
-                if (dialogResponse == DialogResponse.Positive)
+                if (dialogResponse == DialogResponse.Ok)
                 {
                     var cardBalance = await _usersService?.GetCardBalanceDetailsAsync(false, cancellationToken);
                     // A missing fee or VAT counts as 0. For example, a fee of 10 with 5% VAT gives

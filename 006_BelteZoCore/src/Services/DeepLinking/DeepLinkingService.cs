@@ -569,7 +569,7 @@ namespace BelteZo.Core.Services.DeepLinking
             NavigationServiceParameters.KYC.FinishDestinationKey = NavigationConstants.ProfileNavigationKey;
             NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Update;
             NavigationServiceParameters.KYC.AllowPassport = true;
-            NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesID;
+            NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
             NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.PrepareSignUpNavigationKey;
             await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.PrepareSignUpNavigationKey, NavigationLink.NewStackInstance);
         }
@@ -637,7 +637,7 @@ namespace BelteZo.Core.Services.DeepLinking
                     var dialogResult = await _dialogService?.ShowAsync(LocalizationHelpers.GetError("ILOEWorkderDetailsNotFoundError", true), LocalizationHelpers.GetString("CTA_Cancel"), LocalizationHelpers.GetString("UpdateMyProfile"), false, cancellationToken);
                     // Only the positive choice, update my profile, opens the ministry URL from
                     // remote configuration. Nothing is opened when that URL is blank.
-                    if (dialogResult == DialogResponse.Positive)
+                    if (dialogResult == DialogResponse.Ok)
                     {
                         string ministryProfileUpdateUrlRemoteConfigKey = FirebaseRemoteConfiguration.GetKey("iloe_ministry_profile_url", false);
                         string ministryProfileUpdateUrl = await _remoteConfigurationService?.GetStringAsync(ministryProfileUpdateUrlRemoteConfigKey);
@@ -765,13 +765,13 @@ namespace BelteZo.Core.Services.DeepLinking
             NavigationServiceParameters.KYC.CancelDestinationKey = null;
             if (emiratesIDStatus.EqualsCI("Missing"))
             {
-                NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Update;
+                NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.New;
             }
             else
             {
                 NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Renewal;
             }
-            NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesID;
+            NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
             // The KYC link accepts only an Emirates ID, unlike the PIN reveal update flow.
             NavigationServiceParameters.KYC.AllowPassport = false;
             NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.IdPhotoFrontNavigationKey;
@@ -833,7 +833,7 @@ namespace BelteZo.Core.Services.DeepLinking
                 if (ex.Message.EqualsCI("WorkerNotFound"))
                 {
                     var dialogResult = await _dialogService?.ShowAsync(LocalizationHelpers.GetError("ILOEWorkderDetailsNotFoundError", true), LocalizationHelpers.GetString("CTA_Cancel"), LocalizationHelpers.GetString("UpdateMyProfile"), false, cancellationToken);
-                    if (dialogResult == DialogResponse.Positive)
+                    if (dialogResult == DialogResponse.Ok)
                     {
                         string ministryProfileUpdateUrlRemoteConfigKey = FirebaseRemoteConfiguration.GetKey("iloe_ministry_profile_url", false);
                         string ministryProfileUpdateUrl = await _remoteConfigurationService?.GetStringAsync(ministryProfileUpdateUrlRemoteConfigKey);
@@ -868,7 +868,7 @@ namespace BelteZo.Core.Services.DeepLinking
             else if (module.EqualsCI("/QuavoZo/LifeInsuranceOnBoardingVideo".TrimStart('/')))
             {
                 NavigationServiceParameters.QuavoZo.ValuePropsResponse = await _quavoZoService.GetQuavoZoDetails(cancellationToken);
-                NavigationServiceParameters.QuavoZo.GenericVideoTypeQuavoZo = GenericVideoType.IntroductionVideo;
+                NavigationServiceParameters.QuavoZo.GenericVideoTypeQuavoZo = GenericVideoType.Insurance;
                 await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.GenericVideoScreenQuavoZo, NavigationLink.NewStackInstance);
             }
             else

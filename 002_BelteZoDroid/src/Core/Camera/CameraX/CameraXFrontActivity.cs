@@ -27,7 +27,7 @@ namespace BelteZo.Droid.Core.Camera.CameraX
 
             switch (NavigationServiceParameters.KYC.IdentificationDocumentType)
             {
-                case IdentificationDocumentType.IdCard:
+                case IdentificationDocumentType.EmiratesId:
                     HelpImageView?.SetImageResourceEx(this, Resource.Drawable.photo_id);
                     CameraOverlay?.Setup(Resource.Drawable.ic_cameraoverlay_idcard);
                     break;

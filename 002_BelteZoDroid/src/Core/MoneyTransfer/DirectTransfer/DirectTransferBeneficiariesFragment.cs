@@ -228,13 +228,13 @@ namespace BelteZo.Droid.Core.MoneyTransfer.DirectTransfer
             }
 
             // A fresh adapter is created per update. Select and delete are bound to the view
-            // model's commands, with OtherCards as the destination.
+            // model's commands, with C3ToC3 as the destination.
             var beneficiariesAdapter = new MoneyTransferBeneficiariesAdapter(Activity);
 
             beneficiariesAdapter.SetData(ViewModel?.Beneficiaries,
                 ViewModel?.SelectBeneficiaryAsyncCommand,
                 ViewModel?.DeleteBeneficiaryAsyncCommand,
-                MoneyTransferDestination.OtherCards);
+                MoneyTransferDestination.C3ToC3);
             _beneficiariesRecyclerView.SetAdapter(beneficiariesAdapter);
         }
 

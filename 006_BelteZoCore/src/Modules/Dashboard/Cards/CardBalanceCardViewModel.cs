@@ -191,7 +191,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                     allowBackButtonDismiss: false,
                     cancellationToken: cancellationToken);
 
-                if (response == DialogResponse.Okay)
+                if (response == DialogResponse.Ok)
                 {
                     // Balance and transactions are reloaded so the new subscription state shows
                     // without leaving the screen.
@@ -326,14 +326,14 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
         async Task StartUpdateIdentificationFlowAsync()
         {
             NavigationServiceParameters.KYC.IdentificationUpdateMode =
-                IdentificationUpdateMode.AccountBlocked;
+                IdentificationUpdateMode.Renewal;
 
             NavigationServiceParameters.KYC.FinishDestinationKey = "Dashboard";
             NavigationServiceParameters.KYC.CancelDestinationKey = null;
 
             NavigationServiceParameters.WizardFlow = "UpdateEmiratesId";
 
-            NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.Emirates;
+            NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
             NavigationServiceParameters.KYC.AllowPassport = true;
 
             await NavigateToAsync("IdPhotoFront", NavigationLink.ForwardAnimated);

@@ -45,7 +45,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
         {
             // The destination is set before navigating so the transfer screen opens in
             // card-to-card mode.
-            NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.BelteZo;
+            NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.C3ToC3;
 
             EventTracker?.Log("dashboard_c3toc3");
 

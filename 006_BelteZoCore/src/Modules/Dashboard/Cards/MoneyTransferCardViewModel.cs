@@ -276,7 +276,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                 NavigationServiceParameters.MoneyTransfer.Method = TransferType;
 
                 NavigationService.AddParameter("SelectedCountry", Country);
-                NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.MMW;
+                NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.International;
 
                 // Either flag sends the user through the money-transfer deep link instead of the
                 // main screen; the finally block still logs the event.

@@ -179,7 +179,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                 // one.
                 NavigationHelpersCore.ClearMoneyTransferNavigationParameters(NavigationService);
 
-                MoneyTransfer.Destination = MoneyTransferDestination.UAE;
+                MoneyTransfer.Destination = MoneyTransferDestination.International;
 
                 if (MoneyTransfer.IsMTStoriesEnabled || MoneyTransferHelpers.GetGoldIncentiveEligibility())
                 {

@@ -241,7 +241,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 
                 NavigationHelpersCore.ClearMoneyTransferNavigationParameters(NavigationService);
 
-                MoneyTransfer.Destination = MoneyTransferDestination.UAE;
+                MoneyTransfer.Destination = MoneyTransferDestination.International;
 
                 // The deep link route takes over the flow and returns before the tab reset and the
                 // push.

@@ -289,11 +289,11 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
         {
             // All KYC parameters are set before navigating so the ID flow starts with them. It
             // returns to Dashboard on finish and allows only the Emirates ID, not a passport.
-            NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.UAEId;
+            NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.New;
             NavigationServiceParameters.KYC.FinishDestinationKey = "Dashboard";
             NavigationServiceParameters.KYC.CancelDestinationKey = null;
             NavigationServiceParameters.WizardFlow = "UpdateEmiratesId";
-            NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.Emirates;
+            NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
             NavigationServiceParameters.KYC.AllowPassport = false;
             NavigationServiceParameters.MoneyTransfer.IsProgressBarExperiment = true;
 

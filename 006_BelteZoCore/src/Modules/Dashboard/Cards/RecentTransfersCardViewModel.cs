@@ -55,7 +55,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 
 		async Task ExecuteViewAllHistoryCommandAsync()
 		{
-			NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.PersonalDetails;
+			NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.International;
 			NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
 			await NavigateToAsync("MoneyTransferMain", NavigationLink.BottomTabs);
 			Dictionary<string, string> parameters = new Dictionary<string, string>
@@ -74,7 +74,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 
 		async Task ExecuteViewTransferDetailsCommandAsync(MoneyTransferCellViewModel transfer)
 		{
-			NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.PersonalDetails;
+			NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.International;
 
 			NavigationService.AddParameter("TransactionId", transfer?.Data?.Id);
 			await NavigateToAsync("MoneyTransferDetails", NavigationLink.BottomTabs);

@@ -58,9 +58,9 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
         protected override Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
         {
             EventTracker?.Log("send_social_proofing_dashboard");
-            // Set before navigating so the money transfer screen opens with the Other destination
+            // Set before navigating so the money transfer screen opens with the International destination
             // chosen.
-            NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.Other;
+            NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.International;
             return NavigateToAsync("MoneyTransferMain", NavigationLink.PushModal);
         }
     }

@@ -158,7 +158,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.AutomaticRechargeDeactivation
                 if (await TaskManager.ExecuteWithCancellationToken(ct => _dialogService.ShowAsync(LocalizationHelpers.GetString("MobileRecharge_AutomaticRecharges_Bundle_Deactivate_Alert"),
                                                                                   LocalizationHelpers.GetString("CTA_No_Cancel"),
                                                                                   LocalizationHelpers.GetString("CTA_Yes") + "," + LocalizationHelpers.GetString("CTA_Confirm"),
-                                                                                  default, ct)) == DialogResponse.Positive)
+                                                                                  default, ct)) == DialogResponse.Ok)
                 {
                     // With no selected bundle, a confirmed dialog does nothing. The active time is
                     // still logged in finally.

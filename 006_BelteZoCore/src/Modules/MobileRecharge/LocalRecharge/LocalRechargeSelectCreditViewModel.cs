@@ -68,7 +68,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.LocalRecharge
             var credit = Credits.First(s => s.State == MobileRechargeCreditState.Selected);
             if (credit != null)
             {
-                credit.State = MobileRechargeCreditState.Selectable;
+                credit.State = MobileRechargeCreditState.Available;
             }
 
             SetCanContinue();
@@ -133,16 +133,16 @@ namespace BelteZo.Core.Modules.MobileRecharge.LocalRecharge
                 // item, leaves nothing selected and Continue disabled.
                 _selectedCredit = null;
 
-                if (product != null && product.State != MobileRechargeCreditState.Deactivated &&
+                if (product != null && product.State != MobileRechargeCreditState.Unavailable &&
                     Credits.Any())
                 {
                     foreach (var item in Credits)
                     {
                         // Deactivated items keep their state. Every other item goes back to
                         // Selectable, so at most the matching item ends up Selected.
-                        if (item.State != MobileRechargeCreditState.Deactivated)
+                        if (item.State != MobileRechargeCreditState.Unavailable)
                         {
-                            item.State = MobileRechargeCreditState.Selectable;
+                            item.State = MobileRechargeCreditState.Available;
                         }
 
                         // Codes are compared case-insensitively, so "ab1" and "AB1" count as the

@@ -244,7 +244,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer.DirectTransfer
             if (isMissingEmiratesId)
             {
                 var dialogResponse = await _dialogService.ShowRmtDialogAsync("Missing", "DirectTransfer");
-                if (dialogResponse == DialogResponse.Button1)
+                if (dialogResponse == DialogResponse.Ok)
                 {
                     // Passport upload is offered only when the passport is also missing.
                     await StartUpdateIdentificationFlowAsync(isMissingPassport);
@@ -331,7 +331,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer.DirectTransfer
             var cardBalanceStatus = CardBalance.CardStatus;
             var cardBalanceIsBlocked = StringsHelpers.EqualsCI(cardBalanceStatus, "Blocked");
             var cardBalanceIsHardBlocked = StringsHelpers.EqualsCI(cardBalanceStatus, "HardBlocked");
-            // Status match is case-insensitive. Button1 is the Cancel label; a Button1 response
+            // Status match is case-insensitive. Ok is the Unblock card label; an Ok response
             // leads to the BlockCard screen, and every path here returns false.
             if (cardBalanceIsBlocked || cardBalanceIsHardBlocked)
             {
@@ -340,7 +340,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer.DirectTransfer
                 _errorMessage = cardBalanceStatus;
                 var dialogResponse = await _dialogService.ShowAsync(null, LocalizationHelpers.GetError("UnblockYourCard"),
                     LocalizationHelpers.GetString("CTA_Cancel"), LocalizationHelpers.GetString("CTA_UnblockCard"), cancellationToken: cancellationToken);
-                if(dialogResponse == DialogResponse.Button1)
+                if(dialogResponse == DialogResponse.Ok)
                     await NavigateToAsync("BlockCard", NavigationLink.PopToRoot);
                 return false;
             }
@@ -432,11 +432,11 @@ namespace BelteZo.Core.Modules.MoneyTransfer.DirectTransfer
         {
             // The ID-update flow returns to Dashboard on finish; a null cancel destination is
             // passed in, and it always starts from the Emirates ID front photo.
-            NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.UpdateDetailsOnly;
+            NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.New;
             NavigationServiceParameters.KYC.FinishDestinationKey = "Dashboard";
             NavigationServiceParameters.KYC.CancelDestinationKey = null;
             NavigationServiceParameters.WizardFlow = "UpdateEmiratesId";
-            NavigationServiceParameters.KYC.IdentificationDocumentType = BelteZo.Models.KYC.IdentificationDocumentType.EmiratesID;
+            NavigationServiceParameters.KYC.IdentificationDocumentType = BelteZo.Models.KYC.IdentificationDocumentType.EmiratesId;
             NavigationServiceParameters.KYC.AllowPassport = allowPassport;
             await NavigateToAsync("IdPhotoFront", NavigationLink.PopToRoot);
         }

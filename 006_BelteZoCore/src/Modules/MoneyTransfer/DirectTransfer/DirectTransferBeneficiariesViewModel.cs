@@ -205,9 +205,9 @@ namespace BelteZo.Core.Modules.MoneyTransfer.DirectTransfer
 				var buttonResponse = await _dialogService.ShowAsync(string.Empty, LocalizationHelpers.GetString(Constants.Strings.Beneficiary_Delete_Confirm), LocalizationHelpers.GetString(Constants.Strings.CTA_No_Cancel),
 					LocalizationHelpers.GetString(Constants.Strings.CTA_Yes_Delete));
 
-				// The confirm-delete text is passed as the cancel button, so Cancel means the user
+				// The confirm-delete text is passed as the ok button, so Ok means the user
 				// confirmed deletion.
-				if (buttonResponse == DialogResponse.Cancel)
+				if (buttonResponse == DialogResponse.Ok)
 				{
 					EventTracker?.Log("c3toc3_benef_confirm_delete",null);
 					await TaskManager.ExecuteWithCancellationToken(
