@@ -151,8 +151,8 @@ namespace BelteZo.Repository.Cache
                 return default;
             }
 
-            // Every row is loaded and then filtered in memory. GetAllAsync can return null, and
-            // First throws when no row matches.
+            // Every row is loaded and then filtered in memory. When GetAllAsync returns null or no
+            // row matches, First (EnumerableHelpers) gives null.
             var data = await GetAllAsync<T>().ConfigureAwait(continueOnCapturedContext: false);
 
             return data.First(predicate: predicate);
@@ -571,7 +571,7 @@ namespace BelteZo.Repository.Cache
 
             // Stored as a JSON string and read back through the generic GetAsync, which is
             // expected to deserialize it.
-            await _secureStorage.SetAsync(key: "CacheSettings", value: _jsonSerializer.Serialize(obj: cacheSettings)).ConfigureAwait(continueOnCapturedContext: false);
+            await _secureStorage.SetAsync(key: "CacheSettings", value: _jsonSerializer.Serialize(value: cacheSettings)).ConfigureAwait(continueOnCapturedContext: false);
         }
 
         private static Lazy<SQLiteAsyncConnection> GetDatabaseConnectionHolder()

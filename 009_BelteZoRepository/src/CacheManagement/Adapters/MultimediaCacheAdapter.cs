@@ -1,5 +1,6 @@
 using BelteZo.Base.Services.Serialization;
 using BelteZo.Models;
+using BelteZo.Models.MoneyTransfer;
 using BelteZo.Repository.CacheManagement.Tables;
 
 namespace BelteZo.Repository.CacheManagement.Adapters

@@ -1,5 +1,4 @@
 using BelteZo.Models.Attributes;
-using BelteZo.Models.Home;
 using SQLite;
 
 namespace BelteZo.Repository.CacheManagement.Tables
