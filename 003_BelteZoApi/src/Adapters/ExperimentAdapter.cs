@@ -21,7 +21,7 @@ namespace BelteZo.Api.Adapters
                 DisplayOrder = dto.DisplayOrder,
                 StringResourceKey = dto.StringResourceKey,
                 DeepLink = dto.DeepLink,
-                Style = ModelHelpers.IsValidEnum<CallToActionStyles>(dto.Style) ? dto.Style : CallToActionStyles.Undefined
+                Style = ModelHelpers.IsValidEnum<CallToActionStyles>(dto.Style) ? (CallToActionStyles)dto.Style : CallToActionStyles.Undefined
             };
         }
     }

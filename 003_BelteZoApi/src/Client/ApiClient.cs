@@ -635,7 +635,7 @@ namespace BelteZo.Api.Client
 
             // The logging call is not awaited, so reporting never delays the rethrow in the
             // caller.
-            _ = _eventTrackingManager.ErrorAsync(ex, props).FireAndForgetSafeAsync();
+            _eventTrackingManager.ErrorAsync(ex, props).FireAndForgetSafeAsync();
         }
     }
 }

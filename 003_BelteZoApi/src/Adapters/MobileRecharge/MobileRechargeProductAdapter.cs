@@ -34,7 +34,7 @@ namespace BelteZo.Api.Adapters.MobileRecharge
                 ReceiveAmount = transactionAmountAdapter.Adapt(dto.ReceiveAmount),
                 ValidityPeriodIso = dto.ValidityPeriodIso,
                 Region = dto.Region,
-                State = MobileRechargeCreditState.NotSelected,
+                State = MobileRechargeCreditState.Available,
                 Data = dto.Data,
                 Talktime = dto.Talktime,
                 Validity = dto.Validity,

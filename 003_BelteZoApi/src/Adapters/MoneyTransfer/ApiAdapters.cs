@@ -11,7 +11,6 @@ using BelteZo.Api.Dtos.InAppRating;
 using BelteZo.Api.Dtos.MoneyTransfer;
 using BelteZo.Api.Dtos.MoneyTransfer.Beneficiaries;
 using BelteZo.Api.Dtos.MoneyTransfer.SmartDefaults;
-using BelteZo.Api.Services;
 using BelteZo.Models;
 using BelteZo.Models.EWA;
 using BelteZo.Models.HR.LeaveManagement;

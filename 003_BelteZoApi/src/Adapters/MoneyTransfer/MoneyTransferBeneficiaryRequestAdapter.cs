@@ -2,7 +2,6 @@ using BelteZo.Api.Dtos.MoneyTransfer;
 using BelteZo.Api.Base;
 using BelteZo.Models.MoneyTransfer;
 using BelteZo.Api.Dtos.MoneyTransfer.Beneficiaries;
-using BelteZo.Api.DataStores.MoneyTransfer;
 namespace BelteZo.Api.Adapters.MoneyTransfer
 {
     /// <summary>

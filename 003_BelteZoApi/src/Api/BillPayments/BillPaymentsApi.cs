@@ -79,7 +79,7 @@ namespace BelteZo.Api.Api.BillPayments
         public async Task<BillerDto> PostBillerAsync(AddBillerPostRequestDto addBillerPostRequest, CancellationToken cancellationToken)
         {
             var url = UrlBase + "/user/biller";
-            return await PostJsonAsync<BillerDto>(url, addBillerPostRequest, cancellationToken: cancellationToken);
+            return await PostJsonAsync<BillerDto>(url, addBillerPostRequest, null, cancellationToken);
         }
 
         public async Task DeleteBillerAsync(string billerId, CancellationToken cancellationToken)
@@ -96,7 +96,7 @@ namespace BelteZo.Api.Api.BillPayments
         public async Task<BillProcessPaymentResponseDto> PostProcessPaymentAsync(ProcessPaymentRequestDto request, CancellationToken cancellationToken)
         {
             var url = UrlBase + "/user/biller/process-payment";
-            return await PostJsonAsync<BillProcessPaymentResponseDto>(url, request, cancellationToken: cancellationToken);
+            return await PostJsonAsync<BillProcessPaymentResponseDto>(url, request, null, cancellationToken);
         }
 
         public async Task<IReadOnlyList<BillerDto>> GetBillersAsync(CancellationToken cancelationToken)
@@ -108,7 +108,7 @@ namespace BelteZo.Api.Api.BillPayments
         public async Task<BillPaymentSummaryResponseDto> GetBillSummaryAsync(BillPaymentSummaryRequestDto billsummaryPostRequest, CancellationToken cancellationToken)
         {
             var url = UrlBase + "/user/biller/bill-summary";
-            return await PostJsonAsync<BillPaymentSummaryResponseDto>(url, billsummaryPostRequest, cancellationToken: cancellationToken).ConfigureAwait(false);
+            return await PostJsonAsync<BillPaymentSummaryResponseDto>(url, billsummaryPostRequest, null, cancellationToken).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -163,7 +163,7 @@ namespace BelteZo.Api.Api.BillPayments
         public async Task<BillProcessPaymentResponseDto> PostNolRechargePaymentAsync(ProcessPaymentRequestDto request, CancellationToken cancellationToken)
         {
             var url = UrlBase + "/user/nol-payment";
-            return await PostJsonAsync<BillProcessPaymentResponseDto>(url, request, cancellationToken: cancellationToken);
+            return await PostJsonAsync<BillProcessPaymentResponseDto>(url, request, null, cancellationToken);
         }
     }
 }

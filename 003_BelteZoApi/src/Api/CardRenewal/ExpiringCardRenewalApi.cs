@@ -42,7 +42,7 @@ namespace BelteZo.Api.Api.CardRenewal
         {
             var url = UrlBase + "/validate-card";
             var requestBody = new { cardNumber };
-            return await PostJsonAsync<ValidateCardNumberResponseDto>(url, requestBody, cancellationToken: cancellationToken).ConfigureAwait(false);
+            return await PostJsonAsync<ValidateCardNumberResponseDto>(url, requestBody, null, cancellationToken).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace BelteZo.Api.Api.CardRenewal
         {
             var url = UrlBase + "/activate-card";
             var requestBody = new { cardNumber, cvv };
-            return await PostJsonAsync<ActivateCardResponseDto>(url, requestBody, cancellationToken: cancellationToken).ConfigureAwait(false);
+            return await PostJsonAsync<ActivateCardResponseDto>(url, requestBody, null, cancellationToken).ConfigureAwait(false);
         }
     }
 }

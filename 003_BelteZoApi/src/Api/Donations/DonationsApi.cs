@@ -38,7 +38,7 @@ namespace BelteZo.Api.Api.Donations
             // Donations post to the module root, returning payment details that reuse the ILOE
             // PaymentResponseDto.
             var url = $"{UrlBase}";
-            return await PostJsonAsync<PaymentResponseDto>(url, request, cancellationToken: cancellationToken, useApiAuthentication: true).ConfigureAwait(false);
+            return await PostJsonAsync<PaymentResponseDto>(url, request, null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         public Task<DonationAmountsDto> GetDonationAmounts(CancellationToken cancellationToken)

@@ -1,7 +1,6 @@
 using BelteZo.Api.Base;
 using BelteZo.Api.Client;
 using BelteZo.Api.Dtos.EWA;
-using BelteZo.Base.Extensions;
 using BelteZo.Base.Services.Essentials;
 using BelteZo.Base.Services.Serialization;
 using BelteZo.Base.Services.Token;
@@ -27,7 +26,7 @@ namespace BelteZo.Api.Api.EWA
         public async Task<EWAEligibilityResponseDto> GetUserEWAEligibilityAsync(EWAEligibilityRequestDto request, CancellationToken cancellationToken)
         {
             var url = $"{UrlBase}/check-eligibility";
-            return await PostJsonAsync<EWAEligibilityResponseDto>(url, request, cancellationToken: cancellationToken, useApiAuthentication: true).ConfigureAwait(false);
+            return await PostJsonAsync<EWAEligibilityResponseDto>(url, request, null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         public async Task<EWACriteriaDto> GetEWACriteriaAsync(string nationality, CancellationToken cancellationToken)
@@ -47,7 +46,7 @@ namespace BelteZo.Api.Api.EWA
         public async Task<EWAResponseBaseDto> PostEWARequestAsync(PostEWARequestDto offerLoanRequest, CancellationToken cancellationToken)
         {
             var url = $"{UrlBase}/offer-loan";
-            return await PostJsonAsync<EWAResponseBaseDto>(url, offerLoanRequest, cancellationToken: cancellationToken, useApiAuthentication: true).ConfigureAwait(false);
+            return await PostJsonAsync<EWAResponseBaseDto>(url, offerLoanRequest, null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         public async Task<EWAActiveStatusDto> GetEWAStatusAsync(string citizenId, CancellationToken cancellationToken)

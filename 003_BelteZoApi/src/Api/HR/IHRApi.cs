@@ -1,7 +1,6 @@
 using BelteZo.Api.Base;
 using BelteZo.Api.Dtos;
 using BelteZo.Api.Dtos.HR.LeaveManagement;
-using BelteZo.Models.Corporate;
 using BelteZo.Models.HR;
 using System.Collections.Generic;
 using System.Threading;

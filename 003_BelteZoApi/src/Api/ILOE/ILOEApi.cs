@@ -45,7 +45,7 @@ namespace BelteZo.Api.Api.ILOE
         public async Task PostILOEPremiumPaymentAsync(ILOEPaymentRequestDto request, CancellationToken cancellationToken)
         {
             var url = $"{UrlBase}/user/subscribe";
-            await PostJsonAsync(url, request, cancellationToken: cancellationToken, useApiAuthentication: true).ConfigureAwait(false);
+            await PostJsonAsync(url, request, null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         public async Task<ILOEInstallmentsBreakdownDto> GetILOEInstallmentsBreakdownAsync(CancellationToken cancellationToken)
@@ -59,7 +59,7 @@ namespace BelteZo.Api.Api.ILOE
             var url = $"{UrlBase}/user/subscription";
             // The null is the positional argument between body and token; the v2 and v1
             // auto-payment updates differ only in route version and request type.
-            await PutJsonAsync(url, request, null, cancellationToken, useApiAuthentication: true).ConfigureAwait(false);
+            await PutJsonAsync(url, request, null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         public async Task PutILOEOldAutoPaymentStatusAsync(ILOEOldAutoPaymentRequestDto request, CancellationToken cancellationToken)
@@ -67,7 +67,7 @@ namespace BelteZo.Api.Api.ILOE
             var url = $"{ApiConfigurationManager.Environment["Host"]}/{Module}/v1/user/subscription";
             // Same path as the v2 update but pinned to v1, so the two must not be merged into one
             // URL.
-            await PutJsonAsync(url, request, null, cancellationToken, useApiAuthentication: true).ConfigureAwait(false);
+            await PutJsonAsync(url, request, null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         public async Task<ILOESubscriptionDetailsV2Dto> GetILOESubscriptionDetailsV2Async(CancellationToken cancellationToken)
@@ -80,13 +80,13 @@ namespace BelteZo.Api.Api.ILOE
         {
             var url = $"{UrlBase}/user/subscription/renew";
             // Renewal carries no body, so null is sent as the request content.
-            return await PostJsonAsync<PaymentResponseDto>(url, null, cancellationToken: cancellationToken, useApiAuthentication: true).ConfigureAwait(false);
+            return await PostJsonAsync<PaymentResponseDto>(url, null, null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         public async Task<PaymentResponseDto> PostILOEPayNowRequestAsync(ILOEPayNowRequestDto request, CancellationToken cancellationToken)
         {
             var url = $"{UrlBase}/user/subscription/pay-installment";
-            return await PostJsonAsync<PaymentResponseDto>(url, request, cancellationToken: cancellationToken, useApiAuthentication: true).ConfigureAwait(false);
+            return await PostJsonAsync<PaymentResponseDto>(url, request, null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         public async Task<ILOEInstallmentsBreakdownDto> GetILOEOldInstallmentsBreakdownAsync(CancellationToken cancellationToken)

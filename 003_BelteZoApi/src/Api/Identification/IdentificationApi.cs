@@ -2,7 +2,6 @@ using BelteZo.Api.Base;
 using BelteZo.Api.Client;
 using BelteZo.Api.Dtos.EID;
 using BelteZo.Api.Dtos.UserProfile;
-using BelteZo.Base.Extensions;
 using BelteZo.Base.Services.Essentials;
 using BelteZo.Base.Services.Serialization;
 using BelteZo.Base.Services.Token;
@@ -31,7 +30,7 @@ namespace BelteZo.Api.Api.Identification
             }
 
             var url = $"{UrlBase}/{userId}/image-quality";
-            return await PostJsonAsync<ImageQualityResponseDto>(url, request, cancellationToken: cancellationToken, useApiAuthentication: true).ConfigureAwait(false);
+            return await PostJsonAsync<ImageQualityResponseDto>(url, request, null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         public async Task<ScanEmiratesIdResponseDto> ExtractDataAsync(string frontScanFileName, string backScanFileName, string userId, IdentificationDocumentType documentType, CancellationToken cancellationToken)
@@ -40,9 +39,9 @@ namespace BelteZo.Api.Api.Identification
             // File names are escaped because they become path segments; the document type enum
             // name is used verbatim.
             var url = $"{UrlBase}/{userId}/data-extraction/{documentTypeParam}/{frontScanFileName.Escape()}";
-            // Only a Visa sends the back scan, as a query parameter; for other types
+            // Only an Emirates ID sends the back scan, as a query parameter; for other types
             // backScanFileName is ignored.
-            if (documentType == IdentificationDocumentType.Visa)
+            if (documentType == IdentificationDocumentType.EmiratesId)
             {
                 url = url.AddQueryParameters(("backScanFileName", backScanFileName.Escape()));
             }
@@ -60,7 +59,7 @@ namespace BelteZo.Api.Api.Identification
         public async Task SaveEmiratesIdAsync(SaveEmiratesIdRequestDto request, string userId, CancellationToken cancellationToken)
         {
             var url = $"{UrlBase}/{userId}/save";
-            await PostJsonAsync(url, request, cancellationToken: cancellationToken, useApiAuthentication: true).ConfigureAwait(false);
+            await PostJsonAsync(url, request, null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
     }
 }

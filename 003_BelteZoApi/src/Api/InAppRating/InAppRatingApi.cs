@@ -26,7 +26,7 @@ namespace BelteZo.Api.Api.InAppRating
         public async Task PostRatingAsync(RatingRequestDto request, CancellationToken cancellationToken)
         {
             // Posts to the module root itself, with no sub-path.
-            await PostJsonAsync(UrlBase, request, cancellationToken: cancellationToken, useApiAuthentication: true).ConfigureAwait(false);
+            await PostJsonAsync(UrlBase, request, null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         public async Task<ShowRatingResponseDto> GetShowRatingAsync(CancellationToken cancellationToken)

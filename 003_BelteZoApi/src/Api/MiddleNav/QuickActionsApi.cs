@@ -28,7 +28,7 @@ namespace BelteZo.Api.Api.MiddleNav
             string url = UrlBase + "/sections";
             // Sends headers with this request, unlike the passcode calls below; returns null when
             // no sections DTO is produced.
-            return await GetAsync<DashboardSectionsDto>(url, cancellationToken, shouldIncludeHeaders: true).ConfigureAwait(false);
+            return await GetAsync<DashboardSectionsDto>(url, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace BelteZo.Api.Api.OTP
 
             // Headers are left out because passcodes are requested before the holder has a
             // session; the null argument is passed through to PostJsonAsync as given.
-            await PostJsonAsync(url, request, null, cancellationToken, shouldIncludeHeaders: false).ConfigureAwait(false);
+            await PostJsonAsync(url, request, null, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace BelteZo.Api.Api.OTP
 
             // Posts to the verification path under the same module root as the request call, also
             // without headers.
-            return await PostJsonAsync<string>(url, request, null, cancellationToken, shouldIncludeHeaders: false).ConfigureAwait(false);
+            return await PostJsonAsync<string>(url, request, null, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace BelteZo.Api.Api.QuavoZo
         public async Task<SubscribeQuavoZoResponseDto> Subscribe(QuavoZoSubscribeRequestDto request, CancellationToken cancellationToken)
         {
             var url = UrlBase + "/quavozo/subscribe";
-            return await PostJsonAsync<SubscribeQuavoZoResponseDto>(url, request, cancellationToken: cancellationToken).ConfigureAwait(false);
+            return await PostJsonAsync<SubscribeQuavoZoResponseDto>(url, request, null, cancellationToken).ConfigureAwait(false);
         }
 
         public Task<LuckyDrawWinnerQuavoZoDto> GetQuavoZoLuckyDrawWinner(CancellationToken cancellationToken)
@@ -66,7 +66,7 @@ namespace BelteZo.Api.Api.QuavoZo
         {
             var url = UrlBase + "/quavozo/life-insurance/nominees";
 
-            return await PostJsonAsync<LifeInsuranceAddNomineeDataResponseQuavoZoDto>(url, request, cancellationToken: cancellationToken)
+            return await PostJsonAsync<LifeInsuranceAddNomineeDataResponseQuavoZoDto>(url, request, null, cancellationToken)
                 .ConfigureAwait(false);
         }
 
@@ -96,7 +96,7 @@ namespace BelteZo.Api.Api.QuavoZo
             // The nominee id is concatenated unescaped, so it must not contain '/', '?' or '#'.
             var url = UrlBase + "/quavozo/life-insurance/nominees/" + nomineeId;
 
-            return await PatchJsonAsync<LifeInsuranceAddNomineeDataResponseQuavoZoDto>(url, request, cancellationToken: cancellationToken)
+            return await PatchJsonAsync<LifeInsuranceAddNomineeDataResponseQuavoZoDto>(url, request, null, cancellationToken)
                 .ConfigureAwait(false);
         }
     }

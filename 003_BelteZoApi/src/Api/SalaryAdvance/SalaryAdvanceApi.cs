@@ -31,7 +31,7 @@ namespace BelteZo.Api.Api.SalaryAdvance
         {
             string url = $@"{UrlBase}/check-eligibility-v2";
 
-            return await PostJsonAsync<SalaryAdvanceEligibilityResponseDto>(url, request, headers: null, cancellationToken, addJwtHeaderPrefix: true).ConfigureAwait(false);
+            return await PostJsonAsync<SalaryAdvanceEligibilityResponseDto>(url, request, headers: null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         public async Task<SalaryAdvanceCriteriaDto> GetSalaryAdvanceCriteriaAsync(string nationality, CancellationToken cancellationToken)
@@ -39,7 +39,7 @@ namespace BelteZo.Api.Api.SalaryAdvance
             // Query values go through AddQueryParameters, unlike the path-built URLs elsewhere.
             var url = UrlHelpers.AddQueryParameters($"{UrlBase}/eligibility-criteria", ("nationality", nationality));
 
-            return await GetAsync<SalaryAdvanceCriteriaDto>(url, cancellationToken, addJwtHeaderPrefix: true).ConfigureAwait(false);
+            return await GetAsync<SalaryAdvanceCriteriaDto>(url, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -50,14 +50,14 @@ namespace BelteZo.Api.Api.SalaryAdvance
         {
             var url = UrlHelpers.AddQueryParameters($"{UrlBase}/service-fee", ("amount", amount.ToString()));
 
-            return await GetAsync<SalaryAdvanceFeeDto>(url, cancellationToken, addJwtHeaderPrefix: true).ConfigureAwait(false);
+            return await GetAsync<SalaryAdvanceFeeDto>(url, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         public async Task<SalaryAdvanceResponseBaseDto> PostSalaryAdvanceRequestAsync(PostSalaryAdvanceRequestDto offerLoanRequest, CancellationToken cancellationToken)
         {
             var url = $@"{UrlBase}/offer-loan";
 
-            return await PostJsonAsync<SalaryAdvanceResponseBaseDto>(url, offerLoanRequest, headers: null, cancellationToken, addJwtHeaderPrefix: true).ConfigureAwait(false);
+            return await PostJsonAsync<SalaryAdvanceResponseBaseDto>(url, offerLoanRequest, headers: null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         public async Task<LabourCardDto> GetLabourCardDetailsAsync(string labourCardId, CancellationToken cancellationToken)
@@ -65,7 +65,7 @@ namespace BelteZo.Api.Api.SalaryAdvance
             var url = UrlHelpers.AddQueryParameters($"{UrlBase}/labour-card-eligibility", ("labourCardId", labourCardId));
 
 
-            return await GetAsync<LabourCardDto>(url, cancellationToken, addJwtHeaderPrefix: true).ConfigureAwait(false);
+            return await GetAsync<LabourCardDto>(url, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         public async Task<SalaryAdvanceActiveStatusDto> GetSalaryAdvanceStatusAsync(string citizenId, CancellationToken cancellationToken)
@@ -73,7 +73,7 @@ namespace BelteZo.Api.Api.SalaryAdvance
             var url = UrlHelpers.AddQueryParameters($"{UrlBase}/salary-advance-active-status", ("citizenId", citizenId));
 
 
-            return await GetAsync<SalaryAdvanceActiveStatusDto>(url, cancellationToken, addJwtHeaderPrefix: true).ConfigureAwait(false);
+            return await GetAsync<SalaryAdvanceActiveStatusDto>(url, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
     }
 }

@@ -38,19 +38,19 @@ namespace BelteZo.Api.Api.SignUp
 
             var url = $@"{UrlBase}/eligibility/phone-number";
 
-            return await PostJsonAsync<RegistrationStatusResponseDto>(url, request, headers: null, cancellationToken, addJwtHeaderPrefix: false).ConfigureAwait(false);
+            return await PostJsonAsync<RegistrationStatusResponseDto>(url, request, headers: null, cancellationToken, authenticate: false).ConfigureAwait(false);
         }        
 
         public async Task<ImageQualityResponseDto> CheckImageQualityAsync(ImageQualityRequestDto request, string userId, Dictionary<string, string> headers, CancellationToken cancellationToken)
         {
             string url = $@"{UrlBase}/identification/{userId}/image-quality";
 
-            return await PostJsonAsync<ImageQualityResponseDto>(url, request, headers, cancellationToken, addJwtHeaderPrefix: false).ConfigureAwait(false);
+            return await PostJsonAsync<ImageQualityResponseDto>(url, request, headers, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
 
         /// <summary>
         /// File names are escaped because they become path segments. The back scan is sent only for
-        /// EidBack, as a query parameter, and is ignored otherwise.
+        /// EmiratesId, as a query parameter, and is ignored otherwise.
         /// </summary>
         public async Task<ScanEmiratesIdResponseDto> ExtractDataAsync(string frontScanFileName, string backScanFileName, string userId, IdentificationDocumentType documentType, Dictionary<string, string> headers, CancellationToken cancellationToken)
         {
@@ -58,7 +58,7 @@ namespace BelteZo.Api.Api.SignUp
 
             string url = $@"{UrlBase}/identification/{userId}/data-extraction/{documentType}/{escapedFrontScanFileName}";
 
-            if (documentType == IdentificationDocumentType.EidBack)
+            if (documentType == IdentificationDocumentType.EmiratesId)
             {
                 var escapedBackScanFileName = UrlHelpers.Escape(backScanFileName);
 
@@ -66,7 +66,7 @@ namespace BelteZo.Api.Api.SignUp
                 url = UrlHelpers.AddQueryParameters(url, ("backScanFileName", escapedBackScanFileName));
             }
 
-            return await GetAsync<ScanEmiratesIdResponseDto>(url, headers, cancellationToken, addJwtHeaderPrefix: false).ConfigureAwait(false);
+            return await GetAsync<ScanEmiratesIdResponseDto>(url, headers, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
 
         public async Task<FaceMatchResponseDto> MatchFaceAsync(string frontScanFileName, string selfieFileName, string userId, Dictionary<string, string> headers, CancellationToken cancellationToken)
@@ -75,14 +75,14 @@ namespace BelteZo.Api.Api.SignUp
             string escapedSelfieFileName = UrlHelpers.Escape(selfieFileName);
             string url = $@"{UrlBase}/identification/{userId}/face-match/{escapedFrontScanFileName}/{escapedSelfieFileName}";
 
-            return await GetAsync<FaceMatchResponseDto>(url, headers, cancellationToken, addJwtHeaderPrefix: false).ConfigureAwait(false);
+            return await GetAsync<FaceMatchResponseDto>(url, headers, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
 
         public async Task SaveEmiratesIdAsync(SaveEmiratesIdRequestDto request, string userId, Dictionary<string, string> headers, CancellationToken cancellationToken)
         {
             string url = $@"{UrlBase}/identification/{userId}/save";
 
-            await PostJsonAsync(url, request, headers, cancellationToken, addJwtHeaderPrefix: false).ConfigureAwait(false);
+            await PostJsonAsync(url, request, headers, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace BelteZo.Api.Api.SignUp
         {
             string url = $@"{UrlBase}/identification";
 
-            await PutJsonAsync(url, request, headers, cancellationToken, addJwtHeaderPrefix: false).ConfigureAwait(false);
+            await PutJsonAsync(url, request, headers, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
 
         public async Task UpdateEmailAsync(string userId, string email, Dictionary<string, string> headers, CancellationToken cancellationToken)
@@ -105,14 +105,14 @@ namespace BelteZo.Api.Api.SignUp
                 Email = email
             };
 
-            await PutJsonAsync(url, requestDto, headers, cancellationToken, addJwtHeaderPrefix: false).ConfigureAwait(false);
+            await PutJsonAsync(url, requestDto, headers, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
 
         public async Task SubscribeAsync(string userId, string subscriptionId, Dictionary<string, string> headers, CancellationToken cancellationToken)
         {
             string url = $@"{UrlBase}/{userId}/subscribe/{subscriptionId}";
 
-            await SendAsync(HttpMethod.Get, url, headers, cancellationToken, addJwtHeaderPrefix: false).ConfigureAwait(false);
+            await SendAsync(HttpMethod.Get, url, headers, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace BelteZo.Api.Api.SignUp
 
             var url = $@"{UrlBase}/v2";
 
-            return await PostJsonAsync<UserProfileDto>(url, request, headers, cancellationToken, addJwtHeaderPrefix: false).ConfigureAwait(false);
+            return await PostJsonAsync<UserProfileDto>(url, request, headers, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -147,7 +147,7 @@ namespace BelteZo.Api.Api.SignUp
                 Cvv = cvv
             };
 
-            return await PostJsonAsync<RegistrationStatusResponseDto>(url, request, headers: null, cancellationToken, addJwtHeaderPrefix: false).ConfigureAwait(false);
+            return await PostJsonAsync<RegistrationStatusResponseDto>(url, request, headers: null, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace BelteZo.Api.Api.SpendPolicies
         {
             string url = $@"{UrlBase}/status";
 
-            return await GetAsync<SpendPolicyDto>(url, cancellationToken, addJwtHeaderPrefix: true).ConfigureAwait(false);
+            return await GetAsync<SpendPolicyDto>(url, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace BelteZo.Api.Api.SpendPolicies
         {
             string url = $@"{UrlBase}/toggle";
 
-            await PostAsync(url, cancellationToken, addJwtHeaderPrefix: true).ConfigureAwait(false);
+            await PostAsync(url, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
     }
 }

@@ -30,7 +30,7 @@ namespace BelteZo.Api.Api.Statement
         {           
             string url = $@"{UrlBase}/fees?corporateId={corporateId}";
 
-            return await GetAsync<IReadOnlyList<StatementFeeDto>>(url, cancellationToken, addJwtHeaderPrefix: true).ConfigureAwait(false);
+            return await GetAsync<IReadOnlyList<StatementFeeDto>>(url, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace BelteZo.Api.Api.Statement
         {
             string url = $@"{UrlBase}/generate";
 
-            await PostJsonAsync(url, request, headers: null, cancellationToken, addJwtHeaderPrefix: true).ConfigureAwait(false);
+            await PostJsonAsync(url, request, headers: null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
     }
 }

@@ -30,7 +30,7 @@ namespace BelteZo.Api.Api.Subscriptions
         public async Task<IReadOnlyList<SubscriptionDto>> GetUserSubscriptionsAsync(string userId, CancellationToken cancellationToken)
         {
             string url = $@"{UrlBase}/{userId}";
-            return await GetAsync<IReadOnlyList<SubscriptionDto>>(url, cancellationToken, addJwtHeaderPrefix: true).ConfigureAwait(false);
+            return await GetAsync<IReadOnlyList<SubscriptionDto>>(url, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace BelteZo.Api.Api.Subscriptions
 
             string url = $@"{UrlBase}/{userId}/unsubscribe/{subscriptionId}";
 
-            await SendAsync(HttpMethod.Get, url, cancellationToken, addJwtHeaderPrefix: true).ConfigureAwait(false);
+            await SendAsync(HttpMethod.Get, url, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace BelteZo.Api.Api.Subscriptions
 
             string url = $@"{UrlBase}/{userId}/subscribe/{subscriptionId}";
 
-            await SendAsync(HttpMethod.Get, url, cancellationToken, addJwtHeaderPrefix: true).ConfigureAwait(false);
+            await SendAsync(HttpMethod.Get, url, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace BelteZo.Api.Api.Subscriptions
 
             string url = $@"{UrlBase}/{userId}/subscribe/{subscriptionId}";
 
-            return await GetAsync<PaymentResponseDto>(url, cancellationToken, addJwtHeaderPrefix: true).ConfigureAwait(false);
+            return await GetAsync<PaymentResponseDto>(url, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
     }
 }

@@ -4,7 +4,6 @@ using BelteZo.Api.Dtos;
 using BelteZo.Api.Dtos.Card;
 using BelteZo.Api.Dtos.EID;
 using BelteZo.Api.Dtos.UserProfile;
-using BelteZo.Base.Extensions;
 using BelteZo.Base.Services.Essentials;
 using BelteZo.Base.Services.Serialization;
 using BelteZo.Base.Services.Token;
@@ -91,7 +90,7 @@ namespace BelteZo.Api.Api.Users
                 Password = password?.Trim(),
             };
 
-            return await PostJsonAsync<string>(url, request, cancellationToken: cancellationToken, useApiAuthentication: true).ConfigureAwait(false);
+            return await PostJsonAsync<string>(url, request, null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         public async Task UpdateDeviceTokenAsync(string userId, string deviceToken, CancellationToken cancellationToken)
@@ -113,7 +112,7 @@ namespace BelteZo.Api.Api.Users
                 PhoneNumber = phoneNumber?.Trim(),
             };
             var url = $"{UrlBase}/eligibility/phone-number";
-            return await PostJsonAsync<RegistrationStatusResponseDto>(url, request, cancellationToken: cancellationToken, useApiAuthentication: true).ConfigureAwait(false);
+            return await PostJsonAsync<RegistrationStatusResponseDto>(url, request, null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         public async Task<CardBalanceDetailsDto> GetCardBalanceDetailsAsync(string userId, CancellationToken cancellationToken)
@@ -170,7 +169,7 @@ namespace BelteZo.Api.Api.Users
             };
             // The null fills the positional slot after the body, so the remaining arguments are
             // named to bind correctly.
-            return await PostJsonAsync<string>(url, requestContent, null, cancellationToken, useApiAuthentication: true).ConfigureAwait(false);
+            return await PostJsonAsync<string>(url, requestContent, null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         public async Task<CardPinDto> GetCardPinAsync(string userId, string cardNumber, string cvv, CancellationToken cancellationToken)
@@ -181,7 +180,7 @@ namespace BelteZo.Api.Api.Users
                 cardNumber = cardNumber,
                 cvv = cvv
             };
-            return await PostJsonAsync<CardPinDto>(url, requestContent, null, cancellationToken, useApiAuthentication: true).ConfigureAwait(false);
+            return await PostJsonAsync<CardPinDto>(url, requestContent, null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
         public async Task RevokeTokenAsync(CancellationToken cancellationToken)

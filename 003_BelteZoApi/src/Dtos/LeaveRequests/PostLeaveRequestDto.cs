@@ -1,5 +1,4 @@
 using BelteZo.Models.Attributes;
-using BelteZo.Models.Azure;
 using Newtonsoft.Json;
 
 namespace BelteZo.Api.Dtos.LeaveRequests

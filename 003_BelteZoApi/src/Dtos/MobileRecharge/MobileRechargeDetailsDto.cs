@@ -1,5 +1,3 @@
-using BelteZo.Api.Dtos.MobileRecharge.Operators;
-using BelteZo.Models.Localization;
 
 namespace BelteZo.Api.Dtos.MobileRecharge
 {

@@ -1,5 +1,4 @@
 using BelteZo.Api.Base;
-using BelteZo.Models.ErrorHandling;
 
 namespace BelteZo.Api.Dtos.MobileRecharge
 {

@@ -1,5 +1,4 @@
 using BelteZo.Models.Api;
-using BelteZo.Models.Localization;
 using Newtonsoft.Json;
 
 namespace BelteZo.Api.Dtos.MobileRecharge

@@ -1,4 +1,3 @@
-using BelteZo.Models.Localization;
 using System;
 
 namespace BelteZo.Api.Dtos.MobileRecharge

@@ -1,6 +1,5 @@
 using BelteZo.Models.Api;
 using BelteZo.Models.Attributes;
-using BelteZo.Models.Currency;
 using Newtonsoft.Json;
 
 namespace BelteZo.Api.Dtos.MobileRecharge

@@ -1,6 +1,5 @@
 using BelteZo.Api.Dtos.MobileRecharge.Products;
 using BelteZo.Models.Api;
-using BelteZo.Models.Localization;
 using Newtonsoft.Json;
 
 namespace BelteZo.Api.Dtos.MobileRecharge

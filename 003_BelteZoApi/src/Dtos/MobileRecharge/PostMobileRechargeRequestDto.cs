@@ -1,6 +1,4 @@
 using BelteZo.Api.Base;
-using BelteZo.Models.ErrorHandling;
-using BelteZo.Models.Translations;
 using Newtonsoft.Json;
 
 namespace BelteZo.Api.Dtos.MobileRecharge

@@ -1,6 +1,7 @@
 using BelteZo.Models.Attributes;
 using Newtonsoft.Json;
 using BelteZo.Models.MoneyTransfer;
+using MoneyTransferBankSearch = BelteZo.Models.MoneyTransfer.MoneyTransferBankSearch;
 using System.Collections.Generic;
 
 namespace BelteZo.Api.Dtos.MoneyTransfer

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using BelteZo.Models.Attributes;
 using BelteZo.Models.MoneyTransfer;
+using MoneyTransferBankSearch = BelteZo.Models.MoneyTransfer.MoneyTransferBankSearch;
 using Newtonsoft.Json;
 
 namespace BelteZo.Api.Dtos.MoneyTransfer

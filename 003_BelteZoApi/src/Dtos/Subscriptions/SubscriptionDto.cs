@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using BelteZo.Api.Dtos.ILOE;
 using BelteZo.Models.Subscriptions;
-using BelteZo.Models.Localization;
 
 namespace BelteZo.Api.Dtos.Subscriptions
 {

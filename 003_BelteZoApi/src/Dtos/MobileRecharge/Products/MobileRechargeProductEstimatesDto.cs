@@ -1,4 +1,3 @@
-using BelteZo.Models.Localization;
 
 namespace BelteZo.Api.Dtos.MobileRecharge.Products
 {

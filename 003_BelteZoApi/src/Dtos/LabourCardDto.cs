@@ -1,0 +1,7 @@
+namespace BelteZo.Api.Dtos
+{
+    public class LabourCardDto
+    {
+        public string Status { get; set; }
+    }
+}
