@@ -2,6 +2,20 @@
 namespace BelteZo.Droid {
 	public partial class Resource {
 		public partial class Styleable {
+			public static int[] TextViewEx = new int[] { 2130968584, 2130968585 };
+			public const int TextViewEx_suffix = 0;
+			public const int TextViewEx_suffixPadding = 1;
+			public static int[] InitialsAndCountryImageView = new int[] { 2130968580, 2130968582 };
+			public const int InitialsAndCountryImageView_imageResource = 0;
+			public const int InitialsAndCountryImageView_initials = 1;
+			public static int[] TransparentButtonWithImage = new int[] { 2130968581, 2130968586 };
+			public const int TransparentButtonWithImage_imageSource = 0;
+			public const int TransparentButtonWithImage_title = 1;
+			public static int[] WebView = new int[] { 2130968583 };
+			public const int WebView_javaScriptEnabled = 0;
+			public static int[] ButtonWithSpinner = new int[] { 2130968576, 2130968577 };
+			public const int ButtonWithSpinner_buttonText = 0;
+			public const int ButtonWithSpinner_buttonType = 1;
 			private Styleable() {}
 		}
 		public class Xml {

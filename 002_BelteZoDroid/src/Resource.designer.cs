@@ -1,5 +1,7 @@
 #pragma warning disable 1591
 
+[assembly: global::Android.Runtime.ResourceDesignerAttribute("BelteZo.Droid.Resource", IsApplication=true)]
+
 namespace BelteZo.Droid {
 	
 	
@@ -12,6 +14,18 @@ namespace BelteZo.Droid {
 	public partial class Resource {
 		
 		public partial class Attribute {
+			public const int buttonText = 2130968576;
+			public const int buttonType = 2130968577;
+			public const int defaultRegularFontAttribute = 2130968578;
+			public const int defaultTextFontFamilyAttribute = 2130968579;
+			public const int imageResource = 2130968580;
+			public const int imageSource = 2130968581;
+			public const int initials = 2130968582;
+			public const int javaScriptEnabled = 2130968583;
+			public const int suffix = 2130968584;
+			public const int suffixPadding = 2130968585;
+			public const int title = 2130968586;
+			
 			static Attribute() {
                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
            }
@@ -41,6 +55,96 @@ namespace BelteZo.Droid {
            }
 			
 			private Boolean() {
+			}
+		}
+		
+		public partial class Animation {
+			public const int slide_in_left = 2130771968;
+			public const int slide_out_left = 2130771969;
+			static Animation() {
+               global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+           }
+			
+			private Animation() {
+			}
+		}
+		
+		public partial class Integer {
+			public const int WeightBold = 2131427328;
+			public const int WeightRegular = 2131427329;
+			public const int tooltip_background_alpha = 2131427330;
+			static Integer() {
+               global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+           }
+			
+			private Integer() {
+			}
+		}
+		
+		public partial class Mipmap {
+			public const int mipmap_7f0f0000 = 2131689472;
+			public const int ic_launcher = 2131689473;
+			public const int ic_launcher_round = 2131689474;
+			public const int imagecard_ewa = 2131689475;
+			static Mipmap() {
+               global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+           }
+			
+			private Mipmap() {
+			}
+		}
+		
+		public partial class String {
+			public const int Decimals = 2131886080;
+			public const int FlightCurrencyFormat = 2131886081;
+			public const int Int = 2131886082;
+			public const int Iteration = 2131886083;
+			public const int ML_ChangeLanguage = 2131886084;
+			public const int Price = 2131886085;
+			public const int TextFontRegularSpan = 2131886086;
+			public const int TextSpanAmountDecimals = 2131886087;
+			public const int app_name = 2131886088;
+			public const int bill_payments_history_modal_beneficiary_titleTxt = 2131886089;
+			public const int bill_payments_history_modal_beneficiary_valueTxt = 2131886090;
+			public const int facebook_app_name = 2131886091;
+			public const int mobile_recharge_bundle_item_price_fixed_part = 2131886092;
+			public const int mobile_recharge_bundle_item_price_variable_part = 2131886093;
+			public const int quavozocountrypicker_description_text = 2131886094;
+			public const int quavozocountrypicker_item_text = 2131886095;
+			public const int timeHeading = 2131886096;
+			public const int timeInterval = 2131886097;
+			static String() {
+               global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+           }
+			
+			private String() {
+			}
+		}
+		
+		public partial class Style {
+			public const int style_7f130115 = 2131951893;
+			public const int style_7f1303f3 = 2131952627;
+			public const int AppTheme = 2131952628;
+			public const int BelteZo_Dashboard_MailTransfer_Progress_TextView = 2131952629;
+			public const int BelteZo_LineButtonWithSpinner = 2131952630;
+			public const int CaptionBold = 2131952631;
+			public const int CaptionRegular = 2131952632;
+			public const int DescriptionText = 2131952633;
+			public const int EmphasisText = 2131952634;
+			public const int MobileRechargeSelect_BundlesSendAmount = 2131952635;
+			public const int MontserratMediumTextView = 2131952636;
+			public const int MontserratRegularTextView = 2131952637;
+			public const int SplashTheme = 2131952638;
+			public const int TextAppearance_C3Theme_Heading_Nine_Regular = 2131952639;
+			public const int TextAppearance_C3Theme_Heading_Two_Bold = 2131952640;
+			public const int TextAppearance_C3Theme_Paragraph_Medium_Semibold = 2131952641;
+			public const int TransparentTheme = 2131952642;
+			public const int Widget_BelteZo_DatePicker = 2131952643;
+			static Style() {
+               global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+           }
+			
+			private Style() {
 			}
 		}
 	}

@@ -176,13 +176,15 @@ namespace Android.Content.Res
         public XDocument Layout(int id)
         {
             var name = NameOf(id, "layout");
-            using var stream = Assembly.GetManifestResourceStream("Resources/layout/" + name + ".xml")
+            using var stream = Assembly.GetManifestResourceStream("Resources/layout/" + name.ToLowerInvariant() + ".xml")
                 ?? throw new Resources.NotFoundException("Layout resource ID #0x" + id.ToString("x") + " (" + name + ") has no Resources/layout/" + name + ".xml");
             return XDocument.Load(stream, LoadOptions.SetLineInfo);
         }
 
         public Stream Open(string folder, string name)
         {
+            // File names are lower case (aapt takes no other), while the Resource class keeps the code's names.
+            name = name.ToLowerInvariant();
             var prefix = "Resources/" + folder + "/" + name + ".";
             var file = Assembly.GetManifestResourceNames().FirstOrDefault(n => n.StartsWith(prefix) || n == "Resources/" + folder + "/" + name);
             return file == null ? null : Assembly.GetManifestResourceStream(file);
