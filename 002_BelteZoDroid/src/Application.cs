@@ -201,7 +201,7 @@ namespace BelteZo.Droid
             if (isPinNumberPage)
             {
                 var navigationService = Container.Current.Resolve<INavigationService>();
-                navigationService.NavigateToAsync(current, "Profile", NavigationLink.NewRoot);
+                navigationService.NavigateToAsync(current, "Profile", NavigationLink.Root);
             }
         }
     }

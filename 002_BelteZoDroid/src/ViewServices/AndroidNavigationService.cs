@@ -83,7 +83,7 @@ namespace BelteZo.Droid.ViewServices
             _eventTrackingManager = eventTrackingManager;
 
         public override Task NavigateToAsync(string sourceKey, string destinationKey,
-                                             NavigationLink navigationLink = NavigationLink.Normal)
+                                             NavigationLink navigationLink = NavigationLink.Simple)
         {
             // An empty or blank key, or a key equal to the source, does nothing. This stops a
             // screen from opening itself again. In that case NavigatedFrom keeps its previous
@@ -107,8 +107,8 @@ namespace BelteZo.Droid.ViewServices
                         break;
 
                     case NavigationLink.Modal:
-                    // ModalAsync behaves exactly like Modal; both start the screen for a result.
-                    case NavigationLink.ModalAsync:
+                    // FullScreenModal behaves exactly like Modal; both start the screen for a result.
+                    case NavigationLink.FullScreenModal:
                         TaskUtilities.FireAndForgetSafeAsync(NavigateModalAsync(destinationKey));
                         break;
 
@@ -116,7 +116,7 @@ namespace BelteZo.Droid.ViewServices
                         TaskUtilities.FireAndForgetSafeAsync(NavigateRootAsync(destinationKey));
                         break;
 
-                    // Normal, and any link value not listed above, is treated as a plain push.
+                    // Simple, and any link value not listed above, is treated as a plain push.
                     default:
                         TaskUtilities.FireAndForgetSafeAsync(NavigateSimpleAsync(destinationKey));
                         break;

@@ -32,7 +32,7 @@ namespace BelteZo.Droid.Controls.InputFilters
 
 			// The prompt is not awaited, so the filter returns at once. A paste with several bad
 			// characters shows one prompt for each.
-			_dialogService.ShowAsync(LocalizationHelpers.GetString("MoneyTransfer_PersonalDetails_EnglishKeyboard"), Strings.CTA_OkGotIt);
+			_dialogService.ShowAsync(LocalizationHelpers.GetString("MoneyTransfer_PersonalDetails_EnglishKeyboard"), Strings.CTA_OkGotIt, CancellationToken.None);
 
 			return false;
 		}

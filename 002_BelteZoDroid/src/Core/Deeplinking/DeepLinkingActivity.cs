@@ -113,7 +113,7 @@ namespace BelteZo.Droid.Core.Deeplinking
             // is replaced with the introductory page.
             var navigationService = Container.Current.Resolve<INavigationService>();
             navigationService?.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey 
-                ,"IntroductivePage", NavigationLink.Replace);
+                ,"IntroductivePage", NavigationLink.Root);
         }
 
         #endregion

@@ -284,7 +284,7 @@ namespace BelteZo.Droid.Core.SalaryAdvance
             }
             catch (Exception exception)
             {
-                ViewModel?.ErrorHandler?.HandleErrorAsync(exception).FireAndForgetSafeAsync();
+                ViewModel?.ErrorHandler?.HandleErrorAsync(exception, CancellationToken.None).FireAndForgetSafeAsync();
             }
 
         }

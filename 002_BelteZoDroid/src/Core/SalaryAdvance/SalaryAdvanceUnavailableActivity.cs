@@ -259,7 +259,7 @@ namespace BelteZo.Droid.Core.SalaryAdvance
             }
             catch (Exception e)
             {
-                ViewModel?.ErrorHandler?.HandleErrorAsync(e).FireAndForgetSafeAsync();
+                ViewModel?.ErrorHandler?.HandleErrorAsync(e, CancellationToken.None).FireAndForgetSafeAsync();
             }
         }
 
