@@ -12,7 +12,7 @@ namespace Com.Evvador.Android.Sdk.Pushnotification {
 		/// The JNI type name must match the Register attribute above. Lookups through _members
 		/// resolve against it.
 		/// </summary>
-		static readonly global::Java.Interop.JniPeerMembers _members = new global::Java.Interop.XAPeerMembers ("com/evvador/android/sdk/pushnotification/PushConstants", typeof (global::Com.Evvador.Android.Sdk.Pushnotification.IPushConstantsInvoker));
+		static readonly global::Java.Interop.JniPeerMembers _members = new global::Android.Runtime.XAPeerMembers ("com/evvador/android/sdk/pushnotification/PushConstants", typeof (global::Com.Evvador.Android.Sdk.Pushnotification.IPushConstantsInvoker));
 		[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
 		[global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Never)]
 		public override global::Java.Interop.JniPeerMembers JniPeerMembers => _members;
@@ -72,7 +72,7 @@ namespace Com.Evvador.Android.Sdk.Pushnotification {
 	// Metadata.xml XPath interface reference: path="/api/package[@name='com.evvador.android.sdk.pushnotification']/interface[@name='UnregistrableCTPushProvider']"
 	[global::Android.Runtime.Register ("com/evvador/android/sdk/pushnotification/UnregistrableCTPushProvider", DoNotGenerateAcw=true)]
 	internal class IUnregistrableCTPushProviderInvoker : global::Java.Lang.Object, IUnregistrableCTPushProvider {
-		static readonly global::Java.Interop.JniPeerMembers _members = new global::Java.Interop.XAPeerMembers ("com/evvador/android/sdk/pushnotification/UnregistrableCTPushProvider", typeof (global::Com.Evvador.Android.Sdk.Pushnotification.IUnregistrableCTPushProviderInvoker));
+		static readonly global::Java.Interop.JniPeerMembers _members = new global::Android.Runtime.XAPeerMembers ("com/evvador/android/sdk/pushnotification/UnregistrableCTPushProvider", typeof (global::Com.Evvador.Android.Sdk.Pushnotification.IUnregistrableCTPushProviderInvoker));
 		[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
 		[global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Never)]
 		public override global::Java.Interop.JniPeerMembers JniPeerMembers => _members;
@@ -192,7 +192,7 @@ namespace Com.Evvador.Android.Sdk.Pushnotification {
 		}
 
 		[Register (".ctor", "()V", "")]
-		public LaunchPendingIntentFactory ()
+		public unsafe LaunchPendingIntentFactory ()
 			: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// A handle already exists when the runtime builds this peer for a Java object. In that
