@@ -36,7 +36,7 @@ namespace BelteZo.Core.Helpers
         {
             // The server can send this spelling of the key; it is mapped to the resource key
             // InvalidCardNumber.
-            if (StringsHelpers.EqualsCI(message, "INVALID CARD NUMBER"))
+            if (BelteZo.Base.Services.Helpers.StringsHelpers.EqualsCI(message, "INVALID CARD NUMBER"))
             {
                 message = "InvalidCardNumber";
             }
@@ -93,7 +93,7 @@ namespace BelteZo.Core.Helpers
         {
             var message = exception.Message;
 
-            if (StringsHelpers.EqualsCI(message, "INVALID CARD NUMBER"))
+            if (BelteZo.Base.Services.Helpers.StringsHelpers.EqualsCI(message, "INVALID CARD NUMBER"))
             {
                 message = "InvalidCardNumber";
             }

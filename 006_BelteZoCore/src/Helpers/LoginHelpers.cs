@@ -77,7 +77,7 @@ namespace BelteZo.Core.Helpers
                             MonitoringHelpers.LogEvent("login_video_eligible", logProperties);
 
                             await navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,
-                                "LoginVideo", NavigationLink.Push);
+                                "LoginVideo", NavigationLink.Root);
 
                             // Returning here skips SetLoginCount, so a sign-in that plays the
                             // login video does not advance the DraraRix Plus counter.
@@ -102,7 +102,7 @@ namespace BelteZo.Core.Helpers
                     if (!await CheckAndNavigateToSecuritySMSAwarenessAsync(userProfile, cancellationToken))
                     {
                         await navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,
-                                "Dashboard", NavigationLink.Push);
+                                "Dashboard", NavigationLink.Root);
                     }
                 }
             }
@@ -230,7 +230,7 @@ namespace BelteZo.Core.Helpers
                     if (quavoZoData.Successful && !quavoZoData.Data.IsActive)
                     {
                         eligible = false;
-                        await navigationService?.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, "QuavoZoVideoHelper", NavigationLink.Push);
+                        await navigationService?.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, "QuavoZoVideoHelper", NavigationLink.Root);
                     }
                 }
             }
@@ -308,7 +308,7 @@ namespace BelteZo.Core.Helpers
                 NavigationServiceParameters.WizardFlow = "ResetPassword";
 
                 await navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,
-                    "NewPassword", NavigationLink.Push);
+                    "NewPassword", NavigationLink.Root);
 
                 return;
             }
@@ -391,7 +391,7 @@ namespace BelteZo.Core.Helpers
 
                             await secureStorage.SetAsync("BiometricLoginPermissionPrompt", loginPermissionData).ConfigureAwait(false);
                             await navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,
-                                "BiometricLoginPermission", NavigationLink.Push);
+                                "BiometricLoginPermission", NavigationLink.Root);
                         }
 
                         return;
@@ -401,7 +401,7 @@ namespace BelteZo.Core.Helpers
                     // the device must be confirmed again before continuing.
                     if (!string.IsNullOrWhiteSpace(previousUsername) && !previousUsername.Equals(currentUsername))
                     {
-                        await navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, "BiometricLoginDeviceConfirmation", NavigationLink.Push);
+                        await navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, "BiometricLoginDeviceConfirmation", NavigationLink.Root);
                         return;
                     }
                 }
@@ -428,7 +428,7 @@ namespace BelteZo.Core.Helpers
                 // Origin tells the PIN reveal page it was opened from sign-in.
                 NavigationServiceParameters.PinReveal.Origin = "Login";
                 await Container.Current.Resolve<INavigationService>().NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,
-                   "SeeAtmPinNow", NavigationLink.Push);
+                   "SeeAtmPinNow", NavigationLink.Root);
             }
             else
             {
@@ -438,7 +438,7 @@ namespace BelteZo.Core.Helpers
 
         private static async Task ExecuteRatesExperimentVideo(CancellationToken cancellationToken)
         {
-            await Container.Current.Resolve<INavigationService>()?.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, "MobileRechargeRatesExperimentVideo", NavigationLink.Push);
+            await Container.Current.Resolve<INavigationService>()?.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, "MobileRechargeRatesExperimentVideo", NavigationLink.Root);
         }
 
         private static async Task GetCardBalanceAsync(CancellationToken cancellationToken)
@@ -657,7 +657,7 @@ namespace BelteZo.Core.Helpers
                     {
                         NavigationServiceParameters.SecuritySmsAwarenessDetails = securitySmsAwarenessDetails;
                         await Container.Current.Resolve<INavigationService>()?.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,
-                        "SecuritySMSAwareness", NavigationLink.Push);
+                        "SecuritySMSAwareness", NavigationLink.Root);
                         return true;
                     }
                 }
@@ -693,7 +693,7 @@ namespace BelteZo.Core.Helpers
                     {
                         NavigationServiceParameters.SecuritySmsMigrationVideoDetails = securitySmsMigrationVideoDetails;
                         await Container.Current.Resolve<INavigationService>()?.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,
-                        "SecuritySMSMigrationVideo", NavigationLink.Push);
+                        "SecuritySMSMigrationVideo", NavigationLink.Root);
                         return true;
                     }
                 }

@@ -16,7 +16,7 @@ namespace BelteZo.Core.Helpers
 
             switch (profileSetting)
             {
-                case ProfileSettings.UpdatePhoneNumber:
+                case ProfileSettings.ChangeMobileNumber:
                     profileSettingCaption = LocalizationHelpers.GetString("Profile_UpdateMobileNumber");
                     break;
                 case ProfileSettings.ChangePassword:
@@ -31,25 +31,25 @@ namespace BelteZo.Core.Helpers
                 case ProfileSettings.UpdateEmiratesId:
                     profileSettingCaption = LocalizationHelpers.GetString("KYC_UpdateEmiratesId");
                     break;
-                case ProfileSettings.Subscriptions:
+                case ProfileSettings.ManageSubscriptions:
                     profileSettingCaption = LocalizationHelpers.GetString("Profile_ManageSubscriptions");
                     break;
-                case ProfileSettings.Beneficiaries:
+                case ProfileSettings.EditBeneficiaries:
                     profileSettingCaption = LocalizationHelpers.GetString("Profile_EditBeneficiaries");
                     break;
-                case ProfileSettings.SuspendResume:
+                case ProfileSettings.BlockCard:
                     profileSettingCaption = LocalizationHelpers.GetString("Profile_BlockUnblockCard");
                     break;
-                case ProfileSettings.Help:
+                case ProfileSettings.ProvideFeedback:
                     profileSettingCaption = LocalizationHelpers.GetString("Profile_ContactUs");
                     break;
-                case ProfileSettings.ATMPin:
+                case ProfileSettings.AtmPin:
                     profileSettingCaption = LocalizationHelpers.GetString("Profile_AtmPin");
                     break;
-                case ProfileSettings.Fees:
+                case ProfileSettings.FeesAndCharges:
                     profileSettingCaption = LocalizationHelpers.GetString("FeesAndCharges_Title");
                     break;
-                case ProfileSettings.OnlinePurchase:
+                case ProfileSettings.OnlinePurchaseLimits:
                     profileSettingCaption = LocalizationHelpers.GetString("SP_OnlinePurchases");
                     break;
                 case ProfileSettings.ChangeLanguage:
@@ -67,13 +67,13 @@ namespace BelteZo.Core.Helpers
                 case ProfileSettings.DeleteAccount:
                     profileSettingCaption = LocalizationHelpers.GetString("DeleteAccount");
                     break;
-                case ProfileSettings.LeaveRequest:
+                case ProfileSettings.RequestLeave:
                     profileSettingCaption = LocalizationHelpers.GetString("LeaveRequests_RequestTitle");
                     break;
-                case ProfileSettings.DownloadPayslip:
+                case ProfileSettings.ViewPayslip:
                     profileSettingCaption = LocalizationHelpers.GetString("Profile_GetPayslips_Title");
                     break;
-                case ProfileSettings.InviteAFriend:
+                case ProfileSettings.ReferralProgram:
                     profileSettingCaption = LocalizationHelpers.GetString("RP_ReferralProfileTitle");
                     break;
                 default:

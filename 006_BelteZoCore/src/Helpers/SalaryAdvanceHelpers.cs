@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using BelteZo.Base.Bootstrap;
-using BelteZo.Base.Services.Networking;
 using BelteZo.Base.ViewServices;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Models.Api;
@@ -9,7 +8,6 @@ using BelteZo.Models.Consts;
 using BelteZo.Models.KYC;
 using BelteZo.Models;
 using BelteZo.Api;
-using BelteZo.Api.ReverbApi;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Localization;
 
@@ -88,7 +86,7 @@ namespace BelteZo.Core.Helpers
             {
                 if (emiratesIdStatus.EqualsCI(Status.Valid.ToString())) 
                 {
-                    await navigationService.NavigateToAsync(navigationKey, "SalaryAdvanceEligibilityCheck", NavigationLink.OnTopOfCurrentPage);
+                    await navigationService.NavigateToAsync(navigationKey, "SalaryAdvanceEligibilityCheck", NavigationLink.Simple);
                 }
                 else if (IdentificationHelpers.CanUpdateEmiratesId(emiratesIdStatus))
                 {
@@ -158,7 +156,7 @@ namespace BelteZo.Core.Helpers
             NavigationServiceParameters.WizardFlow = WizardFlow.UpdateEmiratesId.ToString();
             NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
             NavigationServiceParameters.KYC.AllowPassport = false;
-            await navigationService.NavigateToAsync(navigationKey, "IdPhotoFront", NavigationLink.OnTopOfCurrentPage);
+            await navigationService.NavigateToAsync(navigationKey, "IdPhotoFront", NavigationLink.Simple);
 
         }
     }

@@ -13,7 +13,7 @@ namespace BelteZo.Core.Helpers
         /// Builds the localized text for a password rule. Validator types not listed give an empty
         /// string.
         /// </summary>
-        public static string GetValidatorErrorName(IValidator validator)
+        public static string GetValidatorErrorName(this IValidator validator)
         {
             var localizedErrorMessage = "";
 
@@ -62,7 +62,7 @@ namespace BelteZo.Core.Helpers
             return validityValue;
         }
 
-        public static string FormatUserPhoneNumberForDisplay(string phoneNumber)
+        public static string FormatUserPhoneNumberForDisplay(this string phoneNumber)
         {
             if (string.IsNullOrWhiteSpace(phoneNumber))
                 return phoneNumber;

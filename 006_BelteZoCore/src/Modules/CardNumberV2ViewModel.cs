@@ -91,7 +91,7 @@ namespace BelteZo.Core.Modules
                 else
                 {
                     LogEvents();
-                    await NavigateToAsync("CardSecurityCode", NavigationLink.Next);
+                    await NavigateToAsync("CardSecurityCode", NavigationLink.Simple);
                 }
             }
             catch (Exception e)
@@ -200,7 +200,7 @@ namespace BelteZo.Core.Modules
                     // The number is stored only after validation succeeds, so the next step never
                     // receives a rejected card.
                     NavigationService.AddParameter(NavigationKey, Number);
-                    await NavigateToAsync("CardSecurityCode", NavigationLink.Next);
+                    await NavigateToAsync("CardSecurityCode", NavigationLink.Simple);
                 }
                 else
                 {

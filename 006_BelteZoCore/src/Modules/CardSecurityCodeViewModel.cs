@@ -146,7 +146,7 @@ namespace BelteZo.Core.Modules
             // goes forward to IntroductivePage instead of popping the wizard stack.
             if (this._enableDeviceBindingVideo && NavigationServiceParameters.WizardFlow == WizardFlow.DeviceBinding)
             {
-                await NavigateToAsync("IntroductivePage", NavigationLink.Forward);
+                await NavigateToAsync("IntroductivePage", NavigationLink.Simple);
             }
             else
             {
@@ -193,12 +193,12 @@ namespace BelteZo.Core.Modules
 
                     case WizardFlow.ChangeMobileNumber:
                         this.EventTracker?.Log("change_mobile_number_security_code_submit");
-                        await NavigateToAsync("EnterAtmPin", NavigationLink.Forward);
+                        await NavigateToAsync("EnterAtmPin", NavigationLink.Simple);
                         break;
 
                     case WizardFlow.ChangePassword:
                         this.EventTracker?.Log("change_password_security_code_submit");
-                        await NavigateToAsync("EnterAtmPin", NavigationLink.Forward);
+                        await NavigateToAsync("EnterAtmPin", NavigationLink.Simple);
                         break;
 
                     case WizardFlow.AppUnblock:
@@ -240,7 +240,7 @@ namespace BelteZo.Core.Modules
             // Navigate to enter pin screen if pin validation feature is on
             if (isPinValidationEnable)
             {
-                await NavigateToAsync("EnterAtmPin", NavigationLink.Forward);
+                await NavigateToAsync("EnterAtmPin", NavigationLink.Simple);
                 return;
             }
 
@@ -263,7 +263,7 @@ namespace BelteZo.Core.Modules
             };
             this.EventTracker?.Log("autounblock_atmpin_submit", trackedProperties);
 
-            await NavigateToAsync("NewPassword", NavigationLink.Forward);
+            await NavigateToAsync("NewPassword", NavigationLink.Simple);
         }
 
         private async Task StartForgotPasswordFlowAsync(CancellationToken cancellationToken)
@@ -274,7 +274,7 @@ namespace BelteZo.Core.Modules
             // Navigate to enter pin screen if pin validation feature is on
             if (isPinValidationEnable)
             {
-                await NavigateToAsync("EnterAtmPin", NavigationLink.Forward);
+                await NavigateToAsync("EnterAtmPin", NavigationLink.Simple);
                 return;
             }
 
@@ -303,7 +303,7 @@ namespace BelteZo.Core.Modules
                 };
                 this.EventTracker?.Log("forgot_atmpin_submit", trackedProperties);
 
-                await NavigateToAsync("NewPassword", NavigationLink.Forward);
+                await NavigateToAsync("NewPassword", NavigationLink.Simple);
             }
         }
 
@@ -345,7 +345,7 @@ namespace BelteZo.Core.Modules
             if (isCardVerified || isCardEligible)
             {
                 this.EventTracker?.Log("v2_signup_security_code_success");
-                await NavigateToAsync("PhoneNumber", NavigationLink.Forward);
+                await NavigateToAsync("PhoneNumber", NavigationLink.Simple);
             }
             else
             {
@@ -377,7 +377,7 @@ namespace BelteZo.Core.Modules
             };
             this.EventTracker?.Log("atmpin_securitycode", trackedProperties);
 
-            await NavigateToAsync("PinNumber", NavigationLink.Forward);
+            await NavigateToAsync("PinNumber", NavigationLink.Simple);
 
         }
 
@@ -404,7 +404,7 @@ namespace BelteZo.Core.Modules
             var p2 = LocalizationHelpers.GetString("CTA_Cancel");
             // The buttons are passed as (cancel, call), so "Call" is the secondary button, and
             // that is the one checked below.
-            var result = await _dialogService.ShowAsync(msg, p2, p1, cancellationToken: cancellationToken);
+            var result = await _dialogService.ShowAsync(msg, p2, p1, false, ct: cancellationToken);
 
             // Resume to navigation or cancel
             if (result == DialogResponse.Ok)
@@ -497,7 +497,7 @@ namespace BelteZo.Core.Modules
                 var msg = LocalizationHelpers.GetError("WrongCombinationWithoutPin");
                 var p1 = LocalizationHelpers.GetString("CTA_Ok");
                 var p2 = LocalizationHelpers.GetString("CTA_TryAgain");
-                var result = await _dialogService.ShowAsync(msg, p1, p2, cancellationToken: cancellationToken);
+                var result = await _dialogService.ShowAsync(msg, p1, p2, false, ct: cancellationToken);
 
                 if (result == DialogResponse.Ok)
                 {
@@ -516,7 +516,7 @@ namespace BelteZo.Core.Modules
         private async Task NavigateNextDeviceBindingAsync(CancellationToken cancellationToken)
         {
             this.EventTracker?.Log("device_binding_securitycode_submit");
-            await NavigateToAsync("EnterAtmPin", NavigationLink.Forward);
+            await NavigateToAsync("EnterAtmPin", NavigationLink.Simple);
         }
 
         /// <summary>
@@ -525,7 +525,7 @@ namespace BelteZo.Core.Modules
         private async Task ExecuteNeedHelpCommandAsync()
         {
             NavigationServiceParameters.DeviceBinding.IsDeviceBindingCvvVideo = true;
-            await NavigateToAsync("DeviceBindingVideoHelper", NavigationLink.Forward);
+            await NavigateToAsync("DeviceBindingVideoHelper", NavigationLink.Simple);
         }
 
         private async Task NavigateNextActivateNewCardAsync(CancellationToken cancellationToken)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Api.Dtos.ILOE;
-using BelteZo.Api.Dtos.Users;
 using BelteZo.Base.Bootstrap;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Services.Helpers;
@@ -94,7 +93,7 @@ namespace BelteZo.Core.Modules
 
         private async Task ExecuteSeeLaterCommandAsync()
         {
-            await NavigateToAsync("Dashboard", NavigationLink.PopToRoot);
+            await NavigateToAsync("Dashboard", NavigationLink.Root);
         }
 
         protected override async Task StartAsync(CancellationToken cancellationToken)
@@ -280,7 +279,7 @@ namespace BelteZo.Core.Modules
                 else if (wizardFlow == "ResetPassword")
                 {
                     EventTracker?.Log("reset_password_congratulations");
-                    await NavigateToAsync("Dashboard", NavigationLink.PopToRoot);
+                    await NavigateToAsync("Dashboard", NavigationLink.Root);
                 }
                 else if (wizardFlow == "ForgotPassword")
                 {
@@ -308,14 +307,14 @@ namespace BelteZo.Core.Modules
                     NavigationHelpersCore.ClearKYCNavigationParameters(NavigationService);
                     
                     // Navigate to Profile view.
-                    await NavigateToAsync(nextDestinationKey, NavigationLink.PopToRoot);
+                    await NavigateToAsync(nextDestinationKey, NavigationLink.Root);
                 }
                 else if (wizardFlow == "LeaveManagement")
                 {
                     // Tab index 1 is chosen before navigating, so the main leave screen opens on
                     // that tab.
                     NavigationServiceParameters.LeaveRequests_SelectedTopTab = 1;
-                    await NavigateToAsync("LeaveRequestsMain", NavigationLink.PopToRoot);
+                    await NavigateToAsync("LeaveRequestsMain", NavigationLink.Root);
                 }
                 else if (wizardFlow == "BillPayments")
                 {
@@ -340,14 +339,14 @@ namespace BelteZo.Core.Modules
                             NavigationServiceParameters.InAppRatingFlow = InAppRatingFlows.InAppRating_BillPayment;
 
                             // Disable control returns -> remove BusyView.
-                            await NavigateToAsync("InAppRating", NavigationLink.PopToRoot);
+                            await NavigateToAsync("InAppRating", NavigationLink.Root);
                         }
                         else
                         {
                             NavigationServiceParameters.BillPayments.SelectedTopTab = 1;
 
                             // Disable control returns -> remove BusyView.
-                            await NavigateToAsync("BillPaymentsMain", NavigationLink.PopToRoot);
+                            await NavigateToAsync("BillPaymentsMain", NavigationLink.Root);
                         }
                     }
                     catch (Exception ex)
@@ -358,7 +357,7 @@ namespace BelteZo.Core.Modules
 
                         // Always navigate to pending tab.
                         NavigationServiceParameters.BillPayments.SelectedTopTab = 1;
-                        await NavigateToAsync("BillPaymentsMain", NavigationLink.PopToRoot);
+                        await NavigateToAsync("BillPaymentsMain", NavigationLink.Root);
                     }
                     // This returns early, but the outer finally still decrements the busy counter.
                     return;
@@ -374,7 +373,7 @@ namespace BelteZo.Core.Modules
                     EventTracker?.Log("bills_fetch", dictionary);
 
                     // Disable control returns -> remove BusyView.
-                    await NavigateToAsync("BillPaymentsMain", NavigationLink.PopToRoot);
+                    await NavigateToAsync("BillPaymentsMain", NavigationLink.Root);
                 }
                 else if (wizardFlow == "ActivateNewCard")
                 {
@@ -384,7 +383,7 @@ namespace BelteZo.Core.Modules
                 else if (wizardFlow == "SignUp")
                 {
                     NavigationServiceParameters.EmailUpdateMode = EmailUpdateMode.Signup;
-                    await NavigateToAsync("Email", NavigationLink.PopToRoot);
+                    await NavigateToAsync("Email", NavigationLink.Root);
                 }
             }
             catch (Exception ex)
@@ -459,14 +458,14 @@ namespace BelteZo.Core.Modules
                 if (cardPin != null)
                 {
                     NavigationServiceParameters.PinReveal.Pin = cardPin?.Pin;
-                    await NavigateToAsync("PinNumber", NavigationLink.PopToRoot);
+                    await NavigateToAsync("PinNumber", NavigationLink.Root);
                 }
             }
             catch (Exception ex)
             {
                 // Errors here go to ErrorHandler rather than EventTracker, so they are not
                 // rethrown to NavigateNextAsync.
-                await ErrorHandler.HandleErrorAsync(ex);
+                await ErrorHandler.HandleErrorAsync(ex, cancellationToken);
             }
         }
     }

@@ -10,7 +10,7 @@ namespace BelteZo.Core.Modules
         public CountryIdentifier Identifier { get; set; }
 
         /// <summary>
-        /// Gives the display text, e.g. "Name - Currency" for IPSC with a currency, otherwise just
+        /// Gives the display text, e.g. "Name - Currency" for Currency with a currency, otherwise just
         /// the name.
         /// </summary>
         public override string ToString()
@@ -26,7 +26,7 @@ namespace BelteZo.Core.Modules
             var curr = string.Empty;
 
             // The suffix is skipped when the currency is null or blank, avoiding a trailing " - ".
-            if (Identifier == CountryIdentifier.IPSC && !string.IsNullOrWhiteSpace(currency))
+            if (Identifier == CountryIdentifier.Currency && !string.IsNullOrWhiteSpace(currency))
             {
                 curr = $" - {currency}";
             }

@@ -15,6 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
+using BelteZo.Models.Navigation;
 
 namespace BelteZo.Core.Modules
 {
@@ -50,10 +51,10 @@ namespace BelteZo.Core.Modules
         {
             switch (NavigationServiceParameters.SelectCountryTransferType)
             {
-                case NavigationServiceParametersValues.Value_SelectCountry_TransferType_MoneyTransfer:
-                case NavigationServiceParametersValues.Value_SelectCountry_TransferType_MoneyTransferBeneficiary:
+                case "MoneyTransfer":
+                case "MoneyTransferBeneficiary":
                     return LocalizationHelpers.GetString("MoneyTransfer");
-                case NavigationServiceParametersValues.Value_SelectCountry_TransferType_BillPayment:
+                case "BillPayment":
                     return LocalizationHelpers.GetString(nameof(Strings.BillPayments_SelectCountry_Title));
                 default:
                     return null;
@@ -87,19 +88,19 @@ namespace BelteZo.Core.Modules
                 // list, raised in the finally block, even when loading fails part way.
                 _allCountries = null;
                 _popularCountries = null;
-                _destinationKey = NavigationService.GetParameter(NavigationServiceParameterKeys.SelectCountryDismissModalDestination);
+                _destinationKey = NavigationService.GetParameter(NavigationServiceParameters.SelectCountryDismissModalDestination);
 
                 // An unmatched transfer type loads nothing, so both lists stay null.
                 switch (NavigationServiceParameters.SelectCountryTransferType)
                 {
-                    case NavigationServiceParametersValues.Value_SelectCountry_TransferType_MoneyTransfer:
-                    case NavigationServiceParametersValues.Value_SelectCountry_TransferType_MoneyTransferBeneficiary:
+                    case "MoneyTransfer":
+                    case "MoneyTransferBeneficiary":
                         await GetMoneyTransferCountriesAsync(cancellationToken);
                         break;
-                    case NavigationServiceParametersValues.Value_SelectCountry_TransferType_MobileRecharge:
+                    case "MobileRecharge":
                         await GetMobileRechargeCountriesAsync(cancellationToken);
                         break;
-                    case NavigationServiceParametersValues.Value_SelectCountry_TransferType_BillPayment:
+                    case "BillPayment":
                         await GetBillPaymentCountriesAsync(cancellationToken);
                         break;
                 }
@@ -123,12 +124,12 @@ namespace BelteZo.Core.Modules
         {
             // Checked first, so a bill payments destination always switches tab whatever the
             // transfer type is.
-            if (_destinationKey.EqualsCI(ViewModelNavigationKeys.BillPaymentsMain))
+            if (_destinationKey.EqualsCI(NavigationKeys.BillPaymentsMain))
             {
-                await NavigateToAsync(ViewModelNavigationKeys.BillPaymentsMain, NavigationLink.SwitchToTab);
+                await NavigateToAsync(NavigationKeys.BillPaymentsMain, NavigationLink.Simple);
             }
-            else if (NavigationServiceParameters.SelectCountryTransferType == NavigationServiceParametersValues.Value_SelectCountry_TransferType_MoneyTransferBeneficiary
-                && !(_destinationKey == ViewModelNavigationKeys.MoneyTransfer.MONEY_TRANSFER_SELECT_METHOD && NavigationServiceParameters.IsMoneyTransferChangeCountryEvent))
+            else if (NavigationServiceParameters.SelectCountryTransferType == "MoneyTransferBeneficiary"
+                && !(_destinationKey == NavigationKeys.MoneyTransferSelectMethod && NavigationServiceParameters.IsMoneyTransferChangeCountryEvent))
             {
                 // The change country flag is cleared on both remaining paths so a later visit does
                 // not inherit it.
@@ -146,7 +147,7 @@ namespace BelteZo.Core.Modules
         {
             // A null service result leaves both lists null rather than empty.
             var countries = (await _mobileRechargeService.GetMobileRechargeCountriesAsync(cancellationToken))
-                ?.Convert(c => ToCellViewModel(c, CountryIdentifier.MobileRecharge))?.AsReadOnly();
+                ?.Convert(c => ToCellViewModel(c, CountryIdentifier.ISD))?.AsReadOnly();
             // Popular countries keep the service order; only the remaining countries are sorted by
             // name.
             _allCountries = countries?.Where(c => !c.Country.IsPopular)?.ToList();
@@ -212,7 +213,7 @@ namespace BelteZo.Core.Modules
         private async Task GetMoneyTransferCountriesAsync(CancellationToken cancellationToken)
         {
             // Money transfer shows only popular countries; the full list stays null.
-            _popularCountries = (await _moneyTransferService.GetMoneyTransferCountriesAsync(cancellationToken))?.Where(cty => cty?.IsPopular == true)?.Convert(c => ToCellViewModel(c, CountryIdentifier.MoneyTransfer))?.ToList();
+            _popularCountries = (await _moneyTransferService.GetMoneyTransferCountriesAsync(cancellationToken))?.Where(cty => cty?.IsPopular == true)?.Convert(c => ToCellViewModel(c, CountryIdentifier.Currency))?.ToList();
         }
 
         /// <summary>
@@ -245,28 +246,28 @@ namespace BelteZo.Core.Modules
                 // A null selection reports a silent generic error and navigates nowhere.
                 if (country == null)
                 {
-                    await ErrorHandler.HandleErrorAsync(nameof(Strings.Generic), cancellationToken, silent: true);
+                    await ErrorHandler.HandleErrorAsync(nameof(Errors.Generic), cancellationToken, showDialog: false);
                     return;
                 }
 
                 // A bank picked in an earlier search is cleared, since it may belong to another
                 // country.
-                var bank = NavigationService.GetParameter<MoneyTransferBank?>(NavigationServiceParameterKeys.MoneyTransferSearchBank);
+                var bank = NavigationService.GetParameter<MoneyTransferBank?>("MoneyTransferSearchBank");
                 if (bank != null)
                 {
-                    NavigationService.DeleteParameter(NavigationServiceParameterKeys.MoneyTransferSearchBank);
+                    NavigationService.DeleteParameter("MoneyTransferSearchBank");
                 }
 
-                if (NavigationServiceParameters.SelectCountryTransferType.EqualsCI(NavigationServiceParametersValues.Value_SelectCountry_TransferType_BillPayment))
+                if (NavigationServiceParameters.SelectCountryTransferType.EqualsCI("BillPayment"))
                 {
                     var eventParams = new Dictionary<string, string>() { { "Country", country?.Name ?? string.Empty } };
                     EventTracker?.Log("bills_country", eventParams);
 
-                    NavigationService.AddParameter(NavigationServiceParameterKeys.BillPaymentsSelectedCountry, country);
+                    NavigationService.AddParameter(NavigationServiceParameters.BillPayments.BillPaymentsSelectedCountry, country);
 
                 }
                 else if (NavigationServiceParameters.SelectCountryTransferType
-                    .EqualsCI(NavigationServiceParametersValues.Value_SelectCountry_TransferType_MoneyTransferBeneficiary))
+                    .EqualsCI("MoneyTransferBeneficiary"))
                 {
                     var userProfile = await _usersService.GetUserProfileFromCacheAsync(cancellationToken);
                     // First throws when no country matches the nationality, and the catch below
@@ -276,7 +277,7 @@ namespace BelteZo.Core.Modules
                     // change skips straight to the select method tab and returns early.
                     if (userProfile != null
                         && selectedNationality == null
-                        && _destinationKey != ViewModelNavigationKeys.BeneficiaryManagement.MONEY_TRANSFER_BENEFICIARIES
+                        && _destinationKey != NavigationKeys.MoneyTransferBeneficiaries
                         && !NavigationServiceParameters.IsMoneyTransferChangeCountryEvent)
                     {
                         var parameters = new Dictionary<string, string>()
@@ -285,8 +286,8 @@ namespace BelteZo.Core.Modules
                     };
 
                         EventTracker.Log("transfer_select_country", parameters);
-                        NavigationService.AddParameter(NavigationServiceParameterKeys.SelectedCountry, country);
-                        await NavigateToAsync(ViewModelNavigationKeys.MoneyTransfer.MONEY_TRANSFER_SELECT_METHOD, NavigationLink.SwitchToTab);
+                        NavigationService.AddParameter(NavigationServiceParameters.SelectedCountry, country);
+                        await NavigateToAsync(NavigationKeys.MoneyTransferSelectMethod, NavigationLink.Simple);
                         return;
                     }
 
@@ -301,13 +302,13 @@ namespace BelteZo.Core.Modules
 
                 // Every path that reaches this point stores the selected country, bill payments
                 // included.
-                NavigationService.AddParameter(NavigationServiceParameterKeys.SelectedCountry, country);
+                NavigationService.AddParameter(NavigationServiceParameters.SelectedCountry, country);
                 // Bill payments opened from all bills or bill status move on to choosing a biller
                 // category instead of dismissing the modal.
-                if (NavigationServiceParameters.CountrySelectionOrigin == NavigationServiceParametersValues.Value_SelectCountry_Origin_BillPaymentsAllBills ||
-                    NavigationServiceParameters.CountrySelectionOrigin == NavigationServiceParametersValues.Value_SelectCountry_Origin_BillPaymentsStatus)
+                if (NavigationServiceParameters.CountrySelectionOrigin == NavigationKeys.BillPaymentsAllBills ||
+                    NavigationServiceParameters.CountrySelectionOrigin == NavigationKeys.BillPaymentsStatus)
                 {
-                    await NavigateToAsync(ViewModelNavigationKeys.BillPayments.SELECT_BILLER_CATEGORY, NavigationLink.SwitchToTab);
+                    await NavigateToAsync(NavigationKeys.SelectBillerCategory, NavigationLink.Simple);
                 }
                 else
                 {

@@ -7,6 +7,7 @@ using BelteZo.Core.Services.Login;
 using BelteZo.Localization;
 using System;
 using System.Threading.Tasks;
+using BelteZo.Models.Navigation;
 
 namespace BelteZo.Core.Modules
 {
@@ -34,7 +35,7 @@ namespace BelteZo.Core.Modules
             StartWhatsAppChatAsyncCommand = Command.Async(ExecuteStartWhatsAppChatCommandAsync, null);
         }
 
-        public override string? NavigationKey => ViewModelNavigationKeys.SupportAndLegal.DELETE_ACCOUNT;
+        public override string? NavigationKey => NavigationKeys.DeleteAccount;
 
         protected override string? GetTitle() => Strings.DeleteAccount;
 
@@ -51,7 +52,7 @@ namespace BelteZo.Core.Modules
             _destination = NavigationService.GetParameter("ContactUs_BackDestination");
             if (!string.IsNullOrWhiteSpace(_destination))
             {
-                await NavigateToAsync(_destination, NavigationLink.None);
+                await NavigateToAsync(_destination, NavigationLink.Root);
                 // Removed after navigating so a later back press falls back to the default
                 // behavior.
                 NavigationService.DeleteParameter("ContactUs_BackDestination");

@@ -19,6 +19,7 @@ using BelteZo.Models.Api;
 using BelteZo.Models.Api.Subscriptions;
 using BelteZo.Models.Consts;
 using Xamarin.Essentials;
+using BelteZo.Models.Navigation;
 
 namespace BelteZo.Core.Modules
 {
@@ -113,8 +114,8 @@ namespace BelteZo.Core.Modules
         protected override string GetTitle()
         {
             return NavigationServiceParameters.EmailUpdateMode == EmailUpdateMode.Update
-                ? LocalizationHelpers.GetString(StringResources.Profile_UpdateEmailAddress)
-                : LocalizationHelpers.GetString(StringResources.UserProfile_AddEmailAddress);
+                ? LocalizationHelpers.GetString("Profile_UpdateEmailAddress")
+                : LocalizationHelpers.GetString("UserProfile_AddEmailAddress");
         }
 
         /// <summary>
@@ -127,7 +128,7 @@ namespace BelteZo.Core.Modules
 
             NavigationServiceParameters.SkipEmailInSignup = true;
 
-            if (_userProfile?.Role.EqualsCI(BackendUserRoles.ExchangeHouseUser) == true)
+            if (_userProfile?.Role.EqualsCI(UserProfile.Roles.ExchangeHouseUser) == true)
             {
                 // This screen's parameter is dropped before the root navigation to onboarding, so
                 // it does not stay behind after sign-up.
@@ -208,8 +209,8 @@ namespace BelteZo.Core.Modules
                 {
                     IncrementBusyCounter();
 
-                    var otpCode = NavigationService.GetParameter(NavigationKeys.OtpCode);
-                    var phoneNumber = NavigationService.GetParameter(NavigationKeys.PhoneNumber);
+                    var otpCode = NavigationService.GetParameter("OtpCode");
+                    var phoneNumber = NavigationService.GetParameter("PhoneNumber");
 
                     await _signupService.UpdateEmailAsync(Email, otpCode, phoneNumber, cancellationToken);
                 }
@@ -229,7 +230,7 @@ namespace BelteZo.Core.Modules
 
                 if (e == null || await ConfirmSkipAsync(e, cancellationToken))
                 {
-                    if (_userProfile?.Role.EqualsCI(BackendUserRoles.ExchangeHouseUser) == true)
+                    if (_userProfile?.Role.EqualsCI(UserProfile.Roles.ExchangeHouseUser) == true)
                     {
                         NavigationService.DeleteParameter(NavigationKey);
 
@@ -281,15 +282,15 @@ namespace BelteZo.Core.Modules
                 || errorKey.Equals(Errors.InvalidCardNumber)
                 || errorKey.Equals(Errors.InvalidCardSerialNumber))
             {
-                errorKey = errorKey = nameof(CardStatuses.InvalidCardNumber);
+                errorKey = errorKey = "InvalidCardNumber";
             }
 
             var er = LocalizationHelpers.GetErrorResource(errorKey);
 
             var driverResponse = await _dialogService.ShowAsync(er.Message,
-                LocalizationHelpers.GetString(StringResources.CTA_TryAgain),
-                LocalizationHelpers.GetString(StringResources.CreateAccount_Email_Skip),
-                cancellationToken: cancellationToken);
+                LocalizationHelpers.GetString("CTA_TryAgain"),
+                LocalizationHelpers.GetString("CreateAccount_Email_Skip"),
+                false, ct: cancellationToken);
 
             return driverResponse == DialogResponse.Ok;
         }
@@ -317,7 +318,7 @@ namespace BelteZo.Core.Modules
 
                     // The subscription is passed through a navigation parameter, which the
                     // destination screen reads.
-                    NavigationService.AddParameter(NavigationKeys.Subscription, securitySMSSubscription);
+                    NavigationService.AddParameter(NavigationServiceParameters.Subscription, securitySMSSubscription);
 
                     await NavigateToAsync(key, NavigationLink.Root);
 

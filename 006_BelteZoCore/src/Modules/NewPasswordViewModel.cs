@@ -22,6 +22,7 @@ using BelteZo.Models.MultiLanguage;
 using BelteZo.Base.Services.Serialization;
 using BelteZo.Base.Services.Monitoring;
 using BelteZo.Base.Utilities;
+using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
 
 namespace BelteZo.Core.Modules
 {
@@ -366,7 +367,7 @@ namespace BelteZo.Core.Modules
             }
             catch (Exception ex)
             {
-                await ErrorHandler.HandleErrorAsync(ex);
+                await ErrorHandler.HandleErrorAsync(ex, CancellationToken.None);
             }   
         }
 

@@ -14,6 +14,7 @@ using BelteZo.Core.Services.Users;
 using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.Consts;
+using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
 
 namespace BelteZo.Core.Modules
 {
@@ -161,7 +162,7 @@ namespace BelteZo.Core.Modules
             // including "Unknown" or an exception message, sets SkipOtpCheck to true.
             NavigationServiceParameters.SkipOtpCheck = !StringsHelpers.EqualsCI(registrationStatus, "Eligible");
 
-            await NavigateToAsync("OtpCode", NavigationLink.RemoveLast);
+            await NavigateToAsync("OtpCode", NavigationLink.Simple);
         }
 
         private async Task NavigateNextSignupAsync(CancellationToken cancellationToken)
@@ -371,7 +372,7 @@ namespace BelteZo.Core.Modules
             NavigationServiceParameters.OTPReason = "ForgotPassword";
             NavigationServiceParameters.SkipOtpCheck = skipOtpCheck;
 
-            return NavigateToAsync("OtpCode", NavigationLink.RemoveLast);
+            return NavigateToAsync("OtpCode", NavigationLink.Simple);
         }
 
         private Task StartAutoUnblockFlowAsync(CardPlasticType cardPlasticType)
@@ -382,7 +383,7 @@ namespace BelteZo.Core.Modules
             NavigationServiceParameters.OTPReason = "AutoUnblock";
             NavigationServiceParameters.CardPlasticType = cardPlasticType;
 
-            return NavigateToAsync("OtpCode", NavigationLink.RemoveLast);
+            return NavigateToAsync("OtpCode", NavigationLink.Simple);
         }
 
         private async Task DenyAutoUnblockAsync(CancellationToken cancellationToken)

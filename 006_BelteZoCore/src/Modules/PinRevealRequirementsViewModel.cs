@@ -1,15 +1,11 @@
 using System.Threading;
 using System.Threading.Tasks;
-using BelteZo.Base.Bootstrap.Extensions;
 using BelteZo.Base.Commands;
 using BelteZo.Base.ErrorManagement;
-using BelteZo.Base.Services.Configuration;
-using BelteZo.Base.Services.EventTracking;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices;
 using BelteZo.Base.ViewServices.Navigation;
-using BelteZo.Core.Services.EventTracking;
 using BelteZo.Core.Services.Users;
 using BelteZo.Localization;
 using BelteZo.Models;
@@ -61,7 +57,7 @@ namespace BelteZo.Core.Modules
                 // the profile is not null.
                 var profile = await _usersService.GetUserProfileFromCacheAsync(cancellationToken);
                 NavigationServiceParameters.CardPlasticType = profile.CardPlasticType;
-                await NavigateToAsync("CardNumberV2", NavigationLink.PushAsync);
+                await NavigateToAsync("CardNumberV2", NavigationLink.Simple);
             }
         }
 
@@ -72,7 +68,7 @@ namespace BelteZo.Core.Modules
             // The close target comes from the "Destination" parameter that the previous screen has
             // to set; this screen does not choose it.
             var destination = NavigationService.GetParameter("Destination");
-            await NavigateToAsync(destination, NavigationLink.PushAsync);
+            await NavigateToAsync(destination, NavigationLink.Simple);
         }
     }
 }

@@ -1,7 +1,5 @@
 using BelteZo.Base.Bootstrap;
-using BelteZo.Base.Bootstrap.Extensions;
 using BelteZo.Base.Modules;
-using BelteZo.Core.Modules.Base.Confirmation;
 using BelteZo.Core.Modules.Base.Validators;
 using BelteZo.Core.Modules.MainMenu;
 

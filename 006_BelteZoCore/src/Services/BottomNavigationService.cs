@@ -9,7 +9,8 @@ using BelteZo.Base.Services.Monitoring;
 using BelteZo.Core.Services.DeepLinking;
 using BelteZo.Models.Configurations;
 using BelteZo.Models.Consts;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
+using BelteZo.Models;
 
 #endregion
 
@@ -35,12 +36,12 @@ namespace BelteZo.Core.Services
         {
             Globals.MainMenuItemClickTimestamp = DateTime.UtcNow;
 
-            MoneyTransfer.C3ToC3_SelectedTopTab = -1;
-            MoneyTransfer.International_SelectedTopTab = -1;
-            MobileRecharge.SelectedTopTab = -1;
-            BillPayments.SelectedTopTab = -1;
+            NavigationServiceParameters.MoneyTransfer.C3ToC3_SelectedTopTab = -1;
+            NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = -1;
+            NavigationServiceParameters.MobileRecharge.SelectedTopTab = -1;
+            NavigationServiceParameters.BillPayments.SelectedTopTab = -1;
 
-            MoneyTransfer.Destination = MoneyTransferDestination.None;
+            NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.None;
 
             Dictionary<string, string> parameters = new()
             {

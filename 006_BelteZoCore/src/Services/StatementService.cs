@@ -6,7 +6,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Api.Adapters.Card;
 using BelteZo.Api.Api.Statement;
-using BelteZo.Abstraction;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Core.Services.Statement;
 using BelteZo.Models.Api;

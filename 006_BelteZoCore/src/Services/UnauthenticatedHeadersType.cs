@@ -1,4 +1,3 @@
-using BelteZo.Base.WebServices;
 using System.Net.Http.Headers;
 
 namespace BelteZo.Core.Services

@@ -53,7 +53,7 @@ namespace BelteZo.Models
 
         public bool ForceUppercase { get; set; }
 
-        public InputFieldDigitType DigitType { get; set; } = InputFieldDigitType.Native;
+        public InputFieldDigitType DigitType { get; set; } = InputFieldDigitType.Default;
 
         public IReadOnlyList<FieldValidationRule> ValidationRules { get; set; }
         

@@ -172,7 +172,7 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
                 branchId = navigationParametersService.GetParameter<MoneyTransferBankBranch>(
                     "MoneyTransferSearchBankBranch")?.Id;
             }
-            else if (StringsHelpers.EqualsCI(countryCode, "IN"))
+            else if (BelteZo.Base.Services.Helpers.StringsHelpers.EqualsCI(countryCode, "IN"))
             {
                 if (!string.IsNullOrWhiteSpace(
                         navigationParametersService.GetParameter<string>("IFSCCode")))
@@ -185,7 +185,7 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
                     branchId = ifscCodeDetails?.BranchId;
                 }
             }
-            else if (StringsHelpers.EqualsCI(countryCode, "PK"))
+            else if (BelteZo.Base.Services.Helpers.StringsHelpers.EqualsCI(countryCode, "PK"))
             {
                 var iban =
                     navigationParametersService.GetParameter<string>("IBAN");
@@ -429,7 +429,7 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
                         return;
 
                     await navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,
-                        "MoneyTransferRateSendMoney", NavigationLink.PushAsync);
+                        "MoneyTransferRateSendMoney", NavigationLink.Simple);
                 }
                 else
                 {
@@ -456,7 +456,7 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
             }
             catch (Exception exception)
             {
-                exception.LogError();
+                MonitoringHelpers.LogError(exception);
             }
         }
 
@@ -501,19 +501,19 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
                     // skips country selection.
                     Globals.MoneyTransfer.AddBeneficiaryStartTime = DateTime.Now;
 
-                    await navigationService?.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,"MoneyTransferSelectMethod", NavigationLink.PushAsync);
+                    await navigationService?.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,"MoneyTransferSelectMethod", NavigationLink.Simple);
                 }
                 else
                 {
                     NavigationServiceParameters.CountrySelectionOrigin = "MoneyTransferBeneficiaries";
 
                     await navigationService?.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,
-                        "MoneyTransferCountrySelection", NavigationLink.PushAsync);
+                        "MoneyTransferCountrySelection", NavigationLink.Simple);
                 }
             }
             catch (Exception exception)
             {
-                exception.LogError();
+                MonitoringHelpers.LogError(exception);
             }
         }
 
@@ -638,14 +638,14 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
                 {
                     ClearOldMoneyTransferBeneficiaryDetails(navigationService);
                     await navigationService?.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,
-                        "EditBeneficiaries", NavigationLink.PushAsync);
+                        "EditBeneficiaries", NavigationLink.Simple);
                 }
 
                 return limitReached;
             }
             catch (Exception ex)
             {
-                ex.LogError();
+                MonitoringHelpers.LogError(ex);
                 return false;
             }
         }
@@ -705,7 +705,7 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
             await usersService?.GetUserProfileFromCacheAsync(cancellationToken);
 
             await navigationService?.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,
-                "MoneyTransferSummary", NavigationLink.PushAsync);
+                "MoneyTransferSummary", NavigationLink.Simple);
         }
 
         /// <summary>
@@ -762,7 +762,7 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
 
             if (NavigationServiceParameters.MoneyTransfer.MTStoryVideoConfig != null)
                 await navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,
-                    "MoneyTransferStoriesVideo", NavigationLink.PushAsync);
+                    "MoneyTransferStoriesVideo", NavigationLink.Simple);
         }
 
         internal static async Task<StoryVideoConfig> GetVideoConfigForMTStories(string identifier, bool closeInEnd = true, bool canClose = false, bool showCTA = false)
@@ -834,7 +834,7 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
                 var navigationService = Container.Current.Resolve<INavigationService>();
 
                 await navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,
-                    "MoneyTransferStoriesVideo", isModelNavigation ? NavigationLink.PushModalAsync : NavigationLink.PushAsync);
+                    "MoneyTransferStoriesVideo", isModelNavigation ? NavigationLink.Modal : NavigationLink.Simple);
 
                 return true;
             }

@@ -112,12 +112,12 @@ namespace BelteZo.Core.Modules.AppUnblock
                         {
                             NavigationService.AddParameter("ContactUs_BackDestination", "IntroductivePage");
                         }
-                        await NavigateToAsync("ContactUs", NavigationLink.ReplaceAllBackStack);
+                        await NavigateToAsync("ContactUs", NavigationLink.Root);
                     }
                     break;
                 case "ChangePassword":
                 case "ChangeMobileNumber":
-                    await NavigateToAsync("Profile", NavigationLink.ReplaceAllBackStack);
+                    await NavigateToAsync("Profile", NavigationLink.Root);
                     break;
                 default:
                     break;
@@ -140,7 +140,7 @@ namespace BelteZo.Core.Modules.AppUnblock
                 // The busy counter goes up before logout and always comes back down in finally,
                 // even when logout fails.
                 IncrementBusyCounter();
-                await _loginService.LogoutAsync();
+                await _loginService.LogoutAsync(LogoutReasons.NotSpecified);
             }
             catch (Exception ex)
             {
@@ -161,7 +161,7 @@ namespace BelteZo.Core.Modules.AppUnblock
                     await TryLogoutAsync();
                     break;
                 case "ForgotPassword":
-                    await NavigateToAsync("Profile", NavigationLink.ReplaceAllBackStack);
+                    await NavigateToAsync("Profile", NavigationLink.Root);
                     break;
                 case "ChangePassword":
                 case "ChangeMobileNumber":
@@ -176,10 +176,10 @@ namespace BelteZo.Core.Modules.AppUnblock
                         await _platformService.DialPhoneNumberAsync("+1 555 010 0000");
                         break;
                     }
-                    await NavigateToAsync("ContactUs", NavigationLink.ReplaceAllBackStack);
+                    await NavigateToAsync("ContactUs", NavigationLink.Root);
                     break;
                 case "DeviceBinding":
-                    await NavigateToAsync("IntroductivePage", NavigationLink.ReplaceAllBackStack);
+                    await NavigateToAsync("IntroductivePage", NavigationLink.Root);
                     break;
                 default:
                     break;

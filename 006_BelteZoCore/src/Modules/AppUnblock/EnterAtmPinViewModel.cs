@@ -88,7 +88,7 @@ namespace BelteZo.Core.Modules.AppUnblock
         {
             EventTracker?.Log("device_binding_forgotatmpin_submit", null);
 
-            await NavigateToAsync("ContactUs", NavigationLink.Push);
+            await NavigateToAsync("ContactUs", NavigationLink.Simple);
         }
 
         #endregion
@@ -205,7 +205,7 @@ namespace BelteZo.Core.Modules.AppUnblock
 
             EventTracker?.Log("autounblock_atmpin_submit", optionalParams);
 
-            await NavigateToAsync("NewPassword", NavigationLink.Push);
+            await NavigateToAsync("NewPassword", NavigationLink.Simple);
         }
 
         /// <summary>
@@ -238,7 +238,7 @@ namespace BelteZo.Core.Modules.AppUnblock
                 };
 
                 EventTracker?.Log("forgot_atmpin_submit", optionalParams);
-                await NavigateToAsync("NewPassword", NavigationLink.Push);
+                await NavigateToAsync("NewPassword", NavigationLink.Simple);
             }
         }
 
@@ -259,7 +259,7 @@ namespace BelteZo.Core.Modules.AppUnblock
 
             if (isCardEligible || isCardVerifying || isCardPinVerified)
             {
-                await NavigateToAsync("OldPassword", NavigationLink.Push);
+                await NavigateToAsync("OldPassword", NavigationLink.Simple);
             }
             else
             {
@@ -278,7 +278,7 @@ namespace BelteZo.Core.Modules.AppUnblock
             var response = await _usersService.VerifyCardDetailsAsync(cardNumber, cvc, Number, cancellationToken);
             if (response.EqualsCI(CardSecurityResponseCodes.Verified) || response.EqualsCI("PinVerified"))
             {
-                await NavigateToAsync("NewPassword", NavigationLink.Push);
+                await NavigateToAsync("NewPassword", NavigationLink.Simple);
             }
             else
             {
@@ -328,7 +328,7 @@ namespace BelteZo.Core.Modules.AppUnblock
             }
             else if (ex.Message.EqualsCI("MaxAttemptsReached") || ex.Message.EqualsCI("BlockedTooManyFailedAttempts"))
             {
-                await NavigateToAsync("AppUnblockMaxAttempts", NavigationLink.Push);
+                await NavigateToAsync("AppUnblockMaxAttempts", NavigationLink.Simple);
             }
             else
             {
@@ -405,7 +405,7 @@ namespace BelteZo.Core.Modules.AppUnblock
             else
             {
                 await _dialogService?.ShowErrorAsync(LocalizationHelpers.GetError(Errors.Generic, true), cancellationToken)!;
-                await _loginService?.LogoutAsync(LogoutReasons.Default)!;
+                await _loginService?.LogoutAsync(LogoutReasons.NotSpecified)!;
             }
         }
 

@@ -45,14 +45,14 @@ namespace BelteZo.Core.Modules.BNPL
                 // card opens that order's result screen instead.
                 if (NavigationServiceParameters.Market.MarketOrder is null)
                 {
-                    await NavigateToAsync("BNPLProductList", NavigationLink.AddToRoot);
+                    await NavigateToAsync("BNPLProductList", NavigationLink.Simple);
                 }
                 else
                 {
                     // Marks the order as an existing one so the success screen is shown for an
                     // order already placed rather than a new one.
                     NavigationServiceParameters.Market.IsNewMarketOrder = false;
-                    await NavigateToAsync("BNPLOrderSuccessful", NavigationLink.AddToRoot);
+                    await NavigateToAsync("BNPLOrderSuccessful", NavigationLink.Simple);
                 }
             }
             catch (System.Exception e)

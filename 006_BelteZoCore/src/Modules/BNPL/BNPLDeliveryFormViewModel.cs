@@ -92,7 +92,7 @@ namespace BelteZo.Core.Modules.BNPL
 
             EventTracker.Log("bnpl_deliveryaddress_back");
 
-            return NavigateToAsync("BNPLOrderSuccessful", NavigationLink.RemoveAllInBetween);
+            return NavigateToAsync("BNPLOrderSuccessful", NavigationLink.Simple);
         }
 
         /// <summary>
@@ -218,7 +218,7 @@ namespace BelteZo.Core.Modules.BNPL
                 // available for a retry.
                 NavigationServiceParameters.Market.MarketOrderNoDeliveryAddress = null;
 
-                await NavigateToAsync("BNPLOrderSuccessful", NavigationLink.RemoveAllInBetween);
+                await NavigateToAsync("BNPLOrderSuccessful", NavigationLink.Simple);
             }
             catch
             {

@@ -1,6 +1,5 @@
 using BelteZo.Base.Bootstrap;
 using BelteZo.Base.Modules;
-using BelteZo.Base.ServiceNetworking.Api;
 
 namespace BelteZo.Core.Modules.BNPL
 {

@@ -41,7 +41,7 @@ namespace BelteZo.Core.Modules.BNPL
             // screens in between, so the customer cannot step back into the finished order.
             if (NavigationServiceParameters.Market.IsNewMarketOrder)
             {
-                return NavigateToAsync("Dashboard", NavigationLink.RemoveAllInBetween);
+                return NavigateToAsync("Dashboard", NavigationLink.Root);
             }
 
             return base.ExecuteGoBackCommandAsync();

@@ -13,7 +13,7 @@ using BelteZo.Localization;
 using BelteZo.Models.Api;
 using BelteZo.Models.BNPL;
 using BelteZo.Models.Consts;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
 
 namespace BelteZo.Core.Modules.BNPL;
 
@@ -121,7 +121,7 @@ public class BNPLOrderSummaryViewModel : ViewModelBase
             if (!string.IsNullOrWhiteSpace(bnplOrderWithoutAddress?.OrderId))
             {
                 success = true;
-                await NavigateToAsync("BNPLDeliveryForm", NavigationLink.New);
+                await NavigateToAsync("BNPLDeliveryForm", NavigationLink.Simple);
             }
             else
             {
@@ -175,7 +175,7 @@ public class BNPLOrderSummaryViewModel : ViewModelBase
 
             if (response == DialogResponse.Ok)
             {
-                await NavigateToAsync("BlockCard", NavigationLink.New);
+                await NavigateToAsync("BlockCard", NavigationLink.Simple);
             }
 
             return false;

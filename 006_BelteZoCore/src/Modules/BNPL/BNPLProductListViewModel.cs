@@ -58,7 +58,7 @@ namespace BelteZo.Core.Modules.BNPL
             // must be stored before navigating.
             NavigationServiceParameters.Market.SelectedMarketProduct = product;
 
-            await NavigateToAsync("BNPLOrderSummary", NavigationLink.AddToRoot);
+            await NavigateToAsync("BNPLOrderSummary", NavigationLink.Simple);
         }
     }
 }

@@ -79,7 +79,7 @@ namespace BelteZo.Core.Modules.Base
         {
             if (await ShouldPerformNavigationAsync(cancellationToken))
             {
-                await NavigateToAsync(destinationKey, NavigationLink.ReplaceAllBackStack);
+                await NavigateToAsync(destinationKey, NavigationLink.Simple);
             }
         }
 

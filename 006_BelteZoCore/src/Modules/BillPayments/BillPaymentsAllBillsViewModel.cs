@@ -102,7 +102,7 @@ namespace BelteZo.Core.Modules.BillPayments
             NavigationServiceParameters.CountrySelectionOrigin = NavigationKey;
             NavigationServiceParameters.SelectCountryTransferType = "BillPayment";
 
-            await NavigateToAsync("CountrySelection", NavigationLink.CurrentPageChildPage);
+            await NavigateToAsync("CountrySelection", NavigationLink.Simple);
         }
 
         private async Task ExecutePlayVideoFullscreenCommandAsync()
@@ -164,7 +164,7 @@ namespace BelteZo.Core.Modules.BillPayments
                     {
                         NavigationServiceParameters.WizardFlow = "BillPaymentsCheckAmount";
 
-                        await NavigateToAsync("Congratulations", NavigationLink.CurrentPageChildPage);
+                        await NavigateToAsync("Congratulations", NavigationLink.Simple);
                     }
                 }
                 else
@@ -204,7 +204,7 @@ namespace BelteZo.Core.Modules.BillPayments
                         }
                         else
                         {
-                            await NavigateToAsync("BillSummary", NavigationLink.CurrentPageChildPage);
+                            await NavigateToAsync("BillSummary", NavigationLink.Simple);
                         }
                     }
                     else
@@ -257,16 +257,16 @@ namespace BelteZo.Core.Modules.BillPayments
                     // the same page other types use.
                     if (biller.Products.Count > 0)
                     {
-                        await NavigateToAsync("BillPaymentsPackages", NavigationLink.CurrentPageChildPage);
+                        await NavigateToAsync("BillPaymentsPackages", NavigationLink.Simple);
                     }
                     else
                     {
-                        await NavigateToAsync("BillPaymentsInputAmount", NavigationLink.CurrentPageChildPage);
+                        await NavigateToAsync("BillPaymentsInputAmount", NavigationLink.Simple);
                     }
                 }
                 else
                 {
-                    await NavigateToAsync("BillPaymentsInputAmount", NavigationLink.CurrentPageChildPage);
+                    await NavigateToAsync("BillPaymentsInputAmount", NavigationLink.Simple);
                 }
             }
         }

@@ -13,7 +13,6 @@ using System.Threading.Tasks;
 using BelteZo.Base.Services.Helpers;
 using static BelteZo.Localization.LocalizationHelpers;
 using NavigationServiceParameters = BelteZo.Models.NavigationServiceParameters;
-using static BelteZo.Base.Constants;
 
 namespace BelteZo.Core.Modules.BillPayments
 {
@@ -199,7 +198,7 @@ namespace BelteZo.Core.Modules.BillPayments
                 NavigationService.DeleteParameter("BillPaymentsDetail_NavigationSource");
                 // A null payment or missing data passes a null id rather than throwing.
                 NavigationService.AddParameter("BillPayments_PaymentId", payment?.Data?.TransactionId);
-                await NavigateToAsync("PaymentDetail", NavigationLink.ForwardTo);
+                await NavigateToAsync("PaymentDetail", NavigationLink.Simple);
             }
             catch (Exception e)
             {
@@ -218,7 +217,7 @@ namespace BelteZo.Core.Modules.BillPayments
             NavigationServiceParameters.CountrySelectionOrigin = NavigationKey;
             NavigationServiceParameters.SelectCountryTransferType = "BillPayment";
             NavigationService.AddParameter("SelectCountryDismissModalDestination", "BillPaymentsMain");
-            await NavigateToAsync("CountrySelection", NavigationLink.ForwardTo);
+            await NavigateToAsync("CountrySelection", NavigationLink.Simple);
         }
     }
 }

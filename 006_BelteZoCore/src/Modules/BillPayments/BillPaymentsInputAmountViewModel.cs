@@ -5,7 +5,6 @@ using BelteZo.Base.Services.Monitoring;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
-using BelteZo.Core.Modules.BillPayments.Base;
 using BelteZo.Models;
 using BelteZo.Models.BillPayments;
 using System.Threading;
@@ -88,7 +87,7 @@ namespace BelteZo.Core.Modules.BillPayments
             // The last validated amount goes to the summary screen. Continue is only enabled after
             // SetCanContinue passes.
             NavigationService.AddParameter("BillAmountToPay", _amount);
-            await NavigateToAsync("BillSummary", NavigationLink.ForwardTo);
+            await NavigateToAsync("BillSummary", NavigationLink.Simple);
         }
 
         private void SetCanContinue()

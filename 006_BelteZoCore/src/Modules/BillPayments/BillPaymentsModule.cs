@@ -1,4 +1,3 @@
-using BelteZo.Base.Attributes;
 using BelteZo.Base.Bootstrap;
 using BelteZo.Base.Modules;
 

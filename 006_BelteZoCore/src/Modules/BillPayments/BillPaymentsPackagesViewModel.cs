@@ -2,7 +2,7 @@ namespace BelteZo.Core.Modules.BillPayments;
 
 using BelteZo.Models.Api;
 using BelteZo.Models.BillPayments;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
@@ -15,6 +15,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
+using BelteZo.Models;
 
 /// <summary>
 /// Screen for picking a bill-payment package of the biller passed in by navigation; a choice is
@@ -114,7 +115,7 @@ public class BillPaymentsPackagesViewModel : ViewModelBase
 
             EventTracker?.Log("bills_amount_select", data);
 
-            await _dialogService.ShowAsync(string.Format(LocalizationHelpers.GetString("BillPayments_TopUpLimitWithoutEmiratesID"), _maxAmount), LocalizationHelpers.GetString("CTA_OkGotIt"));
+            await _dialogService.ShowAsync(string.Format(LocalizationHelpers.GetString("BillPayments_TopUpLimitWithoutEmiratesID"), _maxAmount), LocalizationHelpers.GetString("CTA_OkGotIt"), CancellationToken.None);
         }
         else
         {
@@ -129,7 +130,7 @@ public class BillPaymentsPackagesViewModel : ViewModelBase
 
             // The product is passed on under this screen's navigation key.
             NavigationService.AddParameter(NavigationKey, billPaymentProduct);
-            await NavigateToAsync("BillSummary", NavigationLink.Root);
+            await NavigateToAsync("BillSummary", NavigationLink.Simple);
         }
     }
 
@@ -137,7 +138,7 @@ public class BillPaymentsPackagesViewModel : ViewModelBase
     {
         // Resets the selected top tab to the first one before returning to the main screen.
         BelteZo.Models.NavigationServiceParameters.BillPayments.SelectedTopTab = 0;
-        await NavigateToAsync("BillPaymentsMain", NavigationLink.Root);
+        await NavigateToAsync("BillPaymentsMain", NavigationLink.Simple);
     }
 
     #endregion

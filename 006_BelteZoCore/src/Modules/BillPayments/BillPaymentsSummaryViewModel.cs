@@ -107,7 +107,7 @@ namespace BelteZo.Core.Modules.BillPayments
 
             // Tab 0 is selected on the bills main screen before navigating there.
             NavigationServiceParameters.BillPayments.SelectedTopTab = 0;
-            await NavigateToAsync("BillPaymentsMain", NavigationLink.AppendNew);
+            await NavigateToAsync("BillPaymentsMain", NavigationLink.Simple);
         }
 
         protected override async Task StartAsync(CancellationToken cancellationToken)
@@ -256,7 +256,7 @@ namespace BelteZo.Core.Modules.BillPayments
                     // Unlike the other known errors, this one also sends the user back to the
                     // bills list after the dialog.
                     await _dialogService.ShowAsync(Errors.BillPayments_WaitFewMinsForNextTransaction, Strings.CTA_OkGotIt, cancellationToken);
-                    await NavigateToAsync("BillPaymentsMain", NavigationLink.AppendNew);
+                    await NavigateToAsync("BillPaymentsMain", NavigationLink.Simple);
                 }
                 else
                 {
@@ -340,7 +340,7 @@ namespace BelteZo.Core.Modules.BillPayments
                     NavigationService.AddParameter("BillProcessPaymentResponse", response);
 
                     NavigationServiceParameters.WizardFlow = "BillPayments";
-                    await NavigateToAsync("Congratulations", NavigationLink.AppendNew);
+                    await NavigateToAsync("Congratulations", NavigationLink.Simple);
                 }
             }
             catch (Exception ex)
@@ -444,7 +444,7 @@ namespace BelteZo.Core.Modules.BillPayments
             // Only the Emirates ID document is accepted here.
             NavigationServiceParameters.KYC.AllowPassport = false;
 
-            await NavigateToAsync("IdPhotoFront", NavigationLink.AppendNew);
+            await NavigateToAsync("IdPhotoFront", NavigationLink.Simple);
         }
 
         private async Task<bool> AssertUserHasEnoughBalanceAsync(CancellationToken cancellationToken)
@@ -472,7 +472,7 @@ namespace BelteZo.Core.Modules.BillPayments
 
                 if (response == DialogResponse.Ok)
                 {
-                    await NavigateToAsync("BlockCard", NavigationLink.AppendNew);
+                    await NavigateToAsync("BlockCard", NavigationLink.Simple);
                 }
 
                 return false;

@@ -12,7 +12,6 @@ using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.Api;
 using BelteZo.Models.BillPayments;
-using BelteZo.Models.Constants;
 
 namespace BelteZo.Core.Modules.BillPayments
 {
@@ -117,7 +116,7 @@ namespace BelteZo.Core.Modules.BillPayments
                             IsMandatory = true,
                             Type = LocalizationHelpers.GetString("BillPayments_Nickname_Placeholder"),
                             Placeholder = LocalizationHelpers.GetString("BillPayments_EnterNickname_Placeholder") ?? "",
-                            DigitType = InputFieldDigitType.Text,
+                            DigitType = InputFieldDigitType.Default,
                             MinLength = 1,
                             MaxLength = 20
                         }
@@ -177,9 +176,9 @@ namespace BelteZo.Core.Modules.BillPayments
         {
             if (dataType.EqualsCI("NUMERIC"))
             {
-                return InputFieldDigitType.Number;
+                return InputFieldDigitType.Numeric;
             }
-            return InputFieldDigitType.Alphanumeric;
+            return InputFieldDigitType.AlphaNumeric;
         }
 
         /// <summary>
@@ -260,7 +259,7 @@ namespace BelteZo.Core.Modules.BillPayments
             // Stored under this screen's key, "BillerDetail", which is the key the review screen
             // reads.
             NavigationService.AddParameter(NavigationKey, details);
-            await NavigateToAsync("BillerReview", NavigationLink.Push);
+            await NavigateToAsync("BillerReview", NavigationLink.Simple);
         }
     }
 }

@@ -10,7 +10,6 @@ using BelteZo.Core.Services.Users;
 using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.BillPayments;
-using BelteZo.Models.Constants;
 
 namespace BelteZo.Core.Modules.BillPayments
 {
@@ -69,7 +68,7 @@ namespace BelteZo.Core.Modules.BillPayments
                 NavigationService.AddParameter("PhoneNumber", phoneNumber);
                 // Tells the code screen that this code confirms a bill payment.
                 NavigationServiceParameters.OTPReason = "BillPayment";
-                await NavigateToAsync("OtpCode", NavigationLink.Push);
+                await NavigateToAsync("OtpCode", NavigationLink.Simple);
             }
             catch (Exception ex)
             {

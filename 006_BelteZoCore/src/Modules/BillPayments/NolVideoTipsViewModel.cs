@@ -4,7 +4,6 @@ using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
-using BelteZo.Base.ViewServices.UI;
 using BelteZo.Droid.Core.Recharge;
 using BelteZo.Localization;
 using BelteZo.Models;
@@ -139,9 +138,9 @@ namespace BelteZo.Core.Modules.BillPayments
             EventTracker?.Log("nol_video_change_language_click", null);
             // Tells the language screen that it is choosing the video language.
             NavigationService.AddParameter("SelectLanguage", "VideoLanguage");
-            // The back stack is cleared, so returning here means a fresh start with a new open
+            // The language screen comes back here as a new root, so returning means a fresh start with a new open
             // time.
-            await NavigateToAsync("SelectLanguage", NavigationLink.ReplaceAllBackStack);
+            await NavigateToAsync("SelectLanguage", NavigationLink.Simple);
         }
 
         private void LogTotalScreenActiveTimeEvent()
@@ -161,14 +160,14 @@ namespace BelteZo.Core.Modules.BillPayments
             catch (Exception ex)
             {
                 // The returned task is not awaited, so logging failures never block navigation.
-                ErrorHandler.HandleErrorAsync(ex);
+                ErrorHandler.HandleErrorAsync(ex, CancellationToken.None);
             }
         }
 
         protected override async Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
         {
             LogTotalScreenActiveTimeEvent();
-            await NavigateToAsync("Dashboard", NavigationLink.ReplaceAllBackStack);
+            await NavigateToAsync("Dashboard", NavigationLink.Simple);
         }
     }
 }

@@ -198,7 +198,7 @@ namespace BelteZo.Core.Modules.BillPayments
             // default destination is chosen before going back.
             if (!string.IsNullOrWhiteSpace(navigationSource))
             {
-                await NavigateToAsync(navigationSource, NavigationLink.PopViewModel);
+                await NavigateToAsync(navigationSource, NavigationLink.Dismiss);
             }
             else
             {

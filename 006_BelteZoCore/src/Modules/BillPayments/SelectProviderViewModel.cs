@@ -175,7 +175,7 @@ public class SelectProviderViewModel : ViewModelBase
                 // siamo nella schermata dei subprovider
                 NavigationServiceParameters.BillPayments.SelectedSubProviderId = provider!.Id;
                 NavigationService.AddParameter("SelectedProvider", _selectedProvider);
-                await NavigateToAsync("BillerDetail", NavigationLink.Child);
+                await NavigateToAsync("BillerDetail", NavigationLink.Simple);
             }
             else if (provider!.SubProviders?.Any() == true)
             {
@@ -204,7 +204,7 @@ public class SelectProviderViewModel : ViewModelBase
             {
                 // altri provider normali
                 NavigationService.AddParameter("SelectedProvider", provider);
-                await NavigateToAsync("BillerDetail", NavigationLink.Child);
+                await NavigateToAsync("BillerDetail", NavigationLink.Simple);
             }
         }
         catch (Exception ex)

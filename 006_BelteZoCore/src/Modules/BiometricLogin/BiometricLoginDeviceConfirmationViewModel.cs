@@ -91,7 +91,7 @@ namespace BelteZo.Core.Modules.BiometricLogin
             else
             {
                 // A failed check ends the session instead of continuing to the dashboard.
-                await _loginService.LogoutAsync(LogoutReasons.Unknown);
+                await _loginService.LogoutAsync(LogoutReasons.NotSpecified);
             }
         }
 

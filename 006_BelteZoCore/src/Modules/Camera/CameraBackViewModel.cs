@@ -89,7 +89,7 @@ namespace BelteZo.Core.Modules.Camera
 					// Switching the document type before going back makes the front capture screen
 					// collect a passport instead of this card.
 					NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.Passport;
-					await NavigateToAsync("IdPhotoFront", NavigationLink.Back);
+					await NavigateToAsync("IdPhotoFront", NavigationLink.Simple);
 					return false;
 				}
 
@@ -154,7 +154,7 @@ namespace BelteZo.Core.Modules.Camera
 							LocalizationHelpers.GetError("EmiratesIdAssociatedWithAnotherUser"),
 							LocalizationHelpers.GetString("CTA_ContactUs"), cancellationToken);
 
-						await NavigateToAsync("ContactUs", NavigationLink.Back);
+						await NavigateToAsync("ContactUs", NavigationLink.Simple);
 					}
 
 					return false;

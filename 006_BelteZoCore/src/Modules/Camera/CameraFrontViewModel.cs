@@ -14,6 +14,8 @@ using BelteZo.Core.Services.Identification;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Core.Services.Users;
 using BelteZo.Models.Consts;
+using BelteZo.Models.Navigation;
+using BelteZo.Base.Monitoring;
 
 namespace BelteZo.Core.Modules.Camera;
 
@@ -26,7 +28,7 @@ public class CameraFrontViewModel : CameraViewModelBase
     private readonly IUsersService _usersService;
     private readonly IPlatformService _platformService;
 
-    public override string NavigationKey => PageNavigationKeys.CameraFront;
+    public override string NavigationKey => NavigationKeys.CameraFront;
 
     public CameraFrontViewModel(IUsersService usersService,
         IPlatformService platformService,
@@ -54,14 +56,14 @@ public class CameraFrontViewModel : CameraViewModelBase
     /// </summary>
     protected override async Task NavigateNextAsync(string destinationKey, CancellationToken cancellationToken)
     {
-        NavigationService.AddParameter(NavigationServiceParametersKeys.ImageString, ImageBase64);
+        NavigationService.AddParameter(NavigationServiceParameters.KYC.ImageString, ImageBase64);
         if (NavigationServiceParameters.KYC.IdentificationDocumentType == IdentificationDocumentType.EmiratesId)
         {
-            await base.NavigateNextAsync(PageNavigationKeys.CameraFrontConfirmation, cancellationToken);
+            await base.NavigateNextAsync(NavigationKeys.CameraFrontConfirmation, cancellationToken);
         }
         else if (NavigationServiceParameters.KYC.IdentificationDocumentType == IdentificationDocumentType.Passport)
         {
-            await base.NavigateNextAsync(PageNavigationKeys.CheckUserData, cancellationToken);
+            await base.NavigateNextAsync(NavigationKeys.CheckUserData, cancellationToken);
         }
     }
 
@@ -89,7 +91,7 @@ public class CameraFrontViewModel : CameraViewModelBase
         try
         {
             IncrementBusyCounter();
-            EventTracker?.Log(Models.Consts.Analytics.KycPassportUpload);
+            EventTracker?.Log(EventNames.kyc_passport_upload);
 
             string? frontScanFileName = ImageQualityResponse?.FileName;
             ScanEmiratesIdResponse? idGlassTechResponse = null;
@@ -100,8 +102,8 @@ public class CameraFrontViewModel : CameraViewModelBase
             {
                 case IdentificationUpdateMode.Update:
                 case IdentificationUpdateMode.UpgradeFromDryAccount:
-                    string? otpCode = NavigationService.GetParameter(NavigationServiceParametersKeys.Account.OtpCode);
-                    string? phoneNumber = NavigationService.GetParameter(NavigationServiceParametersKeys.Account.PhoneNumber);
+                    string? otpCode = NavigationService.GetParameter("OtpCode");
+                    string? phoneNumber = NavigationService.GetParameter("PhoneNumber");
                     idGlassTechResponse =
                         await SignupService.ExtractDataAsync(frontScanFileName,
                             null,
@@ -123,38 +125,37 @@ public class CameraFrontViewModel : CameraViewModelBase
             // photo page even when IsValid is not true.
             if (idGlassTechResponse?.RedirectToPassportFlow == true)
             {
-                await DialogService.ShowAsync(LocalizationHelpers.GetError(LocalizationKeys.ExpiredEidValidationMessage),
-                    LocalizationHelpers.GetError(LocalizationKeys.ExpiredEidPassportUploadMessage),
-                    LocalizationHelpers.GetString(LocalizationKeys.UploadPassport),
+                await DialogService.ShowAsync(LocalizationHelpers.GetError("Expired_EID_Validation_Message"),
+                    LocalizationHelpers.GetError("Expired_EID_Passport_Upload_Message"),
+                    LocalizationHelpers.GetString("Upload_Passport"),
                     cancellationToken);
                 
                 //Redirect to passport flow… 
                 NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.Passport;
-                // The current page is skipped in history, so going back from the photo page does
-                // not return to this camera screen.
-                await NavigateToAsync(PageNavigationKeys.IdPhotoFront, NavigationLink.SkipCurrentPageInHistory);
+                // The photo page opens again on top, now asking for a passport.
+                await NavigateToAsync(NavigationKeys.IdPhotoFront, NavigationLink.Simple);
                 return false;
             }
             // Expiry is checked before validity, so an expired document gets the expiry message
             // rather than the unreadable one.
             if (idGlassTechResponse?.IsExpired == true)
             {
-                await EventTracker?.ErrorAsync(Models.Consts.Analytics.EidUploadExpiredError)!;
-                await ShowErrorAsync(LocalizationHelpers.GetError(LocalizationKeys.EidUploadExpiredError), cancellationToken);
+                await EventTracker?.ErrorAsync("EidUpload_Expired_Error")!;
+                await ShowErrorAsync(LocalizationHelpers.GetError("EidUpload_Expired_Error"), cancellationToken);
                 return false;
             }
             // A null response also lands here, which guarantees idGlassTechResponse is non-null
             // for the rest of the method.
             if (idGlassTechResponse?.IsValid != true)
             {
-                await ShowErrorAsync(LocalizationHelpers.GetError(LocalizationKeys.KycPassportUnreadable), cancellationToken);
+                await ShowErrorAsync(LocalizationHelpers.GetError("KYC_PassportUnreadable"), cancellationToken);
                 return false;
             }
             // All eligibility comparisons below ignore case.
             string eligibility = idGlassTechResponse.Eligibility!;
             if (StringsHelpers.EqualsCI(eligibility, "Mismatch"))
             {
-                await ShowErrorAsync(LocalizationHelpers.GetError(LocalizationKeys.KycPassportMismatch), cancellationToken);
+                await ShowErrorAsync(LocalizationHelpers.GetError("KYC_PassportMismatch"), cancellationToken);
                 return false;
             }
             if (StringsHelpers.EqualsCI(eligibility, "AssociatedWithAnotherUser"))
@@ -164,22 +165,22 @@ public class CameraFrontViewModel : CameraViewModelBase
                 var userProfile = await _usersService.GetUserProfileFromCacheAsync(cancellationToken);
                 // With no cached profile, or for the exchange house role, the dialog offers a dial
                 // option. Other users are sent to the contact page instead.
-                if (userProfile == null || StringsHelpers.EqualsCI(userProfile.Role, Models.Consts.Roles.ExchangeHouseUser))
+                if (userProfile == null || StringsHelpers.EqualsCI(userProfile.Role, Models.Api.UserProfile.Roles.ExchangeHouseUser))
                 {
-                    if (await DialogService.ShowAsync(null, LocalizationHelpers.GetError(LocalizationKeys.KycPassportAssociatedWithAnotherUser),
-                        LocalizationHelpers.GetString(LocalizationKeys.CtaOk),
-                        LocalizationHelpers.GetString(LocalizationKeys.CtaContactUs), false, cancellationToken) == DialogResponse.Ok)
+                    if (await DialogService.ShowAsync(null, LocalizationHelpers.GetError("KYC_PassportAssociatedWithAnotherUser"),
+                        LocalizationHelpers.GetString("CTA_Ok"),
+                        LocalizationHelpers.GetString("CTA_ContactUs"), false, cancellationToken) == DialogResponse.Ok)
                     {
                         await _platformService.DialPhoneNumberAsync("+000 0000 00000");
                     }
                 }
                 else
                 {
-                    await DialogService.ShowAsync(LocalizationHelpers.GetError(LocalizationKeys.KycPassportAssociatedWithAnotherUser),
-                        LocalizationHelpers.GetString(LocalizationKeys.CtaContactUs),
+                    await DialogService.ShowAsync(LocalizationHelpers.GetError("KYC_PassportAssociatedWithAnotherUser"),
+                        LocalizationHelpers.GetString("CTA_ContactUs"),
                         cancellationToken);
                     //Navigate to contact us message page
-                    await NavigateToAsync(PageNavigationKeys.ContactUs, NavigationLink.SkipCurrentPageInHistory);
+                    await NavigateToAsync(NavigationKeys.ContactUs, NavigationLink.Simple);
                 }
                 return false;
             }
@@ -190,8 +191,8 @@ public class CameraFrontViewModel : CameraViewModelBase
             }
             // These parameters are added only on the eligible path, so later pages see extraction
             // data only after a passport passed every check.
-            NavigationService.AddParameter(NavigationServiceParametersKeys.FileManager.FrontScanFileName, frontScanFileName);
-            NavigationService.AddParameter(NavigationServiceParametersKeys.KYC.IdentificationData, idGlassTechResponse);            
+            NavigationService.AddParameter(NavigationServiceParameters.KYC.FrontScanFileName, frontScanFileName);
+            NavigationService.AddParameter(NavigationServiceParameters.KYC.IdentificationData, idGlassTechResponse);            
             return true;
         }
         catch (Exception ex)

@@ -7,6 +7,7 @@ using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Services.Identification;
 using BelteZo.Core.Services.SignUp;
 using BelteZo.Models;
+using BelteZo.Models.Navigation;
 
 namespace BelteZo.Core.Modules.Camera;
 
@@ -16,7 +17,7 @@ namespace BelteZo.Core.Modules.Camera;
 /// </summary>
 public class CameraSelfieViewModel : CameraViewModelBase
 {
-    public override string NavigationKey => PageNavigationKeys.CameraSelfie;
+    public override string NavigationKey => NavigationKeys.CameraSelfie;
 
     /// <summary>
     /// The parameter named usersService is the identification service and is passed to the base in
@@ -42,6 +43,6 @@ public class CameraSelfieViewModel : CameraViewModelBase
     /// </summary>
     protected override Task NavigateNextAsync(string destinationKey, CancellationToken cancellationToken)
     {
-        return base.NavigateNextAsync(PageNavigationKeys.SelfieConfirmation, cancellationToken);
+        return base.NavigateNextAsync(NavigationKeys.SelfieConfirmation, cancellationToken);
     }
 }

@@ -16,7 +16,6 @@ using Xamarin.Essentials;
 using BelteZo.Base.Services.Essentials;
 using System.Linq;
 using BelteZo.Models.KYC;
-using BelteZo.Base.Contracts.Models;
 
 namespace BelteZo.Core.Modules.Camera
 {

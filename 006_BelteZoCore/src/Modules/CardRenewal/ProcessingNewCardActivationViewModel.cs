@@ -86,7 +86,7 @@ namespace BelteZo.Core.Modules.CardRenewal
             }
             catch (Exception ex)
             {
-                await ErrorHandler.HandleErrorAsync(ex);
+                await ErrorHandler.HandleErrorAsync(ex, cancellationToken);
             }
             finally
             {
@@ -138,13 +138,13 @@ namespace BelteZo.Core.Modules.CardRenewal
 
                     if (_isNewCardActivated)
                     {
-                        await NavigateToAsync("Congratulations", NavigationLink.Register);
+                        await NavigateToAsync("Congratulations", NavigationLink.Simple);
                     }
                     else
                     {
                         // A failed or null activation response goes to the payment status screen
                         // instead of the congratulations screen.
-                        await NavigateToAsync("ILOEPaymentStatus", NavigationLink.Register);
+                        await NavigateToAsync("ILOEPaymentStatus", NavigationLink.Simple);
                     }
 
                     return;
@@ -154,7 +154,7 @@ namespace BelteZo.Core.Modules.CardRenewal
             }
             catch (Exception exception)
             {
-                await ErrorHandler.HandleErrorAsync(exception);
+                await ErrorHandler.HandleErrorAsync(exception, CancellationToken.None);
             }
         }
 
@@ -190,9 +190,9 @@ namespace BelteZo.Core.Modules.CardRenewal
             {
                 CleanupTimer();
 
-                await ErrorHandler.HandleErrorAsync(exception);
+                await ErrorHandler.HandleErrorAsync(exception, cancellationToken);
                 // On failure the user is sent straight on, with no wait.
-                await NavigateToAsync("ILOEPaymentStatus", NavigationLink.Register);
+                await NavigateToAsync("ILOEPaymentStatus", NavigationLink.Simple);
             }
         }
         #endregion

@@ -160,7 +160,7 @@ namespace BelteZo.Core.Modules.ChangePassword
             NavigationServiceParameters.WizardFlowOld = "ChangeMobileNumber";
             NavigationServiceParameters.WizardFlow = "ForgotPassword";
 
-            return NavigateToAsync(destinationKey: "PhoneNumber", NavigationLink.Register);
+            return NavigateToAsync(destinationKey: "PhoneNumber", NavigationLink.Simple);
         }
 
         private Task ExecuteUpdatePasswordCommandAsync(string password)
@@ -214,7 +214,7 @@ namespace BelteZo.Core.Modules.ChangePassword
                 Strings.CTA_Ok,
                 LocalizationHelpers.GetString("CTA_ContactUs"),
                 false,
-                cancellationToken: cancellationToken);
+                ct: cancellationToken);
 
             // The second button is the contact option; any other response, including dismissal,
             // logs the user out.
@@ -231,7 +231,7 @@ namespace BelteZo.Core.Modules.ChangePassword
                     // Contact-us is told to return to the intro page, because the account is
                     // locked and the user cannot go back into the wizard.
                     NavigationService.AddParameter("ContactUs_BackDestination", "IntroductivePage");
-                    await NavigateToAsync(destinationKey: "ContactUs", NavigationLink.Register);
+                    await NavigateToAsync(destinationKey: "ContactUs", NavigationLink.Simple);
                 }
             }
             else

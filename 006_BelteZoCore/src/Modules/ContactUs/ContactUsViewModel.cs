@@ -66,12 +66,12 @@ namespace BelteZo.Core.Modules.ContactUs
             // "IntroductivePage" means logging out instead of navigating.
             if (_destination == "IntroductivePage")
             {
-                await _loginService.LogoutAsync();
+                await _loginService.LogoutAsync(LogoutReasons.NotSpecified);
                 NavigationService.DeleteParameter("ContactUs_BackDestination");
             }
             else if (!string.IsNullOrWhiteSpace(_destination))
             {
-                await NavigateToAsync(_destination, NavigationLink.NavigationBarBack);
+                await NavigateToAsync(_destination, NavigationLink.Root);
                 NavigationService.DeleteParameter("ContactUs_BackDestination");
             }
             else

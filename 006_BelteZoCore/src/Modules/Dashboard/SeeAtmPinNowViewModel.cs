@@ -76,7 +76,7 @@ namespace BelteZo.Core.Modules.Dashboard
                 {
                     await NavigateToAsync("PinRevealTryAgain");
                 }
-                else if (IdentificationHelpers.IsUserVerified(userProfile))
+                else if (IdentificationHelpers.IsIdentificationValid(userProfile))
                 {
                     // The identification check passed but the profile is not flagged verified, so
                     // a generic error is raised instead of showing the PIN requirements.

@@ -225,7 +225,7 @@ namespace BelteZo.Core.Modules.DeviceBinding
             }
             catch (Exception e)
             {
-                ErrorHandler.HandleErrorAsync(e);
+                ErrorHandler.HandleErrorAsync(e, CancellationToken.None);
             }
         }
 

@@ -43,11 +43,11 @@ namespace BelteZo.Core.Modules.Donations
         }
 
         /// <summary>
-        /// Back pushes the dashboard instead of popping, so the navigation stack grows.
+        /// Back goes to the dashboard, which opens as the new root, instead of popping.
         /// </summary>
         protected override async Task ExecuteGoBackCommandAsync()
         {
-            await NavigateToAsync("Dashboard", NavigationLink.PushAsync);
+            await NavigateToAsync("Dashboard", NavigationLink.Simple);
         }
 
         protected override string GetTitle() =>
@@ -97,7 +97,7 @@ namespace BelteZo.Core.Modules.Donations
             // before navigating.
             NavigationServiceParameters.Donations.DonationCampaign = donation;
 
-            await NavigateToAsync("DonationAmount", Base.ViewServices.Navigation.NavigationLink.PushAsync);
+            await NavigateToAsync("DonationAmount", BelteZo.Base.ViewServices.Navigation.NavigationLink.Simple);
         }
     }
 }

@@ -189,7 +189,7 @@ namespace BelteZo.Core.Modules.Donations
                     NavigationServiceParameters.WizardFlow = "Donations";
                     NavigationServiceParameters.ILOE.PaymentResponse = response;
 
-                    await NavigateToAsync("ILOEPaymentStatus", NavigationLink.NewTaskRoot);
+                    await NavigateToAsync("ILOEPaymentStatus", NavigationLink.Simple);
                 }
                 else
                 {
@@ -203,7 +203,7 @@ namespace BelteZo.Core.Modules.Donations
                     if (buttonClicked == DialogResponse.Ok)
                     {
                         NavigationServiceParameters.WizardFlow = "Donations";
-                        await NavigateToAsync("ILOEPaymentStatus", NavigationLink.NewTaskRoot);
+                        await NavigateToAsync("ILOEPaymentStatus", NavigationLink.Simple);
                     }
                 }
             }

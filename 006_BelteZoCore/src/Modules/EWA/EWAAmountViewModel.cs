@@ -122,7 +122,7 @@ namespace BelteZo.Core.Modules.EWA
                 // The fee is stored before navigating, since the summary screen reads it from the
                 // shared parameters.
                 NavigationServiceParameters.EWA.Fee = fee.Fee;
-                await NavigateToAsync("EWASummary", NavigationLink.Normal);
+                await NavigateToAsync("EWASummary", NavigationLink.Simple);
             }
             catch (Exception e)
             {

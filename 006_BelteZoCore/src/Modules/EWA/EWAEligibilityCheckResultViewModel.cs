@@ -47,7 +47,7 @@ namespace BelteZo.Core.Modules.EWA
             CanContinue = true;
         }
 
-        protected sealed override Task ExecuteGoBackCommandAsync() => NavigateToAsync("Dashboard", NavigationLink.ResetNavigationStack);
+        protected sealed override Task ExecuteGoBackCommandAsync() => NavigateToAsync("Dashboard", NavigationLink.Root);
 
         protected sealed override async Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
         {
@@ -55,14 +55,14 @@ namespace BelteZo.Core.Modules.EWA
             // the dashboard; every other code, or no result, leads to the requirements screen.
             if (_eligibility != null && _eligibility.ResponseCode.EqualsCI("EREWAMSA20"))
             {
-                await NavigateToAsync("Dashboard", NavigationLink.ResetNavigationStack);
+                await NavigateToAsync("Dashboard", NavigationLink.Root);
             }
             else
             {
                 EventTracker.Log("EWA_whenloan");
                 // Resetting the stack keeps Back from returning to this result or to the check
                 // that produced it.
-                await NavigateToAsync("EWARequirements", NavigationLink.ResetNavigationStack);
+                await NavigateToAsync("EWARequirements", NavigationLink.Root);
 
             }
 

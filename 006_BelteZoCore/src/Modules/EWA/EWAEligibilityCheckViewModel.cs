@@ -82,7 +82,7 @@ namespace BelteZo.Core.Modules.EWA
 
                 // Clears the earlier result and loan limits first, so a failed check never leaves
                 // stale values for later screens.
-                NavigationService.DeleteParameter(NavigationServiceParameterName.EWA.SalaryAdvanceEligibilityCheckResult);
+                NavigationService.DeleteParameter("SalaryAdvanceEligibilityCheckResult");
                 NavigationServiceParameters.EWA.MinLoanAmount = 0;
                 NavigationServiceParameters.EWA.MaxLoanAmount = 0;
                 await DoOnEWAEnabledAsync(cancellationToken);
@@ -111,7 +111,7 @@ namespace BelteZo.Core.Modules.EWA
                         LocalizationHelpers.GetError("SA_EligibilityCheck_TryAgainLater"),
                         LocalizationHelpers.GetString("GoToDashboard"),
                         cancellationToken);
-                await NavigateToAsync("Dashboard", NavigationLink.ResetNavigationStack);
+                await NavigateToAsync("Dashboard", NavigationLink.Root);
             }
             else
             {
@@ -135,7 +135,7 @@ namespace BelteZo.Core.Modules.EWA
             {
                 IncrementBusyCounter();
 
-                NavigationService.DeleteParameter(NavigationServiceParameterName.EWA.SalaryAdvanceEligibilityCheckResult);
+                NavigationService.DeleteParameter("SalaryAdvanceEligibilityCheckResult");
                 NavigationServiceParameters.EWA.MinLoanAmount = 0;
                 NavigationServiceParameters.EWA.MaxLoanAmount = 0;
                 // The profile is fetched once from cache and reused on retries.
@@ -154,7 +154,7 @@ namespace BelteZo.Core.Modules.EWA
 
                 // Stored before branching so the result screen can read it on every non-error
                 // path.
-                NavigationService.AddParameter(NavigationServiceParameterName.EWA.SalaryAdvanceEligibilityCheckResult, eligibility);
+                NavigationService.AddParameter("SalaryAdvanceEligibilityCheckResult", eligibility);
 
                 if (eligibility?.ResponseCode is not null && eligibility.ResponseCode.EqualsCI("EREWASUC00"))
                 {
@@ -165,7 +165,7 @@ namespace BelteZo.Core.Modules.EWA
                     // becomes 0.
                     NavigationServiceParameters.EWA.MinLoanAmount = (int)(eligibility?.MinLoanAmount ?? decimal.Zero);
                     NavigationServiceParameters.EWA.MaxLoanAmount = (int)(eligibility?.MaxLoanAmount ?? decimal.Zero);
-                    NavigationService.AddParameter(NavigationServiceParameterName.EWA.SalaryAdvanceEligibilityCheckResult, eligibility);
+                    NavigationService.AddParameter("SalaryAdvanceEligibilityCheckResult", eligibility);
                     await NavigateToAsync("EWAVideo");
                 }
                 else if (eligibility is not null && eligibility.ResponseCode.EqualsCI("EREWAERR99"))

@@ -17,7 +17,7 @@ namespace BelteZo.Core.Modules.EWA
 	/// Lists the eligibility criteria for the user's nationality as numbered cells; both continue
 	/// and back return to the dashboard.
 	/// </summary>
-	public class EWARequirementsViewModel : Base.ViewModels.ViewModelBase
+	public class EWARequirementsViewModel : BelteZo.Base.ViewModels.ViewModelBase
 	{
 		private readonly IEWAService _EWAService;
 		private readonly IJsonSerializer _jsonSerializer;
@@ -107,7 +107,7 @@ namespace BelteZo.Core.Modules.EWA
 		
 
 		protected override string GetTitle() => Localization.LocalizationHelpers.GetString("EWA");
-		protected override Task ExecuteGoBackCommandAsync() => NavigateToAsync("Dashboard", NavigationLink.ClearSubMenu);
+		protected override Task ExecuteGoBackCommandAsync() => NavigateToAsync("Dashboard", NavigationLink.Root);
 
 		protected override Task ExecuteContinueCommandAsync(CancellationToken cancellationToken) => ExecuteGoBackCommandAsync();
 	}

@@ -16,7 +16,7 @@ namespace BelteZo.Core.Modules.EWA
     /// Shows amount, fee and total for the advance, then sends the user to one-time code
     /// confirmation.
     /// </summary>
-    public class EWASummaryViewModel : Base.ViewModels.ViewModelBase
+    public class EWASummaryViewModel : BelteZo.Base.ViewModels.ViewModelBase
     {
         private readonly IUsersService _usersService;
 
@@ -90,13 +90,13 @@ namespace BelteZo.Core.Modules.EWA
             NavigationService.AddParameter("PhoneNumber", phoneNumber);            
             // The reason must be set before navigating so the code screen knows what it confirms.
             NavigationServiceParameters.OTPReason = "EarnedWageAccess";
-            await NavigateToAsync("OtpCode", NavigationLink.ClearSubMenu);
+            await NavigateToAsync("OtpCode", NavigationLink.Simple);
         }
 
         private Task ExecuteOpenTermsAndConditionsCommandAsync()
         {
             EventTracker?.Log("EWA_TC");
-            return NavigateToAsync("EWATermsAndConditions", NavigationLink.ClearSubMenu);
+            return NavigateToAsync("EWATermsAndConditions", NavigationLink.Simple);
         }
 
         

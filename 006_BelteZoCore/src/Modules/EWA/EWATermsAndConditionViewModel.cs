@@ -11,7 +11,7 @@ namespace BelteZo.Core.Modules.EWA;
 /// <summary>
 /// Shows localized terms from a page key built from the stored app language.
 /// </summary>
-public class EWATermsAndConditionViewModel : Base.ViewModels.ViewModelBase
+public class EWATermsAndConditionViewModel : BelteZo.Base.ViewModels.ViewModelBase
 {
     private readonly ISecureStorage _secureStorage;
     private readonly INavigationService _navigationService;

@@ -5,11 +5,9 @@ using System.Linq.Expressions;
 using System.Linq;
 using System.Timers;
 
-using BelteZo.Base.Navigation;
 using BelteZo.Base.Services.Serialization;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewServices.Navigation;
-using BelteZo.Base.Services.Rest;
 using BelteZo.Models.EWA;
 
 namespace BelteZo.Core.Modules.EWA;
@@ -90,7 +88,7 @@ public class EWAVideoViewModel : FullScreenVideoViewModelBase
 
         CleanupTimer();
 
-        await NavigateToAsync("Dashboard", NavigationLink.ClearSubMenu);
+        await NavigateToAsync("Dashboard", NavigationLink.Simple);
     }
 
     protected async override Task ExecuteToggleVideoLanguageCommandAsync()
@@ -135,7 +133,7 @@ public class EWAVideoViewModel : FullScreenVideoViewModelBase
         CleanupTimer();
 
         var destination =  "EWAAmount";      
-        await NavigateToAsync(destination, NavigationLink.ClearSubMenu);
+        await NavigateToAsync(destination, NavigationLink.Simple);
         
     }
 

@@ -63,7 +63,7 @@ namespace BelteZo.Core.Modules.EditBeneficiaries
         private Task ExecuteNavigateToMobileRechargeCommandAsync()
         {
             // Clearing the back stack stops back navigation from returning to this screen.
-            return NavigateToAsync("MobileRechargeMain", NavigationLink.ClearBackStack);
+            return NavigateToAsync("MobileRechargeMain", NavigationLink.Root);
         }
 
         #region protected Implementation
@@ -120,9 +120,9 @@ namespace BelteZo.Core.Modules.EditBeneficiaries
                 // The busy counter is raised before the confirmation dialog and stays raised until
                 // the finally block, so it covers the whole exchange.
                 IncrementBusyCounter();
-                var dialogResult = await _dialogService.ShowAsync(LocalizationHelpers.GetString(nameof(StringCollections.Beneficiary_Delete_Confirm)),
-                    LocalizationHelpers.GetString(nameof(StringCollections.CTA_Cancel)),
-                    LocalizationHelpers.GetString(nameof(StringCollections.CTA_Delete)));
+                var dialogResult = await _dialogService.ShowAsync(LocalizationHelpers.GetString(nameof(Strings.Beneficiary_Delete_Confirm)),
+                    LocalizationHelpers.GetString(nameof(Strings.CTA_Cancel)),
+                    LocalizationHelpers.GetString(nameof(Strings.CTA_Delete)), false, CancellationToken.None);
 
                 // Only the Delete button (Ok) deletes; Cancel or any other response leaves the
                 // list untouched.

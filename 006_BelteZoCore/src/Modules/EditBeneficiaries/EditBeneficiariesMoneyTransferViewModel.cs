@@ -84,7 +84,7 @@ namespace BelteZo.Core.Modules.EditBeneficiaries
                 var result = await _dialogService.ShowAsync(
                     LocalizationHelpers.GetString("Beneficiary_Delete_Confirm"),
                     LocalizationHelpers.GetString("CTA_Cancel"),
-                    LocalizationHelpers.GetString("CTA_Delete"));
+                    LocalizationHelpers.GetString("CTA_Delete"), false, CancellationToken.None);
 
                 // Only the right-hand button, which is labelled Delete, goes ahead; Cancel or
                 // dismissing leaves the list unchanged.
@@ -137,7 +137,7 @@ namespace BelteZo.Core.Modules.EditBeneficiaries
                 NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab =
                     International_MonetModel_TopTabIndex.SendMoney;
 
-                await NavigateToAsync("MoneyTransferMain", NavigationLink.PushAsync);
+                await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
             }
         }
 

@@ -77,7 +77,7 @@ namespace BelteZo.Core.Modules.ILOE
             // asks to turn it off.
             var messageContent = IsAutoPaymentEnabled ? LocalizationHelpers.GetString("ILOE_PolicyDetails_AutoPaymentOffConfirmation") : LocalizationHelpers.GetString("ILOE_PolicyDetails_AutoPaymentOnConfirmation");
             var okButton = IsAutoPaymentEnabled ? LocalizationHelpers.GetString("ILOE_PolicyDetails_PayManually") : LocalizationHelpers.GetString("ILOE_PolicyDetails_Activate");
-            var dialogResponse = await _dialogService.ShowAsync(string.Empty, messageContent, cancelButton, okButton, false);
+            var dialogResponse = await _dialogService.ShowAsync(string.Empty, messageContent, cancelButton, okButton, false, cancellationToken);
 
             // Raising the change without altering the value lets a bound toggle snap back to the
             // unchanged state.

@@ -83,13 +83,13 @@ namespace BelteZo.Core.Modules.ILOE
                     break;
                 case "SecuritySMSAwareness":
                     EventTracker?.Log("security_sms_awareness_success_done");
-                    await NavigateToAsync("Dashboard", NavigationLink.Previous);
+                    await NavigateToAsync("Dashboard", NavigationLink.Root);
                     break;
                 case "Donations":
                 case "SecuritySMSMigration":
                 case "ActivateNewCard":
                 case "DeactivateAutomaticRecharges":
-                    await NavigateToAsync("Dashboard", NavigationLink.Previous);
+                    await NavigateToAsync("Dashboard", NavigationLink.Root);
                     break;
                 default:
                     break;
@@ -130,7 +130,7 @@ namespace BelteZo.Core.Modules.ILOE
                 }
             }
 
-            await NavigateToAsync("ILOEPolicyDetails", NavigationLink.Previous);
+            await NavigateToAsync("ILOEPolicyDetails", NavigationLink.Root);
         }
 
 

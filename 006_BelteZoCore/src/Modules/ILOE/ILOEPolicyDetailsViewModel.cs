@@ -44,7 +44,7 @@ namespace BelteZo.Core.Modules.ILOE
 
         public override bool CanContinue => true;
 
-        protected override string GetTitle() => LocalizationHelpers.GetString(text: "ILOE_PolicyDetails_Title");
+        protected override string GetTitle() => LocalizationHelpers.GetString("ILOE_PolicyDetails_Title");
 
         protected override async Task StartAsync(CancellationToken cancellationToken)
         {
@@ -82,7 +82,7 @@ namespace BelteZo.Core.Modules.ILOE
         {
             // Going back always replaces the navigation stack with the dashboard as root, instead
             // of popping to the previous screen.
-            await NavigateToAsync("Dashboard", NavigationLink.SetAsRoot);
+            await NavigateToAsync("Dashboard", NavigationLink.Simple);
         }
 
         private async Task ExecuteUpdateAutoPaymentCommandAsync(bool isEnabled)
@@ -224,8 +224,8 @@ namespace BelteZo.Core.Modules.ILOE
             // space for the amount.
             string amountString = $"{installment?.Amount?.Currency} {installment?.Amount?.Amount}";
             string messsage = string.Format(LocalizationHelpers.GetString("ILOE_PolicyDetails_PendingInstallment_PayNow"), amountString);
-            var response = await _dialogService?.ShowAsync(message: messsage, negativeButtonTitle: LocalizationHelpers.GetString(text: "CTA_No_Cancel"),
-                positiveButtonTitle: LocalizationHelpers.GetString(text: "ILOE_PayInstallment_Now"), autoCancel: false, cancellationToken: cancellationToken);
+            var response = await _dialogService?.ShowAsync(message: messsage, cancel: LocalizationHelpers.GetString("CTA_No_Cancel"),
+                ok: LocalizationHelpers.GetString("ILOE_PayInstallment_Now"), isDestructive: false, ct: cancellationToken);
             // Anything other than an explicit positive answer, including cancel, dismisses without
             // paying.
             if (response != DialogResponse.Ok)
@@ -238,7 +238,7 @@ namespace BelteZo.Core.Modules.ILOE
             NavigationServiceParameters.ILOE.Installment = installment;
 
             EventTracker?.Log("unemployment_ins_pay_now_confirm");
-            await NavigateToAsync("ILOEProcessingPayment", NavigationLink.SetAsRoot);
+            await NavigateToAsync("ILOEProcessingPayment", NavigationLink.Simple);
         }
 
         private async Task ExecuteRenewNowAsync(CancellationToken cancellationToken)
@@ -251,7 +251,7 @@ namespace BelteZo.Core.Modules.ILOE
             if (nextActionText.EqualsCI("New"))
             {
                 EventTracker?.Log("Unemployment_ins_subscribe_now_click");
-                await NavigateToAsync("ILOESelectPremium", NavigationLink.SetAsRoot);
+                await NavigateToAsync("ILOESelectPremium", NavigationLink.Simple);
 
                 return;
             }
@@ -265,8 +265,8 @@ namespace BelteZo.Core.Modules.ILOE
 
             string amountString = $"{ILOESubscriptionDetailsV2?.PolicyStatus?.PolicyRenewalInfo?.TotalAmount?.Currency} {ILOESubscriptionDetailsV2?.PolicyStatus?.PolicyRenewalInfo?.TotalAmount?.Amount}";
             string messsage = string.Format(LocalizationHelpers.GetString("ILOE_Renew_Policy_Confirmation"), amountString);
-            var response = await _dialogService?.ShowAsync(message: messsage, negativeButtonTitle: LocalizationHelpers.GetString(text: "CTA_No_Cancel"),
-                positiveButtonTitle: LocalizationHelpers.GetString(text: "ILOE_Confirm_Payment"), autoCancel: false, cancellationToken: cancellationToken);
+            var response = await _dialogService?.ShowAsync(message: messsage, cancel: LocalizationHelpers.GetString("CTA_No_Cancel"),
+                ok: LocalizationHelpers.GetString("ILOE_Confirm_Payment"), isDestructive: false, ct: cancellationToken);
             if (response != DialogResponse.Ok)
             {
                 EventTracker?.Log("unemployment_ins_renew_now_decline_payment");
@@ -277,7 +277,7 @@ namespace BelteZo.Core.Modules.ILOE
             // processing screen treat a renewal as an installment payment.
             NavigationServiceParameters.ILOE.IsPayingForInstallment = false;
             EventTracker?.Log("unemployment_ins_renew_now_confirm_payment");
-            await NavigateToAsync("ILOEProcessingPayment", NavigationLink.SetAsRoot);
+            await NavigateToAsync("ILOEProcessingPayment", NavigationLink.Simple);
         }
     }
 }

@@ -12,7 +12,8 @@ using BelteZo.Models.Api;
 using BelteZo.Models.Consts;
 using BelteZo.Models.ILOE;
 using BelteZo.Models.ILOE.ILOEOld;
-using BelteZo.Localization.Enums;
+using BelteZo.Models.Navigation;
+using BelteZo.Base.Monitoring;
 
 namespace BelteZo.Core.Modules.ILOE
 {
@@ -27,7 +28,7 @@ namespace BelteZo.Core.Modules.ILOE
 
         public ILOESubscriptionStatus SubscriptionStatus { get; private set; }
         public ILOEOldSubscription Subscription { get; private set; }
-        public override string NavigationKey => ViewModels.ILOEPolicyStatus;
+        public override string NavigationKey => NavigationKeys.ILOE.ILOEPolicyStatus;
 
         public ILOEPolicyStatusViewModel(ITaskManagerFactory taskManagerFactory, INavigationService navigationService, IPlatformService platformService, IRemoteConfigurationService remoteConfigurationService) : base(taskManagerFactory, navigationService)
         {
@@ -40,7 +41,7 @@ namespace BelteZo.Core.Modules.ILOE
         {
             await base.StartAsync(cancellationToken);
 
-            EventTracker?.Log(EventNames.ILOE.UnemploymentInsuranceSuccessScreenOpen);
+            EventTracker?.Log(EventNames.ILOE.unemployment_ins_success_screen_open);
 
             // The subscription is read once and then removed from the navigation parameters, so a
             // later visit gets null unless the caller sets it again.
@@ -60,14 +61,14 @@ namespace BelteZo.Core.Modules.ILOE
                 return;
             }
 
-            EventTracker?.Log(EventNames.ILOE.UnemploymentInsuranceGotoDashboardClick);
+            EventTracker?.Log(EventNames.ILOE.unemployment_ins_gotodashboard_click);
 
-            await NavigateToAsync(ViewModels.Dashboard, NavigationLink.CleanNavigation);
+            await NavigateToAsync(NavigationKeys.Dashboard, NavigationLink.Root);
         }
 
         private async Task GoToMinistryWebsiteAsync()
         {
-            var key = FirebaseRemoteConfiguration.GetKey(RemoteConfigurationConstants.IloeMinistryProfileUrl);
+            var key = FirebaseRemoteConfiguration.GetKey("iloe_ministry_profile_url");
             // With no configured URL, or a blank one, nothing opens and the user stays on this
             // screen.
             var url = await _remoteConfigurationService?.GetStringAsync(key);

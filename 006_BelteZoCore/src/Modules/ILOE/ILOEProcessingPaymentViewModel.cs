@@ -7,9 +7,10 @@ using BelteZo.Base.ViewServices;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Services.ILOE;
 using BelteZo.Localization;
-using BelteZo.Localization.Enums;
 using BelteZo.Models;
 using BelteZo.Models.ILOE;
+using BelteZo.Models.Navigation;
+using BelteZo.Base.Monitoring;
 
 namespace BelteZo.Core.Modules.ILOE
 {
@@ -22,7 +23,7 @@ namespace BelteZo.Core.Modules.ILOE
         private readonly IILOEService _iloeService;
         private readonly IDialogService _dialogService;
 
-        public override string NavigationKey => ViewModels.ILOEProcessingPayment;
+        public override string NavigationKey => NavigationKeys.ILOE.ILOEProcessingPayment;
 
         public ILOEProcessingPaymentViewModel(ITaskManagerFactory taskManagerFactory, INavigationService navigationService, IILOEService iloeService, IDialogService dialogService) : base(taskManagerFactory, navigationService)
         {
@@ -34,7 +35,7 @@ namespace BelteZo.Core.Modules.ILOE
         {
             await base.StartAsync(cancellationToken);
 
-            EventTracker?.Log(EventNames.ILOE.UnemploymentInsuranceRenewProcessingScreenOpen);
+            EventTracker?.Log(EventNames.ILOE.unemployment_ins_renew_processing_screen_open);
 
             await PostILOERenewalRequestAsync(cancellationToken);
         }
@@ -70,23 +71,23 @@ namespace BelteZo.Core.Modules.ILOE
                     NavigationServiceParameters.ILOE.PaymentResponse = paymentResponse;
                     // The payment status screen reads both the response and the wizard flow, so
                     // both are set before navigating.
-                    NavigationServiceParameters.WizardFlow = PaymentConfirmationFlow.ILOE;
-                    await NavigateToAsync(ViewModels.ILOEPaymentStatus, NavigationLink.CleanNavigation);
+                    NavigationServiceParameters.WizardFlow = WizardFlow.ILOE;
+                    await NavigateToAsync(NavigationKeys.ILOE.ILOEPaymentStatus, NavigationLink.Simple);
 
                     return;
                 }
 
-                var title = LocalizationHelpers.GetString(LocalizationKeys.Generic);
-                var submitButtonText = LocalizationHelpers.GetString(LocalizationKeys.CTA_Ok);
+                var title = LocalizationHelpers.GetError("Generic");
+                var submitButtonText = LocalizationHelpers.GetString("CTA_Ok");
                 await _dialogService.ShowAsync(null, title, submitButtonText, cancellationToken);
-                await NavigateToAsync(ViewModels.ILOEPolicyDetails, NavigationLink.CleanNavigation);
+                await NavigateToAsync(NavigationKeys.ILOE.ILOEPolicyDetails, NavigationLink.Simple);
             }
             catch (Exception ex)
             {
                 // Errors also end on policy details, so the user is never left on the processing
                 // screen.
                 await ErrorHandler.HandleErrorAsync(ex, cancellationToken);
-                await NavigateToAsync(ViewModels.ILOEPolicyDetails, NavigationLink.CleanNavigation);
+                await NavigateToAsync(NavigationKeys.ILOE.ILOEPolicyDetails, NavigationLink.Simple);
             }
         }
     }

@@ -8,10 +8,11 @@ using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Services.ILOE;
 using BelteZo.Localization;
-using BelteZo.Localization.Enums;
 using BelteZo.Models;
 using BelteZo.Models.ILOE;
 using BelteZo.Base.Commands;
+using BelteZo.Models.Navigation;
+using BelteZo.Base.Monitoring;
 
 namespace BelteZo.Core.Modules.ILOE
 {
@@ -31,7 +32,7 @@ namespace BelteZo.Core.Modules.ILOE
         }
 
         public IAsyncCommand<ILOEPaymentOption> SelectPaymentOptionAsyncCommand { get; }
-        public override string NavigationKey => ViewModels.ILOESelectPremium;
+        public override string NavigationKey => NavigationKeys.ILOE.ILOESelectPremium;
 
         public ILOESelectPremiumViewModel(ITaskManagerFactory taskManagerFactory, INavigationService navigationService, IILOEService iiloeService) : base(taskManagerFactory, navigationService)
         {
@@ -46,7 +47,7 @@ namespace BelteZo.Core.Modules.ILOE
         {
             await base.StartAsync(cancellationToken);
 
-            EventTracker?.Log(EventNames.ILOE.UnemploymentInsurancePaymentOptionsScreenOpen);
+            EventTracker?.Log(EventNames.ILOE.unemployment_ins_paymentoptn_screen_open);
 
             await GetPaymentOptionsAsync(cancellationToken);
         }
@@ -90,7 +91,7 @@ namespace BelteZo.Core.Modules.ILOE
                 return;
             }
 
-            await NavigateToAsync(ViewModels.ILOETermsAndConditions, NavigationLink.CleanNavigation);
+            await NavigateToAsync(NavigationKeys.ILOE.ILOETermsAndConditions, NavigationLink.Simple);
         }
 
         private Task ExecuteSelectPaymentOptionCommandAsync(ILOEPaymentOption paymentOption)
@@ -104,7 +105,7 @@ namespace BelteZo.Core.Modules.ILOE
             {
                 ["payment_mode"] = paymentOption.Name
             };
-            EventTracker?.Log(EventNames.ILOE.UnemploymentInsurancePaymentOptionsSelected, analyticsProperties);
+            EventTracker?.Log(EventNames.ILOE.unemployment_ins_paymentoptn_selected, analyticsProperties);
 
             return Task.CompletedTask;
         }

@@ -10,11 +10,12 @@ using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Services.ILOE;
 using BelteZo.Core.Services.Users;
 using BelteZo.Localization;
-using BelteZo.Localization.Enums;
 using BelteZo.Models;
 using BelteZo.Models.Api;
 using BelteZo.Models.Consts;
 using BelteZo.Models.ILOE;
+using BelteZo.Models.Navigation;
+using BelteZo.Base.Monitoring;
 
 namespace BelteZo.Core.Modules.ILOE
 {
@@ -28,7 +29,7 @@ namespace BelteZo.Core.Modules.ILOE
         private readonly IUsersService _usersService;
         private readonly IDialogService _dialogService;
 
-        public override string NavigationKey => ViewModels.ILOESummary;
+        public override string NavigationKey => NavigationKeys.ILOE.ILOESummary;
 
         public ILOESummaryViewModel(ITaskManagerFactory taskManagerFactory, INavigationService navigationService, IILOEService iloeService, IUsersService usersService, IDialogService dialogService) : base(taskManagerFactory, navigationService)
         {
@@ -69,7 +70,7 @@ namespace BelteZo.Core.Modules.ILOE
                     ? ILOESubscriptionStatus.INPROGRESS
                     : ILOESubscriptionStatus.PENDINGPAYMENT;
 
-                await NavigateToAsync(ViewModels.ILOEPolicyStatus, NavigationLink.CleanNavigation);
+                await NavigateToAsync(NavigationKeys.ILOE.ILOEPolicyStatus, NavigationLink.Simple);
             }
             catch (Exception ex)
             {
@@ -100,7 +101,7 @@ namespace BelteZo.Core.Modules.ILOE
 
             CanContinue = NavigationServiceParameters.ILOE.SelectedPaymentOption != null;
 
-            EventTracker?.Log(EventNames.ILOE.UnemploymentInsuranceSummaryScreenOpen);
+            EventTracker?.Log(EventNames.ILOE.unemployment_ins_summary_screen_open);
         }
 
         private async Task<bool> AssertUserHasEnoughBalanceAsync(CancellationToken cancellationToken)
@@ -109,7 +110,7 @@ namespace BelteZo.Core.Modules.ILOE
             // A failed balance lookup shows an error and counts as not enough balance.
             if (cardBalanceDetails == null)
             {
-                await ErrorHandler.HandleErrorAsync(Error.UiUnsupported.CardBalanceUnavailable, cancellationToken, null, true);
+                await ErrorHandler.HandleErrorAsync("CardBalanceUnavailable", cancellationToken, null, true);
 
                 return false;
             }
@@ -117,17 +118,17 @@ namespace BelteZo.Core.Modules.ILOE
             var cardStatus = cardBalanceDetails.CardStatus;
             // Both blocked states are matched without regard to case; HardBlocked is compared
             // against a literal string.
-            if (cardStatus.EqualsCI(CardStatuses.Blocked) || cardStatus.EqualsCI("HardBlocked"))
+            if (cardStatus.EqualsCI("Blocked") || cardStatus.EqualsCI("HardBlocked"))
             {
                 var message = LocalizationHelpers.GetError("UnblockYourCard", true);
-                var cancelButtonText = LocalizationHelpers.GetString(LocalizationKeys.CTA_Cancel);
-                var unblockCardButtonText = LocalizationHelpers.GetString(LocalizationKeys.CTA_UnblockCard);
+                var cancelButtonText = LocalizationHelpers.GetString("CTA_Cancel");
+                var unblockCardButtonText = LocalizationHelpers.GetString("CTA_UnblockCard");
                 var response = await _dialogService.ShowAsync(null, message, cancelButtonText, unblockCardButtonText, false, cancellationToken);
                 if (response == DialogResponse.Ok)
                 {
                     // Navigation happens inside the check, but the caller still goes on to post
                     // the payment afterwards.
-                    await NavigateToAsync(ViewModels.BlockCard, NavigationLink.CleanNavigation);
+                    await NavigateToAsync(NavigationKeys.BlockCard, NavigationLink.Simple);
                 }
 
                 return false;

@@ -6,7 +6,8 @@ using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Localization;
-using BelteZo.Localization.Enums;
+using BelteZo.Models.Navigation;
+using BelteZo.Base.Monitoring;
 
 namespace BelteZo.Core.Modules.ILOE
 {
@@ -15,9 +16,9 @@ namespace BelteZo.Core.Modules.ILOE
     /// </summary>
     public class ILOETermsAndConditionsViewModel : ViewModelBase
     {
-        public override string NavigationKey => ViewModels.ILOETermsAndConditions;
+        public override string NavigationKey => NavigationKeys.ILOE.ILOETermsAndConditions;
 
-        protected override string GetTitle() => LocalizationHelpers.GetString(LocalizationKeys.TermsAndConditions_Title);
+        protected override string GetTitle() => LocalizationHelpers.GetString("TermsAndConditions_Title");
 
         public ILOETermsAndConditionsViewModel(ITaskManagerFactory taskManagerFactory, INavigationService navigationService) : base(taskManagerFactory, navigationService)
         {
@@ -26,14 +27,14 @@ namespace BelteZo.Core.Modules.ILOE
 
         protected override async Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
         {
-            await NavigateToAsync(ViewModels.ILOESummary, NavigationLink.CleanNavigation);
+            await NavigateToAsync(NavigationKeys.ILOE.ILOESummary, NavigationLink.Simple);
         }
 
         protected override async Task StartAsync(CancellationToken cancellationToken)
         {
             await base.StartAsync(cancellationToken);
 
-            EventTracker?.Log(EventNames.ILOE.UnemploymentInsuranceTncScreenOpen);
+            EventTracker?.Log(EventNames.ILOE.unemployment_ins_tnc_screen_open);
         }
     }
 }

@@ -13,6 +13,8 @@ using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.Consts;
 using BelteZo.Models.KYC;
+using BelteZo.Models.Navigation;
+using BelteZo.Base.Monitoring;
 
 namespace BelteZo.Core.Modules.ILOE
 {
@@ -27,7 +29,7 @@ namespace BelteZo.Core.Modules.ILOE
         private IDialogService _dialogService;
         private IReadOnlyList<VideoDetails> _iloeVideos;
 
-        public override string NavigationKey => ViewModels.ILOEVideo;
+        public override string NavigationKey => NavigationKeys.ILOE.ILOEVideo;
 
         public IReadOnlyList<VideoDetails> ILOEVideos
         {
@@ -47,7 +49,7 @@ namespace BelteZo.Core.Modules.ILOE
         {
             await base.StartAsync(cancellationToken);
 
-            EventTracker?.Log(EventNames.ILOE.UnemploymentInsuranceScreenOpen);
+            EventTracker?.Log(EventNames.ILOE.unemployment_ins_screen_open);
             // Without a video list the screen stays with CanContinue unset.
             if (NavigationServiceParameters.ILOE.VideosList == null)
             {
@@ -57,12 +59,12 @@ namespace BelteZo.Core.Modules.ILOE
             ILOEVideos = NavigationServiceParameters.ILOE.VideosList;
 
             // If no video is marked as default, nothing plays, but the user can still continue.
-            var defaultVideoDetails = ILOEVideos.Where(p => p.IsDefault).FirstOrDefault();
+            var defaultVideoDetails = EnumerableHelpers.Where(ILOEVideos, p => p.IsDefault).FirstOrDefault();
             if (defaultVideoDetails != null)
             {
                 VideoDetails = defaultVideoDetails;
                 RaisePropertyChanged(nameof(VideoDetails));
-                EventTracker?.Log(EventNames.ILOE.UnemploymentInsuranceVideoStarted);
+                EventTracker?.Log(EventNames.ILOE.unemployment_ins_video_started);
             }
             CanContinue = true;
         }
@@ -84,27 +86,27 @@ namespace BelteZo.Core.Modules.ILOE
                 var response = await _dialogService?.ShowRmtDialogAsync(EmiratesIdStatuses.Missing, "UnemploymentInsurance");
                 if (response == DialogResponse.Ok)
                 {
-                    NavigationServiceParameters.WizardFlow = IdentificationFlow.IloeUpdateEmiratesId;
-                    NavigationServiceParameters.KYC.FinishDestinationKey = ViewModels.ILOEVideo;
+                    NavigationServiceParameters.WizardFlow = WizardFlow.IloeUpdateEmiratesId;
+                    NavigationServiceParameters.KYC.FinishDestinationKey = NavigationKeys.ILOE.ILOEVideo;
                     NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.New;
                     NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
                     // Only an Emirates ID is accepted here; a passport is not offered.
                     NavigationServiceParameters.KYC.AllowPassport = false;
 
                     EventTracker?.Log(EventNames.ILOE.UnemploymentInsuranceAddEmiratesId);
-                    await NavigateToAsync("IdPhotoFront", NavigationLink.CleanNavigation);
+                    await NavigateToAsync("IdPhotoFront", NavigationLink.Simple);
                 }
 
                 return;
             }
 
-            await NavigateToAsync(ViewModels.ILOESelectPremium, NavigationLink.CleanNavigation);
+            await NavigateToAsync(NavigationKeys.ILOE.ILOESelectPremium, NavigationLink.Simple);
         }
 
         protected override async Task ExecuteGoBackCommandAsync()
         {
             // Back always goes to the dashboard and clears the navigation stack.
-            await NavigateToAsync(ViewModels.Dashboard, NavigationLink.CleanNavigation);
+            await NavigateToAsync(NavigationKeys.Dashboard, NavigationLink.Simple);
         }
 
         public override void OnVideoProgress(int duration)
@@ -118,7 +120,7 @@ namespace BelteZo.Core.Modules.ILOE
             {
                 // Picks the first video whose language code differs from the current one, which
                 // amounts to a toggle when there are two languages.
-                var videoDetails = ILOEVideos.Where(p => !p.LanguageCode.Equals(VideoDetails.LanguageCode))?.FirstOrDefault();
+                var videoDetails = EnumerableHelpers.Where(ILOEVideos, p => !p.LanguageCode.Equals(VideoDetails.LanguageCode))?.FirstOrDefault();
                 if (videoDetails != null)
                 {
                     VideoDetails = videoDetails;
@@ -128,7 +130,7 @@ namespace BelteZo.Core.Modules.ILOE
                     {
                         ["Video_language"] = VideoDetails?.LanguageCode
                     };
-                    EventTracker?.Log(EventNames.ILOE.UnemploymentInsuranceChangelanguageClick, properties);
+                    EventTracker?.Log(EventNames.ILOE.unemployment_ins_changelanguage_click, properties);
                 }
             }
 

@@ -194,7 +194,7 @@ namespace BelteZo.Core.Modules.InAppRating
                     NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.C3ToC3;
                     NavigationServiceParameters.MoneyTransfer.C3ToC3_SelectedTopTab = 1;
 
-                    await NavigateToAsync("MoneyTransferReferralProgram", NavigationLink.ToRoot);
+                    await NavigateToAsync("MoneyTransferReferralProgram", NavigationLink.Root);
                     break;
                 case InAppRatingFlows.MtPk:
                     var beneficiary = NavigationService.GetParameter<MoneyTransferBeneficiary>("SelectedBeneficiary");
@@ -204,11 +204,11 @@ namespace BelteZo.Core.Modules.InAppRating
                     if (beneficiary?.CountryCode2.EqualsCI("PK") == true)
                     {
                         NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
-                        await NavigateToAsync("MoneyTransferMain", NavigationLink.ToRoot);
+                        await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
                     }
                     else
                     {
-                        await NavigateToAsync(_isNoLoyaltyEnabled ? "MoneyTransferReferralProgram" : "MoneyTransferLoyaltyStatus", NavigationLink.ToRoot);
+                        await NavigateToAsync(_isNoLoyaltyEnabled ? "MoneyTransferReferralProgram" : "MoneyTransferLoyaltyStatus", NavigationLink.Root);
                     }
 
                     break;
@@ -223,7 +223,7 @@ namespace BelteZo.Core.Modules.InAppRating
                     await NavigateToAsync("MoneyTransferMain");
                     break;
                 case InAppRatingFlows.SalaryAdvanceFlow:
-                    await NavigateToAsync("Dashboard", NavigationLink.ToRoot);
+                    await NavigateToAsync("Dashboard", NavigationLink.Root);
                     break;
             }
         }

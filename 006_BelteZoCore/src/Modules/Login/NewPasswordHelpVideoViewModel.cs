@@ -11,6 +11,7 @@ using BelteZo.Models;
 using BelteZo.Models.MultiLanguage;
 using System.Linq;
 using Timer = System.Timers.Timer;
+using BelteZo.Models.Navigation;
 
 namespace BelteZo.Core.Modules.Login
 {
@@ -54,7 +55,7 @@ namespace BelteZo.Core.Modules.Login
 
             if (_videos != null)
             {
-                var language = await _secureStorage.GetAsync<Language>(nameof(Environments.AppLanguage)).ConfigureAwait(false);
+                var language = await _secureStorage.GetAsync<Language>(SecureStorageKeys.AppLanguage).ConfigureAwait(false);
                 // Whatever this language choice picks is overwritten by the default-video
                 // selection below.
                 if (language != null && (language.Culture.EqualsCI("ta") || language.Culture.EqualsCI("ml")))

@@ -6,11 +6,7 @@ using BelteZo.Base.Services.Essentials;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
-using BelteZo.Base.ViewServices.Localization;
 using BelteZo.Base.ViewServices.Navigation;
-using BelteZo.Base.ViewServices.Notifications;
-using BelteZo.Base.ViewServices.Permissions;
-using BelteZo.Base.ViewServices.Platform;
 using BelteZo.Core.Modules.Dashboard.Cards.Carousel;
 using BelteZo.Core.Services.BNPL;
 using BelteZo.Core.Services.Carousel;
@@ -34,7 +30,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using static BelteZo.Base.Services.Helpers.EnumerableHelpers;
 using static BelteZo.Base.Services.Helpers.StringsHelpers;
-using static BelteZo.Base.Utilities.LogicalOperators;
 using static BelteZo.Models.Api.Experiment;
 using static BelteZo.Models.Api.ExperimentGroup;
 
@@ -155,7 +150,7 @@ namespace BelteZo.Core.Modules.MainMenu
 
         public override string NavigationKey { get; } = "Dashboard";
 
-        public ReferralProgram ReferralProgram => UserProfile?.ReferralProgram;
+        public Models.Api.ReferralProgram ReferralProgram => UserProfile?.ReferralProgram;
         public bool EnableNolTopup { get; private set; }
         public string UserNationality { get; private set; }
 
@@ -311,7 +306,7 @@ namespace BelteZo.Core.Modules.MainMenu
             RaisePropertyChanged(nameof(IsUserEligibleForProgressBanner));
             // Carousel cards are loaded only when online. A failed load is reported and the screen
             // still continues.
-            if (await _connectivityService?.HasInternetConnectionAsync())
+            if (await _connectivityService?.HasInternetConnectionAsync(cancellationToken))
             {
                 try
                 {
@@ -467,13 +462,13 @@ namespace BelteZo.Core.Modules.MainMenu
         private async Task ExecuteReferralProgramCommandAsync()
         {
             EventTracker?.Log("dashboard_referral_offergetaed100", null);
-            await NavigateToAsync("ReferralProgramInvite", NavigationLink.Push);
+            await NavigateToAsync("ReferralProgramInvite", NavigationLink.Simple);
         }
 
         private async Task ExecuteOnProfileAsyncCommandAsync()
         {
             EventTracker?.Log("nav_profile", null);
-            await NavigateToAsync("Profile", NavigationLink.Push);
+            await NavigateToAsync("Profile", NavigationLink.Simple);
         }
 
         private async Task LoadSecurityAlertsSubscriptionAsync(CancellationToken cancellationToken)
@@ -598,7 +593,7 @@ namespace BelteZo.Core.Modules.MainMenu
                 // A "NoActiveOrderFound" error means the user simply has no order. It is not a
                 // reason for ineligibility and is not logged. Any other error blocks BNPL with
                 // "err_load_active_order".
-                if (!EqualsCI(ex.Message, "NoActiveOrderFound"))
+                if (!StringsHelpers.EqualsCI(ex.Message, "NoActiveOrderFound"))
                 {
                     ineligibleReason = "err_load_active_order";
                     await LogIfApiExceptionAsync(ex);
@@ -689,7 +684,7 @@ namespace BelteZo.Core.Modules.MainMenu
         public async Task ExecuteUpdateCarouselCardsAsync(List<CarouselCardViewModel> cards)
         {
             // When offline, the carousel is left unchanged.
-            if (!await _connectivityService?.HasInternetConnectionAsync())
+            if (!await _connectivityService?.HasInternetConnectionAsync(CancellationToken.None))
             {
                 return;
             }

@@ -36,7 +36,7 @@ namespace BelteZo.Core.Modules.MainMenu
         {
             // Going back always pops to the dashboard by its key, whatever screen opened the rates
             // page.
-            return NavigateToAsync("Dashboard", NavigationLink.Pop);
+            return NavigateToAsync("Dashboard", NavigationLink.Root);
         }
     }
 }

@@ -20,6 +20,8 @@ using BelteZo.Models.KYC;
 using BelteZo.Models.MoneyTransfer;
 using Xamarin.Essentials;
 using ProfileSetting = BelteZo.Models.Consts.ProfileSettings;
+using BelteZo.Models.Navigation;
+using BelteZo.Base.Monitoring;
 
 namespace BelteZo.Core.Modules.MainMenu
 {
@@ -105,7 +107,7 @@ namespace BelteZo.Core.Modules.MainMenu
 			=> LocalizationHelpers.GetString(Strings.Profile);
 
 		protected override Task ExecuteGoBackCommandAsync()
-			=> NavigateToAsync(ModuleNames.Dashboard, NavigationLink.ResetStack);
+			=> NavigateToAsync(NavigationKeys.Dashboard, NavigationLink.Simple);
 
 		#endregion
 
@@ -123,7 +125,7 @@ namespace BelteZo.Core.Modules.MainMenu
             NavigationServiceParameters.KYC.FinishDestinationKey = NavigationKey;
             NavigationServiceParameters.KYC.AllowPassport = true;
 
-            return StartFlowAsync(ModuleNames.IdPhotoFront, Constants.WizardFlowNames.UpdateEmiratesId);
+            return StartFlowAsync(NavigationKeys.IdPhotoFront, WizardFlow.UpdateEmiratesId);
         }
 
 		/// <summary>
@@ -139,8 +141,8 @@ namespace BelteZo.Core.Modules.MainMenu
 				return;
 			}
 
-			NavigationService.AddParameter(Constants.NavParamKeys.PhoneNumber, phoneNumber);
-			await StartFlowAsync(ModuleNames.PhoneNumber, Constants.WizardFlowNames.ChangePassword);
+			NavigationService.AddParameter("PhoneNumber", phoneNumber);
+			await StartFlowAsync(NavigationKeys.PhoneNumber, WizardFlow.ChangePassword);
 		}
 
 		/// <summary>
@@ -150,7 +152,7 @@ namespace BelteZo.Core.Modules.MainMenu
 		private async Task StartFlowAsync(string destinationKey, string wizardFlow)
 		{
 			NavigationServiceParameters.WizardFlow = wizardFlow;
-			await NavigateToAsync(destinationKey, NavigationLink.ResetStack);
+			await NavigateToAsync(destinationKey, NavigationLink.Simple);
 		}
 
 		private async Task ExecuteNavigateToProfileSettingCommandAsync(ProfileSettings setting)
@@ -178,7 +180,7 @@ namespace BelteZo.Core.Modules.MainMenu
 				ProfileSetting.ChangeLanguage
 			};
 
-			if (UserProfile.Role == Constants.UserRoles.DirectUser)
+			if (UserProfile.Role == "DirectUser")
 			{
 				_profileSettings.Add(ProfileSetting.RequestLeave);
 				_profileSettings.Add(ProfileSetting.ViewPayslip);
@@ -200,17 +202,17 @@ namespace BelteZo.Core.Modules.MainMenu
 
 			_profileSettings.Add(ProfileSetting.EditBeneficiaries);
 
-			if (UserProfile.Role == Constants.UserRoles.DirectUser)
+			if (UserProfile.Role == "DirectUser")
 			{
 				_profileSettings.Add(ProfileSetting.ReferralProgram);
 				_profileSettings.Add(ProfileSetting.FeesAndCharges);
 			}
 
-			if (UserProfile.Role == Constants.UserRoles.DirectUser)
+			if (UserProfile.Role == "DirectUser")
 				_profileSettings.Add(ProfileSetting.ProvideFeedback);
 
 			// Account deletion is offered only to direct users on iOS.
-			if (UserProfile.Role == Constants.UserRoles.DirectUser && Globals.DevicePlatform == DevicePlatform.iOS)
+			if (UserProfile.Role == "DirectUser" && Globals.DevicePlatform == DevicePlatform.iOS)
 				_profileSettings.Add(ProfileSetting.DeleteAccount);
 
 			// Needed because the list was built through the field and mutated in place. Without
@@ -223,7 +225,7 @@ namespace BelteZo.Core.Modules.MainMenu
 			NavigationServiceParameters.EmailUpdateMode = string.IsNullOrWhiteSpace(UserProfile?.Email)
 				? EmailUpdateMode.Add
 				: EmailUpdateMode.Update;
-			return NavigateToAsync(ModuleNames.Email, NavigationLink.ResetStack);
+			return NavigateToAsync(NavigationKeys.Email, NavigationLink.Simple);
 		}
 
 		private async Task ExecuteLogoutCommandAsync()
@@ -239,7 +241,7 @@ namespace BelteZo.Core.Modules.MainMenu
 			var message = LocalizationHelpers.GetString(Strings.CTA_Logout_Message);
 			var cancell = LocalizationHelpers.GetString(Strings.CTA_NotNow);
 			var logout = LocalizationHelpers.GetString(Strings.CTA_Logout);
-			var dialogResponse = await _dialogService.ShowAsync(string.Empty, message, cancell, logout);
+			var dialogResponse = await _dialogService.ShowAsync(string.Empty, message, cancell, logout, false, cancellationToken);
 
 			if (dialogResponse == DialogResponse.Ok)
 			{
@@ -255,7 +257,7 @@ namespace BelteZo.Core.Modules.MainMenu
 				}
 
 				// Whether or not the server-side token revoke succeeded, always reset local state.
-				await _loginService.LogoutAsync();
+				await _loginService.LogoutAsync(LogoutReasons.UserLogoutSelection);
 			}
 		}
 
@@ -265,9 +267,9 @@ namespace BelteZo.Core.Modules.MainMenu
 		/// </summary>
 		private async Task ShowAtmPinAsync(CancellationToken cancellationToken)
 		{
-			NavigationServiceParameters.PinReveal.Origin = ModuleNames.Profile;
-			EventTracker?.Log(Events.atmpin_profile);
-			NavigationService.AddParameter(Constants.NavParamKeys.Destination, ModuleNames.Profile);
+			NavigationServiceParameters.PinReveal.Origin = NavigationKeys.Profile;
+			EventTracker?.Log(EventNames.atmpin_profile);
+			NavigationService.AddParameter(NavigationServiceParameters.PinReveal.Destination, NavigationKeys.Profile);
 			NavigationServiceParameters.CardPlasticType = UserProfile.CardPlasticType;
 
 			// While the block end time is still in the future, the user goes to the try-again
@@ -277,14 +279,14 @@ namespace BelteZo.Core.Modules.MainMenu
 			{
 				if (UserProfile.AtmPinBlockEndDate.Value.Ticks > DateTime.UtcNow.Ticks)
 				{
-					await NavigateToAsync(ModuleNames.PinRevealTryAgain, NavigationLink.ResetStack);
+					await NavigateToAsync(NavigationKeys.PinRevealTryAgain, NavigationLink.Simple);
 					return;
 				}
 			}
 
-			// A user who passes IsUserVerified but has IsVerified false gets a generic error
+			// A user who passes IsIdentificationValid but has IsVerified false gets a generic error
 			// instead of the requirements screen.
-			if (IdentificationHelpers.IsUserVerified(UserProfile))
+			if (IdentificationHelpers.IsIdentificationValid(UserProfile))
 			{
 				if (!UserProfile.IsVerified)
 				{
@@ -292,12 +294,12 @@ namespace BelteZo.Core.Modules.MainMenu
 				}
 				else
 				{
-					await NavigateToAsync(ModuleNames.PinRevealRequirements, NavigationLink.ResetStack);
+					await NavigateToAsync(NavigationKeys.PinRevealRequirements, NavigationLink.Simple);
 				}
 			}
 			else if (IdentificationHelpers.IsUserIdValidating(UserProfile))
 			{
-				await NavigateToAsync(ModuleNames.PinRevealCongratulations, NavigationLink.ResetStack);
+				await NavigateToAsync(NavigationKeys.PinRevealCongratulations, NavigationLink.Simple);
 			}
 			else
 			{
@@ -330,13 +332,13 @@ namespace BelteZo.Core.Modules.MainMenu
 		/// </summary>
 		private async Task StartUpdateIdFlowAsync()
 		{
-			NavigationServiceParameters.WizardFlow = Constants.WizardFlowNames.PinRevealUpdateEmiratesId;
-			NavigationServiceParameters.KYC.FinishDestinationKey = ModuleNames.Profile;
+			NavigationServiceParameters.WizardFlow = WizardFlow.PinRevealUpdateEmiratesId;
+			NavigationServiceParameters.KYC.FinishDestinationKey = NavigationKeys.Profile;
 			NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Renewal;
 			NavigationServiceParameters.KYC.AllowPassport = true;
 			NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
 
-			await NavigateToAsync(ModuleNames.PrepareSignUp, NavigationLink.ResetStack);
+			await NavigateToAsync(NavigationKeys.PrepareSignUp, NavigationLink.Simple);
 		}
 
 		/// <summary>
@@ -349,11 +351,11 @@ namespace BelteZo.Core.Modules.MainMenu
             {
                 IncrementBusyCounter();
 				var data = new Dictionary<string, string>() { { "Profile Setting", setting.ToString() } };
-				EventTracker.Log(Events.profile_setting_selected, data);
+				EventTracker.Log(EventNames.profile_setting_selected, data);
 				switch (setting)
                 {
                     case ProfileSetting.ChangeMobileNumber:
-                        await StartFlowAsync(ModuleNames.SelectCardType, Constants.WizardFlowNames.ChangeMobileNumber);
+                        await StartFlowAsync(NavigationKeys.SelectCardType, WizardFlow.ChangeMobileNumber);
                         break;
 
                     case ProfileSetting.ChangePassword:
@@ -361,17 +363,17 @@ namespace BelteZo.Core.Modules.MainMenu
                         break;
 
                     case ProfileSetting.OnlinePurchaseLimits:
-                        await NavigateToAsync(ModuleNames.OnlinePurchaseLimits, NavigationLink.ResetStack);
+                        await NavigateToAsync(NavigationKeys.OnlinePurchaseLimits, NavigationLink.Simple);
                         break;
 
                     case ProfileSetting.ProvideFeedback:
-                        EventTracker?.Log(Events.profile_whatsapp);
-                        await NavigateToAsync(ModuleNames.ContactUs, NavigationLink.ResetStack);
+                        EventTracker?.Log(EventNames.profile_whatsapp);
+                        await NavigateToAsync(NavigationKeys.ContactUs, NavigationLink.Simple);
                         break;
 
                     case ProfileSetting.DeleteAccount:
-                        EventTracker?.Log(Events.Profile_Deleteaccount);
-                        await NavigateToAsync(ModuleNames.DeleteAccount, NavigationLink.ResetStack);
+                        EventTracker?.Log(EventNames.Profile_Deleteaccount);
+                        await NavigateToAsync(NavigationKeys.DeleteAccount, NavigationLink.Simple);
                         break;
 
                     case ProfileSetting.AddEmail:
@@ -384,20 +386,20 @@ namespace BelteZo.Core.Modules.MainMenu
                         NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Renewal;
                         NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
                         NavigationServiceParameters.KYC.AllowPassport = false;
-                        await StartFlowAsync(ModuleNames.IdPhotoFront, Constants.WizardFlowNames.UpdateEmiratesId);
+                        await StartFlowAsync(NavigationKeys.IdPhotoFront, WizardFlow.UpdateEmiratesId);
                         break;
 
                     case ProfileSetting.ManageSubscriptions:
-                        EventTracker?.Log(Events.profile_manage_sub);
-                        await NavigateToAsync(ModuleNames.ManageSubscriptions, NavigationLink.ResetStack);
+                        EventTracker?.Log(EventNames.profile_manage_sub);
+                        await NavigateToAsync(NavigationKeys.ManageSubscriptions, NavigationLink.Simple);
                         break;
 
                     case ProfileSetting.EditBeneficiaries:
-                        await NavigateToAsync(ModuleNames.EditBeneficiaries, NavigationLink.ResetStack);
+                        await NavigateToAsync(NavigationKeys.EditBeneficiaries, NavigationLink.Simple);
                         break;
 
                     case ProfileSetting.BlockCard:
-                        await NavigateToAsync(ModuleNames.BlockCard, NavigationLink.ResetStack);
+                        await NavigateToAsync(NavigationKeys.BlockCard, NavigationLink.Simple);
                         break;
 
                     case ProfileSetting.AtmPin:
@@ -405,30 +407,30 @@ namespace BelteZo.Core.Modules.MainMenu
                         break;
 
                     case ProfileSetting.FeesAndCharges:
-                        await NavigateToAsync(ModuleNames.FeesAndCharges, NavigationLink.GoInside);
+                        await NavigateToAsync(NavigationKeys.FeesAndCharges, NavigationLink.Modal);
                         break;
 
                     case ProfileSetting.ChangeLanguage:
-                        EventTracker?.Log(Events.Change_Lang);
+                        EventTracker?.Log(EventNames.Change_Lang);
                         // The arguments are the module name as key and the language key as value,
                         // the reverse of the other AddParameter calls. Keep this order unless the
                         // SelectLanguage screen changes to match.
-                        NavigationService.AddParameter(ModuleNames.SelectLanguage, Constants.NavParamKeys.AppLanguage);
-                        await NavigateToAsync(ModuleNames.SelectLanguage, NavigationLink.ResetStack);
+                        NavigationService.AddParameter("SelectLanguage", "AppLanguage");
+                        await NavigateToAsync(NavigationKeys.SelectLanguage, NavigationLink.Simple);
 						break;
 
                     case ProfileSetting.ReferralProgram:
-                        EventTracker?.Log(Events.profile_referral);
-                        await NavigateToAsync(ModuleNames.ReferralProgramInvite, NavigationLink.ResetStack);
+                        EventTracker?.Log(EventNames.profile_referral);
+                        await NavigateToAsync(NavigationKeys.ReferralProgramInvite, NavigationLink.Simple);
                         break;
 
                     case ProfileSetting.ViewPayslip:
-                        EventTracker?.Log(Events.hr_payslips_getpayslips_profile);
+                        EventTracker?.Log(EventNames.HR.hr_payslips_getpayslips_profile);
                         await TryViewPayslipsAsync(cancellationToken);
                         break;
 
                     case ProfileSetting.RequestLeave:
-                        EventTracker?.Log(Events.hr_leaverequest_requestleave_profile);
+                        EventTracker?.Log(EventNames.HR.hr_leaverequest_requestleave_profile);
                         await TryRequestLeaveAsync(cancellationToken);
                         break;
                 }
@@ -486,14 +488,14 @@ namespace BelteZo.Core.Modules.MainMenu
                     }
 
                     // The balances are passed to the leave screen so it does not fetch them again.
-                    NavigationService.AddParameter(Constants.NavParamKeys.LeavesBalance, leaveBalances);
-                    await NavigateToAsync(ModuleNames.LeaveRequestsMain, NavigationLink.ResetStack);
+                    NavigationService.AddParameter(NavigationServiceParameters.HR.LeaveManagement.LeavesBalance, leaveBalances);
+                    await NavigateToAsync(NavigationKeys.HR.LeaveManagement.LeaveRequestsMain, NavigationLink.Simple);
                 }
                 else
                 {
                     // Unsubscribed corporates are sent to the payslips not-subscribed screen,
                     // which is shared with the payslips path.
-                    await NavigateToAsync(ModuleNames.PayslipsNotSubscribed, NavigationLink.ResetStack);
+                    await NavigateToAsync(NavigationKeys.HR.PayslipsNotSubscribed, NavigationLink.Simple);
                 }
             }
             catch (Exception ex)
@@ -523,8 +525,8 @@ namespace BelteZo.Core.Modules.MainMenu
                 IncrementBusyCounter();
                 var isSubscribed = await _leaveRequestsService.GetIsCorporateSubscribedAsync(cancellationToken);
                 subscriptionStatus = isSubscribed ? HRSubscriptionStatus.Subscribed : HRSubscriptionStatus.NotSubscribed;
-                var destination = isSubscribed ? ModuleNames.AllPayslips : ModuleNames.PayslipsNotSubscribed;
-                await NavigateToAsync(destination, NavigationLink.ResetStack);
+                var destination = isSubscribed ? NavigationKeys.HR.AllPayslips : NavigationKeys.HR.PayslipsNotSubscribed;
+                await NavigateToAsync(destination, NavigationLink.Simple);
             }
             catch (Exception ex)
             {

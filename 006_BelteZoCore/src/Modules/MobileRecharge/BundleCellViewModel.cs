@@ -55,12 +55,12 @@ namespace BelteZo.Core.Modules.MobileRecharge
             {
                 var properties = new Dictionary<string, string>
                 {
-                    { ConstsCore.KeysCore.MobileRecharge.RechargeProductCode, product.ProductCode }
+                    { EventKey.MobileRecharge.RechargeProductCode, product.ProductCode }
                 };
 
                 // if the display name from remote config is the descriptive display name
                 // and the descriptive display name field is not null
-                if (StringsHelpers.EqualsCI(productDisplayNameKey, ConstsCore.KeysCore.MobileRecharge.DescriptiveDisplayName) &&
+                if (StringsHelpers.EqualsCI(productDisplayNameKey, "DescriptiveDisplayName") &&
                     !string.IsNullOrWhiteSpace(product.DescriptiveDisplayName))
                 {
                     // Overwrites DisplayName on the shared product object after Product was

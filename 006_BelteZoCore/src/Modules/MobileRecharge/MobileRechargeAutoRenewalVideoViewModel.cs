@@ -18,6 +18,7 @@ using BelteZo.Models.Api;
 using BelteZo.Models.InAppRating;
 using BelteZo.Models.MobileRecharge;
 using BelteZo.Models.Consts;
+using BelteZo.Models.Navigation;
 
 namespace BelteZo.Core.Modules.MobileRecharge
 {
@@ -110,7 +111,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
             // this screen; if they are missing, everything below stays null and no video is
             // picked.
             TransactionDetails = NavigationService.GetParameter<MobileRechargeTransactionDetails>(
-                ConstsCore.KeysCore.MobileRecharge.MRAutoRenewalDetails);
+                NavigationServiceParameters.MobileRecharge.MRAutoRenewalDetails);
             RaisePropertyChanged(nameof(TransactionDetails));
             try
             {
@@ -191,11 +192,11 @@ namespace BelteZo.Core.Modules.MobileRecharge
 
             // The cancel label is passed before the confirm label; only a positive response
             // activates auto-renewal.
-            var result = await _dialogService.ShowAsync(string.Empty, alertmessage, title, actiontitle);
+            var result = await _dialogService.ShowAsync(string.Empty, alertmessage, title, actiontitle, false, cancellationToken);
             if (result == DialogResponse.Ok)
             {
                 EventTracker?.Log("v2_recharge_auto_renewal_activate_click", null);
-                var selectedBeneficiary = NavigationService.GetParameter<MobileRechargeBeneficiary>(ConstsCore.KeysCore.MobileRecharge.SelectedBeneficiary);
+                var selectedBeneficiary = NavigationService.GetParameter<MobileRechargeBeneficiary>(NavigationServiceParameters.MobileRecharge.SelectedBeneficiary);
                 // Activation is sent before the rating or history navigation, so a failure here
                 // skips that navigation and the active-time event.
                 await _mobileRechargeService.UpdateAutoRechargeAsync(selectedBeneficiary?.BeneficiaryId,
@@ -208,7 +209,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
             {
                 // Declining only logs the response; the user stays on the video screen and can
                 // still activate or cancel.
-                var properties = new Dictionary<string, string> { { ConstsCore.KeysCore.MobileRecharge.Status, "No" } };
+                var properties = new Dictionary<string, string> { { EventKey.status, "No" } };
                 EventTracker?.Log("v2_recharge_renewal_confirmation_popup_response", properties);
             }
         }
@@ -228,7 +229,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
                     NavigationServiceParameters.InAppRatingFlow = InAppRatingFlows.NavigateToMobileRecharge;
                     // The rating page replaces this screen, so back from it does not return to the
                     // video.
-                    await NavigateToAsync(ConstsCore.KeysCore.CommonPageKeys.InAppRating, NavigationLink.ToPageAndRemoveCurrentPageFromStack);
+                    await NavigateToAsync(NavigationKeys.InAppRating, NavigationLink.Root);
                 }
                 else
                 {
@@ -259,7 +260,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
             // Tab index 1 is the tab that opens after leaving this screen; the main screen reads
             // it from the shared navigation parameters.
             NavigationServiceParameters.MobileRecharge.SelectedTopTab = 1;
-            await NavigateToAsync(ConstsCore.KeysCore.Modules.MobileRecharge.MobileRechargeMain, NavigationLink.ToPageAndRemoveCurrentPageFromStack);
+            await NavigateToAsync(NavigationKeys.MobileRechargeMain, NavigationLink.Root);
         }
 
         private void LogTotalScreenActiveTimeEvent()
@@ -271,7 +272,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
                 var totalScreenActiveTime = Math.Round((DateTime.Now - _screenOpenTime).TotalSeconds, 2);
                 var properties = new Dictionary<string, string>
                 {
-                    { ConstsCore.KeysCore.Payments.Time, totalScreenActiveTime.ToString() }
+                    { EventKey.Time, totalScreenActiveTime.ToString() }
                 };
                 EventTracker?.Log("v2_recharge_auto_renewal_video_screen_active_time", properties);
             }

@@ -74,7 +74,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
                 // auto-renewal on. It returns early, so they never see the rating prompt.
                 if (NavigationService.GetParameter<bool>("IsEligibleForAutoRenewal") && isAutoRenewalEnabled == false)
                 {
-                    await NavigateToAsync("MobileRechargeAutoRenewalVideo", NavigationLink.ClearBackStackAndNavigateTo);
+                    await NavigateToAsync("MobileRechargeAutoRenewalVideo", NavigationLink.Root);
                     return;
                 }
                 
@@ -85,7 +85,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
                 if (shouldRateInTheApp == true)
                 {
                     InAppRatingFlow = InAppRatingFlows.NavigateToMobileRecharge;
-                    await NavigateToAsync("InAppRating", NavigationLink.ClearBackStackAndNavigateTo);
+                    await NavigateToAsync("InAppRating", NavigationLink.Root);
                     return;
                 }
                 await ContinueWithoutRatingAsync();
@@ -123,7 +123,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
             // opens the top-up start on tab 1.
             NavigationHelpersCore.ClearMobileRechargeNavigationParameters(NavigationService);
             NavigationServiceParameters.MobileRecharge.SelectedTopTab = 1;
-            await NavigateToAsync("MobileRechargeMain", NavigationLink.ClearBackStackAndNavigateTo);
+            await NavigateToAsync("MobileRechargeMain", NavigationLink.Root);
         }
 
         #endregion Private Methods

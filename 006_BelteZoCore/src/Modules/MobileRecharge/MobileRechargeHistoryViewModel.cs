@@ -105,7 +105,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
 
         private Task ExecuteRechargeNowAsyncCommand()
         {
-            return NavigateToAsync("MobileRechargeMain", NavigationLink.ClearBackStackAndNavigateTo);
+            return NavigateToAsync("MobileRechargeMain", NavigationLink.Simple);
         }
         private Task ExecuteShowDetailsAsyncCommand(MobileRecharge mobileRechargeHistory)
         {
@@ -114,7 +114,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
                 IncrementBusyCounter();
                 // The status screen reads the top-up to show from the "TransactionId" parameter.
                 NavigationService.AddParameter("TransactionId", mobileRechargeHistory.Id);
-                return NavigateToAsync("MobileRechargeStatus", NavigationLink.ClearBackStackAndNavigateTo);
+                return NavigateToAsync("MobileRechargeStatus", NavigationLink.Simple);
             }
             finally
             {
@@ -153,7 +153,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
                 // The details are handed over through the shared navigation parameters rather than
                 // reloaded by the next screen.
                 NavigationServiceParameters.MobileRecharge.MRAutoRenewalBundleDetails = _autoRenewalDeactivationDetails;
-                await NavigateToAsync("AutomaticRechargeBundles", NavigationLink.ClearBackStackAndNavigateTo);
+                await NavigateToAsync("AutomaticRechargeBundles", NavigationLink.Simple);
                 return;
             }
             await TaskManager.ExecuteWithCancellationToken(ctoken =>

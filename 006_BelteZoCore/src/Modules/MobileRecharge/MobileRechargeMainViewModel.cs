@@ -47,7 +47,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
         /// </summary>
         protected override string GetTitle()
         {
-            return LocalizationHelpers.GetString(ConstsCore.KeysCore.MobileRecharge.MobileRecharge);
+            return LocalizationHelpers.GetString("MobileRecharge");
         }
 
         /// <summary>

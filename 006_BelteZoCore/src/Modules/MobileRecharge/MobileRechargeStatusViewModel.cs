@@ -282,7 +282,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
             }
             else if (Globals.DevicePlatform == DevicePlatform.iOS)
             {
-                await NavigateToAsync("MobileRechargeMain", NavigationLink.NewPushAsyncAndReset);
+                await NavigateToAsync("MobileRechargeMain", NavigationLink.Root);
             }
 
             // A null or blank number is replaced by a fixed fallback number.

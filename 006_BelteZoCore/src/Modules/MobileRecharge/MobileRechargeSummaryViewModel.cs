@@ -201,7 +201,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
                     && isSuccessful)
                 {
                     NavigationService.AddParameter("InternationalCallingCardPin", mobileRecharge.PinNumber);
-                    await NavigateToAsync("InternationalCallingCardActivationInfo", NavigationLink.Default);
+                    await NavigateToAsync("InternationalCallingCardActivationInfo", NavigationLink.Root);
                     return;
                 }
 
@@ -219,7 +219,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
                 // Renewal is offered only when the backend marks the product eligible and the
                 // remote flag is on. For example, eligible true with the flag false passes false.
                 NavigationService.AddParameter("IsEligibleForAutoRenewal", isEligibleForAutoRenewal && isEnabled);
-                await NavigateToAsync("MobileRechargeCongratulations", NavigationLink.Replace);
+                await NavigateToAsync("MobileRechargeCongratulations", NavigationLink.Simple);
             }
             catch (Exception ex)
             {
@@ -268,7 +268,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
             // Recharge parameters are cleared before returning to the start, so a new recharge
             // does not inherit this one's product or beneficiary.
             NavigationHelpersCore.ClearMobileRechargeNavigationParameters(NavigationService);
-            await NavigateToAsync("MobileRechargeMain", NavigationLink.Replace);
+            await NavigateToAsync("MobileRechargeMain", NavigationLink.Simple);
         }
 
         private async Task GetRechargeDetailsAsync(CancellationToken cancellationToken)
@@ -352,7 +352,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
                    false,
                    cancellationToken);
 
-                await NavigateToAsync("BlockCard", NavigationLink.Replace);
+                await NavigateToAsync("BlockCard", NavigationLink.Simple);
             }
             else if (ex.Message.EqualsCI("EmiratesIdExpired"))
             {
@@ -479,7 +479,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
                 }
 
                 NavigationServiceParameters.KYC.AllowPassport = true;
-                await NavigateToAsync("IdPhotoFront", NavigationLink.Replace);
+                await NavigateToAsync("IdPhotoFront", NavigationLink.Simple);
             }
         }
 

@@ -143,7 +143,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
 
             EventTracker.Log("Ratexp_do_recharge_video");
 
-            await NavigateToAsync("MobileRechargeMain", NavigationLink.NewRoot);
+            await NavigateToAsync("MobileRechargeMain", NavigationLink.Root);
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
 
             EventTracker.Log("Ratexp_go_to_dashboard_video");
 
-            await NavigateToAsync("Dashboard", NavigationLink.NewRoot);
+            await NavigateToAsync("Dashboard", NavigationLink.Root);
         }
 
         private void StartTimer()

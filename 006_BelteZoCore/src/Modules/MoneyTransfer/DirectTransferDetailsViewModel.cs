@@ -14,8 +14,9 @@ using BelteZo.Core.Services.MoneyTransfer;
 using BelteZo.Localization;
 using BelteZo.Models.Consts;
 using BelteZo.Models.MoneyTransfer;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
 using static BelteZo.Models.NavigationServiceParameters.MoneyTransfer;
+using BelteZo.Models;
 
 namespace BelteZo.Core.Modules.MoneyTransfer
 {

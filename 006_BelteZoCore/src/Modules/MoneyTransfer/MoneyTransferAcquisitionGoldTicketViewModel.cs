@@ -70,7 +70,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         {
             // Reset before navigating so the transfer home screen opens on its first top tab.
             International_SelectedTopTab = 0;
-            await NavigateToAsync("MoneyTransferMain", NavigationLink.PopToRoot);
+            await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
 
             Dictionary<string, string> properties = new() {
                 { "ScreenName", NavigationKey },

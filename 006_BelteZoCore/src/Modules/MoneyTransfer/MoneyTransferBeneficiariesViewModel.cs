@@ -566,12 +566,12 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 _loyaltyDetails ??=
                     await _moneyTransferService.GetMoneyTransferLoyaltyDetailsAsync(false, cancellationToken);
 
-                // With the fraud warning on, the warning screen replaces the whole navigation
-                // stack and the normal selection flow is not run here.
+                // With the fraud warning on, the warning screen opens as a modal
+                // and the normal selection flow is not run here.
                 if (isFraudWarningMessageEnabled)
                 {
                     await NavigateToAsync("MoneyTransferFraudWarning",
-                        NavigationLink.InNewCompleteNavigationStack);
+                        NavigationLink.Modal);
                     return;
                 }
 
@@ -664,7 +664,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 if (isFraudWarningMessageEnabled)
                 {
                     await NavigateToAsync("MoneyTransferFraudWarning",
-                        NavigationLink.InNewCompleteNavigationStack);
+                        NavigationLink.Modal);
                     return;
                 }
                 
@@ -721,9 +721,9 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             };
             EventTracker?.Log("v3_mt_banner_click", eventProps);
             
-            // Navigates forward from the current key instead of replacing the stack, so the user
+            // Navigates forward from the current key as a plain push, so the user
             // can come back to this list.
-            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, "MoneyTransferFreeTransferVideo", NavigationLink.Next);
+            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, "MoneyTransferFreeTransferVideo", NavigationLink.Simple);
         }
         
         private async Task ExecuteNavigateToGoldIncentiveTicketDetailsAsync()
@@ -737,10 +737,9 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             };
             EventTracker?.Log("v3_mt_banner_click", eventProps);
             
-            // The ticket screen starts a new navigation stack, so back navigation does not return
-            // here.
+            // The ticket screen opens as a modal over this list.
             await NavigateToAsync("MoneyTransferAcquisitionGoldTicket",
-                NavigationLink.InNewCompleteNavigationStack);
+                NavigationLink.Modal);
         }
 
         #endregion

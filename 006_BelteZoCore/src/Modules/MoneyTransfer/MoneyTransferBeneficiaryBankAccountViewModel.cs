@@ -1,4 +1,3 @@
-using BelteZo.Base.Resources;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
@@ -8,7 +7,6 @@ using BelteZo.Core.Helpers.MoneyTransfer;
 using BelteZo.Core.Modules.Base.Validators;
 using BelteZo.Core.Services.Login;
 using BelteZo.Core.Services.MoneyTransfer;
-using BelteZo.Core.Utilities.Exceptions;
 using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.Api;
@@ -19,6 +17,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
 
 namespace BelteZo.Core.Modules.MoneyTransfer
 {
@@ -464,7 +463,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
     private async Task ReviewBeneficiaryAsync(CancellationToken cancellationToken)
     {
-      await this.NavigateToAsync("MoneyTransferBeneficiaryReview", NavigationLink.Push);
+      await this.NavigateToAsync("MoneyTransferBeneficiaryReview", NavigationLink.Simple);
     }
 
     private void LogContinueEvent(string errorMessage)
@@ -540,10 +539,10 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         BelteZo.Models.Api.Country country = EnumerableHelpers.First<BelteZo.Models.Api.Country>(await this._moneyTransferService.GetMoneyTransferCountriesAsync(cancellationToken), (Func<BelteZo.Models.Api.Country, bool>) (c => c.Code2 == beneficiary.CountryCode2));
         this.NavigationService.AddParameter("SelectedCountry", (object) country);
         this.NavigationService.AddParameter("SelectedBeneficiary", (object) beneficiary);
-        await this.NavigateToAsync("MoneyTransferRateSendMoney", NavigationLink.Push);
+        await this.NavigateToAsync("MoneyTransferRateSendMoney", NavigationLink.Simple);
       }
       else
-        await this.NavigateToAsync("MoneyTransferMain", NavigationLink.Push);
+        await this.NavigateToAsync("MoneyTransferMain", NavigationLink.Simple);
     }
   }
 }

@@ -10,10 +10,8 @@ using BelteZo.Core.Services.MoneyTransfer;
 using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.Api;
-using BelteZo.Models.Interfaces;
 using BelteZo.Models.MoneyTransfer;
 using BelteZo.Models.MoneyTransfer.MoneyTransferBankSearch;
-using BelteZo.Models.ResponseResults;
 using Serilog;
 using System;
 using System.Collections.Generic;
@@ -223,7 +221,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                         // The entered values must be in the navigation parameters before
                         // navigating, because the next screen reads them from there.
                         NavigationHelpersCore.AddInputDetailsToNavigationParameters(NavigationService, Details);
-                        await NavigateToAsync("MoneyTransferBeneficiaryBankAccount", NavigationLink.BackTo);
+                        await NavigateToAsync("MoneyTransferBeneficiaryBankAccount", NavigationLink.Simple);
                     }
                 }
                 else if (canContinue)
@@ -333,13 +331,13 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 EventTracker?.Log("v2_transfer_ind_noifsc");
             }
 
-            await NavigateToAsync(viewModel, NavigationLink.BackTo);
+            await NavigateToAsync(viewModel, NavigationLink.Simple);
         }
 
         private async Task ReviewBeneficiaryAsync(CancellationToken cancellationToken)
         {
             NavigationHelpersCore.AddInputDetailsToNavigationParameters(NavigationService, Details);
-            await NavigateToAsync("MoneyTransferBeneficiaryReview", NavigationLink.BackTo);
+            await NavigateToAsync("MoneyTransferBeneficiaryReview", NavigationLink.Simple);
         }
 
         private void LogContinueEvent(string errorMessage)
@@ -439,11 +437,11 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 var country = countries.First(c => c.Code2 == beneficiary.CountryCode2);
                 NavigationService.AddParameter("SelectedCountry", country);
                 NavigationService.AddParameter("SelectedBeneficiary", beneficiary);
-                await NavigateToAsync("MoneyTransferRateSendMoney", NavigationLink.BackTo);
+                await NavigateToAsync("MoneyTransferRateSendMoney", NavigationLink.Simple);
             }
             else
             {
-                await NavigateToAsync("MoneyTransferMain", NavigationLink.BackTo);
+                await NavigateToAsync("MoneyTransferMain", NavigationLink.Simple);
             }
         }
     }

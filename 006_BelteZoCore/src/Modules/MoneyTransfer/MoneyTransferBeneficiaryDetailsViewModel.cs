@@ -11,7 +11,6 @@ using BelteZo.Base.ViewServices;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Helpers;
 using BelteZo.Core.Helpers.MoneyTransfer;
-using BelteZo.Core.NavigationTransitions;
 using BelteZo.Core.Services.MoneyTransfer;
 using BelteZo.Core.Services.Users;
 using BelteZo.Localization;
@@ -20,10 +19,12 @@ using BelteZo.Models.GuidedWalkthrough;
 using BelteZo.Models.InputFields;
 using BelteZo.Models.MoneyTransfer;
 using BelteZo.Models.MoneyTransfer.MoneyTransferBankSearch;
-using static BelteZo.Models.Consts;
+using BelteZo.Models.Consts;
 using Xamarin.Essentials;
 using BelteZo.Models.Api;
 using BelteZo.Base.Services.Monitoring;
+using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
+using BelteZo.Core.Modules.Base.Validators;
 
 namespace BelteZo.Core.Modules.MoneyTransfer
 {
@@ -401,7 +402,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 if (!string.IsNullOrEmpty(errorMessage))
                 {
                     await _dialogService.ShowAsync(errorMessage, Strings
-                        .CTA_OkGotIt);
+                        .CTA_OkGotIt, cancellationToken);
 
                     if (validationMessages != null)
                     {
@@ -974,7 +975,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 // and skip stories and review.
                 if ((method?.IsWesternUnion ?? false) && Globals.MoneyTransfer.WUComplianceChangesEnabled)
                 {
-                    await NavigateToAsync("MoneyTransferReasons", NavigationLink.NewWithStackAndHistory);
+                    await NavigateToAsync("MoneyTransferReasons", NavigationLink.Simple);
                     return;
                 }
 
@@ -983,7 +984,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 if (mtAddBenefReviewScreenEnabled)
                     return;
 
-                await NavigateToAsync("MoneyTransferBeneficiaryReview", NavigationLink.NewWithStackAndHistory);
+                await NavigateToAsync("MoneyTransferBeneficiaryReview", NavigationLink.Simple);
             }
             catch (Exception ex)
             {
@@ -1071,7 +1072,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 {
                     errorMessage = beneficiary.Status;
                     NavigationServiceParameters.MoneyTransfer.InfoType = MoneyTransferInfoTypes.BenificiaryCheck;
-                    await NavigateToAsync("MoneyTransferInfo", NavigationLink.NewWithStackAndHistory);
+                    await NavigateToAsync("MoneyTransferInfo", NavigationLink.Simple);
                 }
                 else
 
@@ -1127,11 +1128,11 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 if (mtRateScreenEnabled)
                     return;
 
-                await NavigateToAsync("MoneyTransferRateSendMoney", NavigationLink.NewWithStackAndHistory);
+                await NavigateToAsync("MoneyTransferRateSendMoney", NavigationLink.Simple);
             }
             else
             {
-                await NavigateToAsync("MoneyTransferMain", NavigationLink.NewWithStackAndHistory);
+                await NavigateToAsync("MoneyTransferMain", NavigationLink.Simple);
             }
         }
 
@@ -1523,7 +1524,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                         foreach (var field in _groups[groupIndex].InputFields)
                         {
                             //default values
-                            var digitType = InputFieldDigitType.Text;
+                            var digitType = InputFieldDigitType.Default;
                             var minLength = 1;
                             var maxLength = 1;
                             var forceUppercase = false;
@@ -1583,7 +1584,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                                             forceUppercase = true;
                                         }
                                         else
-                                            digitType = InputFieldDigitType.Alphanumeric;
+                                            digitType = InputFieldDigitType.AlphaNumeric;
                                     }
                                     else if (space && digits)
                                         digitType = InputFieldDigitType.AlphanumericWithUppercase;

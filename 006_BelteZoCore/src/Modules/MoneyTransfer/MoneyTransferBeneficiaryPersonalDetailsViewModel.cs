@@ -22,6 +22,7 @@ using BelteZo.Models.Api;
 using Xamarin.Essentials;
 
 using static BelteZo.Localization.Strings;
+using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
 
 namespace BelteZo.Core.Modules.MoneyTransfer
 {
@@ -181,7 +182,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             NavigationServiceParameters.SelectCountryTransferType = "MoneyTransferBeneficiary";
             NavigationServiceParameters.IsMoneyTransferChangeCountryEvent = true;
 
-            await NavigateToAsync("CountrySelection", NavigationLink.GoBackModal);
+            await NavigateToAsync("CountrySelection", NavigationLink.Modal);
         }
 
         private async Task LoadCountryDetailsAsync(CancellationToken cancellationToken)
@@ -270,15 +271,15 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             // IsFullNameValid carry a message.
             LogContinueEvent(_country?.Name);
 
-            await NavigateToAsync("BeneficiaryDetails", NavigationLink.Next);
+            await NavigateToAsync("BeneficiaryDetails", NavigationLink.Simple);
         }
 
         private Task ContinueWithBankTransferDetailsAsync()
         {
             var countryKey = NavigationService.GetParameter<Country>("SelectedCountry");
             return countryKey != null && StringsHelpers.EqualsCI(countryKey.Code2, "IN")
-                ? NavigateToAsync("MoneyTransferBeneficiarySelectOption", NavigationLink.Next)
-                : NavigateToAsync("MoneyTransferSearchBank", NavigationLink.Next);
+                ? NavigateToAsync("MoneyTransferBeneficiarySelectOption", NavigationLink.Simple)
+                : NavigateToAsync("MoneyTransferSearchBank", NavigationLink.Simple);
         }
 
         private async Task ContinueWithBankTransferDetailsAsync(Country country, CancellationToken cancellationToken)
@@ -295,11 +296,11 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
             if (StringsHelpers.EqualsCI(countryCode, "IN"))
             {
-                await NavigateToAsync("MoneyTransferBeneficiaryBankDetails", NavigationLink.Next);
+                await NavigateToAsync("MoneyTransferBeneficiaryBankDetails", NavigationLink.Simple);
             }
             else
             {
-                await NavigateToAsync("MoneyTransferSearchBank", NavigationLink.Next);
+                await NavigateToAsync("MoneyTransferSearchBank", NavigationLink.Simple);
             }
         }
 
@@ -373,7 +374,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     IsMandatory = true,
                     MinLength = LENGTH_MIN_FULL_NAME,
                     MaxLength = LENGTH_MAX_FULL_NAME,
-                    DigitType = InputFieldDigitType.LetterInput,
+                    DigitType = InputFieldDigitType.Alpha,
                     CountryCode2 = _country?.Code2 ?? string.Empty,
                     RequestFocus = true
                 }
@@ -408,7 +409,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             {
                 var errorMessage = LocalizationHelpers.GetString("MT_PersonalDetails_FullNameValidation");
                 LogContinueEvent(_country?.Name, trimmedName, errorMessage);
-                await _dialogService.ShowAsync(errorMessage, CTA_OkGotIt);
+                await _dialogService.ShowAsync(errorMessage, CTA_OkGotIt, CancellationToken.None);
                 return false;
             }
 
@@ -427,7 +428,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             {
                 var errorMessage = LocalizationHelpers.GetString("MT_PersonalDetails_MinChars_Validation_Message");
                 LogContinueEvent(_country?.Name, trimmedName, errorMessage);
-                await _dialogService.ShowAsync(errorMessage, CTA_OkGotIt);
+                await _dialogService.ShowAsync(errorMessage, CTA_OkGotIt, CancellationToken.None);
                 return false;
             }
 
@@ -436,7 +437,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             {
                 var errorMessage = LocalizationHelpers.GetString("MT_PersonalDetails_FirstName_MaxChars_Validation_Message");
                 LogContinueEvent(_country?.Name, trimmedName, errorMessage);
-                await _dialogService.ShowAsync(errorMessage, CTA_OkGotIt);
+                await _dialogService.ShowAsync(errorMessage, CTA_OkGotIt, CancellationToken.None);
                 return false;
             }
 
@@ -445,7 +446,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             {
                 var errorMessage = LocalizationHelpers.GetString("MT_PersonalDetails_LastName_MaxChars_Validation_Message");
                 LogContinueEvent(_country?.Name, trimmedName, errorMessage);
-                await _dialogService.ShowAsync(errorMessage, CTA_OkGotIt);
+                await _dialogService.ShowAsync(errorMessage, CTA_OkGotIt, CancellationToken.None);
                 return false;
             }
 
@@ -454,7 +455,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             {
                 var errorMessage = LocalizationHelpers.GetString("MT_PersonalDetails_MiddleName_MaxChars_Validation_Message");
                 LogContinueEvent(_country?.Name, trimmedName, errorMessage);
-                await _dialogService.ShowAsync(errorMessage, CTA_OkGotIt);
+                await _dialogService.ShowAsync(errorMessage, CTA_OkGotIt, CancellationToken.None);
                 return false;
             }
 

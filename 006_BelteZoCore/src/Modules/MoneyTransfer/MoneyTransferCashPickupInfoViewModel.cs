@@ -15,6 +15,7 @@ using BelteZo.Base.Services.Helpers;
 using Xamarin.Essentials;
 using BelteZo.Core.Helpers.MoneyTransfer;
 using BelteZo.Models.Api;
+using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
 
 namespace BelteZo.Core.Modules.MoneyTransfer
 {
@@ -210,21 +211,21 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 // Gold incentive eligibility takes precedence over the experiment group.
                 if (MoneyTransferHelpers.GetGoldIncentiveEligibility())
                 {
-                    await NavigateToAsync("MoneyTransferAcquisitionGoldTicket", NavigationLink.InsertBefore);
+                    await NavigateToAsync("MoneyTransferAcquisitionGoldTicket", NavigationLink.Simple);
                 }
                 else if (StringsHelpers.EqualsCI(this.SpinAndGoldRetentionExperimentGroup, "A") || StringsHelpers.EqualsCI(this.SpinAndGoldRetentionExperimentGroup, "B"))
                 {
                     // Group "A" goes to the spin wheel and group "B" to the gold ticket; any other
                     // value, including null, falls to the details screen.
                     string navigateSection = StringsHelpers.EqualsCI(SpinAndGoldRetentionExperimentGroup, "A") ? "MoneyTransferSpinWheel" : "MoneyTransferGoldTicket";
-                    await NavigateToAsync(navigateSection, NavigationLink.InsertBefore);
+                    await NavigateToAsync(navigateSection, NavigationLink.Simple);
                 }
                 else // No iteration
                 {
                     // The id is passed as a navigation parameter before navigating, so the details
                     // screen can read it; a null transfer passes a null id.
                     NavigationService.AddParameter("TransactionId", CashPickupPinInfo?.Id);
-                    await NavigateToAsync("MoneyTransferDetails", NavigationLink.InsertBefore);
+                    await NavigateToAsync("MoneyTransferDetails", NavigationLink.Simple);
                     // The continue event is logged only after navigation to the details screen,
                     // not for the incentive screens.
                     var eventParameters = new Dictionary<string, string>
@@ -239,7 +240,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             else // iOS remains same as before the retention experiment.
             {
                 NavigationService.AddParameter("TransactionId", CashPickupPinInfo?.Id);
-                await NavigateToAsync("MoneyTransferDetails", NavigationLink.InsertBefore);
+                await NavigateToAsync("MoneyTransferDetails", NavigationLink.Simple);
                 var eventParameters = new Dictionary<string, string>
                 {
                     ["ScreenName"] = NavigationKey,
@@ -284,7 +285,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             }
             catch (Exception e)
             {
-                await ErrorHandler.HandleErrorAsync(e);
+                await ErrorHandler.HandleErrorAsync(e, CancellationToken.None);
             }
         }
     }

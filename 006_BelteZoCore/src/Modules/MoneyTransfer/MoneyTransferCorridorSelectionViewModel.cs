@@ -171,7 +171,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     {
                         if (popularCountry.Country.Name.ToLower().Contains(searchedCountry.ToLower()))
                         {
-                            _popularFilteredCountries.Add(ToCellViewModel(popularCountry.Country, CountryIdentifier.Destination));
+                            _popularFilteredCountries.Add(ToCellViewModel(popularCountry.Country, CountryIdentifier.Currency));
                         }
                     }
                 }
@@ -182,7 +182,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     {
                         if (country.Country.Name.ToLower().Contains(searchedCountry.ToLower()))
                         {
-                            _allFilteredCountries.Add(ToCellViewModel(country.Country, CountryIdentifier.Destination));
+                            _allFilteredCountries.Add(ToCellViewModel(country.Country, CountryIdentifier.Currency));
                         }
                     }
                 }
@@ -211,7 +211,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 if (country?.IsPopular.Equals(true) is true)
                 {
                     _popularCountries ??= new List<CorridorCellViewModel>();
-                    _popularCountries.Add(ToCellViewModel(country, CountryIdentifier.Destination));
+                    _popularCountries.Add(ToCellViewModel(country, CountryIdentifier.Currency));
                 }
             }
 
@@ -225,7 +225,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 if (country.IsPopular.Equals(false))
                 {
                     _allCountries ??= new List<CorridorCellViewModel>();
-                    _allCountries.Add(ToCellViewModel(country, CountryIdentifier.Destination));
+                    _allCountries.Add(ToCellViewModel(country, CountryIdentifier.Currency));
                 }
             }
         }

@@ -12,8 +12,9 @@ using BelteZo.Core.Helpers;
 using BelteZo.Core.Helpers.MoneyTransfer;
 using BelteZo.Core.Services.MoneyTransfer;
 using BelteZo.Localization;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
 using BelteZo.Models.MoneyTransfer;
+using BelteZo.Models;
 
 namespace BelteZo.Core.Modules.MoneyTransfer
 {
@@ -127,7 +128,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             BelteZo.Models.NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
             // Clearing the stack means back from here lands on the money transfer main screen,
             // whatever screen came before.
-            return NavigateToAsync("MoneyTransferMain", NavigationLink.ClearStackAndNavigateWithBackButton);
+            return NavigateToAsync("MoneyTransferMain", NavigationLink.Simple);
         }
 
         public override void Cleanup()
@@ -216,9 +217,8 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         {
             EventTracker?.Log("transfer_status_detail_referral", null);
 
-            // The referral invite clears the navigation stack, so it replaces this screen rather
-            // than stacking on top of it.
-            await NavigateToAsync("ReferralProgramInvite", NavigationLink.ClearStackAndNavigateWithBackButton);
+            // The referral invite is pushed on top of this screen.
+            await NavigateToAsync("ReferralProgramInvite", NavigationLink.Simple);
         }
 
         private async Task ExecuteStartWhatsAppSendListCommandAsync()

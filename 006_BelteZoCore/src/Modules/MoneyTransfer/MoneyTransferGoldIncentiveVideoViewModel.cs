@@ -104,7 +104,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             // Tab 0 is selected on the main screen when leaving after a timeout, the same as the
             // continue path.
             NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
-            NavigateToAsync("MoneyTransferMain", NavigationLink.CloseModalPage).FireAndForgetSafeAsync(ErrorHandler);
+            NavigateToAsync("MoneyTransferMain", NavigationLink.Dismiss).FireAndForgetSafeAsync(ErrorHandler);
         }
 
         protected override async Task StartAsync(CancellationToken cancellationToken)
@@ -140,7 +140,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             };
             EventTracker.Log("v3_mt_video_cta", dict);
             NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
-            await NavigateToAsync("MoneyTransferMain", NavigationLink.CloseModalPage);
+            await NavigateToAsync("MoneyTransferMain", NavigationLink.Dismiss);
         }
 
         protected override Task ExecuteToggleVideoLanguageCommandAsync()

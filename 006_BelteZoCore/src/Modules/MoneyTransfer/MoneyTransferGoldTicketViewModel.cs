@@ -79,7 +79,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         {
             // Tab 1 is preselected on the main screen, unlike the video screen which picks tab 0.
             NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
-            await NavigateToAsync("MoneyTransferMain", NavigationLink.CloseModalPage);
+            await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
 
             var dict = new Dictionary<string, string>
             {

@@ -8,7 +8,6 @@ using BelteZo.Base.ViewModels;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewServices;
 using BelteZo.Base.ViewServices.Navigation;
-using BelteZo.Core.Commands;
 using BelteZo.Core.Services.MoneyTransfer;
 using BelteZo.Core.Services.Users;
 using BelteZo.Localization;
@@ -96,7 +95,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
             this.PageNumber = 1;
 
-            EventTracker?.Log("v2_transfer_status", dict: null);
+            EventTracker?.Log("v2_transfer_status", null);
 
             await LoadHistoryAsync(cancellationToken);
 
@@ -117,7 +116,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         private async Task ExecuteReferralProgramCommandAsync()
         {
             EventTracker?.Log("transfer_status_referral");
-            await NavigateToAsync("ReferralProgramInvite", NavigationLink.CloseModalPage);
+            await NavigateToAsync("ReferralProgramInvite", NavigationLink.Simple);
         }
 
         private async Task ExecuteViewTransferDetailsCommandAsync(MoneyTransferCellViewModel transfer)
@@ -142,18 +141,18 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 };
                 EventTracker?.Log("v2_transfer_status_detail", innerDict);
 
-                await NavigateToAsync("MoneyTransferDetails", NavigationLink.CloseModalPage);
+                await NavigateToAsync("MoneyTransferDetails", NavigationLink.Simple);
             }
             else if (NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.C3ToC3)
             {
-                await NavigateToAsync("DirectTransferDetails", NavigationLink.CloseModalPage);
+                await NavigateToAsync("DirectTransferDetails", NavigationLink.Simple);
             }
         }
 
         private async Task ExecuteSendMoneyCommandAsync()
         {
             var navigateToCommand = NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.C3ToC3 ? "DirectTransferMain" : "MoneyTransferMain";
-            await NavigateToAsync(navigateToCommand, NavigationLink.Default);
+            await NavigateToAsync(navigateToCommand, NavigationLink.Root);
 
             var dict = new Dictionary<string, string>
             {

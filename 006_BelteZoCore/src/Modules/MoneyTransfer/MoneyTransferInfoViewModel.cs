@@ -21,6 +21,7 @@ using BelteZo.Models.MoneyTransfer;
 using BelteZo.Models.InAppRating;
 using BelteZo.Models.Consts;
 using Xamarin.Essentials;
+using BelteZo.Models.Navigation;
 
 namespace BelteZo.Core.Modules.MoneyTransfer
 {
@@ -151,13 +152,13 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 _otpRetryCount = 0;
                 _errorMessage = string.Empty;
 
-                Beneficiary = NavigationService.GetParameter<MoneyTransferBeneficiary>(NavigationParameter.SelectedBeneficiary);
+                Beneficiary = NavigationService.GetParameter<MoneyTransferBeneficiary>(NavigationServiceParameters.MoneyTransfer.SelectedBeneficiary);
                 var key = FirebaseRemoteConfiguration.GetKey("enable_transfer_details_on_congrats_screen", true);
                 EnableTransferDetailsOnCongratsScreen = await _remoteConfigurationService.GetBooleanAsync(key, false);
 
                 if (NavigationServiceParameters.MoneyTransfer.IsWesternUnion && EnableTransferDetailsOnCongratsScreen && !TransferMethod.EqualsCI("DIRECTTRANSFER"))
                 {
-                    TransferDetails = NavigationService.GetParameter<Dictionary<string, string>>(NavigationParameter.FinalSummaryTransferDetails);
+                    TransferDetails = NavigationService.GetParameter<Dictionary<string, string>>(NavigationServiceParameters.MoneyTransfer.FinalSummaryTransferDetails);
                 }
 
                 TransferMethod = NavigationServiceParameters.MoneyTransfer.Method;
@@ -165,11 +166,11 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 _otpReason = NavigationServiceParameters.OTPReason;
                 if (TransferMethod.EqualsCI("CASHPICKUP") || TransferMethod.EqualsCI("WALLET"))
                 {
-                    var selectedCountry = NavigationService.GetParameter<Country>(NavigationParameter.SelectedCountry);
+                    var selectedCountry = NavigationService.GetParameter<Country>(NavigationServiceParameters.SelectedCountry);
                     CashPickupProvider = selectedCountry.CashPickUpProvider;
                     if (string.IsNullOrWhiteSpace(CashPickupProvider))
                     {
-                        CashPickupProvider = BelteZo.Localization.LocalizationHelpers.GetString(BelteZo.Localization.LocalizationKeys.CashPickup_ProviderNamePlaceholder);
+                        CashPickupProvider = BelteZo.Localization.LocalizationHelpers.GetString("CashPickup_ProviderNamePlaceholder");
                     }
                 }            
                 if (TransferMethod.EqualsCI("BANKTRANSFER") || TransferMethod.EqualsCI("CASHPICKUP") || TransferMethod.EqualsCI("WALLET"))
@@ -206,7 +207,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     IsFirstMoneyTransfer = NavigationService.GetParameter<bool>("IsFirstTransfer");
                     // The transfer is submitted from this screen only in these two wizard flows.
                     // In all other flows it is expected to have been submitted already.
-                    if (NavigationServiceParameters.WizardFlow == WizardFlows.UpdateEmiratesIdDuringMTWithRmtStatusMissing || NavigationServiceParameters.WizardFlow == WizardFlows.RMTProfileStatusPendingLessThan3Days)
+                    if (NavigationServiceParameters.WizardFlow == WizardFlow.UpdateEmiratesIdDuringMTWithRmtStatusMissing || NavigationServiceParameters.WizardFlow == WizardFlow.RMTProfileStatusPendingLessThan3Days)
                     {
                         await SendMoneyForRmtStatusMissingOrPendingProfile(cancellationToken);
                     }
@@ -229,7 +230,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         {
             if (TransferMethod.EqualsCI("CASHPICKUP"))
             {
-                var url = CountryHelper.GetCashPickupProviderUrl(NavigationService.GetParameter<Corridor>(NavigationParameter.SelectedCountry));
+                var url = CountryHelper.GetCashPickupProviderUrl(NavigationService.GetParameter<Corridor>(NavigationServiceParameters.SelectedCountry));
                 await _platformService.OpenUrlAsync(url);
             }
         }
@@ -242,7 +243,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 IncrementBusyCounter();
                 // The summary details are removed before leaving, so a later transfer does not
                 // show this transfer's details.
-                NavigationService.DeleteParameter(NavigationParameter.FinalSummaryTransferDetails);
+                NavigationService.DeleteParameter(NavigationServiceParameters.MoneyTransfer.FinalSummaryTransferDetails);
                 // The rating flow is reset first. Only the branches that open the rating screen
                 // set it again.
                 NavigationServiceParameters.InAppRatingFlow = InAppRatingFlows.Unknown;            
@@ -251,7 +252,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
                     // The parameters are cleared only after navigation. NavigateToAsync may still
                     // read them while opening the main screen.
-                    await NavigateToAsync(ViewModelNames.Modules.MoneyTransferMain, NavigationLink.ClearBackNavigationStackKey);
+                    await NavigateToAsync(NavigationKeys.MoneyTransferMain, NavigationLink.Root);
                     NavigationHelpersCore.ClearMoneyTransferNavigationParameters(NavigationService);
                 }
                 else
@@ -263,7 +264,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     // skips the rating, retention and loyalty routing below.
                     if(EnableTransferDetailsOnCongratsScreen && NavigationServiceParameters.MoneyTransfer.InfoType == MoneyTransferInfoTypes.CashPickup)
                     {
-                    await NavigateToAsync(ViewModelNames.Modules.MoneyTransferCashPickupInfo, NavigationLink.ClearBackNavigationStackKey);
+                    await NavigateToAsync(NavigationKeys.MoneyTransferCashPickupInfo, NavigationLink.Root);
                         return;
                     } 
                     
@@ -274,7 +275,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                         // groups.
                         if (MoneyTransferHelpers.GetGoldIncentiveEligibility())
                         {
-                            await NavigateToAsync(ViewModelNames.Modules.MoneyTransferAcquisitionGoldTicket, NavigationLink.ClearBackNavigationStackKey);
+                            await NavigateToAsync(NavigationKeys.MoneyTransfer.MoneyTransferAcquisitionGoldTicket, NavigationLink.Root);
                             return;
                         }
                         var spinAndGoldExperimentGroups = SpinAndGoldRetentionExperimentGroup;
@@ -285,8 +286,8 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                             // Any other group, or none, falls through to rating and loyalty
                             // routing.
                             string navigationKey = spinAndGoldExperimentGroups.EqualsCI("A") ?
-                                ViewModelNames.Modules.MoneyTransferSpinWheel : ViewModelNames.Modules.MoneyTransferGoldTicket;
-                            await NavigateToAsync(navigationKey, NavigationLink.ClearBackNavigationStackKey);
+                                NavigationKeys.MoneyTransfer.MoneyTransferSpinWheel : NavigationKeys.MoneyTransfer.MoneyTransferGoldTicket;
+                            await NavigateToAsync(navigationKey, NavigationLink.Root);
                             return;
                         }
                     }
@@ -295,36 +296,36 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     var showRating = await _ratingService.GetShowRatingAsync(cancellationToken);                    
                     // Flows that submitted the transfer from this screen return to the main screen
                     // on tab 1 and skip rating.
-                    if (NavigationServiceParameters.WizardFlow == WizardFlows.UpdateEmiratesIdDuringMTWithRmtStatusMissing || NavigationServiceParameters.WizardFlow == WizardFlows.NavigateToMTStatusForMissingOrPendingRmtStatusProfiles)
+                    if (NavigationServiceParameters.WizardFlow == WizardFlow.UpdateEmiratesIdDuringMTWithRmtStatusMissing || NavigationServiceParameters.WizardFlow == WizardFlow.NavigateToMTStatusForMissingOrPendingRmtStatusProfiles)
                     {
                         NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
-                        await NavigateToAsync(ViewModelNames.Modules.MoneyTransferMain, NavigationLink.ClearBackNavigationStackKey);
+                        await NavigateToAsync(NavigationKeys.MoneyTransferMain, NavigationLink.Root);
                     }
                     else if (NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.Pakistan)
                     {
                         if (showRating?.CanShowInApp == true) // In App Rating
                         {
                             NavigationServiceParameters.InAppRatingFlow = InAppRatingFlows.MtPk;
-                            await NavigateToAsync(ViewModelNames.Modules.InAppRating, NavigationLink.ClearBackNavigationStackKey);
+                            await NavigateToAsync(NavigationKeys.InAppRating, NavigationLink.Root);
                         }
                         else
                         {
-                            await NavigateToAsync(ViewModelNames.Modules.MoneyTransferReferralProgram, NavigationLink.ClearBackNavigationStackKey);
+                            await NavigateToAsync(NavigationKeys.MoneyTransferReferralProgram, NavigationLink.Root);
                         }
                     }
                     else if (showRating?.CanShowInApp == true) // In App Rating
                     {
                         NavigationServiceParameters.InAppRatingFlow = InAppRatingFlows.MoneyTransfer;
-                        await NavigateToAsync(ViewModelNames.Modules.InAppRating, NavigationLink.ClearBackNavigationStackKey);
+                        await NavigateToAsync(NavigationKeys.InAppRating, NavigationLink.Root);
                     }
                     else if (Beneficiary.CountryCode2.Equals("PK"))
                     {
                         NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
-                        await NavigateToAsync(ViewModelNames.Modules.MoneyTransferMain, NavigationLink.ClearBackNavigationStackKey);
+                        await NavigateToAsync(NavigationKeys.MoneyTransferMain, NavigationLink.Root);
                     }
                     else
                     {
-                        await NavigateToAsync(_isNoLoyaltyEnabled ? ViewModelNames.Modules.MoneyTransferReferralProgram : ViewModelNames.Modules.MoneyTransferLoyaltyStatus, NavigationLink.ClearBackNavigationStackKey);
+                        await NavigateToAsync(_isNoLoyaltyEnabled ? NavigationKeys.MoneyTransferReferralProgram : NavigationKeys.MoneyTransferLoyaltyStatus, NavigationLink.Root);
                     } 
                     #endregion In-App Rating Check
                 }
@@ -338,16 +339,16 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 // still leaves this screen after an error.
                 if (NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.Pakistan)
                 {
-                    await NavigateToAsync(ViewModelNames.Modules.MoneyTransferReferralProgram, NavigationLink.ClearBackNavigationStackKey);
+                    await NavigateToAsync(NavigationKeys.MoneyTransferReferralProgram, NavigationLink.Root);
                 }
                 else if (Beneficiary.CountryCode2.Equals("PK"))
                 {
                     NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
-                    await NavigateToAsync(ViewModelNames.Modules.MoneyTransferMain, NavigationLink.ClearBackNavigationStackKey);
+                    await NavigateToAsync(NavigationKeys.MoneyTransferMain, NavigationLink.Root);
                 }
                 else
                 {
-                    await NavigateToAsync(_isNoLoyaltyEnabled ? ViewModelNames.Modules.MoneyTransferReferralProgram : ViewModelNames.Modules.MoneyTransferLoyaltyStatus, NavigationLink.ClearBackNavigationStackKey);
+                    await NavigateToAsync(_isNoLoyaltyEnabled ? NavigationKeys.MoneyTransferReferralProgram : NavigationKeys.MoneyTransferLoyaltyStatus, NavigationLink.Root);
                 }
             }
             finally
@@ -410,7 +411,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         }
         private async Task PostMoneyTransferAsync(CancellationToken cancellationToken)
         {
-            var sendAmount = NavigationService.GetParameter<TransactionAmount>(NavigationParameter.SendAmount);
+            var sendAmount = NavigationService.GetParameter<TransactionAmount>(NavigationServiceParameters.MoneyTransfer.SendAmount);
             // A missing send amount is logged as a failed OTP submit before the exception is
             // thrown, because the catch in the caller only reports the exception.
             if (sendAmount == null)
@@ -426,7 +427,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             // The referral code is attached only to a first transfer.
             if (NavigationService.GetParameter<bool>("IsFirstTransfer"))
             {
-                var referralCode = NavigationService.GetParameter(NavigationParameter.ReferralCode);
+                var referralCode = NavigationService.GetParameter(NavigationServiceParameters.MoneyTransfer.ReferralCode);
                 moneyTransferPostRequest.ReferralCode = referralCode;
             }
             var sendMoneyResponse = await _moneyTransferService.SendMoneyAsync(moneyTransferPostRequest, cancellationToken);
@@ -477,7 +478,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 if (method.EqualsCI("CASHPICKUP") || method.EqualsCI("WALLET"))
                 {
                     eventKey = "transfer_cashpickup_otp_submit";
-                    var selectedCountry = NavigationService.GetParameter<Country>(NavigationParameter.SelectedCountry);
+                    var selectedCountry = NavigationService.GetParameter<Country>(NavigationServiceParameters.SelectedCountry);
                     eventAttributes["Country Selected"] = selectedCountry?.Name ?? string.Empty;
                 }
             }
@@ -491,7 +492,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         {
             try
             {
-                var sendAmount = NavigationService.GetParameter<TransactionAmount>(NavigationParameter.SendAmount);
+                var sendAmount = NavigationService.GetParameter<TransactionAmount>(NavigationServiceParameters.MoneyTransfer.SendAmount);
 
                 // A missing amount or beneficiary ends the method without a request and without
                 // logging.
@@ -547,7 +548,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             _transferStatus = string.Empty;
 
             // Direct transfers send a plain amount that is always tagged as AED.
-            var amount = NavigationService.GetParameter<decimal>(NavigationParameter.Amount);
+            var amount = NavigationService.GetParameter<decimal>("Amount");
 
             if (Beneficiary == null)
             {
@@ -573,7 +574,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         /// </summary>
         private void LogMoneyTransferSuccessEvent()
         {
-            MoneyTransferBeneficiary beneficiary = NavigationService.GetParameter<MoneyTransferBeneficiary>(NavigationParameter.SelectedBeneficiary);
+            MoneyTransferBeneficiary beneficiary = NavigationService.GetParameter<MoneyTransferBeneficiary>(NavigationServiceParameters.MoneyTransfer.SelectedBeneficiary);
 
             MoneyTransferRates rates = NavigationService.GetParameter<MoneyTransferRates>("MoneyTransferSelectRate");
 
@@ -581,10 +582,10 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             // transfer method.
             MoneyTransferRate rate = rates?.FxRates?.First(rate => rate.TransferType.EqualsCI(beneficiary?.TransferMethod));
 
-            string referralCode = NavigationService.GetParameter(NavigationParameter.ReferralCode);
+            string referralCode = NavigationService.GetParameter(NavigationServiceParameters.MoneyTransfer.ReferralCode);
 
-            decimal totalAmount = NavigationService.GetParameter<decimal>(NavigationParameter.TotalDebitAmount);
-            decimal feeAmount = NavigationService.GetParameter<decimal>(NavigationParameter.FeeAmount);
+            decimal totalAmount = NavigationService.GetParameter<decimal>(NavigationServiceParameters.MoneyTransfer.TotalDebitAmount);
+            decimal feeAmount = NavigationService.GetParameter<decimal>(NavigationServiceParameters.MoneyTransfer.FeeAmount);
             var eventAttributes = new Dictionary<string, string>
             {
                 { "Country Selected", beneficiary?.CountryCode2 ?? string.Empty },
@@ -620,22 +621,22 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     if (showRating?.CanShowInApp == true) // In App Rating
                     {
                         NavigationServiceParameters.InAppRatingFlow = InAppRatingFlows.MtPk;
-                        await NavigateToAsync(ViewModelNames.Modules.InAppRating, NavigationLink.ClearBackNavigationStackKey);
+                        await NavigateToAsync(NavigationKeys.InAppRating, NavigationLink.Root);
 
                     }
                     else
                     {
-                        await NavigateToAsync(ViewModelNames.Modules.MoneyTransferReferralProgram, NavigationLink.ClearBackNavigationStackKey);
+                        await NavigateToAsync(NavigationKeys.MoneyTransferReferralProgram, NavigationLink.Root);
                     }
                 }
                 else if (showRating?.CanShowInApp == true) // In App Rating
                 {
                     NavigationServiceParameters.InAppRatingFlow = InAppRatingFlows.MoneyTransfer;
-                    await NavigateToAsync(ViewModelNames.Modules.InAppRating, NavigationLink.ClearBackNavigationStackKey);
+                    await NavigateToAsync(NavigationKeys.InAppRating, NavigationLink.Root);
                 }
                 else
                 {
-                    await NavigateToAsync(_isNoLoyaltyEnabled ? ViewModelNames.Modules.MoneyTransferReferralProgram : ViewModelNames.Modules.MoneyTransferLoyaltyStatus, NavigationLink.ClearBackNavigationStackKey);
+                    await NavigateToAsync(_isNoLoyaltyEnabled ? NavigationKeys.MoneyTransferReferralProgram : NavigationKeys.MoneyTransferLoyaltyStatus, NavigationLink.Root);
                 }
             }
             catch (Exception ex)
@@ -643,11 +644,11 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 await EventTracker.ErrorAsync(ex);
                 if (NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.Pakistan)
                 {
-                    await NavigateToAsync(ViewModelNames.Modules.MoneyTransferReferralProgram, NavigationLink.ClearBackNavigationStackKey);
+                    await NavigateToAsync(NavigationKeys.MoneyTransferReferralProgram, NavigationLink.Root);
                 }
                 else
                 {
-                    await NavigateToAsync(_isNoLoyaltyEnabled ? ViewModelNames.Modules.MoneyTransferReferralProgram : ViewModelNames.Modules.MoneyTransferLoyaltyStatus, NavigationLink.ClearBackNavigationStackKey);
+                    await NavigateToAsync(_isNoLoyaltyEnabled ? NavigationKeys.MoneyTransferReferralProgram : NavigationKeys.MoneyTransferLoyaltyStatus, NavigationLink.Root);
                 }
             }
             finally

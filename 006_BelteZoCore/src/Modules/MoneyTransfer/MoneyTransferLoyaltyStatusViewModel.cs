@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using BelteZo.Base.Resources;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
@@ -64,9 +63,9 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         {
             EventTracker?.Log("transfer_success_loyalty_next");
 
-            // Clears the navigation stack, so back from the referral screen cannot return into the
-            // finished transfer flow.
-            await NavigateToAsync("MoneyTransferReferralProgram", NavigationLink.ClearStackNavigation);
+            // The finished transfer flow was already left as a new root, so back from the referral
+            // screen comes back here at most.
+            await NavigateToAsync("MoneyTransferReferralProgram", NavigationLink.Simple);
             var analyticsParameter = new Dictionary<string, string>
             {
                 ["ScreenName"] = NavigationKey,

@@ -64,7 +64,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         protected override async Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
         {
             EventTracker?.Log("send_now_ratesvideo");
-            await NavigateToAsync("MoneyTransferMain", NavigationLink.PushModal);
+            await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
         }
 
         public void OnPlayVideo()

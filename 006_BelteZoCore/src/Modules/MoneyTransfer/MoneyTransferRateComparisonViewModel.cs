@@ -57,7 +57,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
         protected override async Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
         {
-            await NavigateToAsync("MoneyTransferMain", NavigationLink.PushModal);
+            await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
         }
 
         private async Task GetRatesComparisonDetailsAsync(CancellationToken cancellationToken)

@@ -229,7 +229,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         {
             // The tab index is reset so the main screen opens on its first tab.
             MoneyTransferParameters.International_SelectedTopTab = 0;
-            return NavigateToAsync("MoneyTransferMain", NavigationLink.Next);
+            return NavigateToAsync("MoneyTransferMain", NavigationLink.Simple);
         }
 
         private async Task ExecuteSendNowCommandAsync()
@@ -350,7 +350,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     if ((TransferMethod?.IsWesternUnion ?? false) && BelteZo.Base.Services.Helpers.Globals.MoneyTransfer.WUComplianceChangesEnabled)
                     {
                         NavigationServiceParameters.WizardFlow = "MoneyTransfer";
-                        await NavigateToAsync("TermsAndConditions", NavigationLink.Next);
+                        await NavigateToAsync("TermsAndConditions", NavigationLink.Simple);
                     }
                     else if (!await MoneyTransferHelpers.LoadMTStoriesIfEligible("MoneyTransfer_Summary"))
                     {
@@ -366,7 +366,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                         if (hoursSinceRmtSubmitted >= 3)
                         {
                             await _dialogService.ShowRmtDialogAsync(rmtStatus, nameof(MoneyTransfer));
-                            await NavigateToAsync("Dashboard", NavigationLink.Next);
+                            await NavigateToAsync("Dashboard", NavigationLink.Simple);
                         }
                         else
                         {
@@ -376,7 +376,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                             if ((TransferMethod?.IsWesternUnion ?? false) && BelteZo.Base.Services.Helpers.Globals.MoneyTransfer.WUComplianceChangesEnabled)
                             {
                                 NavigationServiceParameters.WizardFlow = "MoneyTransfer";
-                                await NavigateToAsync("TermsAndConditions", NavigationLink.Next);
+                                await NavigateToAsync("TermsAndConditions", NavigationLink.Simple);
                             }
                             else if (!await MoneyTransferHelpers.LoadMTStoriesIfEligible("MoneyTransfer_Summary"))
                             {
@@ -392,7 +392,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                         if (BelteZo.Base.Services.Helpers.Globals.MoneyTransfer.WUComplianceChangesEnabled)
                         {
                             NavigationServiceParameters.WizardFlow = "MoneyTransfer";
-                            await NavigateToAsync("TermsAndConditions", NavigationLink.Next);
+                            await NavigateToAsync("TermsAndConditions", NavigationLink.Simple);
                         }
                         else if (!await MoneyTransferHelpers.LoadMTStoriesIfEligible("MoneyTransfer_Summary"))
                         {
@@ -404,7 +404,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 else if (rmtStatus.EqualsCI("Pending"))
                 {
                     await _dialogService.ShowRmtDialogAsync(rmtStatus, nameof(MoneyTransfer));
-                    await NavigateToAsync("Dashboard", NavigationLink.Next);
+                    await NavigateToAsync("Dashboard", NavigationLink.Simple);
                 }
                 else
                 {
@@ -511,7 +511,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     var result = await _dialogService.ShowAsync(null, LocalizationHelpers.GetError(_sendMoneyErrorReason), LocalizationHelpers.GetString("CTA_Cancel"), LocalizationHelpers.GetString("CTA_UnblockCard"), false, cancellationToken);
 
                     if (result == DialogResponse.Ok)
-                        await NavigateToAsync("BlockCard", NavigationLink.Next);
+                        await NavigateToAsync("BlockCard", NavigationLink.Simple);
 
                     return false;
                 }
@@ -624,7 +624,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     {"is_western_union", isWU.ToString() }
                 };
                 _sendMoneyErrorReason = $"BE:{errResponse}";
-                Base.Monitoring.MonitoringHelpers.LogEvent("mt_validate_transfer_errors", eventParamsData);
+                BelteZo.Base.Monitoring.MonitoringHelpers.LogEvent("mt_validate_transfer_errors", eventParamsData);
                 await _dialogService?.ShowAsync(errResponse, LocalizationHelpers.GetString("CTA_TryAgain"), cancellationToken);
                 return false;
             }
@@ -706,7 +706,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             }
             KYCParameters.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
             KYCParameters.AllowPassport = false;
-            await NavigateToAsync("IdPhotoFront", NavigationLink.Next);
+            await NavigateToAsync("IdPhotoFront", NavigationLink.Simple);
         }
 
         private async Task<BelteZo.Models.MoneyTransfer.MoneyTransferRates> GetRatesAsync(CancellationToken cancellationToken)

@@ -173,7 +173,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             NavigationService.AddParameter("SelectCountryDismissModalDestination", NavigationKey);
             NavigationServiceParameters.SelectCountryTransferType = "MoneyTransfer";
             NavigationServiceParameters.CountrySelectionOrigin = NavigationKey;
-            await NavigateToAsync("CountrySelection", NavigationLink.ModalPush);
+            await NavigateToAsync("CountrySelection", NavigationLink.Modal);
         }
 
         /// <summary>
@@ -243,7 +243,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             try
             {
                 NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
-                await NavigateToAsync("MoneyTransferMain", NavigationLink.ModalPushWithNavigation);
+                await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
             }
             catch (Exception error)
             {
@@ -273,7 +273,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 // generic error, and no request is sent.
                 if (string.IsNullOrWhiteSpace(Country?.Currency))
                 {
-                    await ErrorHandler.HandleErrorAsync("Generic", cancellationToken, null, tryEnglish: true);
+                    await ErrorHandler.HandleErrorAsync("Generic", cancellationToken, null, showDialog: true);
                     return;
                 }
 

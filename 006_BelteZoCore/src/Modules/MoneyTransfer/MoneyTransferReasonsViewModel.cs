@@ -117,7 +117,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             {
                 await NavigateToAsync(
                     "MoneyTransferBeneficiaryReview",
-                    NavigationLink.CustomRoot);
+                    NavigationLink.Simple);
             }
             else
             {

@@ -57,7 +57,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         {
             EventTracker?.Log("transfer_success_getAED100");
 
-            await NavigateToAsync("ReferralProgramInvite", NavigationLink.CustomRoot);
+            await NavigateToAsync("ReferralProgramInvite", NavigationLink.Simple);
 
             var trackAnalytics = new Dictionary<string, string>
             {
@@ -85,17 +85,17 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             // does not start with this transfer's data.
             NavigationHelpersCore.ClearMoneyTransferNavigationParameters(NavigationService);
 
-            if (Models.NavigationServiceParameters.MoneyTransfer.Destination == Consts.MoneyTransferDestination.C3ToC3)
+            if (Models.NavigationServiceParameters.MoneyTransfer.Destination == Models.Consts.MoneyTransferDestination.C3ToC3)
             {
                 // Tab index 1 is set before navigating, so the main screen opens on that tab
                 // rather than its default.
                 Models.NavigationServiceParameters.MoneyTransfer.C3ToC3_SelectedTopTab = 1;
-                await NavigateToAsync("DirectTransferMain", NavigationLink.CustomRoot);
+                await NavigateToAsync("DirectTransferMain", NavigationLink.Simple);
             }
             else
             {
                 Models.NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
-                await NavigateToAsync("MoneyTransferMain", NavigationLink.CustomRoot);
+                await NavigateToAsync("MoneyTransferMain", NavigationLink.Simple);
             }
         }
     }

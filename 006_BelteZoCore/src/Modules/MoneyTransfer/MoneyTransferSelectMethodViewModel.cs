@@ -17,6 +17,7 @@ using BelteZo.Models.MoneyTransfer;
 using BelteZo.Base.Services.Essentials;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Core.Helpers;
+using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
 
 namespace BelteZo.Core.Modules.MoneyTransfer
 {
@@ -164,8 +165,8 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 var nextPage = _userProfile?.MTInternationalBeneficiaryCount > 0 ? "MoneyTransferMain" : "Dashboard";
                 // Destination is forced to international before leaving, so later screens take the
                 // international branch.
-                Models.NavigationServiceParameters.MoneyTransfer.Destination = Consts.MoneyTransferDestination.International;
-                await NavigateToAsync(nextPage, NavigationLink.CustomRoot);
+                Models.NavigationServiceParameters.MoneyTransfer.Destination = Models.Consts.MoneyTransferDestination.International;
+                await NavigateToAsync(nextPage, NavigationLink.Simple);
             }
             else
             {
@@ -248,7 +249,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             Models.NavigationServiceParameters.SelectCountryTransferType = "MoneyTransferBeneficiary";
             Models.NavigationServiceParameters.IsMoneyTransferChangeCountryEvent = true;
 
-            await NavigateToAsync("MoneyTransferCountrySelection", NavigationLink.MasterDetailPage);
+            await NavigateToAsync("MoneyTransferCountrySelection", NavigationLink.Modal);
         }
 
         private async Task ExecuteSelectMethodCommandAsync(MoneyTransferCorridorMethod methodType)
@@ -283,7 +284,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
             EventTracker.Log("transfer_select_country", analyticParameters);
 
-            await NavigateToAsync("BeneficiaryDetails", NavigationLink.CustomRoot);
+            await NavigateToAsync("BeneficiaryDetails", NavigationLink.Simple);
         }
 
         private void LogSelectTransferType(MoneyTransferCorridorMethod methodType)

@@ -56,7 +56,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         protected override Task ExecuteGoBackCommandAsync()
         {
             // Back goes to Dashboard explicitly instead of popping the stack.
-            return NavigateToAsync("Dashboard", NavigationLink.AddFromBack);
+            return NavigateToAsync("Dashboard", NavigationLink.Root);
         }
 
         protected override async Task StartAsync(CancellationToken cancellationToken)
@@ -77,7 +77,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 CountryCode2 = myCountry?.Code2 ?? "IN";
                 // A matched country's own Name wins. Otherwise the name is derived from
                 // CountryCode2, which for the fallback means the name for "IN".
-                CountryName = myCountry?.Name ?? StringsHelpers.GetCountryNameFromCountryCode(CountryCode2);
+                CountryName = myCountry?.Name ?? Core.Helpers.StringsHelpers.GetCountryNameFromCountryCode(CountryCode2);
             }
             catch (Exception exception)
             {
@@ -103,7 +103,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             global::BelteZo.Models.NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.International;
             await NavigateToAsync(
                 "MoneyTransferMain",
-                NavigationLink.AddFromBack);
+                NavigationLink.Root);
         }
 
         private async Task ExecuteSelectDraraRixToDraraRixTransferCommandAsync()
@@ -112,7 +112,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             global::BelteZo.Models.NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.C3ToC3;
             await NavigateToAsync(
                 "DirectTransferMain",
-                NavigationLink.AddFromBack);
+                NavigationLink.Root);
         }
 
         #endregion

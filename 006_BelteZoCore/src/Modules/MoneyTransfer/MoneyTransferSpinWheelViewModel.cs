@@ -11,6 +11,8 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
+using BelteZo.Models.Navigation;
+using BelteZo.Base.Monitoring;
 
 namespace BelteZo.Core.Modules.MoneyTransfer
 {
@@ -24,7 +26,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         private IDialogService _dialogService;
         private IMoneyTransferService _moneyTransferService;
 
-        public override string NavigationKey => NavigationConstants.MoneyTransferSpinWheel;
+        public override string NavigationKey => NavigationKeys.MoneyTransfer.MoneyTransferSpinWheel;
         public string GifUrl { get; private set; }
         public string ResultAlertTitle { get; private set; }
         public string ResultAlertMessage { get; private set; }
@@ -54,7 +56,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 IncrementBusyCounter();
 
                 var analyticsParameters = new Dictionary<string, string>{
-                    {AnalyticsConstants.ScreenName, NavigationKey},
+                    {EventKey.ScreenName, NavigationKey},
                     {"Screen Title", Title }
                 };
                 EventTracker?.Log("v3_mt_screen_load", analyticsParameters);
@@ -92,7 +94,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         protected override Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
         {
             var analyticsParameters = new Dictionary<string, string>{
-                    {AnalyticsConstants.ScreenName, NavigationKey},
+                    {EventKey.ScreenName, NavigationKey},
                     {"Screen Title", Title }
                 };
             EventTracker?.Log("v3_mt_continue_button_submit", analyticsParameters);
@@ -115,8 +117,8 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         public void OnLoadFailed()
         {
             var analyticsParameters = new Dictionary<string, string>{
-                    {AnalyticsConstants.ScreenName, NavigationKey},
-                    {AnalyticsConstants.RewardType, ResultAlertTitle }
+                    {EventKey.ScreenName, NavigationKey},
+                    {EventKey.RewardType, ResultAlertTitle }
                 };
             EventTracker?.Log("v3_mt_gif_load_failed", analyticsParameters);
         }
@@ -124,8 +126,8 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         public void OnLoad()
         {
             var analyticsParameters = new Dictionary<string, string>{
-                    {AnalyticsConstants.ScreenName, NavigationKey},
-                    {AnalyticsConstants.RewardType, ResultAlertTitle }
+                    {EventKey.ScreenName, NavigationKey},
+                    {EventKey.RewardType, ResultAlertTitle }
                 };
             EventTracker?.Log("v3_mt_gif_load", analyticsParameters);
         }
@@ -149,15 +151,15 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             await _dialogService?.ShowAsync(ResultAlertTitle, ResultAlertMessage, close, cancellationToken);
 
             var analyticsParameters = new Dictionary<string, string>{
-                    {AnalyticsConstants.ScreenName, NavigationKey},
-                    {AnalyticsConstants.RewardType, ResultAlertTitle }
+                    {EventKey.ScreenName, NavigationKey},
+                    {EventKey.RewardType, ResultAlertTitle }
                 };
             EventTracker?.Log("v3_mt_gif_reward_next", analyticsParameters);
 
             // Index 1 selects which top tab the main screen opens on. It must be set before
             // navigating because the target screen reads it from the shared parameters.
             NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
-            await NavigateToAsync(NavigationConstants.MoneyTransferMain, NavigationLink.ModalPage);
+            await NavigateToAsync(NavigationKeys.MoneyTransferMain, NavigationLink.Root);
         }
     }
 }

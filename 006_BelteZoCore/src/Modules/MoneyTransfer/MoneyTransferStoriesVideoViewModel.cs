@@ -13,6 +13,8 @@ using System.Threading;
 using System.Timers;
 using System.Threading.Tasks;
 using BelteZo.Core.Helpers.MoneyTransfer;
+using BelteZo.Models.Navigation;
+using BelteZo.Base.Monitoring;
 
 namespace BelteZo.Core.Modules.MoneyTransfer
 {
@@ -39,7 +41,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
         #region Public fields
 
-        public override string NavigationKey => NavigationConstants.MoneyTransferStoriesVideo;
+        public override string NavigationKey => NavigationKeys.MoneyTransfer.MoneyTransferStoriesVideo;
 
         public IAsyncCommand VideoCompleteAsyncCommand { get; }
 
@@ -72,7 +74,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 _secondsWatched = duration;
                 var analyticsParameters = new Dictionary<string, string>
                 {
-                    {AnalyticsConstants.VideoName, NavigationServiceParameters.MoneyTransfer.IsStoryVideoShownFromHelpClick ?
+                    {EventKey.VideoName, NavigationServiceParameters.MoneyTransfer.IsStoryVideoShownFromHelpClick ?
                             NavigationServiceParameters.MoneyTransfer.MTStoryVideoConfig?.Identifier : NavigationServiceParameters.MoneyTransfer.MTStoryVideoConfig?.NextIdentifier},    
                     {"Duration (sec)", duration.ToString()}
                 };
@@ -84,7 +86,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         {
             var analyticsParameters = new Dictionary<string, string>
             {
-                {AnalyticsConstants.VideoName, NavigationServiceParameters.MoneyTransfer.IsStoryVideoShownFromHelpClick ?
+                {EventKey.VideoName, NavigationServiceParameters.MoneyTransfer.IsStoryVideoShownFromHelpClick ?
                         NavigationServiceParameters.MoneyTransfer.MTStoryVideoConfig?.Identifier : NavigationServiceParameters.MoneyTransfer.MTStoryVideoConfig?.NextIdentifier}
             };
             EventTracker.Log("v3_mt_video_start", analyticsParameters);
@@ -105,7 +107,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
             var analyticsParameters = new Dictionary<string, string>
             {
-                {AnalyticsConstants.VideoName, NavigationServiceParameters.MoneyTransfer.IsStoryVideoShownFromHelpClick ?
+                {EventKey.VideoName, NavigationServiceParameters.MoneyTransfer.IsStoryVideoShownFromHelpClick ?
                         NavigationServiceParameters.MoneyTransfer.MTStoryVideoConfig?.Identifier : NavigationServiceParameters.MoneyTransfer.MTStoryVideoConfig?.NextIdentifier}
             };
             EventTracker.Log("v3_mt_video_error", analyticsParameters);
@@ -117,9 +119,9 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
             var analyticsParameters = new Dictionary<string, string>
             {
-                {AnalyticsConstants.VideoName, NavigationServiceParameters.MoneyTransfer.IsStoryVideoShownFromHelpClick ?
+                {EventKey.VideoName, NavigationServiceParameters.MoneyTransfer.IsStoryVideoShownFromHelpClick ?
                         NavigationServiceParameters.MoneyTransfer.MTStoryVideoConfig?.Identifier : NavigationServiceParameters.MoneyTransfer.MTStoryVideoConfig?.NextIdentifier},
-                {AnalyticsConstants.TimeoutReason, reason},
+                {EventKey.Video.TimeoutReason, reason},
             };
             EventTracker.Log("v3_mt_video_timeout", analyticsParameters);
 
@@ -133,7 +135,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         {
             await base.StartAsync(cancellationToken);
             var analyticsParameters = new Dictionary<string, string>{
-                    {AnalyticsConstants.ScreenName, NavigationKey},
+                    {EventKey.ScreenName, NavigationKey},
                     {"Screen Title", NavigationServiceParameters.MoneyTransfer.IsStoryVideoShownFromHelpClick ?
                             NavigationServiceParameters.MoneyTransfer.MTStoryVideoConfig?.Identifier : NavigationServiceParameters.MoneyTransfer.MTStoryVideoConfig?.NextIdentifier }
             };
@@ -170,8 +172,8 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         {
             var analyticsParameters = new Dictionary<string, string>
             {
-                {AnalyticsConstants.GroupName, NavigationServiceParameters.MoneyTransfer.MTStoriesExperimentGroup},
-                {AnalyticsConstants.VideoName, NavigationServiceParameters.MoneyTransfer.IsStoryVideoShownFromHelpClick ?
+                {EventKey.GroupName, NavigationServiceParameters.MoneyTransfer.MTStoriesExperimentGroup},
+                {EventKey.VideoName, NavigationServiceParameters.MoneyTransfer.IsStoryVideoShownFromHelpClick ?
                         NavigationServiceParameters.MoneyTransfer.MTStoryVideoConfig?.Identifier : NavigationServiceParameters.MoneyTransfer.MTStoryVideoConfig?.NextIdentifier},
                 {"Duration (sec)", _secondsWatched.ToString() }
             };
@@ -264,47 +266,47 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             if (StringsHelpers.EqualsCI(nextIdentifier, "AddBeneficiary_SelectMethod") ||
                 StringsHelpers.EqualsCI(nextIdentifier, "AddBeneficiary_SelectMethod_1"))
             {
-                await NavigateToAsync(NavigationConstants.MoneyTransferSelectMethod, NavigationLink.ModalPage);
+                await NavigateToAsync(NavigationKeys.MoneyTransferSelectMethod, NavigationLink.Modal);
             }
             else if (StringsHelpers.EqualsCI(nextIdentifier, "AddBeneficiary_Main"))
             {
                 // The destination must be set before navigating so the main screen opens on the
                 // international flow.
                 NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.International;
-                await NavigateToAsync(NavigationConstants.MoneyTransferMain, NavigationLink.ModalPage);
+                await NavigateToAsync(NavigationKeys.MoneyTransferMain, NavigationLink.Modal);
             }
             else if (StringsHelpers.EqualsCI(nextIdentifier, "MoneyTransfer_SendMoney"))
             {
                 // The target is dismissed before it is pushed, so an existing instance is replaced
                 // rather than stacked a second time.
-                await NavigationService.DismissModalAsync(NavigationConstants.MoneyTransferRateSendMoney);
-                await NavigateToAsync(NavigationConstants.MoneyTransferRateSendMoney, NavigationLink.ModalPage);
+                await NavigationService.DismissModalAsync(NavigationKeys.MoneyTransferRateSendMoney);
+                await NavigateToAsync(NavigationKeys.MoneyTransferRateSendMoney, NavigationLink.Modal);
             }
             else if (StringsHelpers.EqualsCI(nextIdentifier, "MoneyTransfer_Summary"))
             {
-                await NavigationService.DismissModalAsync(NavigationConstants.MoneyTransferSummary);
+                await NavigationService.DismissModalAsync(NavigationKeys.MoneyTransferSummary);
                 await MoneyTransferHelpers.NavigateToMoneyTransferSummaryScreenAsync(cancellationToken);
             }
             else if (StringsHelpers.EqualsCI(nextIdentifier, "AddBeneficiary_Review"))
             {
-                await NavigationService.DismissModalAsync(NavigationConstants.MoneyTransferBeneficiaryReview);
-                await NavigateToAsync(NavigationConstants.MoneyTransferBeneficiaryReview, NavigationLink.ModalPage);
+                await NavigationService.DismissModalAsync(NavigationKeys.MoneyTransferBeneficiaryReview);
+                await NavigateToAsync(NavigationKeys.MoneyTransferBeneficiaryReview, NavigationLink.Modal);
             }
             else if (StringsHelpers.EqualsCI(nextIdentifier, "AddBeneficiary_PersonalDetail"))
             {
                 await NavigationService.DismissModalAsync("BeneficiaryDetails");
-                await NavigateToAsync("BeneficiaryDetails", NavigationLink.ModalPage);
+                await NavigateToAsync("BeneficiaryDetails", NavigationLink.Modal);
             }
             else if (StringsHelpers.EqualsCI(nextIdentifier, "AddBeneficiary_SearchBank"))
             {
-                await NavigationService.DismissModalAsync(NavigationConstants.MoneyTransferSearchBank);
+                await NavigationService.DismissModalAsync(NavigationKeys.MoneyTransfer.MoneyTransferSearchBank);
                 // Bank search screens are pushed as pages, not modals, unlike the other targets.
-                await NavigateToAsync(NavigationConstants.MoneyTransferSearchBank, NavigationLink.Page);
+                await NavigateToAsync(NavigationKeys.MoneyTransfer.MoneyTransferSearchBank, NavigationLink.Simple);
             }
             else if (StringsHelpers.EqualsCI(nextIdentifier, "AddBeneficiary_SearchBankBranch"))
             {
-                await NavigationService.DismissModalAsync(NavigationConstants.MoneyTransferSearchBankBranch);
-                await NavigateToAsync(NavigationConstants.MoneyTransferSearchBankBranch, NavigationLink.Page);
+                await NavigationService.DismissModalAsync(NavigationKeys.MoneyTransfer.MoneyTransferSearchBankBranch);
+                await NavigateToAsync(NavigationKeys.MoneyTransfer.MoneyTransferSearchBankBranch, NavigationLink.Simple);
             }
             else
             {

@@ -110,7 +110,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             // the stack, so back pushes that screen instead of popping.
             if (NavigationServiceParameters.NavigatedFrom == "DashboardCardsRepeatTransfers")
             {
-                await NavigateToAsync("MoneyTransferRateSendMoney", NavigationLink.PushAsync);
+                await NavigateToAsync("MoneyTransferRateSendMoney", NavigationLink.Simple);
             }
             else
             {
@@ -159,7 +159,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 // the rates, which removes any zero-fee flag.
                 _beneficiary = null;
                 _rates = null;
-                await ErrorHandler.HandleErrorAsync(e.Message, cancellationToken, showInformationalModal: true);
+                await ErrorHandler.HandleErrorAsync(e.Message, cancellationToken, showDialog: true);
             }
             finally
             {
@@ -213,7 +213,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
                 if (balanceDetails == null)
                 {
-                    await ErrorHandler.HandleErrorAsync("Generic", cancellationToken, showInformationalModal: true);
+                    await ErrorHandler.HandleErrorAsync("Generic", cancellationToken, showDialog: true);
                     return;
                 }
                 
@@ -227,13 +227,13 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     _errorMessage = cardStatus;
                     var buttonResponse = await _dialogService.ShowAsync(
                         null,
-                        LocalizationHelpers.GetError(nameof(Strings.UnblockYourCard)),
+                        LocalizationHelpers.GetError(nameof(Errors.UnblockYourCard)),
                         LocalizationHelpers.GetString(nameof(Strings.CTA_Cancel)),
                         LocalizationHelpers.GetString(nameof(Strings.CTA_UnblockCard)),
-                        cancellationToken: cancellationToken);
+                        false, ct: cancellationToken);
                     if (buttonResponse == DialogResponse.Ok)
                     {
-                        await NavigateToAsync("BlockCard", NavigationLink.PushAsync);
+                        await NavigateToAsync("BlockCard", NavigationLink.Simple);
                     }
                     return;
                 }
@@ -243,7 +243,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 if ((balanceDetails?.BalanceAmount ?? 0) < TotalDebitAmount)
                 {
                     _errorMessage = "InsufficientBalance";
-                    await ErrorHandler.HandleErrorAsync("InsufficientBalance", cancellationToken, showInformationalModal: true);
+                    await ErrorHandler.HandleErrorAsync("InsufficientBalance", cancellationToken, showDialog: true);
                     return;
                 }
 
@@ -291,11 +291,11 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     // the Western Union flag and the compliance flag are on.
                     var showDetailedError = NavigationServiceParameters.MoneyTransfer.IsWesternUnion && 
                                             Globals.MoneyTransfer.WUComplianceChangesEnabled;
-                    await ErrorHandler.HandleErrorAsync(e.Message, cancellationToken, showInformationalModal: !showDetailedError);
+                    await ErrorHandler.HandleErrorAsync(e.Message, cancellationToken, showDialog: !showDetailedError);
 
                     if (showDetailedError)
                     {
-                        await _dialogService.ShowAsync(LocalizationHelpers.GetError(nameof(Strings.TransferMoneyApiFailureMessage)), Strings.CTA_Ok, cancellationToken);
+                        await _dialogService.ShowAsync(LocalizationHelpers.GetError(nameof(Errors.TransferMoneyApiFailureMessage)), Strings.CTA_Ok, cancellationToken);
                     }
                 }
                 else
@@ -307,7 +307,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     enableMTNavigationOnError &&
                     NavigationServiceParameters.MoneyTransfer.IsWesternUnion)
                 {
-                    await NavigateToAsync("MoneyTransferMain", NavigationLink.PushAsync);
+                    await NavigateToAsync("MoneyTransferMain", NavigationLink.Simple);
                 }
             }
             finally
@@ -416,7 +416,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             //RMT Profile is in Pending (Under Review) status, but it has been pending for less than 3 days.
             if (rmtProfileStatus.EqualsCI("Pending") && NavigationServiceParameters.WizardFlow == "RMTProfileStatusPendingLessThan3Days")
             {
-                await NavigateToAsync("MoneyTransferInfo", NavigationLink.PushAsync);
+                await NavigateToAsync("MoneyTransferInfo", NavigationLink.Simple);
                 return;
             }
             
@@ -431,7 +431,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             {
                 _errorMessage = "FAILED";
                 await ErrorHandler.HandleErrorAsync("FAILED",
-                    cancellationToken, showInformationalModal: true);
+                    cancellationToken, showDialog: true);
             }
             else
             {
@@ -446,7 +446,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 {
                     await _moneyTransferService.GetMoneyTransferLoyaltyDetailsAsync(true, cancellationToken);
                     await MoneyTransferHelpers.UpdateRepeatTransfersAsync(cancellationToken);
-                    await NavigateToAsync("MoneyTransferInfo", NavigationLink.PushAsync);
+                    await NavigateToAsync("MoneyTransferInfo", NavigationLink.Simple);
                 }
                 catch (Exception loyaltyException)
                 {
@@ -500,7 +500,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 NavigationServiceParameters.WizardFlow = "NavigateToMTStatusForMissingOrPendingRmtStatusProfiles";
             }
 
-            await NavigateToAsync("OtpCode", NavigationLink.PushAsync);
+            await NavigateToAsync("OtpCode", NavigationLink.Simple);
         }
 
         private void LogMakeTransferEvent()
@@ -678,7 +678,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 //RMT Profile is in Pending (Under Review) status, but it has been pending for less than 3 days.
                 if (rmtProfileStatus.EqualsCI("Pending") && NavigationServiceParameters.WizardFlow == "RMTProfileStatusPendingLessThan3Days")
                 {
-                    await NavigateToAsync("MoneyTransferInfo", NavigationLink.PushAsync);
+                    await NavigateToAsync("MoneyTransferInfo", NavigationLink.Simple);
                     return;
                 }
                 
@@ -689,13 +689,13 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 if (_transferStatus.EqualsCI("FAILED"))
                 {
                     _errorMessage = "FAILED";
-                    await ErrorHandler.HandleErrorAsync("FAILED", cancellationToken, showInformationalModal: true);
+                    await ErrorHandler.HandleErrorAsync("FAILED", cancellationToken, showDialog: true);
                 }
                 else
                 {
                     NavigationService.AddParameter("Status", _transferStatus);
                     NavigationServiceParameters.MoneyTransfer.InfoType = MoneyTransferInfoTypes.Local;
-                    await NavigateToAsync("MoneyTransferInfo", NavigationLink.PushAsync);
+                    await NavigateToAsync("MoneyTransferInfo", NavigationLink.Simple);
                 }
             }
         }
@@ -740,7 +740,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             // Passports are turned off, so the identity flow accepts only an Emirates ID.
             NavigationServiceParameters.KYC.AllowPassport = false;
             
-            await NavigateToAsync("IdPhotoFront", NavigationLink.PushAsync);
+            await NavigateToAsync("IdPhotoFront", NavigationLink.Simple);
         }
         
         private async Task ExecuteNavigateToVideoHelpPageCommandAsync(string identifier)

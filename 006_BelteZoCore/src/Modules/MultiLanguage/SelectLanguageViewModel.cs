@@ -273,11 +273,11 @@ namespace BelteZo.Core.Modules.MultiLanguage
                     // navigating to respective screens
                     if (NavigationServiceParameters.NavigatedFrom == "SalaryAdvanceEligibilityCheckResult" || NavigationServiceParameters.NavigatedFrom == "SalaryAdvanceVideo")
                     {
-                        await NavigateToAsync("SalaryAdvanceVideo", NavigationLink.Push);
+                        await NavigateToAsync("SalaryAdvanceVideo", NavigationLink.Root);
                     }
                     if (NavigationServiceParameters.NavigatedFrom == "NolVideoTips")
                     {
-                        await NavigateToAsync("NolVideoTips", NavigationLink.Push);
+                        await NavigateToAsync("NolVideoTips", NavigationLink.Root);
                     }
                     if (NavigationServiceParameters.NavigatedFrom == "DeviceBindingVideoHelper")
                     {
@@ -287,35 +287,35 @@ namespace BelteZo.Core.Modules.MultiLanguage
                                   { "is_device_binding_cvv_video", NavigationServiceParameters.DeviceBinding.IsDeviceBindingCvvVideo.ToString() }
                                                       };
                         EventTracker?.Log("device_binding_video_change_language_select", deeplink);
-                        await NavigateToAsync("DeviceBindingVideoHelper", NavigationLink.Push);
+                        await NavigateToAsync("DeviceBindingVideoHelper", NavigationLink.Root);
                     }
                     if (NavigationServiceParameters.NavigatedFrom == "SecuritySMSAwareness")
                     {
-                        await NavigateToAsync("SecuritySMSAwareness", NavigationLink.Push);
+                        await NavigateToAsync("SecuritySMSAwareness", NavigationLink.Root);
                     }
                     if (NavigationServiceParameters.NavigatedFrom == "SecuritySMSMigrationVideo")
                     {
-                        await NavigateToAsync("SecuritySMSMigrationVideo", NavigationLink.Push);
+                        await NavigateToAsync("SecuritySMSMigrationVideo", NavigationLink.Root);
                     }
                     if (NavigationServiceParameters.NavigatedFrom == "QuavoZoVideoHelper")
                     {
-                        await NavigateToAsync("QuavoZoVideoHelper", NavigationLink.Push);
+                        await NavigateToAsync("QuavoZoVideoHelper", NavigationLink.Root);
                     }
                     if (NavigationServiceParameters.NavigatedFrom == "OnboardingVideoHelperQuavoZo")
                     {
-                        await NavigateToAsync("OnboardingVideoHelperQuavoZo", NavigationLink.Push);
+                        await NavigateToAsync("OnboardingVideoHelperQuavoZo", NavigationLink.Root);
                     }
                     if (NavigationServiceParameters.NavigatedFrom == "UnsubscribeVideoHelperQuavoZo")
                     {
-                        await NavigateToAsync("UnsubscribeVideoHelperQuavoZo", NavigationLink.Push);
+                        await NavigateToAsync("UnsubscribeVideoHelperQuavoZo", NavigationLink.Root);
                     }
                     if (NavigationServiceParameters.NavigatedFrom == "GenericVideoScreenQuavoZo")
                     {
-                        await NavigateToAsync("GenericVideoScreenQuavoZo", NavigationLink.Push);
+                        await NavigateToAsync("GenericVideoScreenQuavoZo", NavigationLink.Root);
                     }
                     if (NavigationServiceParameters.NavigatedFrom == "DeactivateRechargeBundleVideo")
                     {
-                        await NavigateToAsync("DeactivateRechargeBundleVideo", NavigationLink.Push);
+                        await NavigateToAsync("DeactivateRechargeBundleVideo", NavigationLink.Root);
                         return;
                     }
                 }
@@ -339,13 +339,13 @@ namespace BelteZo.Core.Modules.MultiLanguage
                     if (NavigationServiceParameters.NavigatedFrom == "Start")
                     {
                         await LogSelectedLanguageAsync(cancellationToken, true);
-                        await NavigateToAsync("IntroductivePage", NavigationLink.Push);
+                        await NavigateToAsync("IntroductivePage", NavigationLink.Root);
                     }
                     else
                     {
                         await LogSelectedLanguageAsync(cancellationToken, false);
-                        // Returns to the opening screen by pushing it again rather than popping.
-                        await NavigateToAsync(NavigationServiceParameters.NavigatedFrom, NavigationLink.Push);
+                        // Returns to the opening screen as a new root rather than popping.
+                        await NavigateToAsync(NavigationServiceParameters.NavigatedFrom, NavigationLink.Root);
                     }
                 }
             }
@@ -396,12 +396,12 @@ namespace BelteZo.Core.Modules.MultiLanguage
             if (NavigationServiceParameters.NavigatedFrom == "Start")
             {
                 await EventTracker.ErrorAsync(ex);
-                await NavigateToAsync("IntroductivePage", NavigationLink.Push);
+                await NavigateToAsync("IntroductivePage", NavigationLink.Root);
             }
             else
             {
                 await ErrorHandler.HandleErrorAsync(ex, cancellationToken);
-                await NavigateToAsync(NavigationServiceParameters.NavigatedFrom, NavigationLink.Push);
+                await NavigateToAsync(NavigationServiceParameters.NavigatedFrom, NavigationLink.Root);
             }
         }
         /// <summary>
@@ -413,7 +413,7 @@ namespace BelteZo.Core.Modules.MultiLanguage
             if (NavigationServiceParameters.NavigatedFrom == "Start")
             {
                 await EventTracker.ErrorAsync(ex);
-                await NavigateToAsync("IntroductivePage", NavigationLink.Push);
+                await NavigateToAsync("IntroductivePage", NavigationLink.Root);
             }
             else
             {

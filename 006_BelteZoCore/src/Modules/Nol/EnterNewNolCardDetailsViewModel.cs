@@ -4,14 +4,10 @@ using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Modules.Base.Validators;
 using BelteZo.Core.Services.BillPayments;
-using BelteZo.Core.Services.Payment;
 using BelteZo.Core.Services.Users;
 using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.BillPayments;
-using BelteZo.Models.Cards;
-using BelteZo.Models.Payments.Nol;
-using BelteZo.Models.Payments.Vfs;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -19,8 +15,6 @@ using System.Threading.Tasks;
 using BelteZo.Base.Services.Helpers;
 using static BelteZo.Models.NavigationServiceParameters;
 using BelteZo.Base.Commands;
-using BelteZo.Models.Payments.Moneta;
-using BelteZo.Models.Payments.Karwa;
 
 namespace BelteZo.Core.Modules.NOL
 {
@@ -233,9 +227,9 @@ namespace BelteZo.Core.Modules.NOL
             NavigationService.AddParameter("PhoneNumber", phoneNumber);
             // These static flags tell the one-time-code screen that it is verifying a new card
             // bill payment, so they must be set before navigating.
-            Nol.IsNewNolFlow = true;
+            NavigationServiceParameters.Nol.IsNewNolFlow = true;
             NavigationServiceParameters.OTPReason = "BillPayment";
-            await NavigateToAsync("OtpCode", NavigationLink.RelativeToCurrentPath);
+            await NavigateToAsync("OtpCode", NavigationLink.Simple);
         }
     }
 }

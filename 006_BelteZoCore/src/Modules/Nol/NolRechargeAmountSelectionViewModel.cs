@@ -9,8 +9,6 @@ using BelteZo.Core.Modules.Base.Validators;
 using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.BillPayments;
-using BelteZo.Models.Cards;
-using BelteZo.Models.Payments.Nol;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -91,19 +89,19 @@ namespace BelteZo.Core.Modules.NOL
             {
                 await _dialogService.ShowAsync(
                    string.Format(LocalizationHelpers.GetString("BillPayments_TopUpLimitWithoutEmiratesID"), _maxAmount),
-                   LocalizationHelpers.GetString("CTA_OkGotIt"));
+                   LocalizationHelpers.GetString("CTA_OkGotIt"), CancellationToken.None);
                 return;
             }
 
             NavigationService.AddParameter(NavigationKey, nolRechargeProduct);
-            await NavigateToAsync("NolRechargeSummary", NavigationLink.RelativeToCurrentPath);
+            await NavigateToAsync("NolRechargeSummary", NavigationLink.Simple);
         }
 
         protected override async Task ExecuteGoBackCommandAsync()
         {
             // Resets the tab choice so the main screen opens on the first tab.
-            Nol.SelectedTopTab = 0;
-            await NavigateToAsync("NolRechargeMain", NavigationLink.RelativeToCurrentPath);
+            NavigationServiceParameters.Nol.SelectedTopTab = 0;
+            await NavigateToAsync("NolRechargeMain", NavigationLink.Simple);
         }
     }
 }

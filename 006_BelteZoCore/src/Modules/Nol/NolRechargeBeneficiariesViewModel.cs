@@ -6,7 +6,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Services.Helpers;
-using BelteZo.Base.Services.Telemetry;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices;
 using BelteZo.Base.ViewServices.Navigation;
@@ -104,7 +103,7 @@ public class NolRechargeBeneficiariesViewModel : ViewModelBase {
     private async Task ExecuteAddNewNolAccountCommandAsync(BillPaymentsOptionType option) {
         EventTracker?.Log("nol_add_new_bill");
         // navigate to add nol card details
-        await NavigateToAsync("EnterNewNolCardDetails", NavigationLink.ForwardTo);
+        await NavigateToAsync("EnterNewNolCardDetails", NavigationLink.Simple);
     }
 
     private async Task ExecuteSelectNolAccountCommandAsync(Biller nolCardBeneficiary) {
@@ -149,7 +148,7 @@ public class NolRechargeBeneficiariesViewModel : ViewModelBase {
                     NavigationServiceParameters.WizardFlow = "NolAccountCheckAmount";
                     // Reached only when the refresh succeeds; on failure the error handler has
                     // already reported it and nothing else happens.
-                    await NavigateToAsync("Congratulations", NavigationLink.ForwardTo);
+                    await NavigateToAsync("Congratulations", NavigationLink.Simple);
                     return;
                 }
             }
@@ -173,7 +172,7 @@ public class NolRechargeBeneficiariesViewModel : ViewModelBase {
                     }
 
                     // navigate to collect payment page when payment is possible
-                    await NavigateToAsync("NolRechargeSummary", NavigationLink.ForwardTo);
+                    await NavigateToAsync("NolRechargeSummary", NavigationLink.Simple);
                 }
                 else {
 
@@ -202,13 +201,13 @@ public class NolRechargeBeneficiariesViewModel : ViewModelBase {
 
                 // Package or Topup cards with no products fall through to entering card details.
                 if(nolCardBeneficiary.Products.Count > 0) {
-                    await NavigateToAsync("NolRechargeAmountSelection", NavigationLink.ForwardTo);
+                    await NavigateToAsync("NolRechargeAmountSelection", NavigationLink.Simple);
                     return;
                 }
             }
 
             // otherwise navigate to collect nol card details to pay directly
-            await NavigateToAsync("EnterNewNolCardDetails", NavigationLink.ForwardTo);
+            await NavigateToAsync("EnterNewNolCardDetails", NavigationLink.Simple);
         }
     }
 

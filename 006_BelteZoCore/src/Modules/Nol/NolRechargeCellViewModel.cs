@@ -1,4 +1,3 @@
-using BelteZo.Base.Services.Telemetry;
 using BelteZo.Base.ViewModels;
 using BelteZo.Models.BillPayments;
 

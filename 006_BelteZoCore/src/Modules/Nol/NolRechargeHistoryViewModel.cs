@@ -201,7 +201,7 @@ namespace BelteZo.Core.Modules.NOL
                 // receives only the top-up id set below.
                 NavigationService.DeleteParameter("BillPayments_PaymentId");
                 NavigationServiceParameters.NolRechargePaymentId = payment?.Data?.TransactionId;
-                await NavigateToAsync("PaymentDetail", NavigationLink.RelativeStack);
+                await NavigateToAsync("PaymentDetail", NavigationLink.Simple);
 
             }
             catch (Exception ex)
@@ -216,7 +216,7 @@ namespace BelteZo.Core.Modules.NOL
 
         private async Task ExecutePayBillNowCommandAsync()
         {
-            await NavigateToAsync("NolRechargeMain", NavigationLink.RelativeStack);
+            await NavigateToAsync("NolRechargeMain", NavigationLink.Simple);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace BelteZo.Core.Modules.Nol
         protected override async Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
         {
             // Previous screens are removed so back cannot return into the finished recharge flow.
-            await NavigateToAsync("Dashboard", NavigationLink.RemovePreviousScreens);
+            await NavigateToAsync("Dashboard", NavigationLink.Root);
         }
 
         /// <summary>

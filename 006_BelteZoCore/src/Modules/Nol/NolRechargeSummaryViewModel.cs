@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using BelteZo.Base.Commands;
 using BelteZo.Base.ErrorManagement;
-using BelteZo.Base.Models;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
@@ -18,7 +17,6 @@ using BelteZo.Models;
 using BelteZo.Models.Api;
 using BelteZo.Models.BillPayments;
 using BelteZo.Models.Consts;
-using BelteZo.Models.Helpers;
 using BelteZo.Models.KYC;
 
 namespace BelteZo.Core.Modules.NOL

@@ -6,6 +6,7 @@ using BelteZo.Base.ErrorManagement;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Base.Utilities;
+using Timer = System.Timers.Timer;
 
 namespace BelteZo.Core.Modules.PinReveal
 {
@@ -54,7 +55,7 @@ namespace BelteZo.Core.Modules.PinReveal
                 ? destination // If destination was set, we use it
                 : "Dashboard"; // Otherwise we use the default
 
-            await NavigateToAsync(page, NavigationLink.CloseThisScreen);
+            await NavigateToAsync(page, NavigationLink.Simple);
         }
 
 

@@ -71,7 +71,7 @@ namespace BelteZo.Core.Modules.PinReveal
 
             // Unlike the PIN screen, this clears the screens behind it so the verification flow
             // cannot be reached again with back.
-            await NavigateToAsync(page, NavigationLink.RemovePreviousScreens);
+            await NavigateToAsync(page, NavigationLink.Root);
         }
         
         private async Task ExecuteCallCommandAsync()

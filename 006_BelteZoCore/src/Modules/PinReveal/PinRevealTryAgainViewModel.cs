@@ -132,7 +132,7 @@ namespace BelteZo.Core.Modules.PinReveal
                 destination = "Dashboard"; // Default screen
             }
 
-            await NavigateToAsync(destination, NavigationLink.CloseThisScreen);
+            await NavigateToAsync(destination, NavigationLink.Simple);
         }
 
         /// <summary>

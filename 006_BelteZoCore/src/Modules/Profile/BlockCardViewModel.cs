@@ -161,7 +161,7 @@ namespace BelteZo.Core.Modules.Profile
                 LocalizationHelpers.GetString("CTA_BlockCard_Message"),
                 LocalizationHelpers.GetString("CTA_Cancel"),
                 LocalizationHelpers.GetString("CTA_BlockCard"),
-                cancellationToken: cancellationToken);
+                false, ct: cancellationToken);
 
             if (response == DialogResponse.Ok)
             {
@@ -223,7 +223,7 @@ namespace BelteZo.Core.Modules.Profile
                             LocalizationHelpers.GetString("CTA_UnableToUnblock_Title"),
                             LocalizationHelpers.GetString("CTA_UnableToUnblock_Message"),
                             LocalizationHelpers.GetString("CTA_OkGotIt"),
-                            cancellationToken: cancellationToken);
+                            ct: cancellationToken);
 
                         return;
                     }
@@ -266,7 +266,7 @@ namespace BelteZo.Core.Modules.Profile
                     LocalizationHelpers.GetString("CTA_UnblockCard_Message"),
                     LocalizationHelpers.GetString("CTA_Cancel"),
                     LocalizationHelpers.GetString("CTA_UnblockCard"),
-                    cancellationToken: cancellationToken);
+                    false, ct: cancellationToken);
 
                 if (response == DialogResponse.Ok)
                 {

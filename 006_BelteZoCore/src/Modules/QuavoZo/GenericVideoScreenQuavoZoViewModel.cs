@@ -10,7 +10,7 @@ using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.QuavoZo;
 using BelteZo.Models.Consts;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
 using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Base.Services.Essentials;
@@ -57,7 +57,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             // The "SelectLanguage" parameter is given the value "VideoLanguage" so the language
             // screen opens for the video language.
             NavigationService.AddParameter("SelectLanguage", "VideoLanguage");
-            return NavigateToAsync("SelectLanguage", NavigationLink.WithoutCallback);
+            return NavigateToAsync("SelectLanguage", NavigationLink.Simple);
         }
 
         #region Properties
@@ -103,7 +103,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                         // Set WizardFlow before navigating so the add-nominee screen can tell that
                         // it was opened from this video.
                         NavigationServiceParameters.WizardFlow = "GenericVideoScreenQuavoZo";
-                        return NavigateToAsync("LifeInsuranceAddNomineeQuavoZo", NavigationLink.WithoutCallback);
+                        return NavigateToAsync("LifeInsuranceAddNomineeQuavoZo", NavigationLink.Simple);
                     }
 
                 default:
@@ -124,9 +124,9 @@ namespace BelteZo.Core.Modules.QuavoZo
             switch (_genericVideoTypeQuavoZo)
             {
                 case GenericVideoType.CNsurance:
-                    return NavigateToAsync("NomineePolicyDetailsQuavoZo", NavigationLink.WithoutCallback);
+                    return NavigateToAsync("NomineePolicyDetailsQuavoZo", NavigationLink.Simple);
                 case GenericVideoType.Insurance:
-                    return NavigateToAsync("LifeInsuranceAddNomineeQuavoZo", NavigationLink.WithoutCallback);
+                    return NavigateToAsync("LifeInsuranceAddNomineeQuavoZo", NavigationLink.Simple);
                 default:
                     return base.ExecuteGoBackCommandAsync();
             }
@@ -202,10 +202,10 @@ namespace BelteZo.Core.Modules.QuavoZo
             switch (_genericVideoTypeQuavoZo)
             {
                 case GenericVideoType.CNsurance:
-                    await NavigateToAsync("NomineePolicyDetailsQuavoZo", NavigationLink.WithoutCallback);
+                    await NavigateToAsync("NomineePolicyDetailsQuavoZo", NavigationLink.Simple);
                     break;
                 case GenericVideoType.Insurance:
-                    await NavigateToAsync("LifeInsuranceAddNomineeQuavoZo", NavigationLink.WithoutCallback);
+                    await NavigateToAsync("LifeInsuranceAddNomineeQuavoZo", NavigationLink.Simple);
                     break;
             }
         }
@@ -218,7 +218,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             // The same parameter and target are used as in ChangeLanguageAsyncCommand, so both
             // language entry points reach one screen. Only this one logs an event.
             NavigationService.AddParameter("SelectLanguage", "VideoLanguage");
-            await NavigateToAsync("SelectLanguage", NavigationLink.WithoutCallback);
+            await NavigateToAsync("SelectLanguage", NavigationLink.Simple);
         }
 
         #endregion
@@ -245,7 +245,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                 // ManageSubscriptions.
                 if (subscriptionResponse.Data?.IsActive != true)
                 {
-                    await NavigateToAsync("ManageSubscriptions", NavigationLink.WithoutCallback);
+                    await NavigateToAsync("ManageSubscriptions", NavigationLink.Simple);
                     return;
                 }
 
@@ -256,8 +256,8 @@ namespace BelteZo.Core.Modules.QuavoZo
             }
             catch (System.Exception e)
             {
-                e.LogError();
-                await _dialogService.ShowErrorAsync(LocalizationHelpers.GetString("QuavoZo_Error_Dialog_Message"));
+                MonitoringHelpers.LogError(e);
+                await _dialogService.ShowErrorAsync(LocalizationHelpers.GetString("QuavoZo_Error_Dialog_Message"), cancellationToken);
             }
             finally
             {
@@ -300,7 +300,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                 // ManageSubscriptions.
                 if (subscriptionResponse.Data?.IsActive != true)
                 {
-                    await NavigateToAsync("ManageSubscriptions", NavigationLink.WithoutCallback);
+                    await NavigateToAsync("ManageSubscriptions", NavigationLink.Simple);
                     return;
                 }
 
@@ -309,8 +309,8 @@ namespace BelteZo.Core.Modules.QuavoZo
             }
             catch (System.Exception e)
             {
-                e.LogError();
-                await _dialogService.ShowErrorAsync(LocalizationHelpers.GetString("QuavoZo_Error_Dialog_Message"));
+                MonitoringHelpers.LogError(e);
+                await _dialogService.ShowErrorAsync(LocalizationHelpers.GetString("QuavoZo_Error_Dialog_Message"), cancellationToken);
             }
             finally
             {

@@ -278,9 +278,9 @@ namespace BelteZo.Core.Modules.QuavoZo
                             BelteZo.Base.Services.Helpers.Globals.QuavoZoGlobals.IsGetQuavoZoDetailsCacheEnabled = false;
                             NavigationServiceParameters.WizardFlow = "NomineePolicyDetailsQuavoZo";
                             NavigationServiceParameters.QuavoZo.LifeInsuranceAddNomineeDataResponseQuavoZo = response;
-                            // The stack is cleared so that back from the result page cannot reopen
-                            // this form.
-                            await NavigateToAsync("LifeInsuranceResultStatusQuavoZo", NavigationLink.ClearStackAndNavigate);
+                            // The result page is pushed; it leaves the nominee flow as a new root and does not
+                            // reopen this form.
+                            await NavigateToAsync("LifeInsuranceResultStatusQuavoZo", NavigationLink.Simple);
                         }
                     }, error =>
                     {
@@ -329,7 +329,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                             NavigationServiceParameters.WizardFlow = NavigationServiceParameters.WizardFlow == "GenericVideoScreenQuavoZo" ? "GenericVideoScreenQuavoZo" : "LifeInsuranceAddNomineeQuavoZo";
                             NavigationServiceParameters.QuavoZo.LifeInsuranceAddNomineeDataResponseQuavoZo = response;
                             ClearOldNomineeDetails();
-                            await NavigateToAsync("LifeInsuranceResultStatusQuavoZo", NavigationLink.ClearStackAndNavigate);
+                            await NavigateToAsync("LifeInsuranceResultStatusQuavoZo", NavigationLink.Simple);
                         }
                     }, async (Exception ex) =>
                     {
@@ -376,12 +376,12 @@ namespace BelteZo.Core.Modules.QuavoZo
 
         private async Task ExecuteSkipAsyncCommand()
         {
-            await NavigateToAsync("OnboardingQuavoZo", NavigationLink.ClearStackAndNavigate);
+            await NavigateToAsync("OnboardingQuavoZo", NavigationLink.Simple);
         }
 
         private async Task ExecuteGoToRelationShipPickerAsyncCommand()
         {
-            await NavigateToAsync("LifeInsuranceRelationshipPickerQuavoZo", NavigationLink.ClearStackAndNavigate);
+            await NavigateToAsync("LifeInsuranceRelationshipPickerQuavoZo", NavigationLink.Simple);
         }
 
 
@@ -500,18 +500,18 @@ namespace BelteZo.Core.Modules.QuavoZo
         {
             // Leaving the screen discards the partly entered nominee.
             ClearOldNomineeDetails();
-            return NavigateToAsync("OnboardingQuavoZo", NavigationLink.ClearStackAndNavigate);
+            return NavigateToAsync("OnboardingQuavoZo", NavigationLink.Simple);
         }
 
         private async Task ExecuteGoToLifeInsuranceVideoHelperAsyncCommand()
         {
             NavigationServiceParameters.QuavoZo.GenericVideoTypeQuavoZo = GenericVideoType.Insurance;
-            await NavigateToAsync("GenericVideoScreenQuavoZo", NavigationLink.ClearStackAndNavigate);
+            await NavigateToAsync("GenericVideoScreenQuavoZo", NavigationLink.Simple);
         }
 
         private async Task ExecuteChangeCountryCommandAsync()
         {
-            await NavigateToAsync("CountryPickerQuavoZo", NavigationLink.ClearStackAndNavigate);
+            await NavigateToAsync("CountryPickerQuavoZo", NavigationLink.Simple);
         }
 
         /// <summary>

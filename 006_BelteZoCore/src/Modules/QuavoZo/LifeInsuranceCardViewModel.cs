@@ -3,11 +3,11 @@ using System.Threading.Tasks;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
-using BelteZo.Base.ViewModels.Validators;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Services.QuavoZo;
 using BelteZo.Models.QuavoZo;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
+using BelteZo.Models;
 
 namespace BelteZo.Core.Modules.QuavoZo
 {
@@ -58,7 +58,7 @@ namespace BelteZo.Core.Modules.QuavoZo
 				// flow starts empty.
 				NavigationServiceParameters.QuavoZo.AddNomineeFlowSelectedCountryCode = null;
 				NavigationServiceParameters.WizardFlow = "OnboardingQuavoZo";
-				return NavigateToAsync("LifeInsuranceAddNomineeQuavoZo", NavigationLink.RootPage);
+				return NavigateToAsync("LifeInsuranceAddNomineeQuavoZo", NavigationLink.Simple);
 			}
 
 			var log_params = new System.Collections.Generic.Dictionary<string, string> {
@@ -66,7 +66,7 @@ namespace BelteZo.Core.Modules.QuavoZo
 			};
 			EventTracker?.Log("Quavozo_lifeinsurance_onboarding_screen_click_life_insurance_cta", log_params);
 
-			return NavigateToAsync("NomineePolicyDetailsQuavoZo", NavigationLink.RootPage);
+			return NavigateToAsync("NomineePolicyDetailsQuavoZo", NavigationLink.Simple);
 
         }	
 	

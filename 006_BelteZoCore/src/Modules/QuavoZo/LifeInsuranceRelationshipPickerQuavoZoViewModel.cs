@@ -2,14 +2,14 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Base.Commands;
-using BelteZo.Base.Extensions;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Services.QuavoZo;
 using BelteZo.Localization;
 using BelteZo.Models.QuavoZo;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
+using BelteZo.Models;
 
 namespace BelteZo.Core.Modules.QuavoZo
 {
@@ -109,11 +109,11 @@ namespace BelteZo.Core.Modules.QuavoZo
             // page, whether or not a relationship was chosen earlier.
             if(NavigationServiceParameters.WizardFlow == "LifeInsuranceAddNomineeQuavoZo")
             {
-                if(NavigationServiceParameters.QuavoZo.LifeInsuranceRelationshipQuavoZoResponse != null) await NavigateToAsync("LifeInsuranceAddNomineeQuavoZo", NavigationLink.RootPage);
+                if(NavigationServiceParameters.QuavoZo.LifeInsuranceRelationshipQuavoZoResponse != null) await NavigateToAsync("LifeInsuranceAddNomineeQuavoZo", NavigationLink.Dismiss);
 				else
 				{
 					NavigationServiceParameters.QuavoZo.LifeInsuranceRelationshipQuavoZoResponse = null;
-					await NavigateToAsync("LifeInsuranceAddNomineeQuavoZo", NavigationLink.RootPage);
+					await NavigateToAsync("LifeInsuranceAddNomineeQuavoZo", NavigationLink.Dismiss);
 				}
             }
             else await base.ExecuteGoBackCommandAsync();

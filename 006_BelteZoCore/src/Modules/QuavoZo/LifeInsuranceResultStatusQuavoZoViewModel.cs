@@ -5,7 +5,8 @@ using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Localization;
 using BelteZo.Models.QuavoZo;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
+using BelteZo.Models;
 
 namespace BelteZo.Core.Modules.QuavoZo
 {
@@ -71,15 +72,15 @@ namespace BelteZo.Core.Modules.QuavoZo
         {
 	        // Skipping leaves the nominee flow and returns to the membership landing page as a new
 	        // root.
-	        await NavigateToAsync("OnboardingQuavoZo", NavigationLink.RootPage);
+	        await NavigateToAsync("OnboardingQuavoZo", NavigationLink.Root);
         }
 
 		protected override async Task ExecuteContinueCommandAsync(System.Threading.CancellationToken cancellationToken)
         {
 	        if(NavigationServiceParameters.WizardFlow == "LifeInsuranceAddNomineeQuavoZo"  || NavigationServiceParameters.WizardFlow == "NomineePolicyDetailsQuavoZo"){
-				await NavigateToAsync("NomineePolicyDetailsQuavoZo", NavigationLink.RootPage);
+				await NavigateToAsync("NomineePolicyDetailsQuavoZo", NavigationLink.Root);
 			}else{
-				await NavigateToAsync("OnboardingQuavoZo", NavigationLink.RootPage);
+				await NavigateToAsync("OnboardingQuavoZo", NavigationLink.Root);
 			}	
         }
     }

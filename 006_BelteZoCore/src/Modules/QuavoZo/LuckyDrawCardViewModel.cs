@@ -8,12 +8,11 @@ using System.Threading.Tasks;
 using BelteZo.Base.Monitoring;
 using BelteZo.Base.Services.Essentials;
 using BelteZo.Base.Services.Helpers;
-using BelteZo.Base.ViewModels.Validators;
 using BelteZo.Core.Services.QuavoZo;
 using BelteZo.Models.QuavoZo;
-using BelteZo.Models.Enums;
 using BelteZo.Localization;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
+using BelteZo.Models;
 
 namespace BelteZo.Core.Modules.QuavoZo
 {
@@ -72,7 +71,7 @@ namespace BelteZo.Core.Modules.QuavoZo
 	        var luckyDrawConfigKey = FirebaseRemoteConfiguration.GetKey("drararix_plus_new_lucky_draw_screen_enabled", true);
 			var newLuckyDrawFlag = await _remoteConfigurationService.GetBooleanAsync(luckyDrawConfigKey,false);
 			if(newLuckyDrawFlag){
-				await NavigateToAsync("LuckyDrawWinnerQuavoZo", NavigationLink.RootPage);
+				await NavigateToAsync("LuckyDrawWinnerQuavoZo", NavigationLink.Simple);
 			}else{
 				// With the flag off, the tap only logs an event and no navigation happens.
 				MonitoringHelpers.LogEvent("Quavozo_landing_page_open");

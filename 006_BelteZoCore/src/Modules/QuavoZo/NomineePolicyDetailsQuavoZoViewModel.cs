@@ -43,7 +43,7 @@ namespace BelteZo.Core.Modules.QuavoZo
 
         protected override string GetTitle()
         {
-            return LocalizationHelpers.GetString(nameof(LocalizationStrings.QuavoZo_Life_Insurance_Title));
+            return LocalizationHelpers.GetString(nameof(Strings.QuavoZo_Life_Insurance_Title));
         }
         public NomineePolicyDetailsQuavoZoViewModel(
             ITaskManagerFactory taskManagerFactory,
@@ -70,7 +70,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             // next line.
             NavigationServiceParameters.DocumentUrl = null;
             NavigationServiceParameters.InternalDocumentUrl = documentUrl;
-            NavigationServiceParameters.HR.Documents.DocumentName = LocalizationHelpers.GetString(nameof(LocalizationStrings.QuavoZo_Life_Insurance_Preview_Title));
+            NavigationServiceParameters.HR.Documents.DocumentName = LocalizationHelpers.GetString(nameof(Strings.QuavoZo_Life_Insurance_Preview_Title));
             await NavigateToAsync("DocumentPreview");
         }
 
@@ -107,7 +107,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                 if ((LifeInsuranceCertificateDetails == null) || (LifeInsuranceCertificateDetails.Successful == false))
                 {
                     EventTracker?.Log("Quavozo_lifeinsurance_nominee_details_screen_click_download_button_response_error");
-                    await _dialogService.ShowErrorAsync(LocalizationHelpers.GetString(nameof(LocalizationStrings.QuavoZo_life_insurance_download_failed)), cancellationToken);
+                    await _dialogService.ShowErrorAsync(LocalizationHelpers.GetString(nameof(Strings.QuavoZo_life_insurance_download_failed)), cancellationToken);
                     return;
                 }
                 EventTracker?.Log("Quavozo_lifeinsurance_nominee_details_screen_click_download_button_success");
@@ -209,7 +209,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             {
 
                 EventTracker?.Log("Quavozo_lifeinsurance_nominee_details_loading_error");
-                await _dialogService.ShowErrorAsync(LocalizationHelpers.GetString(nameof(LocalizationStrings.QuavoZo_Error_Subscription_Dialog_Message)), cancellationToken);
+                await _dialogService.ShowErrorAsync(LocalizationHelpers.GetString(nameof(Strings.QuavoZo_Error_Subscription_Dialog_Message)), cancellationToken);
                 await NavigationService.NavigateBackAsync();
                 return;
             }

@@ -99,7 +99,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                     var cta = LocalizationHelpers.GetString("CTA_Ok");
                     var dialogRes = await _dialogService.ShowAsync(title, message, cta, false, cancellationToken);
                     if (dialogRes == DialogResponse.Ok)
-                        await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, "OnboardingQuavoZo", NavigationLink.DefaultNoNavigationStackModification);
+                        await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, "OnboardingQuavoZo", NavigationLink.Simple);
 
                     // The finally block still runs after this return, but SubscriptionDetails is
                     // unset, so no video is chosen.
@@ -114,7 +114,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                 MonitoringHelpers.LogError(e);
                 // Any failure while loading sends the user to the dashboard instead of staying on
                 // a screen without videos.
-                await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, "Dashboard", NavigationLink.DefaultNoNavigationStackModification);
+                await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, "Dashboard", NavigationLink.Simple);
             }
             finally
             {
@@ -147,7 +147,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             try
             {
                 IncrementBusyCounter();
-                await NavigateToAsync("OnboardingQuavoZo", NavigationLink.DefaultNoNavigationStackModification);
+                await NavigateToAsync("OnboardingQuavoZo", NavigationLink.Simple);
             }
             catch (Exception e)
             {
@@ -170,7 +170,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             EventTracker?.Log("quavozo_onboarding_screen_change_lang_video");
             // Tells the language screen it is choosing the video language.
             NavigationService.AddParameter("SelectLanguage", "VideoLanguage");
-            await NavigateToAsync("SelectLanguage", NavigationLink.DefaultNoNavigationStackModification);
+            await NavigateToAsync("SelectLanguage", NavigationLink.Simple);
         }
         private void LogTotalScreenActiveTimeEvent()
         {
@@ -185,7 +185,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             catch (Exception e)
             {
                 // Not awaited; a failure while logging time never blocks navigation.
-                ErrorHandler.HandleErrorAsync(e);
+                ErrorHandler.HandleErrorAsync(e, CancellationToken.None);
             }
         }
 
@@ -194,7 +194,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             // Time is logged before leaving, so each exit through back or language change records
             // one event.
             LogTotalScreenActiveTimeEvent();
-            return NavigateToAsync("OnboardingQuavoZo", NavigationLink.DefaultNoNavigationStackModification);
+            return NavigateToAsync("OnboardingQuavoZo", NavigationLink.Simple);
         }
     }
 }

@@ -13,6 +13,7 @@ using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.QuavoZo;
 using BelteZo.Models.Consts;
+using BelteZo.Models.Navigation;
 
 namespace BelteZo.Core.Modules.QuavoZo
 {
@@ -34,7 +35,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             private set => Set(ref _subscribeResponseQuavoZo, value);
         }
         public IAsyncCommand SubscribeAsyncCommand { get; }
-        public override string NavigationKey => Constants.NavigationKeys.QuavoZoCongratulations;
+        public override string NavigationKey => NavigationKeys.QuavoZo.QuavoZoCongratulations;
 
         #endregion
 
@@ -69,9 +70,9 @@ namespace BelteZo.Core.Modules.QuavoZo
                 NavigationServiceParameters.QuavoZo.ValuePropsResponse = response;
                 // Users coming from the unsubscribe flow go straight to onboarding and skip the
                 // video routing.
-                if (NavigationServiceParameters.WizardFlow == Constants.NavigationKeys.UnSubscribeQuavoZo)
+                if (NavigationServiceParameters.WizardFlow == WizardFlow.UnSubscribeQuavoZo)
                 {
-                    await NavigateToAsync(Constants.NavigationKeys.OnboardingQuavoZo, NavigationLink.PopAndPush);
+                    await NavigateToAsync(NavigationKeys.QuavoZo.OnboardingQuavoZo, NavigationLink.Root);
                     return;
                 }
                 // A missing nominee anywhere along the chain (including a null response) counts as
@@ -82,13 +83,13 @@ namespace BelteZo.Core.Modules.QuavoZo
                     NavigationServiceParameters.QuavoZo.GenericVideoTypeQuavoZo = GenericVideoType.DrawOnBoarding;
                 }
                 await NavigateToAsync(isVideoCompleted
-                    ? Constants.NavigationKeys.GenericVideoScreenQuavoZo
-                    : Constants.NavigationKeys.OnboardingVideoHelperQuavoZo
-                    , NavigationLink.PopAndPush);
+                    ? NavigationKeys.QuavoZo.GenericVideoScreenQuavoZo
+                    : NavigationKeys.QuavoZo.OnboardingVideoHelperQuavoZo
+                    , NavigationLink.Root);
             }
             catch (Exception)
             {
-                await _dialogService.ShowErrorAsync(LocalizationHelpers.GetString(Constants.Strings.QuavoZo_Error_Subscription_Dialog_Message), CancellationToken.None);
+                await _dialogService.ShowErrorAsync(LocalizationHelpers.GetString("QuavoZo_Error_Subscription_Dialog_Message"), CancellationToken.None);
             }
             finally
             {
@@ -119,7 +120,7 @@ namespace BelteZo.Core.Modules.QuavoZo
         /// </summary>
         protected override Task ExecuteGoBackCommandAsync()
         {
-            return NavigateToAsync(Constants.NavigationKeys.Dashboard, NavigationLink.PopAndPush);
+            return NavigateToAsync(NavigationKeys.Dashboard, NavigationLink.Root);
         }
     }
 }

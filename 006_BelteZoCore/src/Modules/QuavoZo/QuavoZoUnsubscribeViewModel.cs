@@ -9,7 +9,6 @@ using BelteZo.Base.Services.Essentials;
 using BelteZo.Base.Services.ErrorManagement.Exceptions;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Services.Monitoring;
-using BelteZo.Base.Services.Virtualization;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices;
@@ -20,8 +19,6 @@ using BelteZo.Models;
 using Newtonsoft.Json;
 using BelteZo.Models.QuavoZo;
 using BelteZo.Models.Consts;
-using BelteZo.Models.Purchase;
-using BelteZo.Repository.Services.Api.QuavoZo;
 
 namespace BelteZo.Core.Modules.QuavoZo
 {

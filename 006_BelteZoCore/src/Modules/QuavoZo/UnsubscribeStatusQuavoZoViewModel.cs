@@ -32,13 +32,13 @@ namespace BelteZo.Core.Modules.QuavoZo
 
         protected override async Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
         {
-            // Continue and back lead to the same place, with no change to the navigation stack.
-            await NavigateToAsync("Dashboard", NavigationLink.DefaultNoNavigationStackModification);
+            // Continue and back lead to the same place, the dashboard as a new root.
+            await NavigateToAsync("Dashboard", NavigationLink.Root);
 
         }
         protected override Task ExecuteGoBackCommandAsync()
         {
-            return NavigateToAsync("Dashboard", NavigationLink.DefaultNoNavigationStackModification);
+            return NavigateToAsync("Dashboard", NavigationLink.Root);
         }
     }
 }

@@ -11,6 +11,8 @@ using BelteZo.Models.Consts;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using BelteZo.Models.Navigation;
+using BelteZo.Base.Monitoring;
 
 namespace BelteZo.Core.Modules.QuavoZo
 {
@@ -64,7 +66,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             // Subscriptions.
             if (value is { Data.IsActive: false })
             {
-                await NavigateToAsync(nameof(ScreenName.ManageSubscriptions), NavigationLink.SwitchToTab);
+                await NavigateToAsync(NavigationKeys.ManageSubscriptions, NavigationLink.Simple);
                 return;
             }
             try
@@ -79,8 +81,8 @@ namespace BelteZo.Core.Modules.QuavoZo
                         var response = await _dialogService.ShowAsync(
                             LocalizationHelpers.GetString("QuavoZo_Error_Dialog_Title"),
                             value?.Error ?? LocalizationHelpers.GetString("QuavoZo_Error_Dialog_Message"),
-                            LocalizationHelpers.GetString("CTA_Ok"),
-                            cancellationToken: cancellationToken);
+                            null, LocalizationHelpers.GetString("CTA_Ok"),
+                            false, ct: cancellationToken);
 
                         // This leaves for the Unsubscribe screen only if the user taps OK. Any
                         // other response keeps this screen open without details.
@@ -98,7 +100,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             }
             catch (Exception ex)
             {
-                ex.LogError();
+                MonitoringHelpers.LogError(ex);
                 await ExecuteNextAsyncCommandAsync();
             }
             finally
@@ -126,7 +128,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             }
         }
 
-        public override string NavigationKey => nameof(ScreenName.UnsubscribeVideoHelperQuavoZo);
+        public override string NavigationKey => NavigationKeys.QuavoZo.UnsubscribeVideoHelperQuavoZo;
 
         protected override async Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
         {
@@ -138,7 +140,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                 // The user is sent to Manage Subscriptions instead.
                 if (!value.Data.IsActive || value.Data.UserHasCanceled == true)
                 {
-                    await NavigateToAsync(nameof(ScreenName.ManageSubscriptions), NavigationLink.SwitchToTab);
+                    await NavigateToAsync(NavigationKeys.ManageSubscriptions, NavigationLink.Simple);
                     return;
                 }
 
@@ -163,18 +165,18 @@ namespace BelteZo.Core.Modules.QuavoZo
                             .QuavoZo.NavigationType = QuavoZoStatusNavigationType.CancellationFailedNoPreviousSubscription;
                     }
 
-                    await NavigateToAsync(nameof(ScreenName.UnsubscribeStatusQuavoZo), NavigationLink.SwitchToTab);
+                    await NavigateToAsync(NavigationKeys.QuavoZo.UnsubscribeStatusQuavoZo, NavigationLink.Simple);
                 }
             }
             catch (Exception ex)
             {
-                await ex.ErrorAsync();
+                await MonitoringHelpers.ErrorAsync(ex);
                 // Any exception is reported and then shown on the same status screen as a failed
                 // cancellation.
                 NavigationServiceParameters.WizardFlow = "UnSubscribeStatusQuavoZo";
                 NavigationServiceParameters
                     .QuavoZo.NavigationType = QuavoZoStatusNavigationType.CancellationFailedSystemError;
-                await NavigateToAsync(nameof(ScreenName.UnsubscribeStatusQuavoZo), NavigationLink.SwitchToTab);
+                await NavigateToAsync(NavigationKeys.QuavoZo.UnsubscribeStatusQuavoZo, NavigationLink.Simple);
             }
             finally
             {
@@ -191,7 +193,7 @@ namespace BelteZo.Core.Modules.QuavoZo
         private async Task ExecuteNextAsyncCommandAsync()
         {
             await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,
-                nameof(ScreenName.UnsubscribeQuavoZo), NavigationLink.SwitchToTab);
+                NavigationKeys.QuavoZo.UnsubscribeQuavoZo, NavigationLink.Simple);
         }
 
         private async Task ExecuteChangeLanguageCommandAsync()
@@ -199,7 +201,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             EventTracker?.Log("Quavozo_unsubscribe_video_page_click_change_language");
             // This parameter tells the language screen to change the video language.
             NavigationService.AddParameter("SelectLanguage", "VideoLanguage");
-            await NavigateToAsync(nameof(ScreenName.SelectLanguage), NavigationLink.SwitchToTab);
+            await NavigateToAsync(NavigationKeys.SelectLanguage, NavigationLink.Simple);
         }
 
         protected override Task ExecuteGoBackCommandAsync()
@@ -207,7 +209,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             EventTracker?.Log("Quavozo_unsubscribe_video_page_click_back_button");
             // Back goes straight to the Dashboard. Keeping the subscription instead pops one
             // screen from the stack.
-            return NavigateToAsync("Dashboard", NavigationLink.SwitchToTab);
+            return NavigateToAsync("Dashboard", NavigationLink.Simple);
         }
 
         private async Task ExecuteOnClickDoNotCancelCommandAsync()

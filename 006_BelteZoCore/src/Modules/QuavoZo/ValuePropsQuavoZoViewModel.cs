@@ -20,6 +20,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
+using BelteZo.Models.Navigation;
 
 namespace BelteZo.Core.Modules.QuavoZo
 {
@@ -73,13 +74,13 @@ namespace BelteZo.Core.Modules.QuavoZo
 
         private async Task ExecuteTermsAndConditionCommand()
         {
-            await NavigateToAsync(nameof(TermsAndConditions), NavigationLink.ItemDetails);
+            await NavigateToAsync(NavigationKeys.TermsAndConditions, NavigationLink.Simple);
         }
 
         private async Task ExecuteRemindMeLaterCommand()
         {
             EventTracker.Log("quavozo_remind_me_later");
-            await NavigateToAsync(nameof(Wizards.Dashboard), NavigationLink.ItemDetails);
+            await NavigateToAsync(NavigationKeys.Dashboard, NavigationLink.Simple);
         }
 
         protected override async Task StartAsync(CancellationToken cancellationToken)
@@ -184,7 +185,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                                 // The congratulations screen can use WizardFlow to tell that it
                                 // was reached from this screen.
                                 NavigationServiceParameters.WizardFlow = "ValuePropsQuavoZo";
-                                await NavigateToAsync("QuavoZoCongratulations", NavigationLink.ItemDetails);
+                                await NavigateToAsync("QuavoZoCongratulations", NavigationLink.Simple);
                             }
                         }
                         catch (Exception e)

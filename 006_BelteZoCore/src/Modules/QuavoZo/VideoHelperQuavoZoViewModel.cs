@@ -93,7 +93,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             // replacing this screen.
             if (valuePropsResponse?.Data?.IsActive == true)
             {
-                await NavigateToAsync("OnboardingQuavoZo", NavigationLink.PopAndPush);
+                await NavigateToAsync("OnboardingQuavoZo", NavigationLink.Simple);
                 return;
             }
 
@@ -121,7 +121,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                         var response = await _dialogService.ShowAsync(
                             LocalizationHelpers.GetString("QuavoZo_Error_Dialog_Title"),
                             data?.Error ?? LocalizationHelpers.GetString("QuavoZo_Error_Dialog_Message"),
-                            LocalizationHelpers.GetString("CTA_Ok"), cancellationToken: cancellationToken);
+                            null, LocalizationHelpers.GetString("CTA_Ok"), false, ct: cancellationToken);
 
                         // Only an affirmative answer leaves the screen. Otherwise it stays, with
                         // SubscriptionDetails set to the failed response.
@@ -140,7 +140,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             }
             catch (Exception ex)
             {
-                ex.LogError();
+                MonitoringHelpers.LogError(ex);
                 await ExecuteNextAsyncCommandAsync();
             }
             finally
@@ -181,7 +181,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                 var response = await _dialogService.ShowAsync(LocalizationHelpers.GetString("QuavoZo_Title"),
                     $"AED {valuePropsQuavoZoData?.Data?.PriceVatInclusive} {LocalizationHelpers.GetString("QuavoZo_Subscription_dialog_Title")}",
                     LocalizationHelpers.GetString("CTA_Cancel"),
-                    LocalizationHelpers.GetString("QuavoZo_Subscribe_CTA_Dialog"), cancellationToken: cancellationToken);
+                    LocalizationHelpers.GetString("QuavoZo_Subscribe_CTA_Dialog"), false, ct: cancellationToken);
 
                 if (response == DialogResponse.Ok)
                 {
@@ -208,12 +208,12 @@ namespace BelteZo.Core.Modules.QuavoZo
                             // navigating.
                             NavigationServiceParameters.WizardFlow = "ValuePropsQuavoZo";
                             await NavigateToAsync("QuavoZoCongratulations",
-                                NavigationLink.PopAndPush);
+                                NavigationLink.Simple);
                         }
                     }
                     catch (Exception e)
                     {
-                        await e.ErrorAsync();
+                        await MonitoringHelpers.ErrorAsync(e);
                         await _dialogService.ShowErrorAsync(
                             LocalizationHelpers.GetString("QuavoZo_Error_Subscription_Dialog_Message"),
                             cancellationToken);
@@ -257,7 +257,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                     }
                     ;
 
-                eventName.LogEvent(customProperties);
+                MonitoringHelpers.LogEvent(eventName, customProperties);
             }
             catch
             {
@@ -284,7 +284,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             EventTracker.Log("quavozo_landing_next");
             await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,
                 "ValuePropsQuavoZo",
-                NavigationLink.PopAndPush);
+                NavigationLink.Simple);
         }
 
         /// <summary>
@@ -357,7 +357,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             // play is treated as the first loop.
             NavigationServiceParameters.QuavoZo.VideoHelperScreenVideoLoopCount = 0;
             NavigationService.AddParameter("SelectLanguage", "VideoLanguage");
-            await NavigateToAsync("SelectLanguage", NavigationLink.PopAndPush);
+            await NavigateToAsync("SelectLanguage", NavigationLink.Simple);
         }
 
         private void LogTotalScreenActiveTimeEvent()
@@ -377,7 +377,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             }
             catch (Exception ex)
             {
-                ErrorHandler.HandleErrorAsync(ex);
+                ErrorHandler.HandleErrorAsync(ex, CancellationToken.None);
             }
         }
 
@@ -388,7 +388,7 @@ namespace BelteZo.Core.Modules.QuavoZo
         protected override Task ExecuteGoBackCommandAsync()
         {
             CleanupTimer();
-            return NavigateToAsync("Dashboard", NavigationLink.PopAndPush);
+            return NavigateToAsync("Dashboard", NavigationLink.Simple);
         }
 
         /// <summary>

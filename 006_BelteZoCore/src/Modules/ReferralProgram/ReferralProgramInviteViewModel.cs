@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Base.Bootstrap;
 using BelteZo.Base.Commands;
-using BelteZo.Base.Diagnostics;
 using BelteZo.Base.ErrorManagement;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
@@ -137,7 +136,7 @@ namespace BelteZo.Core.Modules.ReferralProgram
             {
 				// Returning to International transfer 
 				NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
-				await NavigateToAsync("MoneyTransferMain", NavigationLink.ResetBack);
+				await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
 				// Destination and the shared transfer parameters are cleared only after navigation
 				// returns. The return skips the base back behaviour.
 				NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.None;

@@ -39,7 +39,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
             CancellationToken cancellationToken)
         {
             EventTracker?.Log("SA_AECB_Allow");
-            await NavigateToAsync("SalaryAdvanceSummary", NavigationLink.NewPageNoAnimation);
+            await NavigateToAsync("SalaryAdvanceSummary", NavigationLink.Simple);
         }
     }
 }

@@ -94,7 +94,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
             // The fee is stored as decimal for the following steps and may keep the value from an
             // earlier amount if no range matched.
             NavigationServiceParameters.SalaryAdvance.Fee = (decimal) Fee;
-            await NavigateToAsync("SalaryAdvanceAECB", NavigationLink.NewPageNoAnimation);
+            await NavigateToAsync("SalaryAdvanceAECB", NavigationLink.Simple);
         }
 
         private void SetCanContinue()

@@ -114,13 +114,13 @@ namespace BelteZo.Core.Modules.SalaryAdvance
 
                     await NavigateToAsync(
                         "InAppRating",
-                        NavigationLink.PushAfterReset);
+                        NavigationLink.Simple);
                 }
                 else
                 {
                     await NavigateToAsync(
                         "Dashboard",
-                        NavigationLink.PushAfterReset);
+                        NavigationLink.Simple);
                 }
             }
             catch (Exception ex)
@@ -130,7 +130,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
                 await EventTracker.ErrorAsync(ex);
                 await NavigateToAsync(
                     "Dashboard",
-                    NavigationLink.PushAfterReset);
+                    NavigationLink.Simple);
             }
             finally
             {
@@ -150,7 +150,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
             await Container.Current.Resolve<INavigationService>()?.NavigateToAsync(
                 "SalaryAdvanceCongratulations",
                 "DocumentPreview",
-                NavigationLink.PushAfterReset);
+                NavigationLink.Simple);
         }
 
         private async Task NavigateToMoneyTransferBeneficiariesAsync(CancellationToken cancellationToken)
@@ -163,7 +163,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
                 NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
                 await NavigateToAsync(
                     "MoneyTransferMain",
-                    NavigationLink.PushAfterReset);
+                    NavigationLink.Simple);
             }
             catch (Exception ex)
             {
@@ -173,7 +173,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
                 NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
                 await NavigateToAsync(
                     "MoneyTransferMain",
-                    NavigationLink.PushAfterReset);
+                    NavigationLink.Simple);
             }
             finally
             {

@@ -66,14 +66,14 @@ namespace BelteZo.Core.Modules.SalaryAdvance
             NavigationService.AddParameter("SelectLanguage", "AppLanguage");
             return NavigateToAsync(
                 "SelectLanguage",
-                NavigationLink.PushAfterReset);
+                NavigationLink.Root);
         }
 
         protected override Task ExecuteGoBackCommandAsync()
         {
             return NavigateToAsync(
                 "Dashboard",
-                NavigationLink.PushAfterReset);
+                NavigationLink.Root);
         }
 
         protected override async Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
@@ -96,7 +96,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
                 // instead of the requirements screen.
                 await NavigateToAsync(
                     "Dashboard",
-                    NavigationLink.PushAfterReset);
+                    NavigationLink.Root);
             }
             // user don't have enough funds or don't meet the criteria to get loan
             // go to eligibility requirements info screen
@@ -107,7 +107,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
 
                 await NavigateToAsync(
                     "SalaryAdvanceRequirements",
-                    NavigationLink.PushAfterReset);
+                    NavigationLink.Root);
             }
         }
 
@@ -135,13 +135,13 @@ namespace BelteZo.Core.Modules.SalaryAdvance
                     NavigationService.AddParameter("SelectLanguage", "VideoLanguage");
                     await NavigateToAsync(
                         "SelectLanguage",
-                        NavigationLink.PushAfterReset);
+                        NavigationLink.Root);
                 }
                 else
                 {
                     await NavigateToAsync(
                         "SalaryAdvanceVideo",
-                        NavigationLink.PushAfterReset);
+                        NavigationLink.Root);
                 }
             }
             // older loan users or don't have loans history
@@ -149,7 +149,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
             {
                 await NavigateToAsync(
                     "SalaryAdvanceAmount",
-                    NavigationLink.PushAfterReset);
+                    NavigationLink.Root);
             }
         }
     }

@@ -111,7 +111,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
                 }
                 else
                 {
-                  await NavigateToAsync("SalaryAdvanceUnavailable", RootNavigationLink);
+                  await NavigateToAsync("SalaryAdvanceUnavailable", NavigationLink.Root);
                 }
             }
             catch (Exception ex)
@@ -124,7 +124,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
                     return;
                 }
 
-                await NavigateToAsync("SalaryAdvanceUnavailable", RootNavigationLink);
+                await NavigateToAsync("SalaryAdvanceUnavailable", NavigationLink.Root);
             }
             finally
             {
@@ -147,7 +147,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
                     LocalizationHelpers.GetString("GoToDashboard"),
                     cancellationToken);
 
-                await NavigateToAsync("Dashboard", RootNavigationLink);
+                await NavigateToAsync("Dashboard", NavigationLink.Root);
 
                 return;
             }
@@ -173,7 +173,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
             }
             else
             {
-                await NavigateToAsync("Dashboard", RootNavigationLink);
+                await NavigateToAsync("Dashboard", NavigationLink.Root);
             }
         }
 
@@ -219,7 +219,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
 
                     LogEligibilityEvent("AASSuccess");
 
-                    await NavigateToAsync(navigationPath, RootNavigationLink);
+                    await NavigateToAsync(navigationPath, NavigationLink.Root);
 
                     break;
                 case "ERSAERR99":
@@ -244,7 +244,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
 
                     LogEligibilityEvent("EWASuccess");
 
-                    await NavigateToAsync("EWAVideo", RootNavigationLink);
+                    await NavigateToAsync("EWAVideo", NavigationLink.Root);
 
                     break;
                 default:
@@ -254,7 +254,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
                       ? "SalaryAdvanceEligibilityCheckResult"
                       : "EWAEligibilityCheckResult";
 
-                    await NavigateToAsync(path, RootNavigationLink);
+                    await NavigateToAsync(path, NavigationLink.Root);
                     break;
 
             }

@@ -1,6 +1,5 @@
 using BelteZo.Api.Api.SalaryAdvance;
 using BelteZo.Base.Services.Essentials;
-using BelteZo.Base.Services.Extensions;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Services.Serialization;
 using BelteZo.Base.Utilities;
@@ -139,10 +138,10 @@ namespace BelteZo.Core.Modules.SalaryAdvance
             }
         }
 
-        protected override string GetTitle() => LocalizationHelpers.GetString(LocalizationResources.SalaryAdvance_SalaryAdvance);
+        protected override string GetTitle() => LocalizationHelpers.GetString("SalaryAdvance_SalaryAdvance");
 
         protected override Task ExecuteGoBackCommandAsync()
-            => NavigateToAsync("Dashboard", Base.ViewServices.Navigation.NavigationLink.Root);
+            => NavigateToAsync("Dashboard", BelteZo.Base.ViewServices.Navigation.NavigationLink.Root);
 
         protected override Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
             => ExecuteGoBackCommandAsync();

@@ -1,4 +1,3 @@
-using BelteZo.Base.Services.Extensions;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
@@ -57,9 +56,9 @@ namespace BelteZo.Core.Modules.SalaryAdvance
             // AED".
             LoanDetails = new Dictionary<string, string>
             {
-                { LocalizationHelpers.GetString(LocalizationResources.SalaryAdvance_Summary_YouGet), string.Format("{0} {1}", loanAmount, "AED")},
-                { LocalizationHelpers.GetString(LocalizationResources.SalaryAdvance_Summary_Fee), string.Format("{0} {1}", fee, "AED") },
-                { LocalizationHelpers.GetString(LocalizationResources.SalaryAdvance_Summary_Total), string.Format("{0} {1}", (loanAmount + fee), "AED") }
+                { LocalizationHelpers.GetString("SalaryAdvance_Summary_YouGet"), string.Format("{0} {1}", loanAmount, "AED")},
+                { LocalizationHelpers.GetString("SalaryAdvance_Summary_Fee"), string.Format("{0} {1}", fee, "AED") },
+                { LocalizationHelpers.GetString("SalaryAdvance_Summary_Total"), string.Format("{0} {1}", (loanAmount + fee), "AED") }
             };
 
             CanContinue = true;
@@ -68,7 +67,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
 
         #region Helper Methods
 
-        protected override string GetTitle() => LocalizationHelpers.GetString(LocalizationResources.SalaryAdvance_SalaryAdvance);
+        protected override string GetTitle() => LocalizationHelpers.GetString("SalaryAdvance_SalaryAdvance");
 
         protected async override Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
         {            
@@ -94,7 +93,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
             NavigationService.AddParameter("PhoneNumber", phoneNumber);
             NavigationServiceParameters.OTPReason = "SalaryAdvance";
 
-            await NavigateToAsync("OtpCode", NavigationLink.Root);           
+            await NavigateToAsync("OtpCode", NavigationLink.Simple);           
         }
         #endregion
     }

@@ -1,6 +1,5 @@
 using BelteZo.Base.Monitoring;
 using BelteZo.Base.Services.Essentials;
-using BelteZo.Base.Services.Extensions;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
@@ -27,7 +26,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
         #region Public Properties
         private string _pageUrl;
 
-        protected override string GetTitle() => LocalizationHelpers.GetString(LocalizationResources.SalaryAdvance_SalaryAdvance);
+        protected override string GetTitle() => LocalizationHelpers.GetString("SalaryAdvance_SalaryAdvance");
 
         #endregion
 
@@ -132,7 +131,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
                 _navigationService?.NavigateToAsync(
                     NavigationServiceParameters.CurrentNavigationKey,
                     "SalaryAdvanceAmount",
-                    NavigationLink.Root).FireAndForgetSafeAsync();
+                    NavigationLink.Simple).FireAndForgetSafeAsync();
             }
             return Task.CompletedTask;
         }

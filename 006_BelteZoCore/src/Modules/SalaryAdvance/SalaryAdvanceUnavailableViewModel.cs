@@ -58,12 +58,12 @@ namespace BelteZo.Core.Modules.SalaryAdvance
             await GetTutorialAsync(cancellationToken);
         }
 
-        protected override async Task ExecuteGoBackCommandAsync() => await NavigateToAsync("Dashboard", NavigationLink.CloseGoBack);
+        protected override async Task ExecuteGoBackCommandAsync() => await NavigateToAsync("Dashboard", NavigationLink.Root);
 
         /// <summary>
         /// Continue and back both close this screen and go to the dashboard.
         /// </summary>
-        protected override async Task ExecuteContinueCommandAsync(CancellationToken cancellationToken) => await NavigateToAsync("Dashboard", NavigationLink.CloseGoBack);
+        protected override async Task ExecuteContinueCommandAsync(CancellationToken cancellationToken) => await NavigateToAsync("Dashboard", NavigationLink.Root);
 
         /// <summary>
         /// Any failure here, including a missing cached profile, goes to the shared error handler,

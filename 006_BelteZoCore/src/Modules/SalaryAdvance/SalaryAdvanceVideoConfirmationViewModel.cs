@@ -77,8 +77,8 @@ namespace BelteZo.Core.Modules.SalaryAdvance
             };
             LogEvents(eventParams);
 
-            // Yes leads on to the terms and conditions and closes this screen.
-            await NavigateToAsync("SalaryAdvanceTermsAndConditions", NavigationLink.CloseGoBack);
+            // Yes leads on to the terms and conditions.
+            await NavigateToAsync("SalaryAdvanceTermsAndConditions", NavigationLink.Simple);
         }
 
         public void LogEvents(Dictionary<string, string> eventParams)

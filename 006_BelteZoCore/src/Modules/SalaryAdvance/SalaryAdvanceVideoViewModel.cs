@@ -107,7 +107,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
             EventTracker?.Log("SA_video_back", eventParams);
             LogVideoWatchTimeEvent();
             CleanupTimer();
-            await NavigateToAsync("Dashboard", NavigationLink.CloseGoBack);
+            await NavigateToAsync("Dashboard", NavigationLink.Simple);
         }
 
         protected override async Task ExecuteToggleVideoLanguageCommandAsync()
@@ -119,7 +119,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
             NavigationService.AddParameter("SelectLanguage", "VideoLanguage");
             NavigationService.AddParameter("SelectLanguage", "VideoLanguage");
 
-            await NavigateToAsync("SelectLanguage", NavigationLink.CloseGoBack);
+            await NavigateToAsync("SelectLanguage", NavigationLink.Simple);
             EventTracker?.Log("SA_video_switchlanguage", null);
         }
 
@@ -131,7 +131,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
             // First-time users confirm before going on; everyone else goes straight to the amount
             // screen.
             var nextPageName = _eligibility != null && _eligibility.IsFirstTimeUser ? "SalaryAdvanceVideoConfirmation" : "SalaryAdvanceAmount";
-            await NavigateToAsync(nextPageName, NavigationLink.CloseGoBack);
+            await NavigateToAsync(nextPageName, NavigationLink.Simple);
         }
 
         /// <summary>

@@ -2,15 +2,12 @@ using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Utilities;
-using BelteZo.Base.ViewServices.Connectivity;
 using BelteZo.Base.ViewServices.Navigation;
-using BelteZo.Base.ViewServices.Popups;
 using BelteZo.Core.Modules.Base;
 using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.Consts;
 using BelteZo.Models.KYC;
-using BelteZo.Repository.Services.Auth;
 
 namespace BelteZo.Core.Modules.SignUp
 {

@@ -1,5 +1,4 @@
 using BelteZo.Base.Commands;
-using BelteZo.Base.Messages;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
@@ -18,6 +17,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
+using BelteZo.Models.Navigation;
 
 namespace BelteZo.Core.Modules.SignUp
 {
@@ -105,16 +105,16 @@ namespace BelteZo.Core.Modules.SignUp
             switch (NavigationServiceParameters.KYC.IdentificationDocumentType)
             {
                 case IdentificationDocumentType.EmiratesId:
-                    return LocalizationHelpers.GetString(I18N.KYC_UpdateEmiratesId);
+                    return LocalizationHelpers.GetString("KYC_UpdateEmiratesId");
                 case IdentificationDocumentType.Passport:
-                    return LocalizationHelpers.GetString(I18N.KYC_AddPassport);
+                    return LocalizationHelpers.GetString("KYC_AddPassport");
                 default:
                     return null;
             }
         }
 
         protected override string GetStepWizardTitle() =>
-            LocalizationHelpers.GetString(I18N.CreateAccount_ID_Photo_Back);
+            LocalizationHelpers.GetString("CreateAccount_ID_Photo_Back");
 
         protected override async Task NavigateNextAsync(
             string destinationKey,
@@ -136,17 +136,17 @@ namespace BelteZo.Core.Modules.SignUp
                         new PopupMenuOption
                         {
                             ActionId = (int) PopupMenuAction.ScanNewId,
-                            ActionTitle = LocalizationHelpers.GetString(I18N.CTA_TakePhoto)
+                            ActionTitle = LocalizationHelpers.GetString("CTA_TakePhoto")
                         },
                         new PopupMenuOption
                         {
                             ActionId = (int) PopupMenuAction.ChooseGallery,
-                            ActionTitle = LocalizationHelpers.GetString(I18N.CTA_SelectPictureFromGallery)
+                            ActionTitle = LocalizationHelpers.GetString("CTA_SelectPictureFromGallery")
                         },
                         new PopupMenuOption
                         {
                             ActionId = (int) PopupMenuAction.CancelMenu,
-                            ActionTitle = LocalizationHelpers.GetString(I18N.CTA_Cancel),
+                            ActionTitle = LocalizationHelpers.GetString("CTA_Cancel"),
                             IsActionCancel = true
                         }
                     };
@@ -170,8 +170,8 @@ namespace BelteZo.Core.Modules.SignUp
             if (_errorCount >= 3)
             {
                 await _dialogService.ShowAsync(
-                    LocalizationHelpers.GetError(ErrorCode.EmiratesIdErrorCountMaxOut),
-                    LocalizationHelpers.GetString(I18N.CTA_OkGotIt),
+                    LocalizationHelpers.GetError("EmiratesIdErrorCountMaxOut"),
+                    LocalizationHelpers.GetString("CTA_OkGotIt"),
                     cancellationToken);
 
                 // The destination stays empty unless in Emirates ID update mode. In that mode the
@@ -193,7 +193,7 @@ namespace BelteZo.Core.Modules.SignUp
 
             await _dialogService.ShowAsync(
                 message,
-                LocalizationHelpers.GetString(I18N.CTA_TryAgain),
+                LocalizationHelpers.GetString("CTA_TryAgain"),
                 cancellationToken);
         }
 
@@ -247,9 +247,9 @@ namespace BelteZo.Core.Modules.SignUp
                 || StringsHelpers.EqualsCI(ex.Message, "Unable to extract emirates Id details"))
             {
                 if (NavigationServiceParameters.KYC.IdentificationDocumentType == IdentificationDocumentType.Passport)
-                    ex = new Exception(LocalizationHelpers.GetError(ErrorCode.KYC_PassportUnreadable), ex);
+                    ex = new Exception(LocalizationHelpers.GetError("KYC_PassportUnreadable"), ex);
                 else
-                    ex = new Exception(LocalizationHelpers.GetError(ErrorCode.EmiratesIdUnreadable), ex);
+                    ex = new Exception(LocalizationHelpers.GetError("EmiratesIdUnreadable"), ex);
             }
             // Every exception goes through the same attempt counter as the other validation
             // failures.
@@ -270,15 +270,15 @@ namespace BelteZo.Core.Modules.SignUp
                 // failed attempt.
                 if (string.IsNullOrWhiteSpace(imageBase64))
                 {
-                    await EventTracker?.ErrorAsync(ErrorCode.KYC_PassportUnreadable);
+                    await EventTracker?.ErrorAsync("KYC_PassportUnreadable");
                     await ShowErrorAsync(
-                        LocalizationHelpers.GetError(ErrorCode.KYC_PassportUnreadable),
+                        LocalizationHelpers.GetError("KYC_PassportUnreadable"),
                         cancellationToken);
                     return;
                 }
 
-                var phoneNumber = NavigationService.GetParameter(NavigationServiceParametersName.PhoneNumber);
-                var otpCode = NavigationService.GetParameter(NavigationServiceParametersName.OtpCode);
+                var phoneNumber = NavigationService.GetParameter("PhoneNumber");
+                var otpCode = NavigationService.GetParameter("OtpCode");
 
                 var imageQualityRequest = new ImageQualityRequest
                 {
@@ -301,18 +301,18 @@ namespace BelteZo.Core.Modules.SignUp
 
                     if (result == null)
                     {
-                        await EventTracker?.ErrorAsync(ErrorCode.KYC_PassportUnreadable);
+                        await EventTracker?.ErrorAsync("KYC_PassportUnreadable");
                         await ShowErrorAsync(
-                            LocalizationHelpers.GetError(ErrorCode.KYC_PassportUnreadable),
+                            LocalizationHelpers.GetError("KYC_PassportUnreadable"),
                             cancellationToken);
                         return;
                     }
 
                     if (!result.IsGoodQuality)
                     {
-                        await EventTracker?.ErrorAsync(ErrorCode.ImageNotClear);
+                        await EventTracker?.ErrorAsync("ImageNotClear");
                         await ShowErrorAsync(
-                            LocalizationHelpers.GetError(ErrorCode.ImageNotClear),
+                            LocalizationHelpers.GetError("ImageNotClear"),
                             cancellationToken);
                         return;
                     }
@@ -320,7 +320,7 @@ namespace BelteZo.Core.Modules.SignUp
                     // The file name returned by the quality check identifies the back scan. It is
                     // paired with the front scan name stored by the earlier step.
                     var backScanFileName = result.FileName;
-                    var frontScanFileName = NavigationService.GetParameter(NavigationServiceParametersName.FrontScanFileName);
+                    var frontScanFileName = NavigationService.GetParameter(NavigationServiceParameters.KYC.FrontScanFileName);
                     var scanEmiratesIdResponse = await _signupService.ExtractDataAsync(
                         frontScanFileName,
                         backScanFileName,
@@ -334,9 +334,9 @@ namespace BelteZo.Core.Modules.SignUp
                     if (scanEmiratesIdResponse?.RedirectToPassportFlow == true)
                     {
                         await _dialogService.ShowAsync(
-                            LocalizationHelpers.GetError(ErrorCode.Expired_EID_Validation_Message),
-                            LocalizationHelpers.GetError(ErrorCode.Expired_EID_Passport_Upload_Message),
-                            LocalizationHelpers.GetString(I18N.Upload_Passport),
+                            LocalizationHelpers.GetError("Expired_EID_Validation_Message"),
+                            LocalizationHelpers.GetError("Expired_EID_Passport_Upload_Message"),
+                            LocalizationHelpers.GetString("Upload_Passport"),
                             cancellationToken);
                         // The type is switched before navigating so the front-photo step, and
                         // GetTitle, treat the flow as a passport flow.
@@ -346,23 +346,23 @@ namespace BelteZo.Core.Modules.SignUp
                     }
                     else if (scanEmiratesIdResponse?.IsExpired == true)
                     {
-                        await EventTracker?.ErrorAsync(ErrorCode.EidUpload_Expired_Error);
+                        await EventTracker?.ErrorAsync("EidUpload_Expired_Error");
                         await ShowErrorAsync(
-                            LocalizationHelpers.GetError(ErrorCode.EidUpload_Expired_Error),
+                            LocalizationHelpers.GetError("EidUpload_Expired_Error"),
                             cancellationToken);
                         return;
                     }
                     else if (scanEmiratesIdResponse?.IsValid != true)
                     {
-                        await EventTracker?.ErrorAsync(ErrorCode.KYC_PassportMismatch);
+                        await EventTracker?.ErrorAsync("KYC_PassportMismatch");
                         await ShowErrorAsync(
-                            LocalizationHelpers.GetError(ErrorCode.KYC_PassportUnreadable),
+                            LocalizationHelpers.GetError("KYC_PassportUnreadable"),
                             cancellationToken);
                         return;
                     }
 
-                    NavigationService.AddParameter(NavigationServiceParametersName.BackScanFileName, backScanFileName);
-                    NavigationService.AddParameter(NavigationServiceParametersName.IdentificationData, scanEmiratesIdResponse);
+                    NavigationService.AddParameter(NavigationServiceParameters.KYC.BackScanFileName, backScanFileName);
+                    NavigationService.AddParameter(NavigationServiceParameters.KYC.IdentificationData, scanEmiratesIdResponse);
                     await base.NavigateNextAsync(NavigationKeys.CheckUserData, cancellationToken);
                 }
             }

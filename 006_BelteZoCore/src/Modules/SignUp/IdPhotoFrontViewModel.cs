@@ -169,7 +169,7 @@ namespace BelteZo.Core.Modules.SignUp
                 var userProfile = await TaskManager.ExecuteWithCancellationToken(_usersService.GetUserProfileFromCacheAsync);
                 if (userProfile != null)
                 {
-                    await _loginService.LogoutAsync(); //Log the user out when in Update EmiratesId flow.
+                    await _loginService.LogoutAsync(LogoutReasons.NotSpecified); //Log the user out when in Update EmiratesId flow.
                     return;
                 }
             }
@@ -277,7 +277,7 @@ namespace BelteZo.Core.Modules.SignUp
                 if (string.IsNullOrWhiteSpace(imageBase64))
                 {
                     await EventTracker?.ErrorAsync("KYC_PassportUnreadable");
-                    await ShowErrorAsync(LocalizationHelpers.GetError("KYC_PassportUnreadable", stripErrorPrefix: true), cancellationToken);
+                    await ShowErrorAsync(LocalizationHelpers.GetError("KYC_PassportUnreadable", true), cancellationToken);
                     return;
                 }
 
@@ -325,14 +325,14 @@ namespace BelteZo.Core.Modules.SignUp
                 if (imageQualityResponse == null)
                 {
                     await EventTracker?.ErrorAsync("KYC_PassportUnreadable");
-                    await ShowErrorAsync(LocalizationHelpers.GetError("KYC_PassportUnreadable", stripErrorPrefix: true), cancellationToken);
+                    await ShowErrorAsync(LocalizationHelpers.GetError("KYC_PassportUnreadable", true), cancellationToken);
                     return;
                 }
 
                 if (!imageQualityResponse.IsGoodQuality)
                 {
                     await EventTracker?.ErrorAsync("ImageNotClear");
-                    await ShowErrorAsync(LocalizationHelpers.GetError("ImageNotClear", stripErrorPrefix: true), cancellationToken);
+                    await ShowErrorAsync(LocalizationHelpers.GetError("ImageNotClear", true), cancellationToken);
                     return;
                 }
 
@@ -373,7 +373,7 @@ namespace BelteZo.Core.Modules.SignUp
                 // DISPLAY ERROR MESSAGE UNLESS SCAN IS SUCCESSFUL
                 if (scanEmiratesIdResponse?.RedirectToPassportFlow == true)
                 {
-                    await _dialogService.ShowAsync(LocalizationHelpers.GetError("Expired_EID_Validation_Message", stripErrorPrefix: true), LocalizationHelpers.GetError("Expired_EID_Passport_Upload_Message", stripErrorPrefix: true), LocalizationHelpers.GetString("Upload_Passport"), cancellationToken);
+                    await _dialogService.ShowAsync(LocalizationHelpers.GetError("Expired_EID_Validation_Message", true), LocalizationHelpers.GetError("Expired_EID_Passport_Upload_Message", true), LocalizationHelpers.GetString("Upload_Passport"), cancellationToken);
                     // Set on the shared parameters rather than on DocumentType. The step is
                     // reopened and StartAsync reads the new type back from those parameters.
                     NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.Passport;
@@ -383,7 +383,7 @@ namespace BelteZo.Core.Modules.SignUp
                 if (scanEmiratesIdResponse?.IsExpired == true)
                 {
                     await EventTracker?.ErrorAsync("EidUpload_Expired_Error");
-                    await ShowErrorAsync(LocalizationHelpers.GetError("EidUpload_Expired_Error", stripErrorPrefix: true), cancellationToken);
+                    await ShowErrorAsync(LocalizationHelpers.GetError("EidUpload_Expired_Error", true), cancellationToken);
                     return;
                 }
 
@@ -392,7 +392,7 @@ namespace BelteZo.Core.Modules.SignUp
                 if (scanEmiratesIdResponse?.IsValid != true)
                 {
                     await EventTracker?.ErrorAsync("KYC_PassportUnreadable");
-                    await ShowErrorAsync(LocalizationHelpers.GetError("KYC_PassportUnreadable", stripErrorPrefix: true), cancellationToken);
+                    await ShowErrorAsync(LocalizationHelpers.GetError("KYC_PassportUnreadable", true), cancellationToken);
                     return;
                 }
 
@@ -406,7 +406,7 @@ namespace BelteZo.Core.Modules.SignUp
                 if (eligibility.EqualsCI("Mismatch"))
                 {
                     await EventTracker?.ErrorAsync("KYC_PassportMismatch");
-                    await ShowErrorAsync(LocalizationHelpers.GetError("KYC_PassportMismatch", stripErrorPrefix: true), cancellationToken);
+                    await ShowErrorAsync(LocalizationHelpers.GetError("KYC_PassportMismatch", true), cancellationToken);
                 }
                 else if (eligibility.EqualsCI("AssociatedWithAnotherUser"))
                 {
@@ -422,7 +422,7 @@ namespace BelteZo.Core.Modules.SignUp
                         // on this step.
                         if (await _dialogService.ShowAsync(null,
                                 LocalizationHelpers.GetError("KYC_PassportAssociatedWithAnotherUser",
-                                    stripErrorPrefix: true),
+                                    true),
                                 LocalizationHelpers.GetString("CTA_Ok"),
                                 LocalizationHelpers.GetString("CTA_ContactUs"), false, cancellationToken) ==
                             DialogResponse.Ok)
@@ -435,7 +435,7 @@ namespace BelteZo.Core.Modules.SignUp
                     {
                         await _dialogService.ShowAsync(
                                 LocalizationHelpers.GetError("KYC_PassportAssociatedWithAnotherUser",
-                                    stripErrorPrefix: true),
+                                    true),
                                 LocalizationHelpers.GetString("CTA_ContactUs"), cancellationToken);
                         await NavigateToAsync("ContactUs");
                     }
@@ -476,7 +476,7 @@ namespace BelteZo.Core.Modules.SignUp
             // dialog, so the fourth ends the flow.
             if (_errorCount >= 3)
             {
-                await _dialogService.ShowAsync(LocalizationHelpers.GetError("EmiratesIdErrorCountMaxOut", stripErrorPrefix: true), LocalizationHelpers.GetString("CTA_OkGotIt"), cancellationToken);
+                await _dialogService.ShowAsync(LocalizationHelpers.GetError("EmiratesIdErrorCountMaxOut", true), LocalizationHelpers.GetString("CTA_OkGotIt"), cancellationToken);
                 // For any update mode not listed below, destinationKey stays empty and that empty
                 // key is passed to NavigateToAsync.
                 var destinationKey = string.Empty;  
@@ -515,11 +515,11 @@ namespace BelteZo.Core.Modules.SignUp
                 // screen's field, although the setter keeps the two in step.
                 if (NavigationServiceParameters.KYC.IdentificationDocumentType == IdentificationDocumentType.Passport)
                 {
-                    ex = new Exception(LocalizationHelpers.GetError("KYC_PassportUnreadable", stripErrorPrefix: true), ex);
+                    ex = new Exception(LocalizationHelpers.GetError("KYC_PassportUnreadable", true), ex);
                 }
                 else
                 {
-                    ex = new Exception(LocalizationHelpers.GetError("EmiratesIdUnreadable", stripErrorPrefix: true), ex);
+                    ex = new Exception(LocalizationHelpers.GetError("EmiratesIdUnreadable", true), ex);
                 }
             }
             return ShowErrorAsync(ex.Message, cancellationToken);

@@ -41,7 +41,7 @@ namespace BelteZo.Core.Modules.SignUp
 
         protected override string GetTitle()
         {
-            return LocalizationHelpers.GetString(nameof(AppStrings.Camera_Help_Toolbar_Title));
+            return LocalizationHelpers.GetString(nameof(Strings.Camera_Help_Toolbar_Title));
         }
 
         /// <summary>
@@ -70,9 +70,8 @@ namespace BelteZo.Core.Modules.SignUp
             }
             else
             {
-                // Root link resets the navigation stack so ContactUs becomes the base page rather
-                // than sitting on top of the camera help screen.
-                await NavigateToAsync("ContactUs", NavigationLink.Root);
+                // ContactUs is pushed on top of the camera help screen, so back returns here.
+                await NavigateToAsync("ContactUs", NavigationLink.Simple);
             }
         }
     }

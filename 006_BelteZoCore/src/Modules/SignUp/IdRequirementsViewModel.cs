@@ -61,9 +61,9 @@ namespace BelteZo.Core.Modules.SignUp
             switch (NavigationServiceParameters.KYC.IdentificationDocumentType)
             {
                 case IdentificationDocumentType.EmiratesId:
-                    return LocalizationHelpers.GetString(nameof(AppStrings.KYC_IdRequirements_ToolbarTitle_NoEmiratesId));
+                    return LocalizationHelpers.GetString(nameof(Strings.KYC_IdRequirements_ToolbarTitle_NoEmiratesId));
                 case IdentificationDocumentType.Passport:
-                    return LocalizationHelpers.GetString(nameof(AppStrings.KYC_IdRequirements_ToolbarTitle_NoPassport));
+                    return LocalizationHelpers.GetString(nameof(Strings.KYC_IdRequirements_ToolbarTitle_NoPassport));
                 default:
                     // Any document type other than Emirates ID or passport leaves the toolbar
                     // title empty.
@@ -151,9 +151,9 @@ namespace BelteZo.Core.Modules.SignUp
                 {
                     Requirements = new List<IdentificationRequirement>
                     {
-                        new IdentificationRequirement{ Index = 1, Description = LocalizationHelpers.GetString(nameof(AppStrings.KYC_IdRequirements_Description_2)) },
-                        new IdentificationRequirement{ Index = 2, Description = LocalizationHelpers.GetString(nameof(AppStrings.KYC_IdRequirements_Description_3)) },
-                        new IdentificationRequirement{ Index = 3, Description = LocalizationHelpers.GetString(nameof(AppStrings.KYC_IdRequirements_Description_EmiratesId_4)) }
+                        new IdentificationRequirement{ Index = 1, Description = LocalizationHelpers.GetString(nameof(Strings.KYC_IdRequirements_Description_2)) },
+                        new IdentificationRequirement{ Index = 2, Description = LocalizationHelpers.GetString(nameof(Strings.KYC_IdRequirements_Description_3)) },
+                        new IdentificationRequirement{ Index = 3, Description = LocalizationHelpers.GetString(nameof(Strings.KYC_IdRequirements_Description_EmiratesId_4)) }
                     };
                     break;
                 }
@@ -161,10 +161,10 @@ namespace BelteZo.Core.Modules.SignUp
                 {
                     Requirements = new List<IdentificationRequirement>
                     {
-                        new IdentificationRequirement{ Index = 1, Description = LocalizationHelpers.GetString(nameof(AppStrings.KYC_IdRequirements_Description_1)) },
-                        new IdentificationRequirement{ Index = 2, Description = LocalizationHelpers.GetString(nameof(AppStrings.KYC_IdRequirements_Description_2)) },
-                        new IdentificationRequirement{ Index = 3, Description = LocalizationHelpers.GetString(nameof(AppStrings.KYC_IdRequirements_Description_3)) },
-                        new IdentificationRequirement{ Index = 4, Description = LocalizationHelpers.GetString(nameof(AppStrings.KYC_IdRequirements_Description_4)) }
+                        new IdentificationRequirement{ Index = 1, Description = LocalizationHelpers.GetString(nameof(Strings.KYC_IdRequirements_Description_1)) },
+                        new IdentificationRequirement{ Index = 2, Description = LocalizationHelpers.GetString(nameof(Strings.KYC_IdRequirements_Description_2)) },
+                        new IdentificationRequirement{ Index = 3, Description = LocalizationHelpers.GetString(nameof(Strings.KYC_IdRequirements_Description_3)) },
+                        new IdentificationRequirement{ Index = 4, Description = LocalizationHelpers.GetString(nameof(Strings.KYC_IdRequirements_Description_4)) }
                     };
                     break;
                 }

@@ -32,11 +32,11 @@ namespace BelteZo.Core.Modules.SignUp
             // Any flow other than SignUp gets the update-Emirates-ID title.
             if (NavigationServiceParameters.WizardFlow == "SignUp")
             {
-                return LocalizationHelpers.GetString(nameof(AppStrings.CreateAccount_Prepare));
+                return LocalizationHelpers.GetString(nameof(Strings.CreateAccount_Prepare));
             }
             else
             {
-                return LocalizationHelpers.GetString(nameof(AppStrings.PinRevealUpdateEmiratesId_Prepare));
+                return LocalizationHelpers.GetString(nameof(Strings.PinRevealUpdateEmiratesId_Prepare));
             }
         }
 

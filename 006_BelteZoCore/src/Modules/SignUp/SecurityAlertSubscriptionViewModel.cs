@@ -7,7 +7,6 @@ using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices;
 using BelteZo.Base.ViewServices.Navigation;
-using BelteZo.Core.Extensions;
 using BelteZo.Core.Services.SignUp;
 using BelteZo.Localization;
 using BelteZo.Models;
@@ -100,7 +99,7 @@ namespace BelteZo.Core.Modules.SignUp
         {
             NavigationService.DeleteParameter("Subscription");
 
-            return NavigateToAsync("Onboarding", NavigationLink.PopToRoot);
+            return NavigateToAsync("Onboarding", NavigationLink.Root);
         }
 
         private Task ExecuteSubscribeCommandAsync()
@@ -146,7 +145,7 @@ namespace BelteZo.Core.Modules.SignUp
                     // Deleted only after a successful call, so a failed attempt can be retried
                     // with the same plan.
                     NavigationService.DeleteParameter("Subscription");
-                    await NavigateToAsync("Onboarding", NavigationLink.PopToRoot);
+                    await NavigateToAsync("Onboarding", NavigationLink.Root);
                 }
             }
             catch (Exception exception)

@@ -7,7 +7,6 @@ using BelteZo.Base.ViewServices;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Helpers;
 using BelteZo.Core.Modules.Base;
-using BelteZo.Core.ServiceErrors;
 using BelteZo.Core.Services.Identification;
 using BelteZo.Core.Services.SignUp;
 using BelteZo.Core.Services.Users;
@@ -157,7 +156,7 @@ namespace BelteZo.Core.Modules.SignUp
                     // step with an unreadable-ID alert, before anything is saved.
                     if (faceMatchResponse == null)
                     {
-                        await ErrorHandler.HandleErrorAsync("EmiratesIdUnreadable", cancellationToken, displayAlert: true);
+                        await ErrorHandler.HandleErrorAsync("EmiratesIdUnreadable", cancellationToken, showDialog: true);
                         return;
                     }
 
@@ -197,7 +196,7 @@ namespace BelteZo.Core.Modules.SignUp
                 var identificationData = NavigationService.GetParameter<ScanEmiratesIdResponse>("IdentificationData");
                 if (identificationData == null)
                 {
-                    await _dialogService.ShowAsync(LocalizationHelpers.GetError("EmiratesIdUnreadable", displayAlert: true), LocalizationHelpers.GetString("CTA_TryAgain"), cancellationToken);
+                    await _dialogService.ShowAsync(LocalizationHelpers.GetError("EmiratesIdUnreadable", true), LocalizationHelpers.GetString("CTA_TryAgain"), cancellationToken);
                     return;
                 }
 
@@ -255,7 +254,7 @@ namespace BelteZo.Core.Modules.SignUp
                 {
                     if (userProfile.RmtProfileStatus == "Missing")
                     {
-                        await NavigateToAsync("MoneyTransferInfo", NavigationLink.Replace);
+                        await NavigateToAsync("MoneyTransferInfo", NavigationLink.Simple);
                         return;
                     }
                 }
@@ -263,12 +262,12 @@ namespace BelteZo.Core.Modules.SignUp
                 {
                     // Opens money transfer on its first international tab.
                     NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
-                    await NavigateToAsync("MoneyTransferMain", NavigationLink.Replace);
+                    await NavigateToAsync("MoneyTransferMain", NavigationLink.Simple);
                     return;
                 }
                 else
                 {
-                    await NavigateToAsync("Congratulations", NavigationLink.Replace);
+                    await NavigateToAsync("Congratulations", NavigationLink.Simple);
                 }                
             }
             catch (Exception ex)
@@ -295,13 +294,13 @@ namespace BelteZo.Core.Modules.SignUp
             await _usersService.SaveUserProfileToCacheAsync(userProfile, cancellationToken);
             // Verified users continue to the PIN reveal requirements. Everyone else gets the PIN
             // reveal congratulations screen.
-            if (IdentificationHelpers.IsUserVerified(userProfile))
+            if (IdentificationHelpers.IsIdentificationValid(userProfile))
             {
-                await NavigateToAsync("PinRevealRequirements", NavigationLink.Replace);
+                await NavigateToAsync("PinRevealRequirements", NavigationLink.Simple);
             }
             else
             {
-                await NavigateToAsync("PinRevealCongratulations", NavigationLink.Replace);
+                await NavigateToAsync("PinRevealCongratulations", NavigationLink.Simple);
             }
         }
     }

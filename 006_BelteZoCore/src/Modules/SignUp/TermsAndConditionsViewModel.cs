@@ -1,4 +1,3 @@
-using BelteZo.Base.Exceptions;
 using BelteZo.Base.Services.Essentials;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
@@ -133,7 +132,7 @@ namespace BelteZo.Core.Modules.SignUp
                 {
                     // Runs even after a device binding error, so a registered user always moves on
                     // to ID capture.
-                    await NavigateToAsync("IdPhotoFront", NavigationLink.NewPageNoAnimation);
+                    await NavigateToAsync("IdPhotoFront", NavigationLink.Simple);
                 }
             }
             catch (System.Exception ex)

@@ -1,6 +1,5 @@
 using BelteZo.Base.Commands;
 using BelteZo.Base.ErrorManagement;
-using BelteZo.Base.EventTracking;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
@@ -105,8 +104,8 @@ namespace BelteZo.Core.Modules.SpendPolicies
                         LocalizationHelpers.GetString("SP_WarningMessage"),
                         LocalizationHelpers.GetString("CTA_Cancel"),
                         LocalizationHelpers.GetString("CTA_Yes_Allow"),
-                        dimmed: false,
-                        cancellationToken: cancellationToken);
+                        isDestructive: false,
+                        ct: cancellationToken);
                     if (response == DialogResponse.Ok)
                     {
                         EventTracker.Log("Yes_OnlinePurchases");
@@ -192,7 +191,7 @@ namespace BelteZo.Core.Modules.SpendPolicies
                 NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Renewal;
             }
 
-            await NavigateToAsync("IdPhotoFront", NavigationLink.StackNavigation);
+            await NavigateToAsync("IdPhotoFront", NavigationLink.Simple);
         }
 
         private async Task UpdateStatusAsync(Boolean enableLimits, CancellationToken cancellationToken)

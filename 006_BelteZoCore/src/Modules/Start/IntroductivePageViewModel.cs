@@ -35,6 +35,7 @@ using BelteZo.Core.Helpers;
 using BelteZo.Core.Helpers.MoneyTransfer;
 using BelteZo.Repository.Cache;
 using Xamarin.Essentials;
+using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
 
 namespace BelteZo.Core.Modules.Start
 {
@@ -174,7 +175,7 @@ namespace BelteZo.Core.Modules.Start
         private Task StartFlowAsync(string destinationKey, string wizardFlow)
         {
             NavigationServiceParameters.WizardFlow = wizardFlow;
-            return NavigateToAsync(destinationKey, NavigationLink.Push);
+            return NavigateToAsync(destinationKey, NavigationLink.Simple);
         }
 
         protected override async Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
@@ -239,7 +240,7 @@ namespace BelteZo.Core.Modules.Start
                 if (isLoginRequired && appVersionStatus == AppVersionStatus.UpToDate)
                 {
                     EventTracker?.Log("v2_login_cta_click");
-                    await NavigateToAsync("Login", NavigationLink.Push);
+                    await NavigateToAsync("Login", NavigationLink.Simple);
                 }
                 // These run in finally so the page never stays stuck busy or loading after an
                 // exception.
@@ -296,7 +297,7 @@ namespace BelteZo.Core.Modules.Start
 
         private Task ExecuteChangeLanguageCommandAsync()
         {
-            return NavigateToAsync("SelectLanguage", NavigationLink.Push);
+            return NavigateToAsync("SelectLanguage", NavigationLink.Simple);
 
         }
 
@@ -322,7 +323,7 @@ namespace BelteZo.Core.Modules.Start
             try
             {
                 var bioEnabledKey = FirebaseRemoteConfiguration.GetKey("enable_biometrics");
-                var bioEnabled = await _remoteConfigurationService.GetBooleanAsync(bioEnabledKey, isBackgroundFetch: false);
+                var bioEnabled = await _remoteConfigurationService.GetBooleanAsync(bioEnabledKey);
 
                 if (!bioEnabled)
                 {
@@ -340,7 +341,7 @@ namespace BelteZo.Core.Modules.Start
                     return true;
                 }
 
-                var bioOn = await _secureStorage.GetBooleanAsync("IsBiometricLoginEnabled").ConfigureAwait(false);
+                var bioOn = await _secureStorage.GetBooleanAsync("IsBiometricLoginEnabled", false).ConfigureAwait(false);
 
                 if (!bioOn)
                 {
@@ -349,7 +350,7 @@ namespace BelteZo.Core.Modules.Start
 
                 // Biometric sign-in is offered only on a device the user marked as personal, even
                 // if biometrics are switched on.
-                var personal = await _secureStorage.GetBooleanAsync("IsUserPersonalDevice").ConfigureAwait(false);
+                var personal = await _secureStorage.GetBooleanAsync("IsUserPersonalDevice", false).ConfigureAwait(false);
 
                 if (!personal)
                 {
@@ -563,7 +564,7 @@ namespace BelteZo.Core.Modules.Start
                                     }
 
                                     NavigationServiceParameters.WizardFlow = "DeviceBinding";
-                                    await NavigateToAsync(navigationKey, NavigationLink.Push);
+                                    await NavigateToAsync(navigationKey, NavigationLink.Simple);
                                     return;
                                 }
                                 else if (StringsHelpers.EqualsCI(flow, "OTP"))
@@ -572,7 +573,7 @@ namespace BelteZo.Core.Modules.Start
                                     // The OTP screen receives the phone number already converted
                                     // to the API format above.
                                     NavigationService.AddParameter("PhoneNumber", userProfile.PhoneNumber);
-                                    await NavigateToAsync("OtpCode", NavigationLink.Push);
+                                    await NavigateToAsync("OtpCode", NavigationLink.Simple);
                                     return;
                                 }
                             }
@@ -800,7 +801,7 @@ namespace BelteZo.Core.Modules.Start
         private async Task ShowGenericErrorAndNavigateToIntroductivePageAsync(CancellationToken cancellationToken)
         {
             await ErrorHandler.HandleErrorAsync("Generic", cancellationToken);
-            await NavigateToAsync("IntroductivePage", NavigationLink.Push);
+            await NavigateToAsync("IntroductivePage", NavigationLink.Simple);
         }
 
     }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using BelteZo.Api.Resources;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Services.Essentials;
 using BelteZo.Base.Utilities;
@@ -12,6 +11,7 @@ using BelteZo.Core.Services.DeepLinking;
 using BelteZo.Models;
 using BelteZo.Models.Api;
 using BelteZo.Models.Consts;
+using BelteZo.Models.Attributes;
 
 namespace BelteZo.Core.Modules.Start
 {
@@ -124,7 +124,7 @@ namespace BelteZo.Core.Modules.Start
 
 			// Clearing the stack keeps the video page out of the back history, so back never
 			// returns to it.
-			await NavigateToAsync("Dashboard",NavigationLink.ClearStackAndNavigate);
+			await NavigateToAsync("Dashboard",NavigationLink.Root);
 		}
 
 		private async Task DoOnVideoErrorAsync(VideoEvent videoEvent)
@@ -138,7 +138,7 @@ namespace BelteZo.Core.Modules.Start
 			};
 
 			EventTracker.Log("login_video_error", analyticsEvents);
-			await NavigateToAsync("Dashboard",NavigationLink.ClearStackAndNavigate);
+			await NavigateToAsync("Dashboard",NavigationLink.Root);
 		}
 
 		private async Task DoOnVideoTimeoutAsync()
@@ -149,7 +149,7 @@ namespace BelteZo.Core.Modules.Start
 			};
 
 			EventTracker.Log("login_video_timeout", analyticsEvents);
-			await NavigateToAsync("Dashboard",NavigationLink.ClearStackAndNavigate);
+			await NavigateToAsync("Dashboard",NavigationLink.Root);
 		}
 
 		private async Task SaveVideoUrlToCacheAsync(string loginVideoUrl)

@@ -6,11 +6,7 @@ using BelteZo.Core.Modules.ContactUs;
 using BelteZo.Core.Modules.DeviceBinding;
 using BelteZo.Core.Modules.MainMenu;
 using BelteZo.Core.Modules.MultiLanguage;
-using BelteZo.Core.Services.Dialog;
 using BelteZo.Core.Services.MultiLanguage;
-using BelteZo.Core.Services.TabServices;
-using BelteZo.Core.Services.WebLinks;
-using BelteZo.Core.Services.WebView;
 using BelteZo.Core.Modules.QuavoZo;
 
 namespace BelteZo.Core.Modules.Start

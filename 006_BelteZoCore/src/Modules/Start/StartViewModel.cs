@@ -98,12 +98,12 @@ namespace BelteZo.Core.Modules.Start
                 LocalizationHelpers.CurrentCulture = language.Culture;
                 await _secureStorage.SetAsync("IsLanguageSelected", true);
                 await NavigateToAsync("IntroductivePage",
-                    NavigationLink.Application);
+                    NavigationLink.Root);
             }
             else
             {
                 await NavigateToAsync("SelectLanguage",
-                    NavigationLink.Application);
+                    NavigationLink.Root);
             }
         }
         #endregion

@@ -1,5 +1,4 @@
 using BelteZo.Base.Commands;
-using BelteZo.Base.Extensions;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices;
@@ -154,7 +153,7 @@ namespace BelteZo.Core.Modules.Subscriptions
 
             // Dismiss is the "not now" text and the confirm button is the activate text. Only
             // DialogResponse.Ok proceeds to subscribe.
-            var response = await _dialogService.ShowAsync(title, (amount + " " + activateMessage), dismissText, activateText, false);
+            var response = await _dialogService.ShowAsync(title, (amount + " " + activateMessage), dismissText, activateText, false, CancellationToken.None);
 
             EventTracker?.Log("security_sms_awareness_subscribe");
             if (response == DialogResponse.Ok)
@@ -177,13 +176,13 @@ namespace BelteZo.Core.Modules.Subscriptions
             // This tells the language screen to edit the video language rather than another
             // language setting.
             NavigationService.AddParameter("SelectLanguage", "VideoLanguage");
-            await NavigateToAsync("SelectLanguage", NavigationLink.PushSelfContained);
+            await NavigateToAsync("SelectLanguage", NavigationLink.Simple);
         }
 
         private async Task ExecuteDoItLaterAsyncCommand()
         {
             EventTracker?.Log("security_sms_awareness_skip");
-            await NavigateToAsync("Dashboard", NavigationLink.PushSelfContained);
+            await NavigateToAsync("Dashboard", NavigationLink.Simple);
         }
 
         private Task ExecuteSubscribeCommandAsync()
@@ -226,7 +225,7 @@ namespace BelteZo.Core.Modules.Subscriptions
                 {
                     NavigationServiceParameters.WizardFlow = "SecuritySMSAwareness";
                     NavigationServiceParameters.ILOE.PaymentResponse = result;
-                    await NavigateToAsync("ILOEPaymentStatus", NavigationLink.PushSelfContained);
+                    await NavigateToAsync("ILOEPaymentStatus", NavigationLink.Simple);
                     return;
                 }
 

@@ -55,7 +55,7 @@ namespace BelteZo.Core.Modules.Subscriptions
             EventTracker?.Log("salary_alert_migration_cancel");
             NavigationServiceParameters.WizardFlow = "SecuritySMSMigration";
             NavigationServiceParameters.SecuritySmsMigrationCancel = true;
-            await NavigateToAsync("ILOEPaymentStatus", NavigationLink.GoForward);
+            await NavigateToAsync("ILOEPaymentStatus", NavigationLink.Simple);
         }
 
         private async Task ExecuteActivateCommandAsync()
@@ -71,7 +71,7 @@ namespace BelteZo.Core.Modules.Subscriptions
             // localized message. If Amount is null, the text starts with two spaces.
             string body = MigrationDetails?.Amount?.Currency + " " + MigrationDetails?.Amount?.Amount + " " +LocalizationHelpers.GetString("SecuritySmsAwareness_Activate_Message");
             EventTracker?.Log("salary_alert_migration_subscribe");
-            DialogResponse dialogResponse = await _dialogService.ShowAsync(title, body, okButtonText, cancelButtonText, false);
+            DialogResponse dialogResponse = await _dialogService.ShowAsync(title, body, okButtonText, cancelButtonText, false, CancellationToken.None);
             // The dialog's cancel button is labelled "No, Cancel" and the ok one "Ok,
             // Confirm", so an Ok response is the user confirming the subscription.
             if (dialogResponse == DialogResponse.Ok)
@@ -123,7 +123,7 @@ namespace BelteZo.Core.Modules.Subscriptions
                         // must be stored before navigating.
                         NavigationServiceParameters.ILOE.PaymentResponse = paymentResponse;
                         EventTracker.Log("salary_alert_migration_subscribe_success");
-                        await NavigateToAsync("ILOEPaymentStatus", NavigationLink.GoForward);
+                        await NavigateToAsync("ILOEPaymentStatus", NavigationLink.Simple);
                     }
                     else
                     {

@@ -1,11 +1,8 @@
 using BelteZo.Base.Commands;
-using BelteZo.Base.Services.Platform;
 using BelteZo.Base.Utilities;
-using BelteZo.Base.ViewModels.Dialogs;
 using BelteZo.Base.ViewServices;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Helpers;
-using BelteZo.Core.Modules.Purchases.Gold.GoldBalance;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +13,6 @@ using BelteZo.Models;
 using BelteZo.Models.Consts;
 using System.Threading;
 using BelteZo.Core.Services.Subscriptions;
-using BelteZo.Core.Services.AuditLogs;
 using BelteZo.Base.Services.Helpers;
 using System.Timers;
 using Timer = System.Timers.Timer;
@@ -186,7 +182,7 @@ namespace BelteZo.Core.Modules.Subscriptions
 
             var messages = amount + " " + message;
 
-            var result = await _dialogService.ShowAsync(title, messages, cancel, ok);
+            var result = await _dialogService.ShowAsync(title, messages, cancel, ok, false, CancellationToken.None);
 
             if (result == DialogResponse.Ok)
             {

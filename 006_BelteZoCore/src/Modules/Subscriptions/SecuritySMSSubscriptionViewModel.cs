@@ -18,6 +18,8 @@ using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.Api.Subscriptions;
 using BelteZo.Models.Consts;
+using BelteZo.Models.Navigation;
+using BelteZo.Base.Monitoring;
 
 namespace BelteZo.Core.Modules.Subscriptions
 {
@@ -44,7 +46,7 @@ namespace BelteZo.Core.Modules.Subscriptions
                private set => Set(ref _isUnsubscribing, value);
           }
 
-          public override string NavigationKey => R.NavigationKeys.SecuritySMSSubscription;
+          public override string NavigationKey => NavigationKeys.SecuritySMSSubscription;
 
           public SecuritySMSSubscriptionViewModel(IUsersService usersService,
                                                   ISubscriptionsService subscriptionsService,
@@ -78,7 +80,7 @@ namespace BelteZo.Core.Modules.Subscriptions
 
           protected override string GetTitle()
           {
-               return LocalizationHelpers.GetString(R.Strings.Profile_ManageSubscriptions);
+               return LocalizationHelpers.GetString("Profile_ManageSubscriptions");
           }
 
           protected override async Task StartAsync(CancellationToken cancellationToken)
@@ -92,14 +94,14 @@ namespace BelteZo.Core.Modules.Subscriptions
                {
                     var login = new Dictionary<string, string>
                     {
-                         { R.Keys.MarketingPlatformName, Globals.MarketingPlatformName }
+                         { EventKey.MarketingPlatformName, Globals.MarketingPlatformName }
                     };
 
                     EventTracker?.Log("v2_security_summary_screen_opens", login);
 
                     // If no subscription was passed in, the screen stays with CanContinue unset
                     // and no video.
-                    Subscription = NavigationService.GetParameter<Subscription>(R.NavigationKeys.Subscription);
+                    Subscription = NavigationService.GetParameter<Subscription>(NavigationServiceParameters.Subscription);
                     if (Subscription == null)
                     {
                          return;
@@ -149,7 +151,7 @@ namespace BelteZo.Core.Modules.Subscriptions
 
                // Skipping does not subscribe; it records time on screen and continues sign-up at
                // onboarding.
-               await NavigateToAsync("Onboarding", NavigationLink.RegollerTab);
+               await NavigateToAsync("Onboarding", NavigationLink.Root);
           }
 
           protected override Task ExecuteToggleVideoLanguageCommandAsync()
@@ -214,17 +216,17 @@ namespace BelteZo.Core.Modules.Subscriptions
 
                     // prepare dialog
                     var agree = subscribe
-                         ? LocalizationHelpers.GetString(R.Strings.CTA_Subscribe)
-                         : LocalizationHelpers.GetString(R.Strings.CTA_Unsubscribe);
+                         ? LocalizationHelpers.GetString("CTA_Subscribe")
+                         : LocalizationHelpers.GetString("CTA_Unsubscribe");
                     // The subscribe message gets three arguments: the currency "AED", the fee, and
                     // the fee iteration, or an empty string when that is null. The unsubscribe
                     // message gets only the lower-cased title.
                     var message = subscribe
-                         ? string.Format(LocalizationHelpers.GetString(R.Strings.Subscriptions_Subscribe_ConfirmationMessage), "AED", Subscription.Fee, Subscription.FeeIteration ?? string.Empty)
-                         : string.Format(LocalizationHelpers.GetString(R.Strings.Subscriptions_Unsubscribe_ConfirmationMessage), Subscription.Title.ToLowerInvariant());
+                         ? string.Format(LocalizationHelpers.GetString("Subscriptions_Subscribe_ConfirmationMessage"), "AED", Subscription.Fee, Subscription.FeeIteration ?? string.Empty)
+                         : string.Format(LocalizationHelpers.GetString("Subscriptions_Unsubscribe_ConfirmationMessage"), Subscription.Title.ToLowerInvariant());
 
                     // ask for confirmation
-                    var dlgResult = await _dialogService.ShowAsync(message, LocalizationHelpers.GetString(R.Strings.CTA_NotNow), agree, false, cancellationToken);
+                    var dlgResult = await _dialogService.ShowAsync(message, LocalizationHelpers.GetString("CTA_NotNow"), agree, false, cancellationToken);
 
                     if (dlgResult == DialogResponse.Ok)
                     {
@@ -243,8 +245,8 @@ namespace BelteZo.Core.Modules.Subscriptions
                          {
                               case "SignUp":
                                    {
-                                        var otp = NavigationService.GetParameter(R.NavigationKeys.OtpCode);
-                                        var phonenumber = NavigationService.GetParameter(R.NavigationKeys.PhoneNumber);
+                                        var otp = NavigationService.GetParameter("OtpCode");
+                                        var phonenumber = NavigationService.GetParameter("PhoneNumber");
                                         await _signUpService.SubscribeAsync(Subscription?.Id, otp, phonenumber, cancellationToken);
 
                                         LogTotalScreenActiveTimeEvent();
@@ -253,7 +255,7 @@ namespace BelteZo.Core.Modules.Subscriptions
                                         // a later visit does not read stale state.
                                         NavigationService.DeleteParameter(NavigationKey);
 
-                                        await NavigateToAsync("Onboarding", NavigationLink.RegollerTab);
+                                        await NavigateToAsync("Onboarding", NavigationLink.Root);
 
                                         break;
                                    }
@@ -297,16 +299,16 @@ namespace BelteZo.Core.Modules.Subscriptions
                string eventName = string.Empty;
                if (subscribe)
                {
-                    // Both confirm events apply only to the R.Keys.T subscription. Any other code
+                    // Both confirm events apply only to the "T" subscription. Any other code
                     // leaves eventName empty, so nothing is logged.
-                    if (_subscription.Code.EqualsCI(R.Keys.T))
+                    if (_subscription.Code.EqualsCI("T"))
                     {
                          eventName = "v2_subscribe_security";
                     }
                }
                else
                {
-                    if (_subscription.Code.EqualsCI(R.Keys.T))
+                    if (_subscription.Code.EqualsCI("T"))
                     {
                          eventName = "v2_unsubcribe_security";
                     }
@@ -341,7 +343,7 @@ namespace BelteZo.Core.Modules.Subscriptions
 
                // The updated subscription is stored back as a navigation parameter, so a screen
                // that reads it later sees the new active state.
-               NavigationService.AddParameter(R.NavigationKeys.Subscription, _subscription);
+               NavigationService.AddParameter(NavigationServiceParameters.Subscription, _subscription);
 
                await UpdateEvvaDorProfileAsync();
           }
@@ -354,11 +356,11 @@ namespace BelteZo.Core.Modules.Subscriptions
                }
 
                string identity = string.Empty;
-               // Only the subscription whose code matches R.Keys.T maps to a profile property. Any
+               // Only the subscription whose code matches "T" maps to a profile property. Any
                // other code leaves identity empty and nothing is sent.
-               if (_subscription.Code.EqualsCI(R.Keys.T))
+               if (_subscription.Code.EqualsCI("T"))
                {
-                    identity = R.Keys.SecurityAlertsSubscription;
+                    identity = "SecurityAlertsSubscription";
                }
 
                if (string.IsNullOrWhiteSpace(identity))
@@ -382,7 +384,7 @@ namespace BelteZo.Core.Modules.Subscriptions
 
                     var time = new Dictionary<string, string>
                     {
-                         [R.Keys.Time] = screenActiveTimeInSeconds.ToString()
+                         [EventKey.Time] = screenActiveTimeInSeconds.ToString()
                     };
 
                     var eventName = NavigationServiceParameters.WizardFlow == "SignUp" ? "security_sms_signup_screenactivetime" : "security_sms_dashboard_screenactivetime";
@@ -390,7 +392,7 @@ namespace BelteZo.Core.Modules.Subscriptions
                }
                catch (Exception ex)
                {
-                    ErrorHandler.HandleErrorAsync(ex);
+                    ErrorHandler.HandleErrorAsync(ex, CancellationToken.None);
                }
           }
      }

@@ -127,7 +127,7 @@ namespace BelteZo.Core.Modules.Subscriptions
 
         protected override string GetTitle()
         {
-            return LocalizationHelpers.GetString($"{nameof(Profile)}_{nameof(Profile.ManageSubscriptions)}");
+            return LocalizationHelpers.GetString("Profile_ManageSubscriptions");
         }
         
         protected override Task ExecuteReloadAsync(CancellationToken cancellationToken)
@@ -177,11 +177,11 @@ namespace BelteZo.Core.Modules.Subscriptions
                         // opens.
                         if (cachedValuePropsQuavoZo.Data.IsActive) //user has this subsc: then show unsubscribe page 
                         {
-                            await NavigateToAsync("UnsubscribeQuavoZo", NavigationLink.PushAsync);
+                            await NavigateToAsync("UnsubscribeQuavoZo", NavigationLink.Simple);
                             return; 
                         }
 
-                        await NavigateToAsync("QuavoZoVideoHelper", NavigationLink.PushAsync);
+                        await NavigateToAsync("QuavoZoVideoHelper", NavigationLink.Simple);
                     }
                     return;
                 }
@@ -196,11 +196,11 @@ namespace BelteZo.Core.Modules.Subscriptions
                         subscriptionDetailsDeeplink = "SubscriptionDetails";
                     }
 
-                    await NavigateToAsync(subscriptionDetailsDeeplink, NavigationLink.PushAsync);
+                    await NavigateToAsync(subscriptionDetailsDeeplink, NavigationLink.Simple);
                     return;
                 }
 
-                await NavigateToAsync("SubscriptionDetails", NavigationLink.PushAsync);
+                await NavigateToAsync("SubscriptionDetails", NavigationLink.Simple);
             }
             finally
             {

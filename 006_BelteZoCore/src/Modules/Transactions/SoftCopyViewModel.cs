@@ -2,14 +2,11 @@ using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Base.Commands;
 using BelteZo.Base.ErrorManagement;
-using BelteZo.Base.Services.Configuration;
-using BelteZo.Base.Services.EventTracking;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices;
 using BelteZo.Base.ViewServices.Navigation;
-using BelteZo.Core.Modules.Base.Extensions;
 using BelteZo.Core.Modules.Base.Validators;
 using BelteZo.Core.Services.Statement;
 using BelteZo.Core.Services.Users;
@@ -167,7 +164,7 @@ namespace BelteZo.Core.Modules.Transactions
                         await _statementService.RequestCardStatementAsync(request, cancellationToken);
 
                         // Navigation happens only after the request call returns without throwing.
-                        await NavigateToAsync("StatementPurchased", NavigationLink.PushAsync);
+                        await NavigateToAsync("StatementPurchased", NavigationLink.Simple);
                     }
                 }
             }
@@ -198,12 +195,12 @@ namespace BelteZo.Core.Modules.Transactions
 
         private async Task ExecuteSelectStartDateCommandAsync()
         {
-            StartDate = await _platformService.ShowCalendarDialogAsync(StartDate);
+            StartDate = await _platformService.ShowCalendarDialogAsync(StartDate, null);
         }
 
         private async Task ExecuteSelectEndDateCommandAsync()
         {
-            EndDate = await _platformService.ShowCalendarDialogAsync(EndDate);
+            EndDate = await _platformService.ShowCalendarDialogAsync(EndDate, null);
         }
 
         /// <summary>

@@ -1,14 +1,10 @@
 using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Base.ErrorManagement;
-using BelteZo.Base.Services.Configuration;
-using BelteZo.Base.Services.EventTracking;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
 using Newtonsoft.Json;
-using BelteZo.Core.Services.Api.ApiConnectors;
-using BelteZo.Core.Services.EventTracking;
 using BelteZo.Core.Services.Login;
 
 namespace BelteZo.Core.Modules.Transactions
@@ -34,13 +30,13 @@ namespace BelteZo.Core.Modules.Transactions
 
         protected override Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
         {
-            // NavigationLink.None is used here instead of a push, unlike the other screens.
-            return NavigateToAsync("Dashboard", NavigationLink.None);
+            // NavigationLink.Root is used here instead of a push, unlike the other screens.
+            return NavigateToAsync("Dashboard", NavigationLink.Root);
         }
 
         protected override Task ExecuteGoBackCommandAsync()
         {
-            return NavigateToAsync("Dashboard", NavigationLink.None);
+            return NavigateToAsync("Dashboard", NavigationLink.Root);
         }
 
         /// <summary>

@@ -2,8 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Base.Commands;
 using BelteZo.Base.ErrorManagement;
-using BelteZo.Base.Services.Configuration;
-using BelteZo.Base.Services.EventTracking;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
@@ -68,7 +66,7 @@ namespace BelteZo.Core.Modules.Transactions
 
         private async Task ExecuteNavigateToSoftCopy()
         {
-            await NavigateToAsync("SoftCopy", NavigationLink.PushAsync);
+            await NavigateToAsync("SoftCopy", NavigationLink.Simple);
         }
     }
 }

@@ -1,5 +1,4 @@
 using BelteZo.Base.Bootstrap;
-using BelteZo.Base.Bootstrap.Extensions;
 using BelteZo.Base.Modules;
 using BelteZo.Core.Modules.MainMenu;
 

@@ -9,7 +9,6 @@ using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Services.Serialization;
 using BelteZo.Models.Api;
 using BelteZo.Models.BillPayments;
-using BelteZo.Models.Enums;
 using BelteZo.Repository.CacheManagement.Adapters;
 using BelteZo.Repository.CacheManagement.Tables;
 using BelteZo.Repository.Cache;

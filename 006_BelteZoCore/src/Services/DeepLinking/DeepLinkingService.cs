@@ -23,7 +23,6 @@ using BelteZo.Core.Services.Users;
 using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.Api;
-using BelteZo.Models.Api.MoneyTransfer;
 using BelteZo.Models.Api.Subscriptions;
 using BelteZo.Models.BillPayments;
 using BelteZo.Models.QuavoZo;
@@ -31,6 +30,7 @@ using BelteZo.Models.Consts;
 using BelteZo.Models.ILOE.ILOEOld;
 using BelteZo.Models.KYC;
 using BelteZo.Models.MoneyTransfer;
+using BelteZo.Models.Navigation;
 
 namespace BelteZo.Core.Services.DeepLinking
 {
@@ -108,13 +108,13 @@ namespace BelteZo.Core.Services.DeepLinking
                 // goes to the dashboard.
                 if (module?.Trim()?.Length == 0)
                 {
-                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.DashboardNavigationKey, NavigationLink.NewStackInstance);
+                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.Dashboard, NavigationLink.Root);
                     return;
                 }
 
                 if (module.ContainsCI("hr"))
                 {
-                    _eventTrackingManager.Log(CommonEventsNames.HRAnnouncementsNotification);
+                    _eventTrackingManager.Log(EventNames.HR.hr_announcements_notification);
                 }
 
                 // RemoveEmptyEntries skips double slashes, so "a//b" still gives "a" as the first
@@ -122,7 +122,7 @@ namespace BelteZo.Core.Services.DeepLinking
                 string firstModule = module.Split('/', StringSplitOptions.RemoveEmptyEntries)[0];
                 if (string.IsNullOrWhiteSpace(firstModule))
                 {
-                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.DashboardNavigationKey, NavigationLink.NewStackInstance);
+                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.Dashboard, NavigationLink.Root);
                     return;
                 }
 
@@ -147,7 +147,7 @@ namespace BelteZo.Core.Services.DeepLinking
                     }
                     else
                     {
-                        await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.DashboardNavigationKey, NavigationLink.NewStackInstance);
+                        await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.Dashboard, NavigationLink.Root);
                     }
                 }
                 else if (firstModule.EqualsCI("/ewa".TrimStart('/')))
@@ -160,7 +160,7 @@ namespace BelteZo.Core.Services.DeepLinking
                     {
                         // Users who are not DirectUser are sent to the EWA eligibility check
                         // screen rather than the dashboard.
-                        await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.EWAEligibilityCheckNavigationKey, NavigationLink.NewStackInstance);
+                        await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.EWA.EWAEligibilityCheck, NavigationLink.Root);
                     }
                 }
                 else if (firstModule.EqualsCI("/billpayments".TrimStart('/')))
@@ -169,12 +169,12 @@ namespace BelteZo.Core.Services.DeepLinking
                 }
                 else if (firstModule.EqualsCI("/spendpolicies".TrimStart('/')))
                 {
-                    NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.OnlinePurchaseLimitsNavigationKey;
-                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.OnlinePurchaseLimitsNavigationKey, NavigationLink.NewStackInstance);
+                    NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.OnlinePurchaseLimits;
+                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.OnlinePurchaseLimits, NavigationLink.Root);
                 }
                 else if (firstModule.EqualsCI("/iloe".TrimStart('/')))
                 {
-                    string supportILOEv2RemoteConfigKey = FirebaseRemoteConfiguration.GetKey(FirebaseKeys.ENABLE_ILOE_V2, true);
+                    string supportILOEv2RemoteConfigKey = FirebaseRemoteConfiguration.GetKey("enable_iloe_v2", true);
                     // The ILOE v2 flag is read from remote configuration on every link, and it
                     // picks between the v2 and the old subscription endpoints.
                     bool supportILOEv2 = await _remoteConfigurationService?.GetBooleanAsync(supportILOEv2RemoteConfigKey);
@@ -193,8 +193,8 @@ namespace BelteZo.Core.Services.DeepLinking
                 }
                 else if (firstModule.EqualsCI("/transactions".TrimStart('/')))
                 {
-                    NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.TransactionsNavigationKey;
-                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.TransactionsNavigationKey, NavigationLink.NewStackInstance);
+                    NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.Transactions;
+                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.Transactions, NavigationLink.Root);
                 }
                 else if (firstModule.EqualsCI("/securityalerts".TrimStart('/')))
                 {
@@ -202,8 +202,8 @@ namespace BelteZo.Core.Services.DeepLinking
                 }
                 else if (firstModule.EqualsCI("/profile".TrimStart('/')))
                 {
-                    NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.ProfileNavigationKey;
-                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.ProfileNavigationKey, NavigationLink.NewStackInstance);
+                    NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.Profile;
+                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.Profile, NavigationLink.Root);
                 }
                 else if (firstModule.EqualsCI("/kyc".TrimStart('/')))
                 {
@@ -223,7 +223,7 @@ namespace BelteZo.Core.Services.DeepLinking
                 }
                 else
                 {
-                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.DashboardNavigationKey, NavigationLink.NewStackInstance);
+                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.Dashboard, NavigationLink.Root);
                 }
             }
             catch (Exception ex)
@@ -241,12 +241,12 @@ namespace BelteZo.Core.Services.DeepLinking
                     if (!string.IsNullOrWhiteSpace(behaviour.NavigateTo))
                     {
                         NavigationServiceParameters.DeepLinkedNavigationKey = behaviour.NavigateTo;
-                        await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, behaviour.NavigateTo, NavigationLink.NewStackInstance);
+                        await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, behaviour.NavigateTo, NavigationLink.Root);
                     }
                 }
                 else
                 {
-                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.DashboardNavigationKey, NavigationLink.NewStackInstance);
+                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.Dashboard, NavigationLink.Root);
                 }
             }
             finally
@@ -261,7 +261,7 @@ namespace BelteZo.Core.Services.DeepLinking
         {
             // The Nol flag is read before the try block, so a remote configuration failure
             // propagates to the caller's fallback instead of being only logged.
-            string irsNolRecharge = FirebaseRemoteConfiguration.GetKey(FirebaseKeys.ENABLE_NOL_BOTTOM_NAV, true);
+            string irsNolRecharge = FirebaseRemoteConfiguration.GetKey("enable_nol_bottom_nav", true);
             bool isNolEnabled = await _remoteConfigurationService.GetBooleanAsync(irsNolRecharge);
             try
             {
@@ -272,8 +272,8 @@ namespace BelteZo.Core.Services.DeepLinking
                     // the user is sent to add a new card.
                     if ((beneficiaries?.Count() ?? 0) == 0)
                     {
-                        NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.EnterNewNolCardDetailsNavigationKey;
-                        await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.EnterNewNolCardDetailsNavigationKey, NavigationLink.NewStackInstance);
+                        NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.NOL.EnterNewNolCardDetails;
+                        await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.NOL.EnterNewNolCardDetails, NavigationLink.Root);
                         return;
                     }
                     else
@@ -286,8 +286,8 @@ namespace BelteZo.Core.Services.DeepLinking
                         {
                             NavigationServiceParameters.Nol.SelectedTopTab = 1;
                         }
-                        NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.NolRechargeMainNavigationKey;
-                        await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.NolRechargeMainNavigationKey, NavigationLink.NewStackInstance);
+                        NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.NOL.NolRechargeMain;
+                        await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.NOL.NolRechargeMain, NavigationLink.Root);
                         return;
                     }
                 }
@@ -301,8 +301,8 @@ namespace BelteZo.Core.Services.DeepLinking
                     {
                         NavigationServiceParameters.BillPayments.SelectedTopTab = 1;
                     }
-                    NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.BillPaymentsMainNavigationKey;
-                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.BillPaymentsMainNavigationKey, NavigationLink.NewStackInstance);
+                    NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.BillPaymentsMain;
+                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.BillPaymentsMain, NavigationLink.Root);
                 }
             }
             catch (Exception exception)
@@ -315,12 +315,12 @@ namespace BelteZo.Core.Services.DeepLinking
 
         private async Task StartDonationsFlowAsync(CancellationToken cancellationToken)
         {
-            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.DonationsNavigationKey, NavigationLink.NewStackInstance);
+            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.Donation.Donations, NavigationLink.Root);
         }
 
         private async Task NavigateToMoneyTransferModuleAsync(string module, CancellationToken cancellationToken)
         {
-            string destinationKey = NavigationConstants.MoneyTransferMainNavigationKey;
+            string destinationKey = NavigationKeys.MoneyTransferMain;
             // The destination defaults to International and is overwritten only for C3ToC3 links.
             // The checks below rely on it to exclude C3ToC3.
             NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.International;
@@ -343,7 +343,7 @@ namespace BelteZo.Core.Services.DeepLinking
                 }
                 else if (module.EqualsCI("/moneytransfer/referralprogram".TrimStart('/')))
                 {
-                    destinationKey = NavigationConstants.ReferralProgramInviteNavigationKey;
+                    destinationKey = NavigationKeys.ReferralProgramInvite;
                 }
             }
 
@@ -362,7 +362,7 @@ namespace BelteZo.Core.Services.DeepLinking
                     // The return stops the main screen from opening underneath it.
                     if (loginVideoWatchedTimestamp == null && !goldIncentiveVideoWatched)
                     {
-                        await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.MoneyTransferGoldIncentiveVideoNavigationKey, NavigationLink.ModalInstance);
+                        await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.MoneyTransfer.MoneyTransferGoldIncentiveVideo, NavigationLink.Modal);
                         return;
                     }
                     else
@@ -379,7 +379,7 @@ namespace BelteZo.Core.Services.DeepLinking
                         // again after 09:00 on day 3. A timestamp in the future never qualifies.
                         if (loginVideoWatchedDateTime < DateTime.Now && timeElapsed.TotalDays > TIME_TO_SHOW_GOLD_INCENTIVE_VIDEO && !goldIncentiveVideoWatched)
                         {
-                            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.MoneyTransferGoldIncentiveVideoNavigationKey, NavigationLink.ModalInstance);
+                            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.MoneyTransfer.MoneyTransferGoldIncentiveVideo, NavigationLink.Modal);
                             return;
                         }
                         else
@@ -388,7 +388,7 @@ namespace BelteZo.Core.Services.DeepLinking
                             // international tab. The method then goes on to the shared navigation
                             // at the end and navigates to destinationKey as well.
                             NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
-                            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.MoneyTransferMainNavigationKey, NavigationLink.NewStackInstance);
+                            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.MoneyTransferMain, NavigationLink.Root);
                         }
                     }
                 }
@@ -414,14 +414,14 @@ namespace BelteZo.Core.Services.DeepLinking
                 // beneficiaries screen as the origin.
                 if (!string.IsNullOrWhiteSpace(userProfile?.Nationality) && anyCorridorForNationality != null)
                 {
-                    _navigationService?.AddParameter(NavigationConstants.SelectedCountry, anyCorridorForNationality);
+                    _navigationService?.AddParameter(NavigationServiceParameters.SelectedCountry, anyCorridorForNationality);
                     Globals.MoneyTransfer.AddBeneficiaryStartTime = DateTime.Now;
                 }
                 else
                 {
-                    NavigationServiceParameters.CountrySelectionOrigin = NavigationConstants.MoneyTransferBeneficiariesNavigationKey;
-                    NavigationServiceParameters.SelectCountryTransferType = NavigationConstants.MoneyTransferBeneficiaryKey;
-                    destinationKey = NavigationConstants.MoneyTransferCountrySelectionNavigationKey;
+                    NavigationServiceParameters.CountrySelectionOrigin = NavigationKeys.MoneyTransferBeneficiaries;
+                    NavigationServiceParameters.SelectCountryTransferType = "MoneyTransferBeneficiary";
+                    destinationKey = NavigationKeys.MoneyTransfer.MoneyTransferCountrySelection;
                 }
 
                 var parameters = new Dictionary<string, string>
@@ -435,7 +435,7 @@ namespace BelteZo.Core.Services.DeepLinking
             // Every branch that does not return reaches this shared navigation, using whichever
             // destination key was set last.
             NavigationServiceParameters.DeepLinkedNavigationKey = destinationKey;
-            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, destinationKey, NavigationLink.NewStackInstance);
+            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, destinationKey, NavigationLink.Root);
         }
 
         private async Task<string> GetDestinationKeyForMTStoriesExperiment(UserProfile userProfile)
@@ -449,9 +449,9 @@ namespace BelteZo.Core.Services.DeepLinking
             // A video config is stored in the navigation parameters for the stories screen. When
             // there is none, the screen matching the identifier opens directly.
             if (NavigationServiceParameters.MoneyTransfer.MTStoryVideoConfig != null)
-                return NavigationConstants.MoneyTransferStoriesVideoNavigationKey;
+                return NavigationKeys.MoneyTransfer.MoneyTransferStoriesVideo;
             else
-                return identifier.EqualsCI("AddBeneficiary_SelectMethod_1") ? NavigationConstants.MoneyTransferSelectMethodNavigationKey : NavigationConstants.MoneyTransferMainNavigationKey;
+                return identifier.EqualsCI("AddBeneficiary_SelectMethod_1") ? NavigationKeys.MoneyTransferSelectMethod : NavigationKeys.MoneyTransferMain;
         }
 
         private async Task NavigateToSalaryAdvanceModuleAsync(string module, CancellationToken cancellationToken)
@@ -471,13 +471,13 @@ namespace BelteZo.Core.Services.DeepLinking
             {
                 NavigationServiceParameters.BillPayments.SelectedTopTab = 1;
             }
-            NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.BillPaymentsMainNavigationKey;
-            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.BillPaymentsMainNavigationKey, NavigationLink.NewStackInstance);
+            NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.BillPaymentsMain;
+            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.BillPaymentsMain, NavigationLink.Root);
         }
 
         private async Task NavigateToMobileRechargeModuleAsync(string module, CancellationToken cancellationToken)
         {
-            string destinationKey = NavigationConstants.MobileRechargeMainNavigationKey;
+            string destinationKey = NavigationKeys.MobileRechargeMain;
             // Only the exact "mobilerecharge/myself" link looks up the user's own beneficiary. All
             // other links, or a failed lookup, open the mobile recharge main screen.
             if (module.EqualsCI("/mobilerecharge/myself".TrimStart('/')))
@@ -485,15 +485,15 @@ namespace BelteZo.Core.Services.DeepLinking
                 var myself = await GetMobileRechargeMyselfAsync(cancellationToken);
                 if (myself != null)
                 {
-                    destinationKey = NavigationConstants.LocalRechargeMainNavigationKey;
+                    destinationKey = NavigationKeys.LocalRechargeMain;
                     // Earlier mobile recharge parameters are cleared before the selected
                     // beneficiary is added, so a stale selection is not carried over.
                     NavigationHelpersCore.ClearMobileRechargeNavigationParameters(_navigationService);
-                    _navigationService.AddParameter(NavigationConstants.SelectedBeneficiary, myself);
+                    _navigationService.AddParameter(NavigationServiceParameters.MoneyTransfer.SelectedBeneficiary, myself);
                 }
             }
             NavigationServiceParameters.DeepLinkedNavigationKey = destinationKey;
-            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, destinationKey, NavigationLink.NewStackInstance);
+            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, destinationKey, NavigationLink.Root);
         }
 
         private async Task<MobileRechargeBeneficiary> GetMobileRechargeMyselfAsync(CancellationToken cancellationToken)
@@ -527,7 +527,7 @@ namespace BelteZo.Core.Services.DeepLinking
             var user = await _usersService.GetUserProfileFromCacheAsync(cancellationToken);
 
             // The PIN screens return to the dashboard when they finish.
-            _navigationService.AddParameter(NavigationConstants.Destination, NavigationConstants.DashboardNavigationKey);
+            _navigationService.AddParameter(NavigationServiceParameters.PinReveal.Destination, NavigationKeys.Dashboard);
             NavigationServiceParameters.CardPlasticType = user.CardPlasticType;
 
             // The comparison is made on raw ticks against UTC now, so the stored block end date is
@@ -535,23 +535,23 @@ namespace BelteZo.Core.Services.DeepLinking
             // the reveal.
             if (user.AtmPinBlockEndDate.HasValue && user.AtmPinBlockEndDate.Value.Ticks > DateTime.UtcNow.Ticks)
             {
-                NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.PinRevealTryAgainNavigationKey;
-                await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.PinRevealTryAgainNavigationKey, NavigationLink.NewStackInstance);
+                NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.PinRevealTryAgain;
+                await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.PinRevealTryAgain, NavigationLink.Root);
             }
-            else if (IdentificationHelpers.IsUserVerified(user))
+            else if (IdentificationHelpers.IsIdentificationValid(user))
             {
                 // This throws into HandleDeepLinkAsync's catch, where the fallback behaviour or
                 // the dashboard takes over.
                 if (!user.IsVerified)
                     throw new Exception("[FE] user is not verified to view his ATM PIN");
 
-                NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.PinRevealRequirementsNavigationKey;
-                await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.PinRevealRequirementsNavigationKey, NavigationLink.NewStackInstance);
+                NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.PinRevealRequirements;
+                await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.PinRevealRequirements, NavigationLink.Root);
             }
             else if (IdentificationHelpers.IsUserIdValidating(user))
             {
-                NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.PinRevealCongratulationsNavigationKey;
-                await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.PinRevealCongratulationsNavigationKey, NavigationLink.NewStackInstance);
+                NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.PinRevealCongratulations;
+                await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.PinRevealCongratulations, NavigationLink.Root);
             }
             else
             {
@@ -565,13 +565,13 @@ namespace BelteZo.Core.Services.DeepLinking
         {
             // For the PIN reveal, the update flow accepts a passport as well as an Emirates ID and
             // finishes on the profile screen.
-            NavigationServiceParameters.WizardFlow = NavigationConstants.PinRevealUpdateEmiratesIdWizardFlow;
-            NavigationServiceParameters.KYC.FinishDestinationKey = NavigationConstants.ProfileNavigationKey;
+            NavigationServiceParameters.WizardFlow = WizardFlow.PinRevealUpdateEmiratesId;
+            NavigationServiceParameters.KYC.FinishDestinationKey = NavigationKeys.Profile;
             NavigationServiceParameters.KYC.IdentificationUpdateMode = IdentificationUpdateMode.Update;
             NavigationServiceParameters.KYC.AllowPassport = true;
             NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
-            NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.PrepareSignUpNavigationKey;
-            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.PrepareSignUpNavigationKey, NavigationLink.NewStackInstance);
+            NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.PrepareSignUp;
+            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.PrepareSignUp, NavigationLink.Root);
         }
 
         private async Task NavigateToILOEModuleAsync(CancellationToken cancellationToken)
@@ -597,8 +597,8 @@ namespace BelteZo.Core.Services.DeepLinking
                     if (subscriptionDetails.PolicyDetails != null)
                     {
                         NavigationServiceParameters.ILOE.PolicyDetails = subscriptionDetails;
-                        NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.ILOEPolicyDetailsNavigationKey;
-                        await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.ILOEPolicyDetailsNavigationKey, NavigationLink.NewStackInstance);
+                        NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.ILOE.ILOEPolicyDetails;
+                        await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.ILOE.ILOEPolicyDetails, NavigationLink.Root);
                     }
                     else
                     {
@@ -611,16 +611,16 @@ namespace BelteZo.Core.Services.DeepLinking
                 else if (subscriptionDetails.SubscriptionStatus.EqualsCI("UNSUBSCRIBED"))
                 {
                     NavigationServiceParameters.ILOE.VideosList = subscriptionDetails?.VideosList;
-                    NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.ILOEVideoNavigationKey;
-                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.ILOEVideoNavigationKey, NavigationLink.NewStackInstance);
+                    NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.ILOE.ILOEVideo;
+                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.ILOE.ILOEVideo, NavigationLink.Root);
                 }
                 else if (subscriptionDetails.SubscriptionStatus.EqualsCI("INPROGRESS") ||
                         subscriptionDetails.SubscriptionStatus.EqualsCI("RETRYING") ||
                         subscriptionDetails.SubscriptionStatus.EqualsCI("PENDINGPAYMENT"))
                 {
-                    _navigationService.AddParameter(NavigationConstants.Subscription, subscriptionDetails);
-                    NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.ILOEPolicyStatusNavigationKey;
-                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.ILOEPolicyStatusNavigationKey, NavigationLink.NewStackInstance);
+                    _navigationService.AddParameter(NavigationServiceParameters.Subscription, subscriptionDetails);
+                    NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.ILOE.ILOEPolicyStatus;
+                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.ILOE.ILOEPolicyStatus, NavigationLink.Root);
                 }
                 else
                 {
@@ -663,7 +663,7 @@ namespace BelteZo.Core.Services.DeepLinking
             // The subscription stays null if loading fails or the config read throws, and the user
             // is then sent to manage subscriptions.
             Subscription securitySubscription = null;
-            string securityAlertNavigationKey = NavigationConstants.SubscriptionDetailsNavigationKey;
+            string securityAlertNavigationKey = NavigationKeys.SubscriptionDetails;
             try
             {
                 string securityNavKeyRemoteConfigKey = FirebaseRemoteConfiguration.GetKey("sec_alerts_nav_key", true);
@@ -682,21 +682,21 @@ namespace BelteZo.Core.Services.DeepLinking
             }
             // The parameter is added even when it is null, so the next screen can tell that no
             // subscription was found.
-            _navigationService?.AddParameter(NavigationConstants.Subscription, securitySubscription);
+            _navigationService?.AddParameter(NavigationServiceParameters.Subscription, securitySubscription);
             if (securitySubscription != null)
             {
                 NavigationServiceParameters.SubscriptionDetails_MainMenuTab = "Profile";
                 if (string.IsNullOrWhiteSpace(securityAlertNavigationKey))
                 {
-                    securityAlertNavigationKey = NavigationConstants.SubscriptionDetailsNavigationKey;
+                    securityAlertNavigationKey = NavigationKeys.SubscriptionDetails;
                 }
                 NavigationServiceParameters.DeepLinkedNavigationKey = securityAlertNavigationKey;
-                await _navigationService?.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, securityAlertNavigationKey, NavigationLink.NewStackInstance);
+                await _navigationService?.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, securityAlertNavigationKey, NavigationLink.Root);
             }
             else
             {
-                NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.ManageSubscriptionsNavigationKey;
-                await _navigationService?.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.ManageSubscriptionsNavigationKey, NavigationLink.NewStackInstance);
+                NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.ManageSubscriptions;
+                await _navigationService?.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.ManageSubscriptions, NavigationLink.Root);
             }
         }
 
@@ -717,18 +717,18 @@ namespace BelteZo.Core.Services.DeepLinking
             _eventTrackingManager?.Log("transfer_add_benef", new Dictionary<string, string> { { "Country", countryDetails?.Name ?? userProfile?.Nationality }, { "MarketingPlatformName", Globals.MarketingPlatformName } });
             if (countryDetails != null)
             {
-                _navigationService.AddParameter(NavigationConstants.SelectedCountry, countryDetails);
+                _navigationService.AddParameter(NavigationServiceParameters.SelectedCountry, countryDetails);
                 Globals.MoneyTransfer.AddBeneficiaryStartTime = DateTime.Now;
-                NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.MoneyTransferBeneficiaryPersonalDetailsNavigationKey;
-                await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.MoneyTransferBeneficiaryPersonalDetailsNavigationKey, NavigationLink.NewStackInstance);
+                NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.MoneyTransferBeneficiaryPersonalDetails;
+                await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.MoneyTransferBeneficiaryPersonalDetails, NavigationLink.Root);
             }
             else
             {
-                NavigationServiceParameters.SelectCountryTransferType = NavigationConstants.MoneyTransferBeneficiaryKey;
+                NavigationServiceParameters.SelectCountryTransferType = "MoneyTransferBeneficiary";
                 // Country selection returns to the screen that was current when the link arrived.
                 NavigationServiceParameters.CountrySelectionOrigin = NavigationServiceParameters.CurrentNavigationKey;
-                NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.CountrySelectionNavigationKey;
-                await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.CountrySelectionNavigationKey, NavigationLink.NewStackInstance);
+                NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.CountrySelection;
+                await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.CountrySelection, NavigationLink.Root);
             }
         }
 
@@ -738,19 +738,19 @@ namespace BelteZo.Core.Services.DeepLinking
         /// </summary>
         private void ClearOldMoneyTransferBeneficiaryDetails()
         {
-            _navigationService.DeleteParameter(NavigationConstants.MoneyTransferBeneficiaryBankAccount);
-            _navigationService.DeleteParameter(NavigationConstants.MoneyTransferBeneficiaryBankDetails);
-            _navigationService.DeleteParameter(NavigationConstants.SelectedBeneficiary);
-            _navigationService.DeleteParameter(NavigationConstants.MoneyTransferSearchBank);
-            _navigationService.DeleteParameter(NavigationConstants.MoneyTransferSearchBankBranch);
-            _navigationService.DeleteParameter(NavigationConstants.FirstName);
-            _navigationService.DeleteParameter(NavigationConstants.MiddleName);
-            _navigationService.DeleteParameter(NavigationConstants.LastName);
-            _navigationService.DeleteParameter(NavigationConstants.BankBranches);
-            _navigationService.DeleteParameter(NavigationConstants.IBAN);
-            _navigationService.DeleteParameter(NavigationConstants.IFSCCode);
-            _navigationService.DeleteParameter(NavigationConstants.AccountNumber);
-            _navigationService.DeleteParameter(NavigationConstants.AccountNumberOrIBAN);
+            _navigationService.DeleteParameter(NavigationKeys.MoneyTransferBeneficiaryBankAccount);
+            _navigationService.DeleteParameter(NavigationKeys.MoneyTransferBeneficiaryBankDetails);
+            _navigationService.DeleteParameter(NavigationServiceParameters.MoneyTransfer.SelectedBeneficiary);
+            _navigationService.DeleteParameter(NavigationKeys.MoneyTransfer.MoneyTransferSearchBank);
+            _navigationService.DeleteParameter(NavigationKeys.MoneyTransfer.MoneyTransferSearchBankBranch);
+            _navigationService.DeleteParameter("FirstName");
+            _navigationService.DeleteParameter("MiddleName");
+            _navigationService.DeleteParameter("LastName");
+            _navigationService.DeleteParameter(NavigationServiceParameters.MoneyTransfer.BankBranches);
+            _navigationService.DeleteParameter("IBAN");
+            _navigationService.DeleteParameter("IFSCCode");
+            _navigationService.DeleteParameter("AccountNumber");
+            _navigationService.DeleteParameter("AccountNumberOrIBAN");
             NavigationServiceParameters.MoneyTransfer.Method = string.Empty;
         }
 
@@ -759,8 +759,8 @@ namespace BelteZo.Core.Services.DeepLinking
             var user = await _usersService.GetUserProfileFromCacheAsync(cancellationToken);
             // A null profile or status is treated as not missing, which means renewal.
             string emiratesIDStatus = user?.EmiratesIdStatus ?? string.Empty;
-            NavigationServiceParameters.WizardFlow = NavigationConstants.UpdateEmiratesIdWizardFlow;
-            NavigationServiceParameters.KYC.FinishDestinationKey = NavigationConstants.DashboardNavigationKey;
+            NavigationServiceParameters.WizardFlow = WizardFlow.UpdateEmiratesId;
+            NavigationServiceParameters.KYC.FinishDestinationKey = NavigationKeys.Dashboard;
             // A null cancel destination clears any value left by an earlier KYC flow.
             NavigationServiceParameters.KYC.CancelDestinationKey = null;
             if (emiratesIDStatus.EqualsCI("Missing"))
@@ -774,8 +774,8 @@ namespace BelteZo.Core.Services.DeepLinking
             NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
             // The KYC link accepts only an Emirates ID, unlike the PIN reveal update flow.
             NavigationServiceParameters.KYC.AllowPassport = false;
-            NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.IdPhotoFrontNavigationKey;
-            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.IdPhotoFrontNavigationKey, NavigationLink.NewStackInstance);
+            NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.IdPhotoFront;
+            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.IdPhotoFront, NavigationLink.Root);
         }
 
         private async Task NavigateToOldILOEModuleAsync(CancellationToken cancellationToken)
@@ -799,8 +799,8 @@ namespace BelteZo.Core.Services.DeepLinking
                         // Only the policy is stored here, whereas the v2 flow stores the whole
                         // response.
                         NavigationServiceParameters.ILOE.OldPolicyDetails = iloeSubscription.PolicyDetails;
-                        NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.ILOEOldPolicyDetailsNavigationKey;
-                        await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.ILOEOldPolicyDetailsNavigationKey, NavigationLink.NewStackInstance);
+                        NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.ILOE.ILOEOldPolicyDetails;
+                        await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.ILOE.ILOEOldPolicyDetails, NavigationLink.Root);
                     }
                     else
                     {
@@ -811,16 +811,16 @@ namespace BelteZo.Core.Services.DeepLinking
                 else if (iloeSubscription.SubscriptionStatus.EqualsCI("UNSUBSCRIBED"))
                 {
                     NavigationServiceParameters.ILOE.VideosList = iloeSubscription?.VideosList;
-                    NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.ILOEVideoNavigationKey;
-                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.ILOEVideoNavigationKey, NavigationLink.NewStackInstance);
+                    NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.ILOE.ILOEVideo;
+                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.ILOE.ILOEVideo, NavigationLink.Root);
                 }
                 else if (iloeSubscription.SubscriptionStatus.EqualsCI("INPROGRESS") ||
                         iloeSubscription.SubscriptionStatus.EqualsCI("RETRYING") ||
                         iloeSubscription.SubscriptionStatus.EqualsCI("PENDINGPAYMENT"))
                 {
-                    _navigationService.AddParameter(NavigationConstants.Subscription, iloeSubscription);
-                    NavigationServiceParameters.DeepLinkedNavigationKey = NavigationConstants.ILOEPolicyStatusNavigationKey;
-                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.ILOEPolicyStatusNavigationKey, NavigationLink.NewStackInstance);
+                    _navigationService.AddParameter(NavigationServiceParameters.Subscription, iloeSubscription);
+                    NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.ILOE.ILOEPolicyStatus;
+                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.ILOE.ILOEPolicyStatus, NavigationLink.Root);
                 }
                 else
                 {
@@ -863,13 +863,13 @@ namespace BelteZo.Core.Services.DeepLinking
                 NavigationServiceParameters.QuavoZo.ValuePropsResponse = await _quavoZoService.GetQuavoZoDetails(cancellationToken);
 
                 if (NavigationServiceParameters.QuavoZo.ValuePropsResponse.Data.LifeInsurancePolicyDetails.NomineeDetails != null)
-                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.NomineePolicyDetailsQuavoZo, NavigationLink.NewStackInstance);
+                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.QuavoZo.NomineePolicyDetailsQuavoZo, NavigationLink.Root);
             }
             else if (module.EqualsCI("/QuavoZo/LifeInsuranceOnBoardingVideo".TrimStart('/')))
             {
                 NavigationServiceParameters.QuavoZo.ValuePropsResponse = await _quavoZoService.GetQuavoZoDetails(cancellationToken);
                 NavigationServiceParameters.QuavoZo.GenericVideoTypeQuavoZo = GenericVideoType.Insurance;
-                await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.GenericVideoScreenQuavoZo, NavigationLink.NewStackInstance);
+                await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.QuavoZo.GenericVideoScreenQuavoZo, NavigationLink.Root);
             }
             else
             {
@@ -883,7 +883,7 @@ namespace BelteZo.Core.Services.DeepLinking
                 }
                 catch (Exception)
                 {
-                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.DashboardNavigationKey, NavigationLink.NewStackInstance);
+                    await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.Dashboard, NavigationLink.Root);
                 }
             }
         }
@@ -894,16 +894,16 @@ namespace BelteZo.Core.Services.DeepLinking
             // failure with no error text continues to the data checks below.
             if (!payPlusDetails.Successful && !string.IsNullOrEmpty(payPlusDetails.Error))
             {
-                await _dialogService.ShowAsync(LocalizationHelpers.GetString("QuavoZo_Error_Dialog_Message"), LocalizationHelpers.GetString("CTA_OkGotIt"));
+                await _dialogService.ShowAsync(LocalizationHelpers.GetString("QuavoZo_Error_Dialog_Message"), LocalizationHelpers.GetString("CTA_OkGotIt"), CancellationToken.None);
                 return;
             }
 
             // Only an explicit IsActive of false opens the video helper. A true value or missing
             // data opens onboarding.
             if (payPlusDetails.Data?.IsActive == false)
-                await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.QuavoZoVideoHelper, NavigationLink.NewStackInstance);
+                await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.QuavoZo.QuavoZoVideoHelper, NavigationLink.Root);
             else
-                await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationConstants.OnboardingQuavoZo, NavigationLink.NewStackInstance);
+                await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.QuavoZo.OnboardingQuavoZo, NavigationLink.Root);
         }
 
         #endregion

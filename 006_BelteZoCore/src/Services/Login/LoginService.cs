@@ -104,7 +104,7 @@ namespace BelteZo.Core.Services.Login
                 // branch.
                 case LogoutReasons.SessionExpired:
                     var message = LocalizationHelpers.GetError("EndIdleSessionMessage", true);
-                    await _dialogService.ShowAsync(message, LocalizationHelpers.GetString(LocalizationResourceKeys.CTA_OkGotIt), CancellationToken.None);
+                    await _dialogService.ShowAsync(message, LocalizationHelpers.GetString("CTA_OkGotIt"), CancellationToken.None);
                     break;
                 case LogoutReasons.UserBlocked:
                     await _tokenManager.ClearAsync().ConfigureAwait(false);
@@ -122,18 +122,18 @@ namespace BelteZo.Core.Services.Login
                         errorKey = "EH_UserBlocked";
                     }
 
-                    await _dialogService.ShowAsync(LocalizationHelpers.GetError(errorKey, true), LocalizationHelpers.GetString(LocalizationResourceKeys.CTA_OkGotIt), CancellationToken.None);
+                    await _dialogService.ShowAsync(LocalizationHelpers.GetError(errorKey, true), LocalizationHelpers.GetString("CTA_OkGotIt"), CancellationToken.None);
                     break;
             }
 
             // These cached entries are removed for every logout reason, including reasons not
             // matched by the switch, so the next user never sees the previous user's profile,
             // balance or carousel data.
-            await _secureStorage.RemoveAsync(SecureStorageConstants.SalaryAdvanceRequirementsTutorial).ConfigureAwait(false);
-            await _secureStorage.RemoveAsync(SecureStorageConstants.UserId).ConfigureAwait(false);
-            await _secureStorage.RemoveAsync(SecureStorageConstants.UserProfile).ConfigureAwait(false);
-            await _secureStorage.RemoveAsync(SecureStorageConstants.CarouselCardSections).ConfigureAwait(false);
-            await _secureStorage.RemoveAsync(SecureStorageConstants.CardBalance).ConfigureAwait(false);
+            await _secureStorage.RemoveAsync(SecureStorageKeys.SalaryAdvanceRequirementsTutorial).ConfigureAwait(false);
+            await _secureStorage.RemoveAsync(SecureStorageKeys.UserId).ConfigureAwait(false);
+            await _secureStorage.RemoveAsync(SecureStorageKeys.UserProfile).ConfigureAwait(false);
+            await _secureStorage.RemoveAsync(SecureStorageKeys.CarouselCardSections).ConfigureAwait(false);
+            await _secureStorage.RemoveAsync(SecureStorageKeys.CardBalance).ConfigureAwait(false);
 
             // A language chosen only for video playback is dropped, so it does not carry over as
             // the app language after logout.
@@ -144,7 +144,7 @@ namespace BelteZo.Core.Services.Login
             }
 #pragma warning disable 0618
             // Resets navigation to the introductory page under the main-page link.
-            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, "IntroductivePage", NavigationLink.MainPage);
+            await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, "IntroductivePage", NavigationLink.Root);
         }
 
         public async Task<string> VerifyAppUnblockDetailsAsync(VerifyAutoUnblockDetailsRequest request,

@@ -3,7 +3,7 @@ using BelteZo.Api.Api.QuavoZo;
 using BelteZo.Api.Base;
 using BelteZo.Api.Dtos.QuavoZo;
 using BelteZo.Base.Services.Helpers;
-using BelteZo.Base.Services.Helpers.Globals;
+using static BelteZo.Base.Services.Helpers.Globals;
 using BelteZo.Models.QuavoZo;
 using BelteZo.Repository.CacheManagement.Adapters;
 using BelteZo.Repository.CacheManagement.Tables;

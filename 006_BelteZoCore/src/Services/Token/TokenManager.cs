@@ -258,7 +258,7 @@ namespace BelteZo.Core.Services.Token
                 await _navigationService.NavigateToAsync(
                       NavigationServiceParameters.CurrentNavigationKey,
                       "IntroductivePage",
-                      NavigationLink.PushAsRoot
+                      NavigationLink.Root
                   );
             }
         }

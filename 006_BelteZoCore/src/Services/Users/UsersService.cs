@@ -8,9 +8,7 @@ using System.Threading.Tasks;
 using BelteZo.Api.Adapters;
 using BelteZo.Api.Adapters.Card;
 using BelteZo.Api.Adapters.EmiratesId;
-using BelteZo.Api.Adapters.UserProfile;
 using BelteZo.Api.Api.Users;
-using BelteZo.Abstraction;
 using BelteZo.Base.Monitoring;
 using BelteZo.Base.Services.Essentials;
 using BelteZo.Base.Services.ErrorManagement.Exceptions;
@@ -24,12 +22,13 @@ using BelteZo.Models.Card;
 using BelteZo.Models.Configurations;
 using BelteZo.Models.EmiratesId;
 using BelteZo.Models.KYC;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
 using BelteZo.Models.User;
 using BelteZo.Repository.Cache;
 using BelteZo.Repository.CacheManagement.Adapters;
 using BelteZo.Repository.CacheManagement.Tables;
 using BelteZo.Repository.Users;
+using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
 
 #endregion
 
@@ -301,7 +300,7 @@ public class UsersService : IUsersService
                 await _cacheService.InsertAsync(new CardTransactionCacheAdapter(_jsonSerializer).Adapt(transactions)).ConfigureAwait(false);
             }
         }
-        return EnumerableHelpers.Take(transactions, 1).ToList();
+        return EnumerableHelpers.ToList(EnumerableHelpers.Take(transactions, 1));
     }
 
     public async Task UnblockCardAsync(CancellationToken cancellationToken)
@@ -349,7 +348,7 @@ public class UsersService : IUsersService
                 .FirstOrDefault(role => StringsHelpers.EqualsCI(role.Role, userRole));
             if (userRoleConfiguration?.BottomNavigation != null)
             {
-                bottomNavigationItems = userRoleConfiguration?.BottomNavigation?.ToList();
+                bottomNavigationItems = EnumerableHelpers.ToList(userRoleConfiguration?.BottomNavigation);
                 bottomNavigationItems?.Sort((x, y) => x.Index.CompareTo(y.Index));
             }
         }

@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Api.Adapters;
 using BelteZo.Api.Api.Verification;
-using BelteZo.Abstraction;
 using BelteZo.Base.Services.Essentials;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Models;

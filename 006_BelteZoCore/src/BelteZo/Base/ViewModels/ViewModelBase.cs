@@ -1,3 +1,4 @@
+using BelteZo.Base.Bootstrap;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Services;
 using BelteZo.Base.Services.Helpers;
@@ -6,6 +7,7 @@ using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Modules.Base;
 using BelteZo.Models;
+using BelteZo.Models.Navigation;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
@@ -28,12 +30,24 @@ namespace BelteZo.Base.ViewModels
         public IAsyncCommand ContinueAsyncCommand { get; }
         public IAsyncCommand<string> ResumeToAsyncCommand { get; }
 
+        protected ViewModelBase(ITaskManagerFactory taskManagerFactory, INavigationService navigationService)
+            : base(taskManagerFactory, navigationService)
+        {
+            EventTracker = Container.Current.Resolve<IEventTrackingManager>();
+            InitializeAsyncCommand = Command.Async(InitializeAsync);
+            GoBackAsyncCommand = Command.Async(ExecuteGoBackCommandAsync);
+            ContinueAsyncCommand = Command.Async(ExecuteContinueCommandAsync);
+            ResumeToAsyncCommand = Command<string>.Async(ExecuteResumeToCommandAsync);
+        }
+
         /// <summary>
         /// A root destination resets the wizard and country-selection state and forces root
-        /// navigation, even if the caller asked for hierarchical.
+        /// navigation, even if the caller asked for Simple.
         /// </summary>
-        protected override async Task NavigateToAsync(string destinationKey, NavigationLink navigationLink = NavigationLink.Hierarchical)
+        protected override async Task NavigateToAsync(string destinationKey, NavigationLink navigationLink = NavigationLink.Simple)
         {
+            TrackMainMenuItemClick(destinationKey, NavigationKey);
+
             if (IsRootNavigationKey(destinationKey))
             {
                 NavigationServiceParameters.WizardFlow = string.Empty;
@@ -83,7 +97,7 @@ namespace BelteZo.Base.ViewModels
 
             // These three calls have no null check on EventTracker, unlike the calls above them.
             if (destinationKey == NavigationKeys.Loan) EventTracker.Log("navbar_loan", null);
-            if (destinationKey == NavigationKeys.EWAEligibilityCheck) EventTracker.Log("midnavbar_EWA", null);
+            if (destinationKey == NavigationKeys.EWA.EWAEligibilityCheck) EventTracker.Log("midnavbar_EWA", null);
             if (destinationKey == NavigationKeys.BillPaymentsMain) EventTracker.Log("icon_bills", null);
         }
 
@@ -98,6 +112,6 @@ namespace BelteZo.Base.ViewModels
         /// </summary>
         Task ExecuteContinueCommandAsync() => TaskManager.ExecuteWithCancellationToken(ExecuteContinueCommandAsync);
 
-        async Task ExecuteResumeToCommandAsync(string resumeToNavigationKey) => await NavigateToAsync(resumeToNavigationKey, NavigationLink.Hierarchical);
+        async Task ExecuteResumeToCommandAsync(string resumeToNavigationKey) => await NavigateToAsync(resumeToNavigationKey, NavigationLink.Simple);
     }
 }

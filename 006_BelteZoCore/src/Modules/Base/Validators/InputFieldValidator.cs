@@ -91,15 +91,15 @@ namespace BelteZo.Core.Modules.Base.Validators
                 var digitType = inputDetail.DigitType;
                 // The character check runs on the raw value, so a spaced IBAN must pass with its
                 // spaces.
-                if (digitType == InputFieldDigitType.Alphabets && !value.IsAlpha())
+                if (digitType == InputFieldDigitType.Alpha && !value.IsAlpha())
                 {
                     return false;
                 }
-                if (digitType == InputFieldDigitType.Digit && !value.IsNumeric())
+                if (digitType == InputFieldDigitType.Numeric && !value.IsNumeric())
                 {
                     return false;
                 }
-                if (digitType == InputFieldDigitType.Alphanumeric && !value.IsAlphaNumeric())
+                if (digitType == InputFieldDigitType.AlphaNumeric && !value.IsAlphaNumeric())
                 {
                     return false;
                 }

@@ -56,7 +56,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 				// User has been blocked, go to Try Again page
 				await this.NavigateToAsync("PinRevealTryAgain");
 			}
-			else if (IdentificationHelpers.IsUserVerified(userProfile))
+			else if (IdentificationHelpers.IsIdentificationValid(userProfile))
 			{
 				// Passing the helper's verification check is not enough on its own; the profile's
 				// own IsVerified flag must also be set, otherwise a generic error is shown.

@@ -10,7 +10,6 @@ using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.Api;
 using BelteZo.Models.Consts;
-using BelteZo.Models.Exceptions;
 using BelteZo.Models.KYC;
 using System;
 using System.Collections.Generic;
@@ -179,17 +178,17 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 
                 // A missing fee iteration becomes an empty string so the message still formats.
                 var message = string.Format(
-                    "Subscriptions_Subscribe_ConfirmationMessage".Translate(),
+                    LocalizationHelpers.GetString("Subscriptions_Subscribe_ConfirmationMessage"),
                     "AED",
                     CardBalanceDetails?.BalanceEnquiryFee,
                     CardBalanceDetails?.BalanceEnquiryFeeIteration ?? "");
 
                 var response = await _dialogService.ShowAsync(
                     message,
-                    "CTA_NotNow".Translate(),
-                    "CTA_Subscribe".Translate(),
-                    allowBackButtonDismiss: false,
-                    cancellationToken: cancellationToken);
+                    LocalizationHelpers.GetString("CTA_NotNow"),
+                    LocalizationHelpers.GetString("CTA_Subscribe"),
+                    isDestructive: false,
+                    ct: cancellationToken);
 
                 if (response == DialogResponse.Ok)
                 {
@@ -215,7 +214,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
         async Task ExecuteViewAllTransactionsCommandAsync()
         {
             EventTracker?.Log("dashboard_view_all_trx");
-            await NavigateToAsync("Transactions", NavigationLink.ForwardAnimated);
+            await NavigateToAsync("Transactions", NavigationLink.Simple);
         }
 
         /// <summary>
@@ -336,7 +335,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
             NavigationServiceParameters.KYC.IdentificationDocumentType = IdentificationDocumentType.EmiratesId;
             NavigationServiceParameters.KYC.AllowPassport = true;
 
-            await NavigateToAsync("IdPhotoFront", NavigationLink.ForwardAnimated);
+            await NavigateToAsync("IdPhotoFront", NavigationLink.Simple);
         }
 
         #region TryAgain
@@ -366,7 +365,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 
         async Task ExecuteReferralProgramCommandAsync()
         {
-            await NavigateToAsync("ReferralProgramInvite", NavigationLink.ForwardAnimated);
+            await NavigateToAsync("ReferralProgramInvite", NavigationLink.Simple);
         }
 
         #endregion
@@ -413,13 +412,13 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                     break;
                 case "Blocked":
                 case "HardBlocked":
-                    await NavigateToAsync("BlockCard", NavigationLink.ForwardAnimated);
+                    await NavigateToAsync("BlockCard", NavigationLink.Simple);
                     break;
             }
         }
         async Task ExecuteOnProfileAsyncCommandAsync()
         {
-            await NavigateToAsync("Profile", NavigationLink.ForwardAnimated);
+            await NavigateToAsync("Profile", NavigationLink.Simple);
         }
         #endregion
     }

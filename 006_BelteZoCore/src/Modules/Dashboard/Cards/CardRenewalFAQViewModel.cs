@@ -26,7 +26,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
         public override string NavigationKey => "CardRenewalFAQ";
         protected override string GetTitle()
         {
-            return "ExpiryCardFAQ_Title".Translate();
+            return LocalizationHelpers.GetString("ExpiryCardFAQ_Title");
         }
         public CardRenewalFAQViewModel(ITaskManagerFactory taskManagerFactory, INavigationService navigationService, IUsersService usersService) : base(taskManagerFactory, navigationService)
         {
@@ -80,7 +80,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
             {
                 NavigationServiceParameters.WizardFlow = "ActivateNewCard";
                 NavigationServiceParameters.CardPlasticType = profile.CardPlasticType;
-                await NavigateToAsync("CardNumberV2", NavigationLink.ForwardAnimated);
+                await NavigateToAsync("CardNumberV2", NavigationLink.Simple);
             }
         }
     }

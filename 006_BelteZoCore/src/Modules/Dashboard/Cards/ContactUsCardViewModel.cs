@@ -46,7 +46,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
         Task ExecuteStartWhatsAppChatCommandAsync()
         {
             EventTracker?.Log("v2_dashboard_whatsapp");
-            return NavigateToAsync("ContactUs", NavigationLink.ForwardAnimated);
+            return NavigateToAsync("ContactUs", NavigationLink.Simple);
         }
 
         #endregion

@@ -49,7 +49,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 
             EventTracker?.Log("dashboard_c3toc3");
 
-            await NavigateToAsync("DirectTransferMain", NavigationLink.ForwardAnimated);
+            await NavigateToAsync("DirectTransferMain", NavigationLink.Root);
         }
     }
 }

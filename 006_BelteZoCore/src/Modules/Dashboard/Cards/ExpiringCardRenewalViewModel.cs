@@ -1,7 +1,6 @@
 using BelteZo.Base.Commands;
 using BelteZo.Base.ErrorManagement;
 using BelteZo.Base.Services.Helpers;
-using BelteZo.Base.Services.Logging.Trackers.Core;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
@@ -78,7 +77,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
         {
             EventTracker?.Log("Expiry_dashboard_card_click");
 
-            await NavigateToAsync("CardRenewalFAQ", NavigationLink.Next);
+            await NavigateToAsync("CardRenewalFAQ", NavigationLink.Simple);
 
         }
     }

@@ -1,11 +1,9 @@
 using BelteZo.Base.ErrorManagement;
 using BelteZo.Base.Services.Helpers;
-using BelteZo.Base.Services.Logging.Trackers.Core;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Services.DeepLinking;
-using BelteZo.Repository.Settings;
 using System;
 using System.Collections.Generic;
 using System.Threading;

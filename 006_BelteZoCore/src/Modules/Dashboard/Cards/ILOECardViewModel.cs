@@ -13,7 +13,7 @@ using BelteZo.Core.Services.ILOE;
 using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.Consts;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
 
 namespace BelteZo.Core.Modules.Dashboard.Cards
 {

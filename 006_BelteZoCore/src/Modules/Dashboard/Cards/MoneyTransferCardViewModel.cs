@@ -233,7 +233,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
             NavigationServiceParameters.SelectCountryTransferType = SEND_MONEY_METHOD;
 
             NavigationServiceParameters.CountrySelectionOrigin = NavigationKey;
-            await NavigateToAsync("MoneyTransferCountrySelection", NavigationLink.ShowModal);
+            await NavigateToAsync("MoneyTransferCountrySelection", NavigationLink.Modal);
         }
 
         private async Task ExecuteUpdateRateCommandAsync(string transferType)
@@ -287,7 +287,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                 }
 
                 NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
-                await NavigateToAsync("MoneyTransferMain", NavigationLink.FreshStack);
+                await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
             }
             catch (Exception e)
             {

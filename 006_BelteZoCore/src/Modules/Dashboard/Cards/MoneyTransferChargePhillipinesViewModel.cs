@@ -6,7 +6,6 @@ using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
-using BelteZo.Core.CustomModals.MT;
 using BelteZo.Core.Helpers;
 using BelteZo.Core.Helpers.MoneyTransfer;
 using BelteZo.Core.Services.DeepLinking;
@@ -15,7 +14,8 @@ using BelteZo.Core.Services.Users;
 using BelteZo.Models.Api;
 using BelteZo.Models.Consts;
 using BelteZo.Models.MoneyTransfer;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
+using BelteZo.Models;
 
 namespace BelteZo.Core.Modules.Dashboard.Cards
 {
@@ -179,9 +179,9 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                 // one.
                 NavigationHelpersCore.ClearMoneyTransferNavigationParameters(NavigationService);
 
-                MoneyTransfer.Destination = MoneyTransferDestination.International;
+                NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.International;
 
-                if (MoneyTransfer.IsMTStoriesEnabled || MoneyTransferHelpers.GetGoldIncentiveEligibility())
+                if (NavigationServiceParameters.MoneyTransfer.IsMTStoriesEnabled || MoneyTransferHelpers.GetGoldIncentiveEligibility())
                 {
                     // When stories or the gold incentive apply, the deep link replaces the direct
                     // navigation. The tab reset below is then skipped.
@@ -196,9 +196,9 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                     return;
                 }
 
-                MoneyTransfer.International_SelectedTopTab = 0;
+                NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
 
-                await NavigateToAsync("MoneyTransferMain", NavigationLink.Push);
+                await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
             }
             catch (Exception ex)
             {

@@ -4,22 +4,15 @@ using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
-using BelteZo.Core.Components.Smallfeatures.MoneyTransferCorridors;
 using BelteZo.Core.Helpers.MoneyTransfer;
 using BelteZo.Core.Services.MoneyTransfer;
 using BelteZo.Core.Services.Users;
-using BelteZo.Core.ViewServices.Navigation;
-using BelteZo.Core.ViewServices.UI;
-using BelteZo.Localization.Resources;
 using BelteZo.Models;
 using BelteZo.Models.Api;
 using BelteZo.Models.Consts;
-using BelteZo.Models.Email;
 using BelteZo.Models.KYC;
 using BelteZo.Models.MoneyTransfer;
 using BelteZo.Models.Navigation;
-using static BelteZo.Base.Services.DependencyFactory;
-using static BelteZo.Localization.Resources.Translations;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -171,7 +164,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                     swlAnalyticsParameters.Add("CTA", "Enter Transfer Details");
 
                     NavigationService.AddParameter("SelectedCountry", UserCountry);
-                    await NavigateToAsync("MoneyTransferSelectMethod", NavigationLink.GoForward);
+                    await NavigateToAsync("MoneyTransferSelectMethod", NavigationLink.Simple);
                 }
                 else if (UserProfile.RmtProfileStatus.Equals("Created") &&
                     UserHasMoneyTransferBeneficiary)
@@ -212,7 +205,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 
                     MoneyTransferHelpers.UpdateBeneficiarySmartDefault(smartDefault, xRate);
 
-                    await NavigateToAsync("MoneyTransferRateSendMoney", NavigationLink.GoForward);
+                    await NavigateToAsync("MoneyTransferRateSendMoney", NavigationLink.Simple);
                     recentCorridor = null;
                     loyaltyModel = null;
                 }
@@ -297,7 +290,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
             NavigationServiceParameters.KYC.AllowPassport = false;
             NavigationServiceParameters.MoneyTransfer.IsProgressBarExperiment = true;
 
-            await NavigateToAsync("IdPhotoFront", NavigationLink.GoForward);
+            await NavigateToAsync("IdPhotoFront", NavigationLink.Simple);
         }
     }
 }

@@ -4,21 +4,17 @@ using System.ComponentModel;
 using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Base.Commands;
-using BelteZo.Base.Constants;
 using BelteZo.Base.ErrorManagement;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
-using BelteZo.Core.Modules.Common;
 using BelteZo.Core.Services.DeepLinking;
 using BelteZo.Core.Services.MiddleNav;
 using BelteZo.Core.Services.Users;
-using BelteZo.Core.Services.Walkthrough;
-using BelteZo.Localization.AppResources;
 using BelteZo.Models.Consts;
 using BelteZo.Models.DashboardMiddleNav;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
 using BelteZo.Models.QuickActions;
 using Xamarin.Essentials;
 
@@ -113,7 +109,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                 }
                 catch (Exception ex)
                 {
-                    await ErrorHandler.HandleErrorAsync(ex);
+                    await ErrorHandler.HandleErrorAsync(ex, CancellationToken.None);
                 }
                 finally
                 {

@@ -4,17 +4,15 @@ using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Base.Commands;
 using BelteZo.Base.ErrorManagement;
-using BelteZo.Base.Interfaces.ViewModels;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Modules.MoneyTransfer;
 using BelteZo.Core.Services.MiddleNav;
 using BelteZo.Core.Services.MoneyTransfer;
-using BelteZo.Localization.AppResources;
 using BelteZo.Models;
 using BelteZo.Models.Consts;
 using BelteZo.Models.DashboardMiddleNav;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
 using Xamarin.Essentials;
 
 namespace BelteZo.Core.Modules.Dashboard.Cards
@@ -57,7 +55,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 		{
 			NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.International;
 			NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
-			await NavigateToAsync("MoneyTransferMain", NavigationLink.BottomTabs);
+			await NavigateToAsync("MoneyTransferMain", NavigationLink.Simple);
 			Dictionary<string, string> parameters = new Dictionary<string, string>
 			{
 				["ScreenName"] = NavigationKey
@@ -77,7 +75,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 			NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.International;
 
 			NavigationService.AddParameter("TransactionId", transfer?.Data?.Id);
-			await NavigateToAsync("MoneyTransferDetails", NavigationLink.BottomTabs);
+			await NavigateToAsync("MoneyTransferDetails", NavigationLink.Simple);
 		}
 
 		async Task GetMoneyTransferHistoryAsync(CancellationToken cancellationToken)

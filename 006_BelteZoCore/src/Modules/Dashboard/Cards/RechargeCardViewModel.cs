@@ -78,11 +78,11 @@ public class RechargeCardViewModel: ViewModelBase
 
             NavigationService.AddParameter("SelectedBeneficiary", mobileRechargeBeneficiary);
 
-            await NavigateToAsync("LocalRechargeMain", NavigationLink.ShowMasterPage);
+            await NavigateToAsync("LocalRechargeMain", NavigationLink.Simple);
         }
         else
         {
-            await NavigateToAsync("MobileRechargeMain", NavigationLink.ShowMasterPage);
+            await NavigateToAsync("MobileRechargeMain", NavigationLink.Simple);
         }
     }
 
@@ -137,7 +137,7 @@ public class RechargeCardViewModel: ViewModelBase
             { "Account Status", _accountStatus }
         });
 
-        return NavigateToAsync("MobileRechargeMain", NavigationLink.ShowMasterPage);
+        return NavigateToAsync("MobileRechargeMain", NavigationLink.Simple);
     }
 
     private Task ExecuteViewAllCommandAsync()
@@ -147,7 +147,7 @@ public class RechargeCardViewModel: ViewModelBase
             { "Account Status", _accountStatus }
         });
 
-        return NavigateToAsync("MobileRechargeMain", NavigationLink.ShowMasterPage);
+        return NavigateToAsync("MobileRechargeMain", NavigationLink.Simple);
     }
 
     /// <summary>
@@ -159,7 +159,7 @@ public class RechargeCardViewModel: ViewModelBase
         if (string.IsNullOrWhiteSpace(PhoneNumber))
             return MobileOperators.Unknown;
 
-        string phoneNumber = PhoneNumber.FormatUaePhoneNumberShort();
+        string phoneNumber = PhoneNumberHelpers.FormatUaePhoneNumberShort(PhoneNumber);
         if (phoneNumber?.Length == 8)
         {
             // The added "5" shifts the digits one place, so index 1 below is the first of the

@@ -17,8 +17,8 @@ public class ReferralProgramCardViewModel: ViewModelBase
 {
     private readonly IUsersService _usersService;
 
-    private ReferralProgram _referralProgram;
-    public ReferralProgram ReferralProgram { get => _referralProgram; private set => Set(ref _referralProgram, value); }
+    private Models.Api.ReferralProgram _referralProgram;
+    public Models.Api.ReferralProgram ReferralProgram { get => _referralProgram; private set => Set(ref _referralProgram, value); }
 
     public override string NavigationKey => "DashboardCardsReferralProgram";
 
@@ -46,6 +46,6 @@ public class ReferralProgramCardViewModel: ViewModelBase
         // status.
         EventTracker?.Log("dashboard_referral", null);
 
-        return NavigateToAsync("ReferralProgramInvite", NavigationLink.ShowMasterPage);
+        return NavigateToAsync("ReferralProgramInvite", NavigationLink.Simple);
     }
 }

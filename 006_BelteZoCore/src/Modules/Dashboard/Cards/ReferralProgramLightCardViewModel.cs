@@ -34,6 +34,6 @@ public class ReferralProgramLightCardViewModel: ViewModelBase
     /// </summary>
     private Task ExecuteInviteFriendCommandAsync()
     {
-        return NavigateToAsync("ReferralProgramInvite", NavigationLink.ShowMasterPage);
+        return NavigateToAsync("ReferralProgramInvite", NavigationLink.Simple);
     }
 }

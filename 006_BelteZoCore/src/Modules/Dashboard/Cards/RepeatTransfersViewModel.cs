@@ -217,7 +217,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 
                 if (string.IsNullOrWhiteSpace(repeatTransfer.Country?.Currency))
                 {
-                    await ErrorHandler.HandleErrorAsync("Generic", cancellationToken, isUnexpectedError: true);
+                    await ErrorHandler.HandleErrorAsync("Generic", cancellationToken, showDialog: true);
 
                     return null;
                 }

@@ -57,7 +57,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
            // The profile comes from cache and is passed on to whichever eligibility check runs.
            var userProfile = await _usersService.GetUserProfileFromCacheAsync(cancellationToken);
 
-            var key = Base.Services.Helpers.FirebaseRemoteConfiguration.GetKey("enable_salary_advance", true);
+            var key = BelteZo.Base.Services.Helpers.FirebaseRemoteConfiguration.GetKey("enable_salary_advance", true);
             // Defaults to true, so salary advance is offered unless remote configuration turns it
             // off.
             if (await _remoteConfigurationService?.GetBooleanAsync(key, true)) //Salary Advance key

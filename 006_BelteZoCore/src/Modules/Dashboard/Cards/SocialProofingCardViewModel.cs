@@ -61,7 +61,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
             // Set before navigating so the money transfer screen opens with the International destination
             // chosen.
             NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.International;
-            return NavigateToAsync("MoneyTransferMain", NavigationLink.PushModal);
+            return NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
         }
     }
 }

@@ -76,7 +76,7 @@ namespace BelteZo.Core.Modules.HR.LeaveManagement
                 // screen fails.
                 EventTracker?.Log("hr_leaverequest_requestleave_mybalance");
 
-                await NavigateToAsync("LeaveRequestsNewRequest", NavigationLink.NewModal);
+                await NavigateToAsync("LeaveRequestsNewRequest", NavigationLink.Modal);
             }
             catch (Exception ex)
             {

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Base.Commands;
-using BelteZo.Base.Navigation;
-using BelteZo.Base.ServiceLayer;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.Services.Helpers;

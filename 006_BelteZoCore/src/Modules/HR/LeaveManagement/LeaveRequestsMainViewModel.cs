@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using BelteZo.Base.Navigation;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;

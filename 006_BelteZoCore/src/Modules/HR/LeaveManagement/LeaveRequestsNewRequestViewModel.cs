@@ -153,8 +153,8 @@ namespace BelteZo.Core.Modules.HR.LeaveManagement
                 await _leaveRequestsService.PostLeaveRequestAsync(LeaveRequest, cancellationToken);
 
                 NavigationServiceParameters.WizardFlow = "LeaveManagement";
-                // Clearing the stack stops Back from returning to an already submitted form.
-                await NavigateToAsync("Congratulations", NavigationLink.Clear);
+                // Dismissing the form stops Back from returning to it; Congratulations opens in its place.
+                await NavigateToAsync("Congratulations", NavigationLink.Dismiss);
             }
             catch (Exception e)
             {
@@ -187,7 +187,7 @@ namespace BelteZo.Core.Modules.HR.LeaveManagement
                 initialDate = DateTime.Now;
             }
 
-            var newStartDate = await _platformService.ShowCalendarDialogAsync(initialDate);
+            var newStartDate = await _platformService.ShowCalendarDialogAsync(initialDate, null);
             if (_leaveRequest.EndDate != DateTime.MinValue)
             {
                 // A start later than the chosen end clears the end date instead of rejecting the
@@ -238,7 +238,7 @@ namespace BelteZo.Core.Modules.HR.LeaveManagement
                 }
             }
 
-            var newEndDate = await _platformService.ShowCalendarDialogAsync(initialDate);
+            var newEndDate = await _platformService.ShowCalendarDialogAsync(initialDate, null);
             // An end before the start is rejected and the old end kept. With no start yet,
             // StartDate.Date is MinValue, so any end passes.
             if (newEndDate.Date < LeaveRequest.StartDate.Date)

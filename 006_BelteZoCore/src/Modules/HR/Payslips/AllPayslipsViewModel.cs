@@ -166,7 +166,7 @@ namespace BelteZo.Core.Modules.HR.Payslips
                     // March name followed by "_2024".
                     NavigationServiceParameters.HR.Documents.DocumentName = DateHelpers.GetMonthNameFromIndex(selectedPayslip.SalaryMonth) + "_" + selectedPayslip.SalaryYear.ToString();
 
-                    await NavigateToAsync("DocumentPreview", NavigationLink.NewModal);
+                    await NavigateToAsync("DocumentPreview", NavigationLink.Modal);
                 }
             }
             catch (Exception ex)

@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Base.Commands;
 using BelteZo.Base.ErrorManagement;
-using BelteZo.Base.Extensions;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewServices;
@@ -176,7 +175,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.AutomaticRechargeDeactivation
 
                     // Navigation happens only after the service call returns. If the call throws,
                     // the catch logs the error and the user stays here.
-                    await NavigateToAsync("ILOEPaymentStatus", NavigationLink.ReplaceInParentNavigationStack);
+                    await NavigateToAsync("ILOEPaymentStatus", NavigationLink.Simple);
                 }
                 else
                 {
@@ -202,7 +201,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.AutomaticRechargeDeactivation
             // come back here.
             NavigationService.AddParameter("SelectLanguage", "VideoLanguage");
             NavigationServiceParameters.MobileRecharge.MRAutoRenewalDeactivationVideoSelectionOrigin = NavigationKey;
-            await NavigateToAsync("SelectLanguage", NavigationLink.ReplaceInParentNavigationStack);
+            await NavigateToAsync("SelectLanguage", NavigationLink.Simple);
         }
 
         private async Task ExecuteDontDeactivatePackCommmandAsync()
@@ -222,7 +221,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.AutomaticRechargeDeactivation
             {
                 NavigationServiceParameters.MobileRecharge.SelectedTopTab = 1;
 
-                await NavigateToAsync("MobileRechargeMain", NavigationLink.ReplaceInParentNavigationStack);
+                await NavigateToAsync("MobileRechargeMain", NavigationLink.Simple);
             }
         }
 
@@ -244,7 +243,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.AutomaticRechargeDeactivation
             }
             catch (Exception ex)
             {
-                ErrorHandler.HandleErrorAsync(ex);
+                ErrorHandler.HandleErrorAsync(ex, CancellationToken.None);
             }
         }
     }

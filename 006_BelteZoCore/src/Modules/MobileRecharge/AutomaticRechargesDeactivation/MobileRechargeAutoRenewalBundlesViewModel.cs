@@ -75,9 +75,8 @@ namespace BelteZo.Core.Modules.MobileRecharge.AutomaticRechargesDeactivation
             NavigationServiceParameters.MobileRecharge.MRAutoRenewalSelectedBundle = mobileRechargeRenewalsBundle;
             EventTracker?.Log("v2_recharge_auto_renewal_deactivate_click");
 
-            // This screen is replaced on the stack, which is why going back from the video screen
-            // does not return here.
-            await NavigateToAsync("DeactivateRechargeBundleVideo", NavigationLink.ReplaceInParentNavigationStack);
+            // The video screen is pushed on top of this one.
+            await NavigateToAsync("DeactivateRechargeBundleVideo", NavigationLink.Simple);
         }
     }
 }

@@ -9,12 +9,14 @@ using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Helpers;
-using BelteZo.Core.Pages.MobileRecharge.Beneficiaries;
 using BelteZo.Core.Services.MobileRecharge;
 using BelteZo.Core.Services.Users;
 using BelteZo.Models;
 using BelteZo.Models.Api;
 using BelteZo.Models.MobileRecharge;
+using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
+using BelteZo.Models.Navigation;
+using BelteZo.Base.Monitoring;
 
 namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
 {
@@ -23,11 +25,11 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
     /// operators, the user's default country and that country's operators, then routes each
     /// selection to the matching recharge flow.
     /// </summary>
-    public class MobileRechargeBeneficiariesV2ViewModel : Base.ViewModels.ViewModelBase
+    public class MobileRechargeBeneficiariesV2ViewModel : BelteZo.Base.ViewModels.ViewModelBase
     {
         private readonly IMobileRechargeService _mobileRechargeService;
         private readonly Services.Users.IUsersService _userService;
-        private readonly Base.Services.Essentials.IRemoteConfigurationService _remoteConfigurationService;
+        private readonly BelteZo.Base.Services.Essentials.IRemoteConfigurationService _remoteConfigurationService;
 
         private IReadOnlyList<Country> _countries;
         private UserProfile _userProfile;
@@ -73,7 +75,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
         public MobileRechargeBeneficiariesV2ViewModel(ITaskManagerFactory taskManagerFactory,
             INavigationService navigationService,
             IMobileRechargeService mobileRechargeService, IUsersService usersService,
-            Base.Services.Essentials.IRemoteConfigurationService remoteConfigurationsService)
+            BelteZo.Base.Services.Essentials.IRemoteConfigurationService remoteConfigurationsService)
             :
             base(taskManagerFactory, navigationService)
         {
@@ -92,7 +94,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
         /// </summary>
         public async Task OnModalResultAsync()
         {
-            var navigationParameter = NavigationService.GetParameter<Country>(Constants.NavigationParameter.SelectedCountry);
+            var navigationParameter = NavigationService.GetParameter<Country>(NavigationServiceParameters.SelectedCountry);
 
             // The reload runs only for a result with a non-blank Code2 that differs from the
             // current country. A null result, a blank code or reselecting the same country leaves
@@ -135,7 +137,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
         {
             try
             {
-                var enableBannerRemoteConfigKey = Base.Services.Helpers.FirebaseRemoteConfiguration.GetKey("enable_mobile_recharge_promotion", true);
+                var enableBannerRemoteConfigKey = BelteZo.Base.Services.Helpers.FirebaseRemoteConfiguration.GetKey("enable_mobile_recharge_promotion", true);
                 // The banner is off when the remote value is missing, because the default is
                 // false.
                 var enableBanner = await _remoteConfigurationService.GetBooleanAsync(enableBannerRemoteConfigKey, false);
@@ -165,7 +167,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
                     { "Promotion banner present", (!string.IsNullOrWhiteSpace(Promotion?.PromotionImageUrl)).ToString() }
                 };
 
-                EventTracker.Log(Constants.EventTracking.Events.Recharges.v2_recharge_beneficiaries_new_screen_open, parameters);
+                EventTracker.Log(EventNames.v2_recharge_beneficiaries_new_screen_open, parameters);
             }
         }
 
@@ -228,11 +230,11 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
 
         private Task SelectLocalBeneficiaryAsync(MobileRechargeBeneficiary beneficiary)
         {
-            NavigationService.AddParameter(Constants.NavigationParameter.SelectedBeneficiary, beneficiary);
+            NavigationService.AddParameter(NavigationServiceParameters.MobileRecharge.SelectedBeneficiary, beneficiary);
 
-            NavigationServiceParameters.MobileRecharge.MethodType = Constants.RechargeMethod.Local;
+            NavigationServiceParameters.MobileRecharge.MethodType = "Local";
 
-            return NavigateToAsync("LocalRechargeMain", NavigationLink.CurrentBranch);
+            return NavigateToAsync("LocalRechargeMain", NavigationLink.Simple);
         }
 
         /// <summary>
@@ -265,25 +267,25 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
                 // A beneficiary flagged for update has just been deleted, so the user is sent to
                 // operator selection to create it again. Otherwise the user goes straight to
                 // product selection.
-                navigationKey = isBeneficiaryUpdateRequired ? MobileRechargePageKeys.MobileRechargeOperatorSelection : MobileRechargePageKeys.InternationalRechargeSelectProduct;
+                navigationKey = isBeneficiaryUpdateRequired ? NavigationKeys.MobileRechargeOperatorSelection : NavigationKeys.InternationalRechargeSelectProduct;
             }
             catch (Exception ex)
             {
                 // If the status check or the delete fails, the user still continues to product
                 // selection with the beneficiary as it is.
-                navigationKey = MobileRechargePageKeys.InternationalRechargeSelectProduct;
+                navigationKey = NavigationKeys.InternationalRechargeSelectProduct;
                 isBeneficiaryUpdateRequired = false;
 
                 await EventTracker.ErrorAsync(ex);
             }
             finally
             {
-                NavigationServiceParameters.MobileRecharge.MethodType = Constants.RechargeMethod.International;
+                NavigationServiceParameters.MobileRecharge.MethodType = "International";
                 // The full beneficiaries list is passed on together with the selected beneficiary.
-                NavigationService.AddParameter(Constants.NavigationParameter.Beneficiaries, Beneficiaries);
-                NavigationService.AddParameter(Constants.NavigationParameter.SelectedBeneficiary, beneficiary);
+                NavigationService.AddParameter(NavigationServiceParameters.MobileRecharge.Beneficiaries, Beneficiaries);
+                NavigationService.AddParameter(NavigationServiceParameters.MobileRecharge.SelectedBeneficiary, beneficiary);
 
-                await NavigateToAsync(navigationKey, NavigationLink.CurrentBranch);
+                await NavigateToAsync(navigationKey, NavigationLink.Simple);
             }
         }
 
@@ -298,16 +300,16 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
             switch (method)
             {
                 case "Local":
-                    @event = Constants.EventTracking.Events.Recharges.v2_recharge_local_select;
+                    @event = EventNames.v2_recharge_local_select;
                     break;
                 case "International":
-                    @event = Constants.EventTracking.Events.Recharges.v2_recharge_intl_select;
+                    @event = EventNames.v2_recharge_intl_select;
                     break;
                 case "CallingCards":
-                    @event = Constants.EventTracking.Events.Recharges.v2_recharge_calling_card_select;
+                    @event = EventNames.v2_recharge_calling_card_select;
                     break;
                 case "LocalCallingCards":
-                    @event = Constants.EventTracking.Events.Recharges.v2_recharge_local_calling_card_select;
+                    @event = EventNames.v2_recharge_local_calling_card_select;
                     break;
             }
 
@@ -320,18 +322,18 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
             {
                 { "Account Status", _emiratesIdStatus ?? string.Empty },
                 { "Mobile Number", beneficiary?.PhoneNumber ?? string.Empty },
-                { Constants.EventTracking.Properties.Operator, beneficiary?.ProviderName ?? string.Empty },
-                { Constants.EventTracking.Properties.MarketingPlatformName, Globals.MarketingPlatformName }
+                { EventKey.@operator, beneficiary?.ProviderName ?? string.Empty },
+                { EventKey.MarketingPlatformName, Globals.MarketingPlatformName }
             };
 
             var @event = string.Empty;
             switch (beneficiary.RechargeType)
             {
                 case "Local":
-                    @event = Constants.EventTracking.Events.Recharges.v2_recharge_local_benef_select;
+                    @event = EventNames.v2_recharge_local_benef_select;
                     break;
                 case "International":
-                    @event = Constants.EventTracking.Events.Recharges.v2_recharge_intl_benef_select;
+                    @event = EventNames.v2_recharge_intl_benef_select;
                     // The beneficiary country is recorded only for international selections.
                     parameters.Add("Beneficiary Country", beneficiary?.CountryCode ?? string.Empty);
                     break;
@@ -350,8 +352,8 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
 
             // The picker returns to this screen, where OnModalResultAsync reads the
             // SelectedCountry parameter it leaves behind.
-            NavigationService.AddParameter(Constants.NavigationParameter.SelectCountryDismissModalDestination, "MobileRechargeMain");
-            NavigationServiceParameters.SelectCountryTransferType = Constants.ReloadCardMethod.MobileRecharge;
+            NavigationService.AddParameter(NavigationServiceParameters.SelectCountryDismissModalDestination, "MobileRechargeMain");
+            NavigationServiceParameters.SelectCountryTransferType = "MobileRecharge";
             NavigationServiceParameters.CountrySelectionOrigin = "MobileRechargeMain";
 
             await NavigateToAsync("CountrySelection", NavigationLink.Modal);
@@ -433,9 +435,9 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
 
             NavigationHelpersCore.ClearMobileRechargeNavigationParameters(NavigationService);
 
-            NavigationService.AddParameter(Constants.NavigationParameter.SelectedCountry, Country);
-            NavigationService.AddParameter(Constants.NavigationParameter.SelectedOperatorCode, @operator.OperatorCode);
-            NavigationService.AddParameter(Constants.NavigationParameter.PhoneNumberValidationRegex, @operator.PhoneNumberValidationRegex);
+            NavigationService.AddParameter(NavigationServiceParameters.SelectedCountry, Country);
+            NavigationService.AddParameter(NavigationServiceParameters.MobileRecharge.SelectedOperatorCode, @operator.OperatorCode);
+            NavigationService.AddParameter(NavigationServiceParameters.MobileRecharge.PhoneNumberValidationRegex, @operator.PhoneNumberValidationRegex);
 
             // The method type comes from the operator. The "LocalCallingCards" branch below
             // overwrites it with that literal before navigating.
@@ -443,26 +445,26 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
 
             var parameters = new Dictionary<string, string>
             {
-                { Constants.EventTracking.Properties.Operator, @operator.Name ?? string.Empty }
+                { EventKey.@operator, @operator.Name ?? string.Empty }
             };
 
-            EventTracker.Log(Constants.EventTracking.Events.Recharges.v2_recharge_operator_select, parameters);
+            EventTracker.Log(EventNames.v2_recharge_operator_select, parameters);
 
             // Local and International operators share the beneficiary details page, which also
             // receives the existing beneficiaries list.
-            if (@operator.RechargeMethodType.EqualsCI(Constants.RechargeMethod.Local) || @operator.RechargeMethodType.EqualsCI(Constants.RechargeMethod.International))
+            if (@operator.RechargeMethodType.EqualsCI("Local") || @operator.RechargeMethodType.EqualsCI("International"))
             {
-                NavigationService.AddParameter(Constants.NavigationParameter.Beneficiaries, Beneficiaries);
-                await NavigateToAsync("MobileRechargeBeneficiaryDetails", NavigationLink.CurrentBranch);
+                NavigationService.AddParameter(NavigationServiceParameters.MobileRecharge.Beneficiaries, Beneficiaries);
+                await NavigateToAsync("MobileRechargeBeneficiaryDetails", NavigationLink.Simple);
             }
             else if (@operator.RechargeMethodType.EqualsCI("CallingCards"))
             {
-                await NavigateToAsync("InternationalCallingCardSelectOperator", NavigationLink.CurrentBranch);
+                await NavigateToAsync("InternationalCallingCardSelectOperator", NavigationLink.Simple);
             }
             else if (@operator.RechargeMethodType.EqualsCI("LocalCallingCards"))
             {
                 NavigationServiceParameters.MobileRecharge.MethodType = "LocalCallingCards";
-                await NavigateToAsync("LocalRechargeMain", NavigationLink.CurrentBranch);
+                await NavigateToAsync("LocalRechargeMain", NavigationLink.Simple);
             }
         }
 

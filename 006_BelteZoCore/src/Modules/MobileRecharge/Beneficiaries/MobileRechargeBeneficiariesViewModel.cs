@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using BelteZo.Base;
 using BelteZo.Base.Commands;
 using BelteZo.Base.ErrorManagement;
-using BelteZo.Base.Properties;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Helpers;
@@ -170,10 +169,10 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
             // names.
             RechargeMethods = new List<string>
             {
-                nameof(Localization.Local),
-                nameof(Localization.CallingCards),
-                nameof(Localization.International),
-                nameof(Localization.LocalCallingCards)
+                "Local",
+                "CallingCards",
+                "International",
+                "LocalCallingCards"
             };
         }
 
@@ -194,16 +193,16 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
 
                 switch (method)
                 {
-                    case nameof(Localization.Local):
+                    case "Local":
                         await AddBeneficiaryAsync(method);
                         break;
-                    case nameof(Localization.CallingCards):
+                    case "CallingCards":
                         await NavigateToAsync("InternationalCallingCardSelectOperator");
                         break;
-                    case nameof(Localization.International):
+                    case "International":
                         await AddBeneficiaryAsync(method);
                         break;
-                    case nameof(Localization.LocalCallingCards):
+                    case "LocalCallingCards":
                         // LocalCallingCards reuses the LocalRechargeMain screen. The MethodType
                         // set here is what lets that screen tell this path apart from a local
                         // beneficiary.
@@ -259,8 +258,8 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
         {
             return rechargeMethodType switch
             {
-                nameof(Localization.Local) => AddLocalBeneficiaryAsync(),
-                nameof(Localization.International) => AddInternationalBeneficiaryAsync(),
+                "Local" => AddLocalBeneficiaryAsync(),
+                "International" => AddInternationalBeneficiaryAsync(),
                 _ => Task.CompletedTask,
             };
         }
@@ -363,13 +362,13 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
 
             switch (method)
             {
-                case nameof(Localization.Local):
+                case "Local":
                     eventName = "v2_recharge_local_select";
                     break;
-                case nameof(Localization.International):
+                case "International":
                     eventName = "v2_recharge_intl_select";
                     break;
-                case nameof(Localization.CallingCards):
+                case "CallingCards":
                     eventName = "v2_recharge_calling_card_select";
                     break;
             }

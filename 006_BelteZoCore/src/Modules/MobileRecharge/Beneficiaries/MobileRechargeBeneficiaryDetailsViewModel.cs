@@ -396,7 +396,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
                 NavigationServiceParameters.OTPReason = "MobileRechargeBeneficiary";
             }
 
-            await NavigateToAsync("OtpCode", NavigationLink.Push);
+            await NavigateToAsync("OtpCode", NavigationLink.Simple);
         }
 
 
@@ -773,11 +773,11 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
             switch (beneficiary.RechargeType)
             {
                 case "Local":
-                    await NavigateToAsync("LocalRechargeMain", NavigationLink.Push);
+                    await NavigateToAsync("LocalRechargeMain", NavigationLink.Simple);
                     break;
 
                 case "International":
-                    await NavigateToAsync("InternationalRechargeSelectProduct", NavigationLink.Push);
+                    await NavigateToAsync("InternationalRechargeSelectProduct", NavigationLink.Simple);
                     break;
             }
         }

@@ -16,6 +16,7 @@ using Xamarin.Essentials;
 using BelteZo.Base.ViewServices;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Helpers;
+using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
 
 namespace BelteZo.Core.Modules.MobileRecharge.InternationalCallingCards
 {
@@ -122,7 +123,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.InternationalCallingCards
                 {
                     NavigationServiceParameters.InAppRatingFlow = InAppRatingFlows.VirtualCards;
 
-                    await NavigateToAsync("InAppRating", NavigationLink.Navigate);
+                    await NavigateToAsync("InAppRating", NavigationLink.Root);
 
                     return;
                 }
@@ -170,7 +171,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.InternationalCallingCards
 			}
 			else if (Globals.DevicePlatform == DevicePlatform.iOS)
 			{
-				await NavigateToAsync("MobileRechargeMain", NavigationLink.Navigate);
+				await NavigateToAsync("MobileRechargeMain", NavigationLink.Root);
 			}
 
 
@@ -183,7 +184,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.InternationalCallingCards
 
             NavigationServiceParameters.MobileRecharge.SelectedTopTab = 1;
 
-            await NavigateToAsync("MobileRechargeMain", NavigationLink.Navigate);
+            await NavigateToAsync("MobileRechargeMain", NavigationLink.Root);
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewServices.Navigation;
-using BelteZo.Core.Modules.MobileRecharge.Main;
 using BelteZo.Core.Services.MobileRecharge;
 using BelteZo.Core.Services.Users;
 using BelteZo.Base.ViewModels;
@@ -13,7 +12,7 @@ using BelteZo.Models;
 using System;
 using BelteZo.Models.Api;
 using BelteZo.Models.Api.Products;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
 
 namespace BelteZo.Core.Modules.MobileRecharge.InternationalCallingCards
 {
@@ -139,7 +138,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.InternationalCallingCards
                     "CallingCards";
 
                 NavigationService.AddParameter("SelectedProduct", _selectedProduct);
-                await NavigateToAsync("MobileRechargeSummary", NavigationLink.Forward);
+                await NavigateToAsync("MobileRechargeSummary", NavigationLink.Simple);
             }
             catch (Exception e)
             {

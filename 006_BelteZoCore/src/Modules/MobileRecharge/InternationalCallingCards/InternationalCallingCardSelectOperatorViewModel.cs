@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewServices.Navigation;
-using BelteZo.Core.Modules.MobileRecharge.Main;
 using BelteZo.Base.ViewModels;
 using BelteZo.Models;
 using BelteZo.Droid.Core.Recharge;
@@ -17,7 +16,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.InternationalCallingCards
     /// usage tips.
     /// </summary>
     public class
-        InternationalCallingCardSelectOperatorViewModel : Base.ViewModels.ViewModelBase
+        InternationalCallingCardSelectOperatorViewModel : BelteZo.Base.ViewModels.ViewModelBase
     {
         private IList<InstructionTip> _tips;
         public IList<InstructionTip> Tips
@@ -60,7 +59,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.InternationalCallingCards
         /// </summary>
         protected override Task ExecuteGoBackCommandAsync()
         {
-            return NavigateToAsync("MobileRechargeMain", NavigationLink.Forward);
+            return NavigateToAsync("MobileRechargeMain", NavigationLink.Simple);
         }
 
         /// <summary>
@@ -72,7 +71,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.InternationalCallingCards
             // Navigation happens even for a null operator; only CanContinue reflects it.
             this.CanContinue = @operator != null;
             this.NavigationService.AddParameter("SelectedMobileOperator", @operator);
-            return this.NavigateToAsync("InternationalCallingCardSelectAmount", NavigationLink.Forward);
+            return this.NavigateToAsync("InternationalCallingCardSelectAmount", NavigationLink.Simple);
         }
 
         private void InitializeOperators()

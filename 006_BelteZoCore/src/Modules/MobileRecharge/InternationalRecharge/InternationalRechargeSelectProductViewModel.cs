@@ -118,7 +118,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.InternationalRecharge
         protected override Task ExecuteGoBackCommandAsync()
         {
             //Navigate to MobileRechargeMain page and clear the navigation stack
-            return NavigateToAsync("MobileRechargeMain", link: NavigationLink.ClearBackStackAsRoot);
+            return NavigateToAsync("MobileRechargeMain", navigationLink: NavigationLink.Simple);
         }
 
         /// <summary>
@@ -145,8 +145,8 @@ namespace BelteZo.Core.Modules.MobileRecharge.InternationalRecharge
 
                 NavigationService.AddParameter("SelectedProduct", _selectedProduct);
 
-                // Navigate and clear backstack
-                await NavigateToAsync("MobileRechargeSummary", link: NavigationLink.ClearBackStackAsRoot);
+                // Navigate to the summary
+                await NavigateToAsync("MobileRechargeSummary", navigationLink: NavigationLink.Simple);
             }
             catch (Exception ex)
             {

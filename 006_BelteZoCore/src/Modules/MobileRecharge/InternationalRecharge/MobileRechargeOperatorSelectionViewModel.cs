@@ -129,7 +129,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.InternationalRecharge
                     { "Operator", @operator?.Name ?? string.Empty }
                 });
 
-            await NavigateToAsync("MobileRechargeBeneficiaryDetails", NavigationLink.Navigate);
+            await NavigateToAsync("MobileRechargeBeneficiaryDetails", NavigationLink.Simple);
         }
 
         /// <summary>

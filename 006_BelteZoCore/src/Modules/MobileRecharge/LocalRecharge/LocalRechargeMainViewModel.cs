@@ -48,7 +48,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.LocalRecharge
         {
             // Back replaces the stack with the mobile recharge main screen as a new root, instead
             // of popping to whatever page came before.
-            return NavigateToAsync("MobileRechargeMain", NavigationLink.NewRoot);
+            return NavigateToAsync("MobileRechargeMain", NavigationLink.Root);
         }
 
         protected override async Task StartAsync(CancellationToken cancellationToken)

@@ -3,7 +3,6 @@ using BelteZo.Base.ErrorManagement;
 using BelteZo.Base.Services;
 using BelteZo.Base.Services.Essentials;
 using BelteZo.Base.Services.Helpers;
-using BelteZo.Base.Tracking;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Services.MobileRecharge;
@@ -19,7 +18,7 @@ using System.Threading.Tasks;
 
 namespace BelteZo.Core.Modules.MobileRecharge.LocalRecharge
 {
-    public class LocalRechargeSelectBundleViewModel : Base.ViewModels.ViewModelBase
+    public class LocalRechargeSelectBundleViewModel : BelteZo.Base.ViewModels.ViewModelBase
     {
         private readonly IMobileRechargeService _mobileRechargeService;
         private readonly IRemoteConfigurationService _remoteConfigurationService;
@@ -103,7 +102,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.LocalRecharge
             NavigationServiceParameters.MobileRecharge.MethodType = "Local";
             NavigationService.AddParameter("SelectedProduct", _selectedBundle);
             NavigationServiceParameters.MobileRecharge.Products_SelectedTopTab = 1;
-            return NavigateToAsync("MobileRechargeSummary", NavigationLink.Pop);
+            return NavigateToAsync("MobileRechargeSummary", NavigationLink.Simple);
         }
 
         private async Task GetBundlesAsync(CancellationToken cancellationToken)

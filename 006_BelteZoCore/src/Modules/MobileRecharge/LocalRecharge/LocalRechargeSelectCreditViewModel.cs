@@ -5,15 +5,10 @@ using System.Threading.Tasks;
 using BelteZo.Base;
 using BelteZo.Base.Commands;
 using BelteZo.Base.ErrorManagement;
-using BelteZo.Base.Repository.Session;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewServices.Navigation;
-using BelteZo.Base.ViewServices.Navigation.Xamarin.Forms;
-using BelteZo.Base.ViewServices.Session;
 using BelteZo.Base.ViewModels;
-using BelteZo.Core.Services.DeviceFlow;
-using BelteZo.Core.Services.Registration;
 using BelteZo.Core.Services.Users;
 using BelteZo.Models;
 using BelteZo.Models.Api;
@@ -207,7 +202,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.LocalRecharge
             NavigationService.AddParameter("SelectedProduct",
                 _selectedCredit);
 
-            await NavigateToAsync("MobileRechargeSummary", NavigationLink.NextView);
+            await NavigateToAsync("MobileRechargeSummary", NavigationLink.Simple);
         }
 
         private async Task LogContinueEventAsync(CancellationToken cancellationToken)

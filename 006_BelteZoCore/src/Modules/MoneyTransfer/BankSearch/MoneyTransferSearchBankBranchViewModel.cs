@@ -17,7 +17,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer.BankSearch
     /// Lists the branches of the bank passed under "MoneyTransferSearchBank" and returns the picked
     /// branch to the beneficiary details form, keyed by NavigationKey.
     /// </summary>
-    public class MoneyTransferSearchBankBranchViewModel : Base.ViewModels.ViewModelBase
+    public class MoneyTransferSearchBankBranchViewModel : BelteZo.Base.ViewModels.ViewModelBase
     {
         public override string NavigationKey => "MoneyTransferSearchBankBranch";
 

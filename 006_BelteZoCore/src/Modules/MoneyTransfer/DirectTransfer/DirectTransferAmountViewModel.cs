@@ -13,13 +13,13 @@ using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.Api;
 using BelteZo.Models.Consts;
-using BelteZo.Models.Extensions;
 using BelteZo.Models.KYC;
 using BelteZo.Models.MoneyTransfer;
 using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
+using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
 
 namespace BelteZo.Core.Modules.MoneyTransfer.DirectTransfer
 {
@@ -270,7 +270,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer.DirectTransfer
             if (wizardFlow == "C3ToC3AddBeneficiary")
             {
                 NavigationServiceParameters.MoneyTransfer.C3ToC3_SelectedTopTab = 0;
-                return NavigateToAsync("DirectTransferMain", NavigationLink.PopToRoot);
+                return NavigateToAsync("DirectTransferMain", NavigationLink.Simple);
             }
             else
             {
@@ -339,9 +339,9 @@ namespace BelteZo.Core.Modules.MoneyTransfer.DirectTransfer
                 // SetCanContinue is not re-run; the dialog carries the message instead.
                 _errorMessage = cardBalanceStatus;
                 var dialogResponse = await _dialogService.ShowAsync(null, LocalizationHelpers.GetError("UnblockYourCard"),
-                    LocalizationHelpers.GetString("CTA_Cancel"), LocalizationHelpers.GetString("CTA_UnblockCard"), cancellationToken: cancellationToken);
+                    LocalizationHelpers.GetString("CTA_Cancel"), LocalizationHelpers.GetString("CTA_UnblockCard"), false, ct: cancellationToken);
                 if(dialogResponse == DialogResponse.Ok)
-                    await NavigateToAsync("BlockCard", NavigationLink.PopToRoot);
+                    await NavigateToAsync("BlockCard", NavigationLink.Simple);
                 return false;
             }
 
@@ -438,7 +438,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer.DirectTransfer
             NavigationServiceParameters.WizardFlow = "UpdateEmiratesId";
             NavigationServiceParameters.KYC.IdentificationDocumentType = BelteZo.Models.KYC.IdentificationDocumentType.EmiratesId;
             NavigationServiceParameters.KYC.AllowPassport = allowPassport;
-            await NavigateToAsync("IdPhotoFront", NavigationLink.PopToRoot);
+            await NavigateToAsync("IdPhotoFront", NavigationLink.Simple);
         }
     }
 }

@@ -17,6 +17,7 @@ using BelteZo.Models;
 using BelteZo.Models.Api;
 using BelteZo.Models.Consts;
 using BelteZo.Models.MoneyTransfer;
+using BelteZo.Models.Navigation;
 
 namespace BelteZo.Core.Modules.MoneyTransfer.DirectTransfer
 {
@@ -53,7 +54,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer.DirectTransfer
 
 		public IAsyncCommand<MoneyTransferBeneficiary> DeleteBeneficiaryAsyncCommand { get; }
 
-		public override string NavigationKey => Constants.NavigationKeys.DirectTransferMain;
+		public override string NavigationKey => NavigationKeys.DirectTransferMain;
 		#endregion
 
 
@@ -151,7 +152,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer.DirectTransfer
 
 		private void ClearOldBeneficiaryDetails()
 		{
-			NavigationService.DeleteParameter(Constants.NavigationKeys.PhoneNumber);
+			NavigationService.DeleteParameter("PhoneNumber");
 			NavigationServiceParameters.OTPReason = string.Empty;
 		}
 
@@ -170,16 +171,16 @@ namespace BelteZo.Core.Modules.MoneyTransfer.DirectTransfer
 			{
 				var dialogResponse = await _dialogService.ShowAsync(
 							null,
-							LocalizationHelpers.GetError(Constants.ErrorKeys.MoneyTransfer_AddBeneficiary_LimitReached),
-							buttonOkTitle: LocalizationHelpers.GetString(Constants.Strings.CTA_NotNow),
-							buttonCancelTitle: LocalizationHelpers.GetString(Constants.Strings.CTA_Delete),
-							fadeOutTimer: false,
-							cancellationToken: cancellationToken);
+							LocalizationHelpers.GetError("MoneyTransfer_AddBeneficiary_LimitReached"),
+							ok: LocalizationHelpers.GetString("CTA_NotNow"),
+							cancel: LocalizationHelpers.GetString("CTA_Delete"),
+							isDestructive: false,
+							ct: cancellationToken);
 				// The Delete button is wired as the dialog's cancel button, so Cancel here means
 				// the user chose to delete and is sent to the edit screen.
 				if (dialogResponse == DialogResponse.Cancel)
 				{
-					await NavigateToAsync(Constants.NavigationKeys.EditBeneficiaries, NavigationLink.PopAndPush);
+					await NavigateToAsync(NavigationKeys.EditBeneficiaries, NavigationLink.Simple);
 				}
 			}
 
@@ -202,8 +203,8 @@ namespace BelteZo.Core.Modules.MoneyTransfer.DirectTransfer
 			{
 				IncrementBusyCounter();
 
-				var buttonResponse = await _dialogService.ShowAsync(string.Empty, LocalizationHelpers.GetString(Constants.Strings.Beneficiary_Delete_Confirm), LocalizationHelpers.GetString(Constants.Strings.CTA_No_Cancel),
-					LocalizationHelpers.GetString(Constants.Strings.CTA_Yes_Delete));
+				var buttonResponse = await _dialogService.ShowAsync(string.Empty, LocalizationHelpers.GetString("Beneficiary_Delete_Confirm"), LocalizationHelpers.GetString("CTA_No_Cancel"),
+					LocalizationHelpers.GetString("CTA_Yes_Delete"), false, CancellationToken.None);
 
 				// The confirm-delete text is passed as the ok button, so Ok means the user
 				// confirmed deletion.
@@ -253,9 +254,9 @@ namespace BelteZo.Core.Modules.MoneyTransfer.DirectTransfer
 				return;
 			}
 
-			NavigationServiceParameters.WizardFlow = Constants.DashboardActions.C3ToC3AddBeneficiary;
+			NavigationServiceParameters.WizardFlow = WizardFlow.C3ToC3AddBeneficiary;
 			NavigationServiceParameters.MobileRecharge.MethodType = "None";
-			await NavigateToAsync(Constants.NavigationKeys.MobileRechargeBeneficiaryDetails, NavigationLink.PopAndPush);
+			await NavigateToAsync(NavigationKeys.MobileRechargeBeneficiaryDetails, NavigationLink.Simple);
 		}
 
 		private async Task ExecuteSelectBeneficiaryCommandAsync(MoneyTransferBeneficiary beneficiary, CancellationToken cancellationToken)
@@ -268,8 +269,8 @@ namespace BelteZo.Core.Modules.MoneyTransfer.DirectTransfer
 			});
 
 			ClearOldBeneficiaryDetails();
-			NavigationService.AddParameter(Constants.NavigationKeys.SelectedBeneficiary, beneficiary);
-			await NavigateToAsync(Constants.NavigationKeys.DirectTransferAmount, NavigationLink.PopAndPush);
+			NavigationService.AddParameter(NavigationServiceParameters.MoneyTransfer.SelectedBeneficiary, beneficiary);
+			await NavigateToAsync(NavigationKeys.DirectTransferAmount, NavigationLink.Simple);
 		}
 		#endregion
 	}

@@ -56,7 +56,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards.Carousel
                 }
                 catch (Exception exception)
                 {
-                    await ErrorHandler.HandleErrorAsync(exception);
+                    await ErrorHandler.HandleErrorAsync(exception, CancellationToken.None);
                 }
                 finally
                 {
