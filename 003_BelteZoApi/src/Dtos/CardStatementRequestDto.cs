@@ -8,6 +8,7 @@ namespace BelteZo.Api.Dtos
     public class CardStatementRequestDto
     {
         public int ApplicationId { get; set; }
+        public string UserId { get; set; }
         public string Email { get; set; }
         public DateTime StartDate { get; set; }
         public DateTime EndDate { get; set; }

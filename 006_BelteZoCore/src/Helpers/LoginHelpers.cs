@@ -476,7 +476,7 @@ namespace BelteZo.Core.Helpers
             try
             {
                 await Container.Current.Resolve<IQuickActionsService>()
-                     .GetDashboardSectionsAsync(cancellationToken);
+                     .GetDashboardSectionsAsync(cancellationToken, true);
             }
             catch (Exception ex)
             {

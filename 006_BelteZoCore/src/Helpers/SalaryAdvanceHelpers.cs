@@ -82,9 +82,9 @@ namespace BelteZo.Core.Helpers
             string rmtProfileStatus = userProfile?.RmtProfileStatus ?? string.Empty; 
             string emiratesIdStatus = userProfile?.EmiratesIdStatus ?? string.Empty; 
 
-            if (rmtProfileStatus.EqualsCI(UserProfileStatus.Created.ToString())) // Profile Complete
+            if (rmtProfileStatus.EqualsCI("Created")) // Profile Complete
             {
-                if (emiratesIdStatus.EqualsCI(Status.Valid.ToString())) 
+                if (emiratesIdStatus.EqualsCI("Valid")) 
                 {
                     await navigationService.NavigateToAsync(navigationKey, "SalaryAdvanceEligibilityCheck", NavigationLink.Simple);
                 }
@@ -95,10 +95,10 @@ namespace BelteZo.Core.Helpers
                 }
                 else 
                 {
-                    await container.Resolve<IDialogService>().ShowRmtDialogAsync(MotorCashAdvanceStatus.Pending.ToString(), "SalaryAdvance");
+                    await container.Resolve<IDialogService>().ShowRmtDialogAsync("Pending", "SalaryAdvance");
                 }
             }
-            else if (rmtProfileStatus.EqualsCI(UserProfileStatus.Missing.ToString())) // Profile Missing Photo
+            else if (rmtProfileStatus.EqualsCI("Missing")) // Profile Missing Photo
             {
                 IDialogService dialogService = container.Resolve<IDialogService>();
 
@@ -106,22 +106,22 @@ namespace BelteZo.Core.Helpers
                 {
                     await AskForIdentificationUpdateAsync(navigationKey, navigationService, dialogService, emiratesIdStatus);
                 }
-                else if (emiratesIdStatus.EqualsCI(Status.Validating.ToString()))
+                else if (emiratesIdStatus.EqualsCI("Validating"))
                 {
                     await dialogService.ShowEmiratesIdStatusDialogAsync(emiratesIdStatus, "SalaryAdvance");
                 }
                 else 
                 {
-                    await dialogService.ShowRmtDialogAsync(MotorCashAdvanceStatus.Pending.ToString(), "SalaryAdvance");
+                    await dialogService.ShowRmtDialogAsync("Pending", "SalaryAdvance");
                 }
             }
-            else if (rmtProfileStatus.EqualsCI(UserProfileStatus.Pending.ToString())) // Profile Incomplete
+            else if (rmtProfileStatus.EqualsCI("Pending")) // Profile Incomplete
             {
                 IDialogService dialogService = container.Resolve<IDialogService>();
 
-                if (emiratesIdStatus.EqualsCI(Status.Valid.ToString())) // Valid
+                if (emiratesIdStatus.EqualsCI("Valid")) // Valid
                 {
-                    await dialogService.ShowRmtDialogAsync(MotorCashAdvanceStatus.Pending.ToString(), "SalaryAdvance");
+                    await dialogService.ShowRmtDialogAsync("Pending", "SalaryAdvance");
                 }
                 else if (IdentificationHelpers.CanUpdateEmiratesId(emiratesIdStatus))
                 {
@@ -129,12 +129,12 @@ namespace BelteZo.Core.Helpers
                 }
                 else // Any other Emirates ID Status
                 {
-                    await dialogService.ShowRmtDialogAsync(MotorCashAdvanceStatus.Pending.ToString(), "SalaryAdvance");
+                    await dialogService.ShowRmtDialogAsync("Pending", "SalaryAdvance");
                 }
             }
             else
             {
-                await container.Resolve<IDialogService>().ShowRmtDialogAsync(MotorCashAdvanceStatus.Pending.ToString(), "SalaryAdvance");
+                await container.Resolve<IDialogService>().ShowRmtDialogAsync("Pending", "SalaryAdvance");
             }
         }
 
@@ -143,9 +143,9 @@ namespace BelteZo.Core.Helpers
         /// flow updates the Emirates ID only, disallows a passport, and returns to the Dashboard
         /// whether it finishes or is cancelled.
         /// </summary>
-        private static async Task AskForIdentificationUpdateAsync(string navigationKey, INavigationService navigationService, IDialogService dialogService, string emiratesIdStatus)
+        internal static async Task AskForIdentificationUpdateAsync(string navigationKey, INavigationService navigationService, IDialogService dialogService, string emiratesIdStatus, string kycReason = "SalaryAdvance")
         {
-            DialogResponse response = await dialogService.ShowEmiratesIdStatusDialogAsync(emiratesIdStatus, "SalaryAdvance");
+            DialogResponse response = await dialogService.ShowEmiratesIdStatusDialogAsync(emiratesIdStatus, kycReason);
 
             if (response != DialogResponse.Ok) 
                 return;

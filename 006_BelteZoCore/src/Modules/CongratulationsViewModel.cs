@@ -196,7 +196,7 @@ namespace BelteZo.Core.Modules
 
                 // This is the only case-insensitive flow comparison. The other flow checks are
                 // exact and case-sensitive.
-                if (wizardFlow.EqualsCI("BillPaymentsCheckAmount")) // FAB [Enter Amount Manually]
+                if (wizardFlow.EqualsCI("BillPaymentsCheckAmount") || wizardFlow.EqualsCI("NolAccountCheckAmount")) // FAB [Enter Amount Manually]
                 {
                     return LocalizationHelpers.GetString("BillPayments_CheckAmount_StepWizardTitle");
                 }
@@ -374,6 +374,10 @@ namespace BelteZo.Core.Modules
 
                     // Disable control returns -> remove BusyView.
                     await NavigateToAsync("BillPaymentsMain", NavigationLink.Root);
+                }
+                else if (wizardFlow == "NolAccountCheckAmount")
+                {
+                    await NavigateToAsync("NolRechargeMain", NavigationLink.Root);
                 }
                 else if (wizardFlow == "ActivateNewCard")
                 {

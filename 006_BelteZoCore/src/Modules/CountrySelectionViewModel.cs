@@ -184,7 +184,7 @@ namespace BelteZo.Core.Modules
                     {
                         userCountry = item;
                     }
-                    else if (item.Code3.EqualsCI(CodesHelpers.Code3_UAE))
+                    else if (item.Code3.EqualsCI(BelteZo.Core.Helpers.CountryHelper.UAE.Code3))
                     {
                         uaeCountry = item;
                     }

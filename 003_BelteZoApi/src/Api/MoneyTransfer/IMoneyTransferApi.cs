@@ -24,6 +24,7 @@ namespace BelteZo.Api.Api.MoneyTransfer
 
         Task<MoneyTransferRatesDto> GetFxRatesAsync(MoneyTransferGetFxRatesRequest request, CancellationToken cancellationToken);
         Task<MoneyTransferRatesLiveDto> GetFxRatesLiveAsync(MoneyTransferGetFxRatesLiveRequest request, CancellationToken cancellationToken);
+        Task<MoneyTransferRateComparisonDto> GetMoneyTransferRateComparisonAsync(CancellationToken cancellationToken);
         /// <summary>
         /// The transfer method is passed next to the request body, so one request type serves every
         /// method.

@@ -249,5 +249,11 @@ namespace BelteZo.Api.Api.MoneyTransfer
             var url = UrlBase + "/gold-incentive";
             return await GetAsync<GoldIncentiveDetailsDto>(url, cancellationToken).ConfigureAwait(false);
         }
+
+        public async Task<MoneyTransferRateComparisonDto> GetMoneyTransferRateComparisonAsync(CancellationToken cancellationToken)
+        {
+            var url = UrlBase + "/rate-comparison";
+            return await GetAsync<MoneyTransferRateComparisonDto>(url, cancellationToken).ConfigureAwait(false);
+        }
     }
 }

@@ -1,6 +1,7 @@
 using BelteZo.Base;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Services.Helpers;
+using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices;
 using BelteZo.Base.ViewServices.Navigation;
@@ -47,6 +48,25 @@ namespace BelteZo.Core.Modules.BillPayments
         public IAsyncCommand PlayVideoFullscreenAsyncCommand { get; }
 
         public override string NavigationKey => "BillPaymentsAllBills";
+
+        public BillPaymentsAllBillsViewModel(ITaskManagerFactory taskManagerFactory,
+                                             INavigationService navigationService,
+                                             BelteZo.Core.Services.Users.IUsersService usersService,
+                                             IPlatformService platformService,
+                                             IDialogService dialogService,
+                                             Core.Services.BillPayments.IBillPaymentsService billPaymentsService)
+                                             : base(taskManagerFactory, navigationService)
+        {
+            _usersService = usersService;
+            _platformService = platformService;
+            _dialogService = dialogService;
+            _billPaymentsService = billPaymentsService;
+
+            AddBillerAsyncCommand = Command<BillPaymentsOptionType>.Async(ExecuteAddBillerCommandAsync);
+            SelectBillerAsyncCommand = Command<Biller>.Async(ExecuteSelectBillerCommandAsync);
+            DeleteBillerAsyncCommand = Command<Biller>.Async(ExecuteDeleteBillerCommandAsync);
+            PlayVideoFullscreenAsyncCommand = Command.Async(ExecutePlayVideoFullscreenCommandAsync);
+        }
 
         /// <summary>
         /// Loads options, billers and the cached profile under one busy count; property changes are

@@ -1,5 +1,6 @@
 using BelteZo.Base.Commands;
 using BelteZo.Base.Services.Monitoring;
+using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Services.BillPayments;
@@ -53,6 +54,16 @@ namespace BelteZo.Core.Modules.BillPayments
 
         public int PreviousHistoryCount { get; private set; }
         public override string NavigationKey { get; } = "BillPaymentsStatus";
+
+        public BillPaymentsHistoryViewModel(ITaskManagerFactory taskManagerFactory, INavigationService navigationService, IBillPaymentsService billPaymentsService)
+            : base(taskManagerFactory, navigationService)
+        {
+            _billPaymentsService = billPaymentsService;
+
+            BillPaymentDetailsAsyncCommand = Command<BillPaymentCellViewModel>.Async(ExecuteViewPaymentDetailsCommandAsync);
+            LoadMoreAsyncCommand = Command.Async(ExecuteLoadMoreCommandAsync);
+            PayBillNowAsyncCommand = Command.Async(ExecutePayBillNowCommandAsync);
+        }
 
         /// <summary>
         /// Resets paging state on every start so a revisit reloads from page one instead of

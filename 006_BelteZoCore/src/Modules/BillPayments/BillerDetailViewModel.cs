@@ -111,7 +111,7 @@ namespace BelteZo.Core.Modules.BillPayments
                     // The backing field is set directly, so there is no change notification here;
                     // the finally block raises it once the list is complete.
                     _details = new List<InputDetail> {
-                        new InputDetail(viewModel: this)
+                        new InputDetail(this)
                         {
                             IsMandatory = true,
                             Type = LocalizationHelpers.GetString("BillPayments_Nickname_Placeholder"),
@@ -130,7 +130,7 @@ namespace BelteZo.Core.Modules.BillPayments
                         {
                             PhoneNumberFieldIndex += i;
                         }
-                        _details.Add(new InputDetail(viewModel: this)
+                        _details.Add(new InputDetail(this)
                         {
                             FieldId = fields[i].FieldId,
                             Type = fields[i].Name,
@@ -222,17 +222,17 @@ namespace BelteZo.Core.Modules.BillPayments
         protected override async Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
         {
             List<InputDetail> details = new List<InputDetail> {
-                new InputDetail()
+                new InputDetail(null)
                 {
                     Name = LocalizationHelpers.GetString("BillPayments_Nickname_Placeholder"),
                      Value = _details[0].Value,
                 },
-                new InputDetail()
+                new InputDetail(null)
                 {
                     Name = LocalizationHelpers.GetString("Country"),
                     Value = _country.Name
                 },
-                new InputDetail()
+                new InputDetail(null)
                 {
                     Name = LocalizationHelpers.GetString("Biller"),
                     Value = Provider.Name,
@@ -245,7 +245,7 @@ namespace BelteZo.Core.Modules.BillPayments
                 // Starts at 1 because index 0 is the nickname, which is already the first row.
                 for (int i = 1; i < Details.Count; i++)
                 {
-                    details.Add(new InputDetail()
+                    details.Add(new InputDetail(null)
                     {
                         FieldId = Details[i].FieldId,
                         Value = Details[i].Value,

@@ -51,6 +51,15 @@ public class SelectProviderViewModel : ViewModelBase
     public string? CategoryName => _category?.CategoryName;
     public override string NavigationKey => "SelectProvider";
 
+    public SelectProviderViewModel(ITaskManagerFactory taskManagerFactory, INavigationService navigationService, IBillPaymentsService billPaymentsService)
+        : base(taskManagerFactory, navigationService)
+    {
+        _billPaymentsService = billPaymentsService;
+
+        SelectProviderAsyncCommand = Command<BillPaymentProvider>.Async(ExecuteSelectProviderCommandAsync);
+        ChangeCountryAsyncCommand = Command.Async(ExecuteChangeCountryCommandAsync);
+    }
+
     protected override string GetTitle()
     {
         return LocalizationHelpers.GetString("BillPayments_SelectCategory_Title");

@@ -56,6 +56,7 @@ namespace BelteZo.Core.Modules.Dashboard
             container.RegisterScope<CardRenewalFAQViewModel>();
             container.RegisterScope<FreeTransferExpiryCardViewModel>();
             container.RegisterScope<GoldIncentiveCardViewModel>();
+            container.RegisterScope<SocialProofingCardViewModel>();
         }
     }
 }

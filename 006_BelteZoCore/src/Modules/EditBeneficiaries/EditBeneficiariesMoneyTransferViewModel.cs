@@ -134,8 +134,7 @@ namespace BelteZo.Core.Modules.EditBeneficiaries
             {
                 // The tab index must be set before navigating so the target screen reads it on
                 // open.
-                NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab =
-                    International_MonetModel_TopTabIndex.SendMoney;
+                NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
 
                 await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
             }

@@ -55,7 +55,7 @@ namespace BelteZo.Core.Modules.ILOE
             // Only a retrying subscription whose retry reason is a worker-not-found case sends the
             // user outside the app; every other state, including a null subscription, goes to the
             // dashboard.
-            if (Subscription != null && Subscription.SubscriptionStatus.EqualsCI(ILOESubscriptionStatuses.RETRYING) && Subscription.RetryReason.EqualsCI(ILOESubscriptionRetryingReason.WORKERNOTFOUND))
+            if (Subscription != null && Subscription.SubscriptionStatus.EqualsCI("RETRYING") && Subscription.RetryReason.EqualsCI("WORKERNOTFOUND"))
             {
                 await GoToMinistryWebsiteAsync();
                 return;

@@ -59,7 +59,7 @@ namespace BelteZo.Core.Modules.ILOE
                 _paymentOptions = await _iloeService.GetILOEPaymentOptionsAsync(cancellationToken);
                 // First throws when no annual option exists, and that exception is handled by the
                 // catch below, which clears the selection.
-                var defaultOption = PaymentOptions?.First(x => x.PaymentMode.EqualsCI(ILOEPaymentOptionNames.Annual));
+                var defaultOption = PaymentOptions?.First(x => x.PaymentMode.EqualsCI("Annual"));
                 if (defaultOption != null)
                 {
                     defaultOption.IsSelected = true;

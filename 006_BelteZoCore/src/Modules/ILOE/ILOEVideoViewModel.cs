@@ -81,9 +81,9 @@ namespace BelteZo.Core.Modules.ILOE
             var profile = await _usersService?.GetUserProfileFromCacheAsync(cancellationToken);
             // A user with a missing Emirates ID is sent to add one and then returns to this video
             // screen instead of plan selection.
-            if (profile?.EmiratesIdStatus == EmiratesIdStatuses.Missing)
+            if (profile?.EmiratesIdStatus == "Missing")
             {
-                var response = await _dialogService?.ShowRmtDialogAsync(EmiratesIdStatuses.Missing, "UnemploymentInsurance");
+                var response = await _dialogService?.ShowRmtDialogAsync("Missing", "UnemploymentInsurance");
                 if (response == DialogResponse.Ok)
                 {
                     NavigationServiceParameters.WizardFlow = WizardFlow.IloeUpdateEmiratesId;
@@ -93,7 +93,7 @@ namespace BelteZo.Core.Modules.ILOE
                     // Only an Emirates ID is accepted here; a passport is not offered.
                     NavigationServiceParameters.KYC.AllowPassport = false;
 
-                    EventTracker?.Log(EventNames.ILOE.UnemploymentInsuranceAddEmiratesId);
+                    EventTracker?.Log(EventNames.ILOE.unemployment_ins_add_emirates_id);
                     await NavigateToAsync("IdPhotoFront", NavigationLink.Simple);
                 }
 

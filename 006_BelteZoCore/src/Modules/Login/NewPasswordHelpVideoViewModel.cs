@@ -13,7 +13,7 @@ using System.Linq;
 using Timer = System.Timers.Timer;
 using BelteZo.Models.Navigation;
 
-namespace BelteZo.Core.Modules.Login
+namespace BelteZo.Core.Modules
 {
     /// <summary>
     /// Continue is enabled only after the screen has been open for the required number of seconds,

@@ -428,7 +428,7 @@ namespace BelteZo.Core.Modules.MainMenu
             {
                 // The backing field is set directly so that a single notification is raised in
                 // finally.
-                this._dashboardSections = await _quickActionsService.GetDashboardSectionsAsync(cancellationToken: cancellationToken);
+                this._dashboardSections = await _quickActionsService.GetDashboardSectionsAsync(cancellationToken: cancellationToken, forceRefresh: false);
                 this.NavigationService.AddParameter("QuickAction", this.DashboardSections?.QuickActionResponse);
             }
             catch (Exception ex)

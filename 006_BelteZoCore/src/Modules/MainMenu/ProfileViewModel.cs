@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Services.Helpers;
+using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices;
 using BelteZo.Base.ViewServices.Navigation;
@@ -15,6 +16,7 @@ using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.Api;
 using BelteZo.Models.Consts;
+using BelteZo.Models.HR;
 using BelteZo.Models.HR.LeaveManagement;
 using BelteZo.Models.KYC;
 using BelteZo.Models.MoneyTransfer;
@@ -71,6 +73,21 @@ namespace BelteZo.Core.Modules.MainMenu
 
 		public override string NavigationKey => "Profile";
 
+		public ProfileViewModel(ITaskManagerFactory taskManagerFactory,
+								INavigationService navigationService,
+								IUsersService usersService,
+								ILoginService loginService,
+								IDialogService dialogService,
+								IHRService leaveRequestsService) : base(taskManagerFactory, navigationService)
+		{
+			_usersService = usersService;
+			_loginService = loginService;
+			_dialogService = dialogService;
+			_leaveRequestsService = leaveRequestsService;
+			NavigateToProfileSettingAsyncCommand = Command<ProfileSettings>.Async(ExecuteNavigateToProfileSettingCommandAsync);
+			UpdateEmiratesIdAsyncCommand = Command.Async(ExecuteUpdateEmiratesIdCommandAsync);
+			LogoutAsyncCommand = Command.Async(ExecuteLogoutCommandAsync);
+		}
 
 		#endregion
 

@@ -50,6 +50,25 @@ namespace BelteZo.Core.Modules.MobileRecharge
 
         #endregion Properties
 
+        #region Constructors
+
+        public MobileRechargeHistoryViewModel(ITaskManagerFactory taskManagerFactory,
+                                              INavigationService navigationService,
+                                              IMobileRechargeService mobileRechargeService,
+                                              IDialogService dialogService)
+            : base(taskManagerFactory, navigationService)
+        {
+            _mobileRechargeService = mobileRechargeService;
+            _dialogService = dialogService;
+
+            ShowDetailsAsyncCommand = Command<MobileRecharge>.Async(ExecuteShowDetailsAsyncCommand);
+            LoadMoreAsyncCommand = Command.Async(ExecuteLoadMoreTransactionsAsyncCommand);
+            RechargeNowAsyncCommand = Command.Async(ExecuteRechargeNowAsyncCommand);
+            AutomaticRechargeBundleAsyncCommand = Command.Async(ExecuteAutomaticRechargeBundleCommandAsync);
+        }
+
+        #endregion Constructors
+
         #region ViewModelBase Members
 
         /// <summary>

@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Services.Essentials;
 using BelteZo.Base.Services.Helpers;
+using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices;
 using BelteZo.Base.ViewServices.Navigation;
@@ -101,6 +102,30 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         public IAsyncCommand NavigateToGoldIncentiveTicketDetails { get; }
 
         #endregion
+
+        public MoneyTransferBeneficiariesViewModel(ITaskManagerFactory taskManagerFactory,
+                                                   INavigationService navigationService,
+                                                   IMoneyTransferService moneyTransferService,
+                                                   IUsersService usersService,
+                                                   IDialogService dialogService,
+                                                   IPlatformService platformService,
+                                                   IRemoteConfigurationService remoteConfigurationService,
+                                                   ISecureStorage secureStorage) : base(taskManagerFactory, navigationService)
+        {
+            _moneyTransferService = moneyTransferService;
+            _usersService = usersService;
+            _dialogService = dialogService;
+            _platformService = platformService;
+            _remoteConfigurationService = remoteConfigurationService;
+            _secureStorage = secureStorage;
+            _navigationService = navigationService;
+            SelectBeneficiaryAsyncCommand = Command<MoneyTransferBeneficiary>.Async(ExecuteSelectBeneficiaryCommandAsync);
+            AddBeneficiaryAsyncCommand = Command<MoneyTransferBeneficiaryOptionType>.Async(ExecuteAddBeneficiaryCommandAsync);
+            PlayVideoFullscreenAsyncCommand = Command.Async(ExecutePlayVideoFullscreenCommandAsync);
+            DeleteBeneficiaryAsyncCommand = Command<MoneyTransferBeneficiary>.Async(ExecuteDeleteBeneficiaryCommandAsync);
+            NavigateToFreeTransferVideo = Command.Async(ExecuteNavigateToFreeTransferVideoAsync);
+            NavigateToGoldIncentiveTicketDetails = Command.Async(ExecuteNavigateToGoldIncentiveTicketDetailsAsync);
+        }
 
         #region Video Player
 

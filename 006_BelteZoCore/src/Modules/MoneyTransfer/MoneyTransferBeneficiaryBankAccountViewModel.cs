@@ -18,6 +18,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
+using MoneyTransferBankSearch = BelteZo.Models.MoneyTransfer.MoneyTransferBankSearch;
 
 namespace BelteZo.Core.Modules.MoneyTransfer
 {

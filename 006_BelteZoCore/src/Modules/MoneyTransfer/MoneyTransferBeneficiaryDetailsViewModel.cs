@@ -6,6 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Services.Helpers;
+using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices;
 using BelteZo.Base.ViewServices.Navigation;
@@ -63,6 +64,23 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         private bool isBankSelected;
 
         public override string NavigationKey => "BeneficiaryDetails";
+
+        public MoneyTransferBeneficiaryDetailsViewModel(ITaskManagerFactory taskManagerFactory,
+                                                        INavigationService navigationService,
+                                                        IMoneyTransferService moneyTransferService,
+                                                        IDialogService dialogService,
+                                                        IUsersService usersService) : base(taskManagerFactory, navigationService)
+        {
+            _inputDetailsValidator = new InputFieldValidator();
+            _moneyTransferService = moneyTransferService;
+            _dialogService = dialogService;
+            _usersService = usersService;
+            SearchAsyncCommand = Command<string>.Async(ExecuteSearchCommandAsync);
+            SelectAcceptingListItemCommand = Command<DropdownOption>.Async(ExecuteSelectAcceptingListItemAsyncCommand);
+            SelectNavigationOptionCommand = Command<NavigationField>.Async(ExecuteSelectNavigationOptionAsyncCommand);
+            GoPreviousGroupAsyncCommand = Command.Async(ExecuteGoPreviousGroupAsyncCommand);
+            NavigateToVideoHelpPageAsyncCommand = Command<string>.Async(ExecuteNavigateToVideoHelpPageCommandAsync);
+        }
 
         public int CurrentGroupIndex { get { return _currentGroupIndex; } }
         public int BannerIndex

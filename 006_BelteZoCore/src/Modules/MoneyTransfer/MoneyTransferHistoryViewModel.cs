@@ -69,6 +69,22 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
         public override string NavigationKey => "MoneyTransferHistory";
 
+        public MoneyTransferHistoryViewModel(ITaskManagerFactory taskManagerFactory,
+                                             INavigationService navigationService,
+                                             IMoneyTransferService moneyTransferService,
+                                             IPlatformService platformService,
+                                             IUsersService usersService) : base(taskManagerFactory, navigationService)
+        {
+            _moneyTransferService = moneyTransferService;
+            _platformService = platformService;
+            _usersService = usersService;
+            ViewTransferDetailsAsyncCommand = Command<MoneyTransferCellViewModel>.Async(ExecuteViewTransferDetailsCommandAsync);
+            SendMoneyAsyncCommand = Command.Async(ExecuteSendMoneyCommandAsync);
+            LoadMoreAsyncCommand = Command.Async(ExecuteLoadMoreCommandAsync);
+            ReferralProgramAsyncCommand = Command.Async(ExecuteReferralProgramCommandAsync);
+            PlayVideoFullscreenAsyncCommand = Command.Async(ExecutePlayVideoFullscreenCommandAsync);
+        }
+
         protected override async Task StartAsync(CancellationToken cancellationToken)
         {
             await base.StartAsync(cancellationToken);

@@ -191,7 +191,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 {
                     // The money transfer experiment group supplies both the Android retention
                     // group and the NoLoyalty flag used later in Continue routing.
-                    var experimentGropus = userProfile?.ExperimentGroups?.First(group => group.FeatureName.EqualsCI(ExperimentFeatures.MoneyTransfer));
+                    var experimentGropus = userProfile?.ExperimentGroups?.First(group => group.FeatureName.EqualsCI("MoneyTransfer"));
                     #region In-App Rating Check
                     if (Globals.DevicePlatform == DevicePlatform.Android && NavigationServiceParameters.MoneyTransfer.InfoType != MoneyTransferInfoTypes.BenificiaryCheck)
                     {
@@ -387,7 +387,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
                 // A submit happens only for Missing or Pending RMT profile statuses; other
                 // statuses skip it. An unknown transfer method also posts nothing.
-                if (rmtStatus.EqualsCI(UserProfileRmtStatusTypes.Missing) || rmtStatus.EqualsCI(UserProfileRmtStatusTypes.Pending))
+                if (rmtStatus.EqualsCI("Missing") || rmtStatus.EqualsCI("Pending"))
                 {
                     EventTracker?.Log("transfer_make_transfer_alternate");
                     if (TransferMethod.EqualsCI("CASHPICKUP") || TransferMethod.EqualsCI("WALLET"))
@@ -469,7 +469,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             {
                 eventKey = "c3toc3_otp_next";
             }
-            else if (_otpReason == OTPReasonTypes.MoneyTransfer || _otpReason == OTPReasonTypes.MoneyTransferWallet)
+            else if (_otpReason == "MoneyTransfer" || _otpReason == "MoneyTransferWallet")
             {
                 var method = NavigationServiceParameters.MoneyTransfer.Method;
 
@@ -557,7 +557,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             MoneyTransferPostRequest request = new MoneyTransferPostRequest()
             {
                 BeneficiaryId = Beneficiary?.Id,
-                SendAmount = new TransactionAmount { Amount = amount, Currency = Currencies.AED },
+                SendAmount = new TransactionAmount { Amount = amount, Currency = "AED" },
             };
             var result = await _moneyTransferService.SendMoneyAsync(request, cancellationToken, "DIRECTTRANSFER");
             _transferStatus = result.Status;

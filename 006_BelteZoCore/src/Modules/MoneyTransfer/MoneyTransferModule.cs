@@ -62,6 +62,9 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             container.RegisterScope<MoneyTransferGoldTicketViewModel>();
             container.RegisterScope<MoneyTransferGoldIncentiveVideoViewModel>();
             container.RegisterScope<MoneyTransferAcquisitionGoldTicketViewModel>();
+            container.RegisterScope<MoneyTransferSelectOptionViewModel>();
+            container.RegisterScope<MoneyTransferRateComparisonViewModel>();
+            container.RegisterScope<MoneyTransferRateComparisonVideoViewModel>();
         }
     }
 }

@@ -67,7 +67,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
         }
 
-        public void OnPlayVideo()
+        public void OnPlayVideo(int length = 0)
         {
             IsPlayingVideo = true;
         }

@@ -6,6 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Services.Helpers;
+using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices;
 using BelteZo.Base.ViewServices.Navigation;
@@ -59,6 +60,21 @@ public class NolRechargeBeneficiariesViewModel : ViewModelBase {
     public IAsyncCommand<Biller> DeleteNolAccountAsyncCommand { get; }
 
     public override string NavigationKey => "NolRecharge";
+
+    public NolRechargeBeneficiariesViewModel(ITaskManagerFactory taskManagerFactory,
+                                             INavigationService navigationService,
+                                             IUsersService usersService,
+                                             IDialogService dialogService,
+                                             IBillPaymentsService billPaymentsService)
+        : base(taskManagerFactory, navigationService) {
+        _usersService = usersService;
+        _dialogService = dialogService;
+        _billPaymentsService = billPaymentsService;
+
+        AddNewNolAccountAsyncCommand = Command<BillPaymentsOptionType>.Async(ExecuteAddNewNolAccountCommandAsync);
+        SelectNolAccountAsyncCommand = Command<Biller>.Async(ExecuteSelectNolAccountCommandAsync);
+        DeleteNolAccountAsyncCommand = Command<Biller>.Async(ExecuteDeleteNolAccountCommandAsync);
+    }
 
     /// <summary>
     /// Runs under the busy counter; whatever fails, the finally still raises both list properties

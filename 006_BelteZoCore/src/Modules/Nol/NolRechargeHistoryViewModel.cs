@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Services.Helpers;
+using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Services.BillPayments;
@@ -53,6 +54,16 @@ namespace BelteZo.Core.Modules.NOL
         public int PreviousHistoryCount { get; private set; }
 
         public override string NavigationKey => "NolRechargeStatus";
+
+        public NolRechargeHistoryViewModel(ITaskManagerFactory taskManagerFactory, INavigationService navigationService, IBillPaymentsService billPaymentsService)
+            : base(taskManagerFactory, navigationService)
+        {
+            _billPaymentsService = billPaymentsService;
+
+            BillPaymentDetailsAsyncCommand = Command<NolRechargeCellViewModel>.Async(ExecuteViewPaymentDetailsCommandAsync);
+            LoadMoreAsyncCommand = Command.Async(ExecuteLoadMoreCommandAsync);
+            PayBillNowAsyncCommand = Command.Async(ExecutePayBillNowCommandAsync);
+        }
 
         /// <summary>
         /// Resets all paging state, so reopening the screen starts again from page 1 with no month

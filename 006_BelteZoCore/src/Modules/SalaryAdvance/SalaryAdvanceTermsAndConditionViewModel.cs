@@ -7,6 +7,7 @@ using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.Consts;
 using BelteZo.Models.MultiLanguage;
+using BelteZo.Models.SalaryAdvance;
 using System.Threading;
 using System.Threading.Tasks;
 using static Serilog.Log;

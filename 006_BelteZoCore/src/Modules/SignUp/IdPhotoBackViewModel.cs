@@ -135,17 +135,17 @@ namespace BelteZo.Core.Modules.SignUp
                     {
                         new PopupMenuOption
                         {
-                            ActionId = (int) PopupMenuAction.ScanNewId,
+                            ActionId = (int) PopupMenuActionId.TakePhotoBack,
                             ActionTitle = LocalizationHelpers.GetString("CTA_TakePhoto")
                         },
                         new PopupMenuOption
                         {
-                            ActionId = (int) PopupMenuAction.ChooseGallery,
+                            ActionId = (int) PopupMenuActionId.SelectPictureFromGallery,
                             ActionTitle = LocalizationHelpers.GetString("CTA_SelectPictureFromGallery")
                         },
                         new PopupMenuOption
                         {
-                            ActionId = (int) PopupMenuAction.CancelMenu,
+                            ActionId = (int) PopupMenuActionId.Cancel,
                             ActionTitle = LocalizationHelpers.GetString("CTA_Cancel"),
                             IsActionCancel = true
                         }
@@ -199,7 +199,7 @@ namespace BelteZo.Core.Modules.SignUp
 
         async Task IPopupMenuDelegate.OnPopupMenuOptionSelectedAsync(int actionid)
         {
-            if (actionid == (int)PopupMenuAction.ChooseGallery)
+            if (actionid == (int)PopupMenuActionId.SelectPictureFromGallery)
             {
                 ImageBase64 = await _dialogService.SelectPictureFromGalleryAsync();
 
@@ -210,12 +210,12 @@ namespace BelteZo.Core.Modules.SignUp
                 if (Globals.DevicePlatform == DevicePlatform.iOS)
                     await ExecuteValidateIdentityImageCommandAsync(ImageBase64);
             }
-            if (actionid == (int)PopupMenuAction.ScanFrontId)
+            if (actionid == (int)PopupMenuActionId.TakePhotoFront)
             {
                 EventTracker?.Log("kyc_back_eid_capture");
                 await NavigateToAsync(NavigationKeys.CameraFront);
             }
-            if (actionid == (int)PopupMenuAction.ScanNewId)
+            if (actionid == (int)PopupMenuActionId.TakePhotoBack)
             {
                 EventTracker?.Log("kyc_back_eid_capture");
                 await NavigateToAsync(NavigationKeys.CameraBack);

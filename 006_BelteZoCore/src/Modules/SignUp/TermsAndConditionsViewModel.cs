@@ -113,7 +113,7 @@ namespace BelteZo.Core.Modules.SignUp
                     // An empty or blank id is only logged and nothing is saved.
                     if (!string.IsNullOrWhiteSpace(deviceId))
                     {
-                        await _userDeviceService?.SaveUniqueDeviceId(deviceId, cancellationToken);
+                        await _userDeviceService?.SaveUniqueDeviceId(deviceId, cancellationToken, IsTokenBasedAuthentication: false);
 
                         // On iOS the id is also kept in secure storage.
                         if(Globals.DevicePlatform.Equals(DevicePlatform.iOS))

@@ -215,7 +215,7 @@ namespace BelteZo.Core.Modules.Start
 
                 switch (appVersionStatus)
                 {
-                    case AppVersionStatus.NoNetwork:
+                    case AppVersionStatus.NoInternetConnection:
                         await ErrorHandler.HandleErrorAsync("NoNetwork", cancellationToken);
                         break;
                     case AppVersionStatus.UpToDate:
@@ -273,7 +273,7 @@ namespace BelteZo.Core.Modules.Start
 
                 switch (appVersionStatus)
                 {
-                    case AppVersionStatus.NoNetwork:
+                    case AppVersionStatus.NoInternetConnection:
                         await ErrorHandler.HandleErrorAsync("NoNetwork", cancellationToken);
                         break;
                     case AppVersionStatus.UpToDate:
@@ -483,7 +483,7 @@ namespace BelteZo.Core.Modules.Start
                 // cleared, so data from an earlier user doesn't leak through.
                 if (NavigationServiceParameters.MoneyTransfer.IsMTStoriesEnabled)
                 {
-                    NavigationServiceParameters.MoneyTransfer.MTStoriesMultimedia = await _lookupService.GetMoneyTransferStoriesMultimediaAsync(cancellationToken, isBackgroundFetch: true, MT_STORIES_FEATURE_ID);
+                    NavigationServiceParameters.MoneyTransfer.MTStoriesMultimedia = await _lookupService.GetMoneyTransferStoriesMultimediaAsync(cancellationToken, forceRefresh: true, MT_STORIES_FEATURE_ID);
                 }
                 else
                 {
@@ -701,7 +701,7 @@ namespace BelteZo.Core.Modules.Start
         {
             try
             {
-                await _quickActionsService.GetDashboardSectionsAsync(cancellationToken, isBackgroundFetch: true);
+                await _quickActionsService.GetDashboardSectionsAsync(cancellationToken, forceRefresh: true);
             }
             catch(Exception ex)
             {

@@ -422,7 +422,7 @@ namespace BelteZo.Core.Modules.Start
                             // The flag is set before saving, so the success event reports
                             // "NewDevice" even when the save fails.
                             IsNewDevice = true;
-                            await _userDeviceService.SaveUniqueDeviceId(deviceUniqueId, cancellationToken, isFromLogin: true);
+                            await _userDeviceService.SaveUniqueDeviceId(deviceUniqueId, cancellationToken, IsTokenBasedAuthentication: true);
 
                             if (Globals.DevicePlatform.Equals(DevicePlatform.iOS))
                             {
@@ -569,7 +569,7 @@ namespace BelteZo.Core.Modules.Start
         {
             try
             {
-                await _usersService.GetCardBalanceDetailsAsync(ignoreCache: true, cancellationToken);
+                await _usersService.GetCardBalanceDetailsAsync(forceRefresh: true, cancellationToken);
             }
             catch (Exception e)
             {
@@ -581,7 +581,7 @@ namespace BelteZo.Core.Modules.Start
         {
             try
             {
-                await _usersService.GetLatestCardTransactionsAsync(ignoreCache: true, cancellationToken);
+                await _usersService.GetLatestCardTransactionsAsync(forceRefresh: true, cancellationToken);
             }
             catch (Exception e)
             {
@@ -681,7 +681,7 @@ namespace BelteZo.Core.Modules.Start
         {
             try
             {
-               await _moneyTransferService.GetMoneyTransferLoyaltyDetailsAsync(ignoreCache: true, cancellationToken);
+               await _moneyTransferService.GetMoneyTransferLoyaltyDetailsAsync(forceRefresh: true, cancellationToken);
             }
             catch
             {

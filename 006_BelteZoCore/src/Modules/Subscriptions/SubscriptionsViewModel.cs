@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Services.Essentials;
 using BelteZo.Base.Services.Helpers;
+using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Services.Subscriptions;
@@ -63,6 +64,26 @@ namespace BelteZo.Core.Modules.Subscriptions
         #region Commands
 
         public IAsyncCommand<Subscription> SelectSubscriptionAsyncCommand { get; }
+
+        #endregion
+
+        #region Constructors
+
+        public SubscriptionsViewModel(ITaskManagerFactory taskManagerFactory,
+                                      INavigationService navigationService,
+                                      ISubscriptionsService subscriptionsService,
+                                      IRemoteConfigurationService remoteConfigurationService,
+                                      IQuavoZoService quavoZoService,
+                                      IUsersService userService)
+            : base(taskManagerFactory, navigationService)
+        {
+            _subscriptionsService = subscriptionsService;
+            _remoteConfigurationService = remoteConfigurationService;
+            _quavoZoService = quavoZoService;
+            _userService = userService;
+
+            SelectSubscriptionAsyncCommand = Command<Subscription>.Async(ExecuteSelectSubscriptionCommandAsync);
+        }
 
         #endregion
 

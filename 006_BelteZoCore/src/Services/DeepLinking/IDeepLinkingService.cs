@@ -9,6 +9,6 @@ namespace BelteZo.Core.Services.DeepLinking
     /// </summary>
     public interface IDeepLinkingService
     {
-        Task HandleDeepLinkAsync(string deepLink, CancellationToken cancellationToken, DeepLinkFallbackBehaviour behaviour = null);
+        Task HandleDeepLinkAsync(string deepLink, CancellationToken cancellationToken = default, DeepLinkFallbackBehaviour deepLinkFallbackBehaviour = null);
     }
 }

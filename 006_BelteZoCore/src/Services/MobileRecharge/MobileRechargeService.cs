@@ -98,7 +98,7 @@ namespace BelteZo.Core.Services.MobileRecharge
         public async Task<IReadOnlyList<BelteZo.Models.Api.MobileRecharge>> GetMobileRechargeHistoryAsync(int? pageSize, int? pageNumber, CancellationToken cancellationToken)
         {
             var userId = await _usersRepository.GetUserIdAsync(cancellationToken).ConfigureAwait(false);
-            var response = await _mobileRechargeApi.GetMobileRechargeHistoryAsync(userId, pageSize, pageNumber, cancellationToken).ConfigureAwait(false);
+            var response = await _mobileRechargeApi.GetMobileRechargeHistoryAsync(userId, pageNumber, pageSize, cancellationToken).ConfigureAwait(false);
             return new MobileRechargeAdapter().Adapt(response);
         }
 

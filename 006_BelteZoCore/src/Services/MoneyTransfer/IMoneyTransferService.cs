@@ -108,5 +108,10 @@ namespace BelteZo.Core.Services.MoneyTransfer
         Task<GoldIncentiveTicketInfo?> GetGoldIncentiveTicketInfoAsync(CancellationToken cancellationToken);
 
         Task<GoldIncentiveDetails?> GetGoldIncentiveDetailsAsync(CancellationToken cancellationToken);
+
+        /// <summary>
+        /// The app's figures for a transfer next to an exchange house's for the same transfer.
+        /// </summary>
+        Task<MoneyTransferRateComparisonDetails?> GetMoneyTransferRateComparisonDetailsAsync(CancellationToken cancellationToken);
     }
 }

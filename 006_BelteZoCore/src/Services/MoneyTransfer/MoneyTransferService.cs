@@ -680,5 +680,13 @@ namespace BelteZo.Core.Services.MoneyTransfer
 
             return new GoldIncentiveDetailsAdapter().Adapt(goldIncentiveDetailsDto);
         }
+
+        public async Task<MoneyTransferRateComparisonDetails> GetMoneyTransferRateComparisonDetailsAsync(CancellationToken cancellationToken)
+        {
+            var rateComparisonDto = await _moneyTransferApi.GetMoneyTransferRateComparisonAsync(cancellationToken)
+                                                           .ConfigureAwait(false);
+
+            return new MoneyTransferRateComparisonAdapter().Adapt(rateComparisonDto);
+        }
     }
 }

@@ -58,6 +58,32 @@ namespace BelteZo.Base.Services.Helpers
         }
 
         /// <summary>
+        /// True when the value is made of letters, with spaces between words ("Ram Bahadur");
+        /// blank is not alphabetic.
+        /// </summary>
+        public static bool IsAlpha( this string value )
+        {
+            return !string.IsNullOrEmpty(value) && value.All(c => char.IsLetter(c) || c == ' ');
+        }
+
+        /// <summary>
+        /// True when the value is made of letters and digits, with spaces between groups
+        /// ("PK36 SCBL 0000"); blank is not alphanumeric.
+        /// </summary>
+        public static bool IsAlphaNumeric( this string value )
+        {
+            return !string.IsNullOrEmpty(value) && value.All(c => char.IsLetterOrDigit(c) || c == ' ');
+        }
+
+        /// <summary>
+        /// Case-insensitive (ordinal) prefix test; a null source or prefix gives false.
+        /// </summary>
+        public static bool StartsWithCI( this string source, string value )
+        {
+            return source != null && value != null && source.StartsWith(value, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
         /// Collapses runs of line breaks (and blank lines) into one line break and trims the ends.
         /// </summary>
         public static string RemoveExtraNewLines( string value )

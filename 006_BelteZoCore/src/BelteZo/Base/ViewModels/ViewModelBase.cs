@@ -8,6 +8,7 @@ using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Modules.Base;
 using BelteZo.Models;
 using BelteZo.Models.Navigation;
+using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
@@ -68,6 +69,29 @@ namespace BelteZo.Base.ViewModels
         }
 
         protected virtual Task ExecuteContinueCommandAsync(CancellationToken cancellationToken) => Task.CompletedTask;
+
+        /// <summary>
+        /// Runs the action, hands any failure to onError and always runs onFinally. A cancellation
+        /// of the given token (the screen's tasks were cancelled) is not a failure.
+        /// </summary>
+        protected async Task RunSafeAsync(Func<Task> action, Func<Exception, Task> onError, Action onFinally, CancellationToken cancellationToken)
+        {
+            try
+            {
+                await action();
+            }
+            catch (OperationCanceledException) when (cancellationToken.IsCancellationRequested)
+            {
+            }
+            catch (Exception ex)
+            {
+                await onError(ex);
+            }
+            finally
+            {
+                onFinally?.Invoke();
+            }
+        }
 
         protected virtual Task ExecuteGoBackCommandAsync()
         {

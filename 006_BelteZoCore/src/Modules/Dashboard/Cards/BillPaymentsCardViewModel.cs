@@ -90,7 +90,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 					}
 					else
 					{
-						NavigationServiceParameters.Nol.SelectedTopTab = TabPositions.Top;
+						NavigationServiceParameters.Nol.SelectedTopTab = 0;
 						await this.NavigateToAsync("NolRechargeMain");
 					}
 				}

@@ -6,6 +6,7 @@ using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Services.Users;
 using BelteZo.Localization;
 using BelteZo.Models;
+using BelteZo.Models.Api;
 using BelteZo.Models.CardRenewal;
 using BelteZo.Models.Consts;
 using System;
@@ -50,15 +51,15 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
             {
                 if (StringsHelpers.EqualsCI(CardRenewalInfo.DashboardInfoCard.Priority, CardRenewalStatus.Expired.ToString()))
                 {
-                    cardStatus = CardDetailsStatus.Blocked.ToString();
+                    cardStatus = CardStatuses.Blocked;
                 }
                 else if (StringsHelpers.EqualsCI(CardRenewalInfo.DashboardInfoCard.Priority, CardRenewalStatus.Inactive.ToString()))
                 {
-                    cardStatus = CardDetailsStatus.Issued.ToString();
+                    cardStatus = CardStatuses.Issued;
                 }
                 else if (StringsHelpers.EqualsCI(CardRenewalInfo.DashboardInfoCard.Priority, CardRenewalStatus.Projected.ToString()))
                 {
-                    cardStatus = CardDetailsStatus.Active.ToString();
+                    cardStatus = CardStatuses.Active;
                 }
                 var parameters = new Dictionary<string, string>
                 {

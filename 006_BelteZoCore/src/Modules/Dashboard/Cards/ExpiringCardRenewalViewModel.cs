@@ -5,6 +5,7 @@ using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Models;
+using BelteZo.Models.Api;
 using BelteZo.Models.CardRenewal;
 using System;
 using System.Collections.Generic;
@@ -47,17 +48,17 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                 // The priority is compared case-insensitively against enum names. A priority
                 // matching none of the three leaves renewalStatus empty, and the event is still
                 // logged with an empty card_status.
-                if (CardRenewalInfo.DashboardInfoCard.Priority.EqualsCI(CardRenewalStatus.RenewedCardDispatchPending.ToString()))
+                if (CardRenewalInfo.DashboardInfoCard.Priority.EqualsCI(CardRenewalStatus.Projected.ToString()))
                 {
-                    renewalStatus = CardDetailsStatus.ActiveCard.ToString();
+                    renewalStatus = CardStatuses.Active;
                 }
-                else if (CardRenewalInfo.DashboardInfoCard.Priority.EqualsCI(CardRenewalStatus.RenewableCard.ToString()))
+                else if (CardRenewalInfo.DashboardInfoCard.Priority.EqualsCI(CardRenewalStatus.Expired.ToString()))
                 {
-                    renewalStatus = CardDetailsStatus.ExpiredCardPendingRenewal.ToString();
+                    renewalStatus = CardStatuses.Blocked;
                 }
-                else if (CardRenewalInfo.DashboardInfoCard.Priority.EqualsCI(CardRenewalStatus.ActivateReplacementCard.ToString()))
+                else if (CardRenewalInfo.DashboardInfoCard.Priority.EqualsCI(CardRenewalStatus.Inactive.ToString()))
                 {
-                    renewalStatus = CardDetailsStatus.RenewedCardDispatchPending.ToString();
+                    renewalStatus = CardStatuses.Issued;
                 }
 
                 Dictionary<string, string> dictionary = new()

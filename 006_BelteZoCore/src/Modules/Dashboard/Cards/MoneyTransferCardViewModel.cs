@@ -282,7 +282,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                 // main screen; the finally block still logs the event.
                 if (NavigationServiceParameters.MoneyTransfer.IsMTStoriesEnabled || MoneyTransferHelpers.GetGoldIncentiveEligibility())
                 {
-                    await _deepLinkingService?.HandleDeepLinkAsync("/moneytransfer", cancellationToken: CancellationToken.None, fallback: new DeepLinkFallbackBehaviour { ShowError = true, NavigateTo = string.Empty });
+                    await _deepLinkingService?.HandleDeepLinkAsync("/moneytransfer", cancellationToken: CancellationToken.None, deepLinkFallbackBehaviour: new DeepLinkFallbackBehaviour { ShowError = true, NavigateTo = string.Empty });
                     return;
                 }
 

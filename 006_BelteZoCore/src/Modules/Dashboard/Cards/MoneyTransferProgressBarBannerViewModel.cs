@@ -211,7 +211,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                 }
 
                 // End Track Event
-                _ = EventTracker?.Log("dashboard_progress", swlAnalyticsParameters);
+                EventTracker?.Log("dashboard_progress", swlAnalyticsParameters);
             }
             catch (Exception ex)
             {
@@ -230,7 +230,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                 swlAnalyticsParameters.Add("Error Message", errorMessage ?? string.Empty);
                 swlAnalyticsParameters.Add("Status", screenStatus ?? string.Empty);
 
-                _ = EventTracker?.Log("v3_mt_continue_button_submit", swlAnalyticsParameters);
+                EventTracker?.Log("v3_mt_continue_button_submit", swlAnalyticsParameters);
             }
         }
 

@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Base.Commands;
 using BelteZo.Base.ErrorManagement;
+using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Modules.MoneyTransfer;
@@ -44,6 +45,16 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 		public readonly IAsyncCommand<MoneyTransferCellViewModel> ViewTransferDetailsAsyncCommand;
 
 		public override string NavigationKey => "DashboardCardsRecentMoneyTransfer";
+
+		public RecentTransfersCardViewModel(ITaskManagerFactory taskManagerFactory,
+											INavigationService navigationService,
+											IMoneyTransferService moneyTransferService) : base(taskManagerFactory, navigationService)
+		{
+			_moneyTransferService = moneyTransferService;
+			ViewAllHistoryAsyncCommand = Command.Async(ExecuteViewAllHistoryCommandAsync);
+			TryAgainAsyncCommand = Command.Async(ExecuteTryAgainCommandAsync);
+			ViewTransferDetailsAsyncCommand = Command<MoneyTransferCellViewModel>.Async(ExecuteViewTransferDetailsCommandAsync);
+		}
 
 		/// <summary>
 		/// History is reloaded every time the card starts.

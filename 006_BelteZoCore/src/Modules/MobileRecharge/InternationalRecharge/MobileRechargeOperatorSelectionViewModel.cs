@@ -46,6 +46,19 @@ namespace BelteZo.Core.Modules.MobileRecharge.InternationalRecharge
 
         public override string NavigationKey => "MobileRechargeOperatorSelection";
 
+        public MobileRechargeOperatorSelectionViewModel(ITaskManagerFactory taskManagerFactory,
+                                                        INavigationService navigationService,
+                                                        IMobileRechargeService mobileRechargeService,
+                                                        IUsersService usersService)
+            : base(taskManagerFactory, navigationService)
+        {
+            _mobileRechargeService = mobileRechargeService;
+            _usersService = usersService;
+
+            SelectOperatorAsyncCommand = Command<MobileRechargeOperator>.Async(ExecuteSelectOperatorAsyncCommand);
+            ChangeCountryAsyncCommand = Command.Async(ExecuteChangeCountryCommandAsync);
+        }
+
         /// <summary>
         /// Runs when the country picker modal closes; a blank code or the same country as before
         /// leaves the current operator list untouched.

@@ -68,9 +68,9 @@ namespace BelteZo.Core.Modules.MobileRecharge.LocalRecharge
             try
             {
                 IncrementBusyCounter();
-                // The spinner is turned off here because the busy counter around this call already
+                // A cached balance is used when one is held; the busy counter around this call
                 // marks the page as busy.
-                CurrentBalance = await _usersService.GetCardBalanceDetailsAsync(showSpinner: false, cancellationToken);
+                CurrentBalance = await _usersService.GetCardBalanceDetailsAsync(forceRefresh: false, cancellationToken);
             }
             catch (Exception ex)
             {

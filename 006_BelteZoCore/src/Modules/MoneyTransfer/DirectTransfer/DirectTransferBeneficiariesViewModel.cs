@@ -57,6 +57,20 @@ namespace BelteZo.Core.Modules.MoneyTransfer.DirectTransfer
 		public override string NavigationKey => NavigationKeys.DirectTransferMain;
 		#endregion
 
+		public DirectTransferBeneficiariesViewModel(ITaskManagerFactory taskManagerFactory,
+													INavigationService navigationService,
+													IMoneyTransferService moneyTransferService,
+													IDialogService dialogService,
+													IUsersService usersService) : base(taskManagerFactory, navigationService)
+		{
+			_moneyTransferService = moneyTransferService;
+			_dialogService = dialogService;
+			_usersService = usersService;
+			AddBeneficiaryAsyncCommand = Command<MoneyTransferBeneficiaryOptionType>.Async(ExecuteAddBeneficiaryCommandAsync);
+			SelectBeneficiaryAsyncCommand = Command<MoneyTransferBeneficiary>.Async(ExecuteSelectBeneficiaryCommandAsync);
+			DeleteBeneficiaryAsyncCommand = Command<MoneyTransferBeneficiary>.Async(ExecuteDeleteBeneficiaryCommandAsync);
+		}
+
 
 		#region Lifecycle Methods
 		protected override async Task StartAsync(CancellationToken cancellationToken)

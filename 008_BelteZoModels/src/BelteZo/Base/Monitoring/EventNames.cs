@@ -832,6 +832,7 @@ public static class EventNames
         public const string unemployment_ins_policydetailsscreen_open = "unemployment_ins_policydetailsscreen_open";
         public const string unemployment_ins_getmyinsurance_click = "unemployment_ins_getmyinsurance_click";
         public const string unemployment_ins_video_started = "unemployment_ins_video_started";
+        public const string unemployment_ins_add_emirates_id = "unemployment_ins_add_emirates_id";
 
         public const string unemployment_ins_toggle_on = "unemployment_ins_toggle_on";
         public const string unemployment_ins_toggle_off = "unemployment_ins_toggle_off";
