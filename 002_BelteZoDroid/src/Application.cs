@@ -32,8 +32,8 @@ namespace BelteZo.Droid
         /// </summary>
         public static DateTime LastUserInteraction = DateTime.MinValue;
         /// <summary>
-        /// Read by AndroidFirebaseEventTracker to get the analytics instance; it stays null until
-        /// something assigns it.
+        /// Read by AndroidFirebaseEventTracker to get the analytics instance; every ActivityBase
+        /// sets it when it is created or resumed.
         /// </summary>
         public static FragmentActivity CurrentActivity { get; set; }
 

@@ -9,7 +9,6 @@ using BelteZo.Base.Bootstrap;
 using BelteZo.Base.Services.Monitoring;
 using BelteZo.Base.Utilities;
 using BelteZo.Droid.Monitoring;
-using BelteZo.Resources;
 
 namespace BelteZo.Droid
 {

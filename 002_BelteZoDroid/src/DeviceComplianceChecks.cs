@@ -1,7 +1,6 @@
 using System.Net.NetworkInformation;
 using Android.Content;
 using Android.Content.PM;
-using Android.Nfc;
 using Android.OS;
 using Com.Scottyab.Rootbeer;
 

@@ -5,8 +5,6 @@ using Android.Net;
 using Android.OS;
 using Android.Runtime;
 using Firebase.Messaging;
-using BelteZo.Services.DesignImplementation;
-using BelteZo.UI.Android.ViewControllers;
 using AndroidX.Fragment.App;
 
 namespace BelteZo.Droid { }

@@ -2009,6 +2009,7 @@ namespace BelteZo.Droid {
             public const int view_money_transfer_beneficiary_details_item = 2131559319;
             public const int view_money_transfer_confirm_item = 2131559320;
             public const int view_toolbar_spacing = 2131559321;
+            public const int Page_Congratulations = 2131559322;
         }
     }
 }

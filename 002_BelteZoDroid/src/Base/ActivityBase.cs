@@ -27,6 +27,9 @@ using BelteZo.Models.Configurations;
 using Xamarin.Essentials;
 using Bootstrap = BelteZo.Base.Bootstrap;
 using DevicePlatform = Xamarin.Essentials.DevicePlatform;
+using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
+using BelteZo.Core.Services;
+using BelteZo.Base.Utilities;
 
 namespace BelteZo.Droid.Base
 {
@@ -141,19 +144,19 @@ namespace BelteZo.Droid.Base
                         KeyboardHelper.HideSoftKeyboard();
                         // Resetting to MinValue makes IsUserSessionIdle return false, so the
                         // touches that follow during logout do not start it again.
-                        Application.LastUserInteraction = DateTime.MinValue;
+                        BelteZo.Droid.Application.LastUserInteraction = DateTime.MinValue;
 
-                        var loginService = Bootstrap.Container.Current.Resolve<ILoginService>();
+                        var loginService = BelteZo.Base.Bootstrap.Container.Current.Resolve<ILoginService>();
                         // The logout is not awaited; the touch is used up here and never reaches
                         // the views.
-                        loginService.LogoutAsync(LogoutReasons.UserIdle);
+                        loginService.LogoutAsync(LogoutReasons.SessionExpired);
 
                         return true;
                     }
 
                     // Set only when the session is not idle, so an idle session cannot be revived
                     // by this touch.
-                    Application.LastUserInteraction = DateTime.UtcNow;
+                    BelteZo.Droid.Application.LastUserInteraction = DateTime.UtcNow;
                 }
             }
 
@@ -183,7 +186,7 @@ namespace BelteZo.Droid.Base
 
         public void DoOnMainMenuItemSelected(MainMenuItem mainMenuItem)
         {
-            DeepLinkingHelpers.HandleMainMenuItemClick(mainMenuItem);
+            BelteZo.Base.Bootstrap.Container.Current.Resolve<IBottomNavigationService>().HandleMainMenuItemClickAsync(mainMenuItem).FireAndForgetSafeAsync();
         }
 
         #endregion
@@ -195,7 +198,7 @@ namespace BelteZo.Droid.Base
             // The scope is made once per activity and kept until Cleanup disposes it; fragments
             // borrow this same scope.
             if (Container == null)
-                Container = Bootstrap.Container.Current.BeginScope();
+                Container = BelteZo.Base.Bootstrap.Container.Current.BeginScope();
         }
 
         protected virtual void FindControls()
@@ -250,7 +253,7 @@ namespace BelteZo.Droid.Base
             // The intro page clears the last interaction time so the idle timer starts afresh
             // after it.
             if (GetType() == typeof(IntroductivePageActivity))
-                Application.LastUserInteraction = DateTime.MinValue;
+                BelteZo.Droid.Application.LastUserInteraction = DateTime.MinValue;
 
             // The container must exist before base.OnCreate, which may restore fragments that read
             // Container.
@@ -264,7 +267,7 @@ namespace BelteZo.Droid.Base
             // one gets the clicks.
             AndroidEvvaDorEventTracker.EvvaDorApiInstance.SetInAppNotificationButtonListener(this);
 
-            Application.CurrentActivity = this;
+            BelteZo.Droid.Application.CurrentActivity = this;
             SetActivityTaskDescription();
             Platform.Init(this, savedInstanceState);
 
@@ -291,10 +294,10 @@ namespace BelteZo.Droid.Base
         protected override void OnResume()
         {
             Globals.DevicePlatform = DevicePlatform.Android;
-            Application.CurrentActivity = this;
+            BelteZo.Droid.Application.CurrentActivity = this;
 
             if (GetType() == typeof(IntroductivePageActivity))
-                Application.LastUserInteraction = DateTime.MinValue;
+                BelteZo.Droid.Application.LastUserInteraction = DateTime.MinValue;
 
             base.OnResume();
             SubscribeToViewEvents();
@@ -463,11 +466,11 @@ namespace BelteZo.Droid.Base
         /// </summary>
         static bool IsUserSessionIdle() {
 
-            if(Application.LastUserInteraction == DateTime.MinValue)
+            if(BelteZo.Droid.Application.LastUserInteraction == DateTime.MinValue)
                 return false;
 
             var currentDateTime = DateTime.UtcNow;
-            var diff = currentDateTime - Application.LastUserInteraction;
+            var diff = currentDateTime - BelteZo.Droid.Application.LastUserInteraction;
             // Idle after 5 minutes: last touch 10:00:00 UTC and touch at 10:05:00 gives exactly 5,
             // so logout.
             return diff.TotalMinutes >= 5;
@@ -502,17 +505,17 @@ namespace BelteZo.Droid.Base
             if (string.IsNullOrWhiteSpace(deeplink))
                 return;
 
-            var userService = Bootstrap.Container.Current.Resolve<IUsersService>();
+            var userService = BelteZo.Base.Bootstrap.Container.Current.Resolve<IUsersService>();
             // The continuation runs on a thread-pool thread; t.Result rethrows if the cache lookup
             // failed.
-            userService.GetUserProfileFromCacheAsync().ContinueWith((t) =>
+            userService.GetUserProfileFromCacheAsync(CancellationToken.None).ContinueWith((t) =>
             {
                 var userProfile = t.Result;
                 if (userProfile != null) // NOTE: it means that the user is authenticated
                 {
                     // Signed in: any stored link is cleared and this one is opened now.
                     NavigationServiceParameters.DeepLink = string.Empty;
-                    var deepLinkingService = Bootstrap.Container.Current.Resolve<IDeepLinkingService>();
+                    var deepLinkingService = BelteZo.Base.Bootstrap.Container.Current.Resolve<IDeepLinkingService>();
                     deepLinkingService.HandleDeepLinkAsync(deeplink);
                 }
                 else

@@ -5,6 +5,7 @@ using BelteZo.Base.Services.Api;
 using BelteZo.Base.Services.Essentials;
 using BelteZo.Base.ViewServices;
 using BelteZo.Base.ViewServices.Navigation;
+using BelteZo.Core.Bootstrap;
 using BelteZo.Core.Services.Biometrics;
 using BelteZo.Droid.ErrorManagement;
 using BelteZo.Droid.Monitoring;
@@ -15,6 +16,12 @@ namespace BelteZo.Droid.Bootstrap
 {
     public class AndroidBootstrapper: BootstrapperBase
 	{
+		/// <summary>
+		/// The core module bootstrapper registers the API, the services and every feature module's
+		/// view models.
+		/// </summary>
+		public override IModuleBootstrapper[] ModuleBootstrappers { get; } = { new CoreModuleBootstrapper() };
+
 		public AndroidBootstrapper(IContainer container): base(container)
 		{
 		}

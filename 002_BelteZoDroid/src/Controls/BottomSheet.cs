@@ -50,7 +50,7 @@ namespace BelteZo.Droid.Controls
         internal void SetupControls(int drawable, string title, string subTitle, string buttonText, float blurRadius, bool isShown = false)
         {
             // Hidden here uses Invisible, not Gone, so the sheet keeps its layout size.
-            UIHelpers.SetVisible(_bottomSheet, isShown, useGoneInsteadOfInvisible: false);
+            UIHelpers.SetVisible(_bottomSheet, isShown, setToInvisibleInsteadOfGone: true);
             SetImageResource(drawable);
             SetTitleText(title);
             SetSubTitleText(subTitle);

@@ -8,7 +8,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.Widget;
 using AndroidX.ConstraintLayout.Widget;
-using BelteZo.Common;
 using BelteZo.Droid.Helpers;
 using PorterDuff = Android.Graphics.PorterDuff;
 using static Android.Views.ViewGroup;

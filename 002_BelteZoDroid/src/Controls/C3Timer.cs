@@ -15,7 +15,7 @@ namespace BelteZo.Droid.Controls
         private Handler _handler;
         private bool _active;
 
-        public C3Timer(Action elapsedDelegate, int interval, bool autoStart)
+        public C3Timer(Action elapsedDelegate, int interval, bool autoStart = false)
         {
             // A null delegate leaves the task null, so Start does nothing.
             if (elapsedDelegate == null)

@@ -6,7 +6,7 @@ using AndroidX.AppCompat.Widget;
 using AndroidX.Core.View;
 using Java.Lang;
 using Exception = System.Exception;
-using LibraryResources = BelteZo.Resource;
+using LibraryResources = BelteZo.Droid.Resource;
 
 namespace BelteZo.Droid.Controls
 {

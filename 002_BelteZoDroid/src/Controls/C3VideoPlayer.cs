@@ -10,7 +10,6 @@ using AndroidX.ConstraintLayout.Widget;
 using BelteZo.Base.Utilities;
 using BelteZo.Core.Helpers;
 using BelteZo.Droid.Helpers;
-using BelteZo.Models.Video;
 
 namespace BelteZo.Droid.Controls
 {
@@ -160,7 +159,7 @@ namespace BelteZo.Droid.Controls
         /// Only the first call, while the state is None, stores the URL and prepares. Later calls
         /// only change autoPlay, which matters only if OnPrepared has not run yet.
         /// </summary>
-        public void PlayVideoFromUrl(string videoUrl, bool autoPlay)
+        public void PlayVideoFromUrl(string videoUrl, bool autoPlay = true)
         {
             _autoPlay = autoPlay;
             var notAlreadyPrepared = _status == C3VideoPlayerStatus.None;

@@ -9,7 +9,7 @@ using AndroidX.ConstraintLayout.Widget;
 using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
 using Xamarin.Essentials;
-using LibraryResources = BelteZo.Resource;
+using LibraryResources = BelteZo.Droid.Resource;
 using BelteZo.Models;
 
 namespace BelteZo.Droid.Controls

@@ -6,7 +6,7 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.ViewPager.Widget;
 using AndroidX.ViewPager2.Widget;
-using LibraryResources = BelteZo.Resource;
+using LibraryResources = BelteZo.Droid.Resource;
 using OrientationEnum = Android.Widget.Orientation;
 
 namespace BelteZo.Droid.Controls

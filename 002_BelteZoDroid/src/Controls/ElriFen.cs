@@ -7,7 +7,7 @@ using Android.Views;
 using Android.Util;
 using Android.Widget;
 using AndroidX.Core.Graphics.Drawable;
-using LibraryResources = BelteZo.Resource;
+using LibraryResources = BelteZo.Droid.Resource;
 using PorterDuffMode = Android.Graphics.PorterDuff.Mode;
 
 namespace BelteZo.Droid.Controls

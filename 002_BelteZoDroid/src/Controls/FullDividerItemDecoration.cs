@@ -2,7 +2,7 @@ using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using AndroidX.RecyclerView.Widget;
-using LibraryResources = BelteZo.Resource;
+using LibraryResources = BelteZo.Droid.Resource;
 
 namespace BelteZo.Droid.Controls
 {

@@ -288,17 +288,17 @@ namespace BelteZo.Droid.Controls
                     Resource.Font.Inter_Medium,
                     $"{string.Format($"{remainingMessage} ", remaining)}",
                     Resource.Color.loyalty_count_text_active,
-                    fontSize: 16);
+                    textSize: 16);
 
 
                 var progressMessageFormattedText2 = _context.GetFormattedText(
                     Resource.Font.Inter_Medium,
                     LocalizationHelpers.GetString("Loyalty_Progress_Reward"),
                     Resource.Color.mid_teal,
-                    fontSize: 16);
+                    textSize: 16);
                 // The count part and the reward part are joined into one styled text so each keeps
                 // its own color.
-                _loyaltyProgressTitleTextView.TextFormatted = new ICharSequence[] { progressMessageFormattedText1, progressMessageFormattedText2 }.Concat();
+                _loyaltyProgressTitleTextView.TextFormatted = SpannableHelpers.Concat(progressMessageFormattedText1, progressMessageFormattedText2);
             }
 
             HightlightViews(loyaltyProgress.LoyaltyCount);
@@ -385,33 +385,33 @@ namespace BelteZo.Droid.Controls
                     Resource.Font.Inter_Medium,
                     "1",
                     Resource.Color.loyalty_count_text_active,
-                    fontSize: 16);
+                    textSize: 16);
 
                 var firstLineFormattedText2 = _context.GetFormattedText(
                     Resource.Font.Inter_Medium,
                     "st",
                     Resource.Color.loyalty_count_text_active,
-                    fontSize: 10);
+                    textSize: 10);
 
                 var firstLineFormattedText3 = _context.GetFormattedText(
                     Resource.Font.Inter_Medium,
                     $" {Strings.Loyalty_Transfer}",
                     Resource.Color.loyalty_count_text_active,
-                    fontSize: 16);
+                    textSize: 16);
 
                 var firstLineFormattedText4 = _context.GetFormattedText(
                     Resource.Font.Inter_Medium,
                     $" {Strings.Loyalty_Free}",
                     2131100362,
-                    fontSize: 16);
+                    textSize: 16);
 
-                var firstLineFormattedText = new ICharSequence[]
+                var firstLineFormattedText = SpannableHelpers.Concat(new ICharSequence[]
                 {
                     firstLineFormattedText1,
                     firstLineFormattedText2,
                     firstLineFormattedText3,
                     firstLineFormattedText4,
-                }.Concat();
+                });
 
                 // The suffix is raised only after concatenation, once the combined text exists.
                 firstLineFormattedText = firstLineFormattedText.SuperScriptText("st");
@@ -427,26 +427,26 @@ namespace BelteZo.Droid.Controls
                     Resource.Font.Inter_Regular,
                     Strings.Loyalty_Plus,
                     Resource.Color.loyalty_count_text_inactive,
-                    fontSize: 12);
+                    textSize: 12);
 
                 var secondLineFormattedText2 = _context.GetFormattedText(
                     Resource.Font.Inter_Regular,
                     "th",
                     Resource.Color.loyalty_count_text_inactive,
-                    fontSize: 8);
+                    textSize: 8);
 
                 var secondLineFormattedText3 = _context.GetFormattedText(
                     Resource.Font.Inter_Regular,
                     $" {Strings.Loyalty_MoneyTransferFree}",
                     Resource.Color.loyalty_count_text_inactive,
-                    fontSize: 12);
+                    textSize: 12);
 
-                var secondLineFormattedText = new ICharSequence[]
+                var secondLineFormattedText = SpannableHelpers.Concat(new ICharSequence[]
                 {
                     secondLineFormattedText1,
                     secondLineFormattedText2,
                     secondLineFormattedText3,
-                }.Concat();
+                });
 
                 secondLineFormattedText = secondLineFormattedText.SuperScriptText("th");
 
@@ -466,7 +466,7 @@ namespace BelteZo.Droid.Controls
                     Resource.Font.Inter_Medium,
                     Strings.CreateAccount_Congratulations,
                     Resource.Color.loyalty_count_text_active,
-                    fontSize: 16);
+                    textSize: 16);
 
                 _loyaltyFreeTransferFirstLineTextView.SetTextFormatted(firstLineFormattedText1);
             }
@@ -477,19 +477,19 @@ namespace BelteZo.Droid.Controls
                     Resource.Font.Inter_Medium,
                     Strings.Loyalty_YouGot,
                     Resource.Color.loyalty_count_text_active,
-                    fontSize: 16);
+                    textSize: 16);
 
                 var firstLineFormattedText2 = _context.GetFormattedText(
                     Resource.Font.Inter_Medium,
                     $" {Strings.Loyalty_1FreeTransfer}",
                     Resource.Color.mid_teal,
-                    fontSize: 16);
+                    textSize: 16);
 
-                var firstLineFormattedText = new ICharSequence[]
+                var firstLineFormattedText = SpannableHelpers.Concat(new ICharSequence[]
                 {
                     firstLineFormattedText1,
                     firstLineFormattedText2,
-                }.Concat();
+                });
 
                 _loyaltyFreeTransferSecondLineTextView.SetTextFormatted(firstLineFormattedText);
             }

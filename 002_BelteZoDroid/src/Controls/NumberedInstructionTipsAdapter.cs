@@ -6,6 +6,7 @@ using BelteZo.Models;
 using System.Collections.Generic;
 using System.Linq;
 using Myc3Resources = BelteZo.Droid.Resource;
+using BelteZo.Droid.Core.Recharge;
 
 namespace BelteZo.Droid.Controls
 {
@@ -32,7 +33,7 @@ namespace BelteZo.Droid.Controls
 
         #region Constructor
 
-        public NumberedInstructionTipsAdapter(Context context, IList<InstructionTip> tips, bool isActivation, string activationPhoneNumber, IAsyncCommand<string> command)
+        public NumberedInstructionTipsAdapter(Context context, IList<InstructionTip> tips, bool isActivation = false, string activationPhoneNumber = null, IAsyncCommand<string> command = null)
         {
             _context = context;
             _tips = tips;

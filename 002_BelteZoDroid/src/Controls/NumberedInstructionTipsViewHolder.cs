@@ -10,6 +10,7 @@ using BelteZo.Localization;
 using BelteZo.Models;
 using BaseStringHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
 using Myc3Resources = BelteZo.Droid.Resource;
+using BelteZo.Droid.Core.Recharge;
 
 namespace BelteZo.Droid.Controls
 {

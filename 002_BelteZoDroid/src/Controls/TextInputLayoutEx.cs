@@ -13,7 +13,6 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using Google.Android.Material.TextField;
 using BelteZo.Base.Services.Helpers;
-using BelteZo.Common;
 using BelteZo.Droid.Controls.InputFilters;
 using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
@@ -46,7 +45,7 @@ namespace BelteZo.Droid.Controls
 		{
 		}
 
-		public InputFieldDigitType DigitType { get; set; } = InputFieldDigitType.None;
+		public InputFieldDigitType DigitType { get; set; } = InputFieldDigitType.Default;
 
 		public TextInputLayoutEx(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs,
 			defStyleAttr)

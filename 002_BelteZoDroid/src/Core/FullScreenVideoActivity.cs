@@ -405,7 +405,7 @@ namespace BelteZo.Droid.Core
 			_status = status;
 		}
 
-		protected void PlayVideoFromUrl(string videoUrl, bool autoPlay)
+		protected void PlayVideoFromUrl(string videoUrl, bool autoPlay = true)
 		{
 			_autoPlay = autoPlay;
 

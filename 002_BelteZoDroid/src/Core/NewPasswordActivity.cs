@@ -26,6 +26,7 @@ using BelteZo.Droid.Core.SignUp.Validators;
 using BelteZo.Localization;
 using BelteZo.Models;
 using Tooltip = BelteZo.Droid.Controls.Tooltip.Tooltip;
+using Timer = System.Timers.Timer;
 
 namespace BelteZo.Droid.Core
 {

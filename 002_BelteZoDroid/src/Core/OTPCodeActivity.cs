@@ -80,7 +80,7 @@ namespace BelteZo.Droid.Core
             {
                 UIHelpers.SetText(EditText, code);
                 // Submits the code straight away, so an autofilled code needs no user tap.
-                ViewModel?.ContinueAsyncCommand?.FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
+                ViewModel?.ContinueAsyncCommand?.ExecuteAsync().FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
             });
         }
         protected override void FindControls()
@@ -137,7 +137,7 @@ namespace BelteZo.Droid.Core
         private void OnChangePhoneNumberButtonClick(object sender, EventArgs e)
         {
             UIHelpers.ClearText(EditText);
-            ViewModel?.ChangePhoneNumberAsyncCommand?.FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
+            ViewModel?.ChangePhoneNumberAsyncCommand?.ExecuteAsync().FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
         }
 
         protected override void UnsubscribeFromViewEvents()
@@ -224,7 +224,7 @@ namespace BelteZo.Droid.Core
             // Clears the entered code before requesting a new one so a stale code is not
             // resubmitted.
             UIHelpers.ClearText(EditText);
-            ViewModel?.ResendOtpCodeAsyncCommand?.FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
+            ViewModel?.ResendOtpCodeAsyncCommand?.ExecuteAsync().FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
         }
 
         private void UpdatePhoneNumber()

@@ -117,14 +117,14 @@ namespace BelteZo.Droid.Core
 
         private void PasswordEditTextOnTextChanged(object sender, TextChangedEventArgs e)
         {
-            ViewModel?.UpdatePasswordAsyncCommand?.FireAndForgetSafeAsync(_passwordEditText?.Text, ViewModel?.ErrorHandler);
+            ViewModel?.UpdatePasswordAsyncCommand?.ExecuteAsync(_passwordEditText?.Text).FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
         }
 
         private void CleanPassword()
         {
             // The view model is reset to an empty password first, then the field is cleared; the
             // clear can raise TextChanged, which sends the empty value again.
-            ViewModel?.UpdatePasswordAsyncCommand?.FireAndForgetSafeAsync(string.Empty, ViewModel?.ErrorHandler);
+            ViewModel?.UpdatePasswordAsyncCommand?.ExecuteAsync(string.Empty).FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
             _passwordEditText.ClearText();
         }
 
@@ -196,7 +196,7 @@ namespace BelteZo.Droid.Core
 
         private void OnForgotPasswordButtonClick(object sender, EventArgs e)
         {
-            ViewModel?.ForgotPasswordCommand?.FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
+            ViewModel?.ForgotPasswordCommand?.ExecuteAsync().FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
         }
     }
 }

@@ -7,11 +7,12 @@ namespace BelteZo.Droid.ErrorManagement
 {
     /// <summary>
     /// Keeps one handler per factory instance so connections are reused. Creation is not locked, so
-    /// concurrent first calls can each build their own handler.
+    /// concurrent first calls can each build their own handler. The handler is .NET's own
+    /// HttpClientHandler, which stands where Xamarin.Android's AndroidHttpMessageHandler stood.
     /// </summary>
     public class AndroidHttpMessageHandlerFactory : IHttpMessageHandlerFactory
     {
-        private AndroidHttpMessageHandler _handler = null;
+        private HttpClientHandler _handler = null;
 
         public AndroidHttpMessageHandlerFactory()
         {
@@ -22,7 +23,7 @@ namespace BelteZo.Droid.ErrorManagement
             if (_handler == null)
             {
                 // Only gzip responses are decompressed automatically.
-                _handler = new AndroidHttpMessageHandler()
+                _handler = new HttpClientHandler()
                 {
                     AutomaticDecompression = DecompressionMethods.GZip
                 };

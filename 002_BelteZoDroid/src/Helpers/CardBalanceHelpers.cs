@@ -16,7 +16,7 @@ public static class CardBalanceHelpers
     /// </summary>
     public static ICharSequence GetFormattedDashboardCardBalance(Context context, decimal? amount, byte decimalsCount, string currency)
     {
-        var intAndDecimals = amount.GetValueOrDefault().GetIntAndDecimals(decimalsCount, true, AmountIndicator.Represent);
+        var intAndDecimals = amount.GetValueOrDefault().GetIntAndDecimals(decimalsCount, true, AmountIndicator.None);
         var intValue = SpannableHelpers.GetFormattedText(context, Resource.String.Int, intAndDecimals.IntValue, Resource.Color.c3Black, 32f);
         var decimalsValue = SpannableHelpers.GetFormattedText(context, Resource.String.Decimals, intAndDecimals.DecimalsValue, Resource.Color.c3Black, 20f);
         // The leading space keeps the currency code apart from the decimals, because the spans are
@@ -29,7 +29,7 @@ public static class CardBalanceHelpers
     /// </summary>
     public static ICharSequence GetFormattedDashboardCollapsedCardBalance(Context context, decimal? amount, byte decimalsCount, string currency)
     {
-        var intAndDecimals = amount.GetValueOrDefault().GetIntAndDecimals(decimalsCount, true, AmountIndicator.Represent);
+        var intAndDecimals = amount.GetValueOrDefault().GetIntAndDecimals(decimalsCount, true, AmountIndicator.None);
         var intValue = SpannableHelpers.GetFormattedText(context, Resource.String.Int, intAndDecimals.IntValue, Resource.Color.c3Black, 24f);
         var decimalsValue = SpannableHelpers.GetFormattedText(context, Resource.String.Decimals, intAndDecimals.DecimalsValue, Resource.Color.c3Black, 16f);
         var currencyValue = SpannableHelpers.GetFormattedText(context, Resource.String.FlightCurrencyFormat, " " + currency, Resource.Color.c3Black, 16f);
@@ -40,9 +40,9 @@ public static class CardBalanceHelpers
     /// Unlike the dashboard variants, every part here goes through the Int format resource,
     /// decimals included.
     /// </summary>
-    public static ICharSequence GetFormattedMoneyTransferCardBalance(Context context, decimal? amount, byte decimalsCount, string currency)
+    public static ICharSequence GetFormattedMoneyTransferCardBalance(Context context, decimal? amount, byte decimalsCount = 2, string currency = "AED")
     {
-        var intAndDecimals = amount.GetValueOrDefault().GetIntAndDecimals(decimalsCount, true, AmountIndicator.Represent);
+        var intAndDecimals = amount.GetValueOrDefault().GetIntAndDecimals(decimalsCount, true, AmountIndicator.None);
         var intValue = SpannableHelpers.GetFormattedText(context, Resource.String.Int, intAndDecimals.IntValue, Resource.Color.c3IndigoTint, 14f);
         var decimalsValue = SpannableHelpers.GetFormattedText(context, Resource.String.Int, intAndDecimals.DecimalsValue, Resource.Color.c3IndigoTint, 12f);
         var currencyValue = SpannableHelpers.GetFormattedText(context, Resource.String.Int, " " + currency, Resource.Color.c3IndigoTint, 14f);
@@ -51,7 +51,7 @@ public static class CardBalanceHelpers
 
     /// <summary>
     /// Positive amounts are drawn in the success colour and everything else, zero included, in
-    /// black. Uses the Decrement indicator instead of Represent, and no currency is appended.
+    /// black. Uses the Negative indicator instead of None, and no currency is appended.
     /// </summary>
     public static ICharSequence GetFormattedCardTransactionAmount(Context context, decimal? amount, byte decimalsCount)
     {
@@ -60,7 +60,7 @@ public static class CardBalanceHelpers
         amount = amount ?? 0;
         var isAmoutSpentOrAuthorized = amount > 0;
         var color = isAmoutSpentOrAuthorized ? Resource.Color.c3SuccessColor : Resource.Color.c3Black;
-        var intAndDecimals = amount.GetValueOrDefault().GetIntAndDecimals(decimalsCount, true, AmountIndicator.Decrement);
+        var intAndDecimals = amount.GetValueOrDefault().GetIntAndDecimals(decimalsCount, true, AmountIndicator.Negative);
         var intValue = SpannableHelpers.GetFormattedText(context, Resource.String.Int, intAndDecimals.IntValue, color, 18f);
         var decimalsValue = SpannableHelpers.GetFormattedText(context, Resource.String.Decimals, intAndDecimals.DecimalsValue, color, 14f);
         return SpannableHelpers.Concat(intValue, decimalsValue);

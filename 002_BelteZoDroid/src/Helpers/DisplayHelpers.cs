@@ -10,7 +10,7 @@ namespace BelteZo.Droid.Helpers
 {
     public static class DisplayHelpers
     {
-        public static int ConvertPixelsToDp(Context context, int pixels)
+        public static int ConvertPixelsToDp(this Context context, int pixels)
         {
             var displayMetrics = context.Resources.DisplayMetrics;
             // Divides by the 160 dpi baseline using the physical Xdpi, so at 320 dpi 100 px
@@ -27,7 +27,7 @@ namespace BelteZo.Droid.Helpers
             return pixels;
         }
 
-        public static DisplaySize GetDisplaySize(Activity activity)
+        public static DisplaySize GetDisplaySize(this Activity activity)
         {
             // Below API 30 the size comes from the deprecated display metrics, which already leave
             // out the system bars.

@@ -6,7 +6,7 @@ namespace BelteZo.Droid.Helpers
 {
     public static class FontHelpers
     {
-        public static Typeface GetFont(Context context, int fontResourceId)
+        public static Typeface GetFont(this Context context, int fontResourceId)
         {
             // A non-positive id falls back to the built-in default font id.
             if (fontResourceId <= 0)

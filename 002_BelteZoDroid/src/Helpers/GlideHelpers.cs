@@ -29,7 +29,7 @@ public static class GlideHelpers
         return Glide.With(context);
     }
 
-    public static RequestBuilder From(Android.Content.Context context, int imageResourceId)
+    public static RequestBuilder From(this Android.Content.Context context, int imageResourceId)
     {
         // Exceptions are logged and turned into null, so callers must handle a null builder.
         try
@@ -48,7 +48,7 @@ public static class GlideHelpers
     /// A loop count only has an effect when it is positive. Unlike the resource overload,
     /// exceptions thrown here are not caught.
     /// </summary>
-    public static RequestBuilder FromGIF(Android.Content.Context context, int imageResourceId, int? loopCount = null)
+    public static RequestBuilder FromGIF(this Android.Content.Context context, int imageResourceId, int? loopCount = null)
     {
         var requestManager = RequestManager(context);
         var requestBuilder = requestManager?.Load(imageResourceId);
@@ -61,7 +61,7 @@ public static class GlideHelpers
     }
 
     /// <see cref="https://bumptech.github.io/glide/int/static.html"/>
-    public static RequestBuilder From(Android.Content.Context context, string url, ImageUrlTypes imageUrlType)
+    public static RequestBuilder From(this Android.Content.Context context, string url, ImageUrlTypes imageUrlType)
     {
         RequestBuilder requestBuilder = null;
         // A null, empty or whitespace url gives null without touching Glide.
@@ -98,7 +98,7 @@ public static class GlideHelpers
     /// Caching is left to the disk cache and the memory cache is skipped, so every bind decodes the
     /// image again.
     /// </summary>
-    public static RequestBuilder WithCache(RequestBuilder requestBuilder)
+    public static RequestBuilder WithCache(this RequestBuilder requestBuilder)
     {
         if (requestBuilder != null)
         {
@@ -112,7 +112,7 @@ public static class GlideHelpers
     /// The size is applied only when both dimensions are positive; a zero or negative value keeps
     /// the natural size.
     /// </summary>
-    public static RequestBuilder OverrideSize(RequestBuilder requestBuilder, int w, int h)
+    public static RequestBuilder OverrideSize(this RequestBuilder requestBuilder, int w, int h)
     {
         if (requestBuilder != null && w > 0 && h > 0)
         {
@@ -125,7 +125,7 @@ public static class GlideHelpers
     /// <summary>
     /// Despite the method name, this applies a circle crop.
     /// </summary>
-    public static RequestBuilder CenterCrop(RequestBuilder requestBuilder, bool crop)
+    public static RequestBuilder CenterCrop(this RequestBuilder requestBuilder, bool crop)
     {
         if (requestBuilder != null && crop)
         {
@@ -138,7 +138,7 @@ public static class GlideHelpers
     /// <summary>
     /// The cache settings and fit-centre are added here, so callers should not set them again.
     /// </summary>
-    public static void IntoImageView(RequestBuilder requestBuilder, AppCompatImageView imageView)
+    public static void IntoImageView(this RequestBuilder requestBuilder, AppCompatImageView imageView)
     {
         if (imageView != null && requestBuilder != null)
         {
@@ -148,7 +148,7 @@ public static class GlideHelpers
         }
     }
 
-    public static void IntoCircleImageView(RequestBuilder requestBuilder, AppCompatImageView imageView)
+    public static void IntoCircleImageView(this RequestBuilder requestBuilder, AppCompatImageView imageView)
     {
         if (imageView != null && requestBuilder != null)
         {

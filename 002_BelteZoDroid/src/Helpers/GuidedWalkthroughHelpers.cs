@@ -3,7 +3,7 @@ using BelteZo.Base.Bootstrap;
 using BelteZo.Base.Services.Essentials;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Localization;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
 
 namespace BelteZo.Droid.Helpers;
 

@@ -29,7 +29,7 @@ namespace BelteZo.Droid.Helpers
         /// Always encodes as JPEG, so any transparency is lost; imageQuality is passed to Compress
         /// as the 0..100 quality.
         /// </summary>
-        public static string ToBase64String(Bitmap bitmap, int imageQuality = 100)
+        public static string ToBase64String(this Bitmap bitmap, int imageQuality = 100)
         {
             if (bitmap == null)
                 return null;
@@ -41,7 +41,7 @@ namespace BelteZo.Droid.Helpers
             return result;
         }
 
-        public static Bitmap RotateImage(Bitmap bitmap, int degrees)
+        public static Bitmap RotateImage(this Bitmap bitmap, int degrees)
         {
             if (bitmap == null)
                 return null;
@@ -121,7 +121,7 @@ namespace BelteZo.Droid.Helpers
             requestBuilder.IntoImageView(imageView);
         }
         
-        public static void SetImageResourceEx(this AppCompatImageView imageView, Context context, string url, ImageUrlTypes imageUrlType, int w = 0, int h = 0, bool round = false)
+        public static void SetImageResourceEx(this AppCompatImageView imageView, Context context, string url, ImageUrlTypes imageUrlType = ImageUrlTypes.Url, int w = 0, int h = 0, bool round = false)
         {
             if (imageView == null || string.IsNullOrWhiteSpace(url))
                 return;

@@ -56,7 +56,7 @@ namespace BelteZo.Droid.Helpers
             return result;
         }
 
-        public static int GetCountryFlagResourceId(Context context, string countryCode)
+        public static int GetCountryFlagResourceId(this Context context, string countryCode)
         {
             var resourceId = 0;
             if ((context != null) && !string.IsNullOrWhiteSpace(countryCode))

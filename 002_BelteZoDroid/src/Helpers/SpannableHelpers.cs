@@ -17,7 +17,7 @@ namespace BelteZo.Droid.Helpers
 {
     public static class SpannableHelpers
     {
-        public static MetricAffectingSpan GetTypefaceSpan(Context context, int fontResourceId)
+        public static MetricAffectingSpan GetTypefaceSpan(this Context context, int fontResourceId)
         {
             var typeface = ResourcesCompat.GetFont(context, fontResourceId);
 
@@ -34,7 +34,7 @@ namespace BelteZo.Droid.Helpers
         /// <summary>
         /// Blank text returns null, so callers must handle a null sequence.
         /// </summary>
-        public static ICharSequence GetFormattedText(Context context, int fontResourceId, string text, int colorResourceId, int textSize = 0, bool isUnderlined = false)
+        public static ICharSequence GetFormattedText(this Context context, int fontResourceId, string text, int colorResourceId, float textSize = 0, bool isUnderlined = false)
         {
             if (string.IsNullOrWhiteSpace(text))
                 return null;
@@ -69,7 +69,7 @@ namespace BelteZo.Droid.Helpers
             return null;
         }
 
-        public static ICharSequence SuperScriptText(ICharSequence fullText, string textForSuperscript)
+        public static ICharSequence SuperScriptText(this ICharSequence fullText, string textForSuperscript)
         {
             if (string.IsNullOrWhiteSpace(textForSuperscript))
                 return fullText;
@@ -134,7 +134,7 @@ namespace BelteZo.Droid.Helpers
             return spannable;
         }
         
-        private static ICharSequence GetFormattedText(Context context, int fontResourceId, string text, Color textColor, int textSize = 0, bool isUnderlined = false)
+        private static ICharSequence GetFormattedText(Context context, int fontResourceId, string text, Color textColor, float textSize = 0, bool isUnderlined = false)
         {
             if (string.IsNullOrWhiteSpace(text))
                 return null;
@@ -164,7 +164,7 @@ namespace BelteZo.Droid.Helpers
             return spannable;
         }
         
-        public static void HighlightFilterResults(Context context, TextView target, string source, string filter)
+        public static void HighlightFilterResults(this Context context, TextView target, string source, string filter)
         {
             if (target == null)
                 return;

@@ -13,6 +13,8 @@ using AndroidX.Core.App;
 using AndroidX.Core.Content;
 using Java.Lang;
 using Resources = Android.Content.Res.Resources;
+using Object = Java.Lang.Object;
+using String = Java.Lang.String;
 
 // ReSharper disable InconsistentNaming
 

@@ -115,7 +115,7 @@ namespace BelteZo.Droid.Helpers
             });
         }
 
-        public static void SetVisible(this View view, bool isVisible, bool setToInvisibleInsteadOfGone = false)
+        public static void SetVisible(this View view, bool isVisible = true, bool setToInvisibleInsteadOfGone = false)
         {
             // Only the dispatch is guarded. An exception thrown inside the queued action is not
             // caught here.

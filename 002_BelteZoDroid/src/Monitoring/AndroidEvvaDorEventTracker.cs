@@ -4,9 +4,9 @@ using Java.Lang;
 using BelteZo.Base.Monitoring;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Models.Api;
-using BelteZo.Resources.Utilities;
 using Org.Json;
 using Xamarin.Essentials;
+using Object = Java.Lang.Object;
 
 namespace BelteZo.Droid.Monitoring
 {

@@ -11,7 +11,6 @@ using BelteZo.Base.Services.Monitoring;
 using BelteZo.Models;
 using BelteZo.Models.Api;
 using BelteZo.Models.Monitoring;
-using BelteZo.Resources.Utilities;
 
 namespace BelteZo.Droid.Monitoring
 {

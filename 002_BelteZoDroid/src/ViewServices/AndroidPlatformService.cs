@@ -9,7 +9,6 @@ using Android.Locations;
 using Android.Net;
 using Android.OS;
 using Android.Provider;
-using Android.Telecom;
 using Android.Views;
 using Android.Webkit;
 using AndroidX.Fragment.App;
@@ -35,7 +34,7 @@ namespace BelteZo.Droid.ViewServices
 	public class AndroidPlatformService : Java.Lang.Object, IPlatformService,
 		Xamarin.Google.Android.Play.Core.Tasks.IOnCompleteListener
 	{
-		private readonly Base.Services.Monitoring.IEventTrackingManager _eventTrackingManager;
+		private readonly BelteZo.Base.Services.Monitoring.IEventTrackingManager _eventTrackingManager;
 
 		const string _copyLabel = "Label";
 
@@ -49,7 +48,7 @@ namespace BelteZo.Droid.ViewServices
 		bool _forceReturn;
 		Xamarin.Google.Android.Play.Core.Tasks.Task _launchTask;
 
-		public AndroidPlatformService(Base.Services.Monitoring.IEventTrackingManager eventTrackingManager)
+		public AndroidPlatformService(BelteZo.Base.Services.Monitoring.IEventTrackingManager eventTrackingManager)
 		{
 			_eventTrackingManager = eventTrackingManager;
 		}

@@ -10,6 +10,7 @@ using BelteZo.Base.ViewServices;
 using BelteZo.Localization;
 using Xamarin.Google.Android.Play.Core.AppUpdate;
 using Xamarin.Google.Android.Play.Core.Tasks;
+using Task = System.Threading.Tasks.Task;
 
 namespace BelteZo.Droid.ViewServices
 {
@@ -43,11 +44,11 @@ namespace BelteZo.Droid.ViewServices
 
         public async Task<AppVersionStatus> IsAppUpdateRequiredAsync(CancellationToken cancellationToken)
         {
-            // Offline, the check is skipped and Unknown is returned rather than NoUpdateNeeded, so
+            // Offline, the check is skipped and NoInternetConnection is returned rather than UpToDate, so
             // callers can tell "not checked" from "checked".
             if (!await _connectivityService.HasInternetConnectionAsync(cancellationToken))
             {
-                return AppVersionStatus.Unknown;
+                return AppVersionStatus.NoInternetConnection;
             }
 
             try
@@ -58,23 +59,23 @@ namespace BelteZo.Droid.ViewServices
                 {
                     var isGoogleApiAvailable = GoogleApiAvailability.Instance.IsGooglePlayServicesAvailable(Application.CurrentActivity);
                     // Without Google Play Services the store cannot be queried, so the method
-                    // falls through to NoUpdateNeeded instead of blocking the user.
+                    // falls through to UpToDate instead of blocking the user.
                     if (isGoogleApiAvailable == ConnectionResult.Success)
                     {
                         var updateAvailability = await GetUpdateAvailabilityAsync(cancellationToken);
-                        if (updateAvailability == AppVersionStatus.StoreUpdateAvailable)
+                        if (updateAvailability == AppVersionStatus.UpdateAvailable)
                         {
                             // The user is told and sent to the store before the status is
-                            // returned, so callers see StoreUpdateAvailable only after the dialog
+                            // returned, so callers see UpdateAvailable only after the dialog
                             // was dismissed.
                             await NotifyUserAndOpenStoreAsync(cancellationToken);
-                            return AppVersionStatus.StoreUpdateAvailable;
+                            return AppVersionStatus.UpdateAvailable;
                         }
                     }
                 }
                 else
                 {
-                    return AppVersionStatus.NoUpdateNeeded;
+                    return AppVersionStatus.UpToDate;
                 }
             }
             catch (Exception e)
@@ -82,7 +83,7 @@ namespace BelteZo.Droid.ViewServices
                 await _eventTrackingManager.ErrorAsync(e);
             }
 
-            return AppVersionStatus.NoUpdateNeeded;
+            return AppVersionStatus.UpToDate;
         }
 
         public void OnSuccess(Java.Lang.Object result)
@@ -94,11 +95,11 @@ namespace BelteZo.Droid.ViewServices
                 updateInfo.UpdateAvailability() == UpdateAvailability.UpdateAvailable &&
                 updateInfo.IsUpdateTypeAllowed(AppUpdateType.Immediate))
             {
-                _updateTaskCompletionSource.TrySetResult(AppVersionStatus.StoreUpdateAvailable);
+                _updateTaskCompletionSource.TrySetResult(AppVersionStatus.UpdateAvailable);
             }
             else
             {
-                _updateTaskCompletionSource.TrySetResult(AppVersionStatus.NoUpdateNeeded);
+                _updateTaskCompletionSource.TrySetResult(AppVersionStatus.UpToDate);
             }
         }
 
@@ -106,7 +107,7 @@ namespace BelteZo.Droid.ViewServices
         {
             // A failed store query resolves as no update needed rather than faulting the awaiting
             // task.
-            _updateTaskCompletionSource?.TrySetResult(AppVersionStatus.NoUpdateNeeded);
+            _updateTaskCompletionSource?.TrySetResult(AppVersionStatus.UpToDate);
         }
 
         private Task<AppVersionStatus> GetUpdateAvailabilityAsync(CancellationToken cancellationToken)

@@ -9,6 +9,7 @@ namespace Android.App
         public string Name { get; set; }
         public string Label { get; set; }
         public string Icon { get; set; }
+        public string RoundIcon { get; set; }
         public string Theme { get; set; }
         public bool MainLauncher { get; set; }
         public bool NoHistory { get; set; }

@@ -21,6 +21,9 @@ namespace Android.Views
         public virtual DescendantFocusability DescendantFocusability { get; set; }
         public Android.Animation.LayoutTransition LayoutTransition { get; set; }
 
+        public virtual bool ClipToPadding { get; set; } = true;
+        public virtual void SetClipToPadding(bool clipToPadding) => ClipToPadding = clipToPadding;
+
         public View GetChildAt(int index) => index >= 0 && index < _children.Count ? _children[index] : null;
 
         public virtual void AddView(View child) => AddView(child, -1);

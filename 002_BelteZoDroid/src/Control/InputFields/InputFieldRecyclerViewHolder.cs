@@ -1,8 +1,5 @@
 using Android.Text;
 using Android.Views;
-using AndroidX.AppCompat.Content.Res;
-using AndroidX.CoordinatorLayout.Widget;
-using Com.Google.Android.Material.TextField;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Core.Helpers.MoneyTransfer;
 using BelteZo.Droid.Base;
@@ -69,11 +66,11 @@ namespace BelteZo.Droid.Control.InputFields
 
             // Numeric fields get the number keyboard. Alphanumeric fields use the phone keyboard,
             // except for IBAN fields, AccountNumberOrIBAN fields and fields for country NP.
-            if (detail.DigitType == InputFieldDigitType.Numeral)
+            if (detail.DigitType == InputFieldDigitType.Numeric)
             {
                 _editText.SetInputType(InputTypes.ClassNumber);
             }
-            else if (detail.DigitType == InputFieldDigitType.AlphaNumeral && !detail.Type.EqualsCI("IBAN") && !detail.Type.EqualsCI("AccountNumberOrIBAN") && !detail.CountryCode2.EqualsCI("NP"))
+            else if (detail.DigitType == InputFieldDigitType.AlphaNumeric && !detail.Type.EqualsCI("IBAN") && !detail.Type.EqualsCI("AccountNumberOrIBAN") && !detail.CountryCode2.EqualsCI("NP"))
             {
                 _editText.SetInputType(InputTypes.ClassPhone);
             }
@@ -177,7 +174,7 @@ namespace BelteZo.Droid.Control.InputFields
                     // Masked alphanumeric fields report their values through OnMaskedValueChanged.
                     // All other fields use OnEditTextChanged, so each field has only one path that
                     // writes detail.Value.
-                    if (detail.DigitType == InputFieldDigitType.AlphaNumeral && !string.IsNullOrWhiteSpace(detail.Mask))
+                    if (detail.DigitType == InputFieldDigitType.AlphaNumeric && !string.IsNullOrWhiteSpace(detail.Mask))
                     {
                         var maskIban = detail.CountryCode2 == "PK" && detail.Type.EqualsCI("IBAN");
                         _inputMask = new InputMask(detail.Mask, this, maskIban, detail.MaskCharacters );

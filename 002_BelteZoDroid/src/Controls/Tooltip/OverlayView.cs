@@ -117,7 +117,7 @@ namespace BelteZo.Droid.Controls.Tooltip
                     paint.SetXfermode(new PorterDuffXfermode(PorterDuff.Mode.SrcOut));
 
                     var rect = anchorView.CalculateRectInWindow();
-                    var thisRect = CalculateRectInWindow();
+                    var thisRect = this.CalculateRectInWindow();
                     // Anchor positions are made relative to this view so the cut-out lines up
                     // inside the bitmap.
                     var rectLeft = rect.Left - thisRect.Left;

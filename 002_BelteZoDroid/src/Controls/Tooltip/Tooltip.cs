@@ -192,7 +192,7 @@ namespace BelteZo.Droid.Controls.Tooltip
             return this;
         }
 
-        public Tooltip WithCloseButton(bool showCloseButton)
+        public Tooltip WithCloseButton(bool showCloseButton = true)
         {
             _showCloseButton = showCloseButton;
 
@@ -607,7 +607,7 @@ namespace BelteZo.Droid.Controls.Tooltip
             if (_indicatorSettings.Show)
             {
                 _indicatorImageView = new ImageView(_context);
-                if (_indicatorSettings.Type == IndicatorType.Triangle)
+                if (_indicatorSettings.Type == IndicatorType.Arrow)
                 {
                     _indicatorImageView.SetImageResource(Droid.Resource.Drawable.ic_tooltip_pointer_black_icon_24dp);
                 }
@@ -629,7 +629,7 @@ namespace BelteZo.Droid.Controls.Tooltip
 
                 _indicatorImageView.LayoutParameters = triangleLayoutParams;
 
-                if (_indicatorSettings.Type == IndicatorType.Triangle)
+                if (_indicatorSettings.Type == IndicatorType.Arrow)
                 {
                     if (_indicatorSettings.Direction == IndicatorDirection.Right)
                     {
@@ -1224,7 +1224,7 @@ namespace BelteZo.Droid.Controls.Tooltip
             }
 
             // Any value outside the enum's declared range falls back to RectangularRounded.
-            if ((int)_overlaySettings.HighlightShape < (int)HighlightShapes.Square
+            if ((int)_overlaySettings.HighlightShape < (int)HighlightShapes.Oval
                 || (int)_overlaySettings.HighlightShape > (int)HighlightShapes.RectangularRounded)
             {
                 _overlaySettings.HighlightShape = HighlightShapes.RectangularRounded;

@@ -6,7 +6,6 @@ using Android.Runtime;
 using AndroidX.AppCompat.Widget;
 using BelteZo.Core.Modules.AppUnblock;
 using BelteZo.Droid.Controls;
-using BelteZo.Droid.Fragments;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Helpers;
 using BelteZo.Localization;

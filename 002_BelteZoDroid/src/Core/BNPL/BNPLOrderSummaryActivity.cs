@@ -124,8 +124,8 @@ namespace BelteZo.Droid.Core.BNPL
         /// </summary>
         private void UpdateOrderDetails(BNPLProduct product)
         {
-            _deliveryDescriptionTextView?.SetText(LocalizationHelpers.GetString(LocalizationKeys.BNPL_AddAddressDescription));
-            _noInterestTextView?.SetText(LocalizationHelpers.GetString(LocalizationKeys.BNPL_NoInterest));
+            _deliveryDescriptionTextView?.SetText(LocalizationHelpers.GetString("BNPL_AddAddressDescription"));
+            _noInterestTextView?.SetText(LocalizationHelpers.GetString("BNPL_NoInterest"));
 
             _deliveryImageView?.SetImageResourceEx(this, Resource.Drawable.ic_location_pin);
 
@@ -141,7 +141,7 @@ namespace BelteZo.Droid.Core.BNPL
                 return;
 
             // Delivery date is formatted as day, short month and year, e.g. "05 Mar 2024".
-            _freeDeliveryTextView?.SetText($"{LocalizationHelpers.GetString(LocalizationKeys.BNPL_FreeDelivery)} {product.DeliveryDate:dd MMM yyyy}");
+            _freeDeliveryTextView?.SetText($"{LocalizationHelpers.GetString("BNPL_FreeDelivery")} {product.DeliveryDate:dd MMM yyyy}");
             
             var productDetails = product.PhoneDetails;
 
@@ -166,7 +166,7 @@ namespace BelteZo.Droid.Core.BNPL
                             if (productDetail.Name?.EqualsCI("ImageUrl") ?? false)
                                 _phoneImageView.SetImageResourceEx(this, productDetail.Value, ImageUrlTypes.Url);
                             else if (productDetail.Name?.EqualsCI("Price") ?? false)
-                                _totalTextView?.SetText($"{LocalizationHelpers.GetString(LocalizationKeys.MobileRecharge_Details_Total)} {productDetail.Value}");
+                                _totalTextView?.SetText($"{LocalizationHelpers.GetString("MobileRecharge_Details_Total")} {productDetail.Value}");
                         }
                     }
                 }
@@ -185,17 +185,17 @@ namespace BelteZo.Droid.Core.BNPL
                 // joined, so the amount reads larger. The "AED" prefix here is fixed, while the
                 // button below uses the amount's own currency.
                 var phonePriceSpannable = SpannableHelpers.GetFormattedText(this, 2131296256, $"AED {installmentPerMonthAmount.Amount}", 2131099687, 16, false);
-                var phoneFeeFrequencySpannable = SpannableHelpers.GetFormattedText(this, 2131296256, $" {LocalizationHelpers.GetString(LocalizationKeys.ServiceFees_Fee_Iteration_PerMonth).ToLower()}", 2131099687, 10, false);
+                var phoneFeeFrequencySpannable = SpannableHelpers.GetFormattedText(this, 2131296256, $" {LocalizationHelpers.GetString("ServiceFees_Fee_Iteration_PerMonth").ToLower()}", 2131099687, 10, false);
 
                 _phonePriceTextView.TextFormatted = SpannableHelpers.Concat(phonePriceSpannable, phoneFeeFrequencySpannable);
 
                 // The button reads, for example, "Pay AED 250" for Currency "AED" and Amount 250.
-                ContinueButton?.SetText($"{LocalizationHelpers.GetString(LocalizationKeys.BillPayments_Pay)} {installmentPerMonthAmount.Currency} {installmentPerMonthAmount.Amount}");
+                ContinueButton?.SetText($"{LocalizationHelpers.GetString("BillPayments_Pay")} {installmentPerMonthAmount.Currency} {installmentPerMonthAmount.Amount}");
             }
 
             // The installment count fills the "pay in" format, e.g. 4 installments gives the text
             // for four payments.
-            _payInstallmentTextView?.SetText(string.Format(LocalizationHelpers.GetString(LocalizationKeys.BNPL_PayInText), product.Installments?.Count ?? -1));
+            _payInstallmentTextView?.SetText(string.Format(LocalizationHelpers.GetString("BNPL_PayInText"), product.Installments?.Count ?? -1));
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ using BelteZo.Core.Modules.BillPayments;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
 
 namespace BelteZo.Droid.Core.BillPayments
 {

@@ -6,7 +6,7 @@ using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using BelteZo.Base.Commands;
 using BelteZo.Core.Modules.BillPayments;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;

@@ -99,7 +99,7 @@ namespace BelteZo.Droid.Core.BillPayments
                 if (model.IsFirstPaymentInMonth)
                 {
                     _dateTitleTextView?.SetVisible(true);
-                    _dateTitleTextView?.SetText(transaction.PaymentDate.GetLongFormatMonthAndYear());
+                    _dateTitleTextView?.SetText(BelteZo.Core.Helpers.StringsHelpers.GetLongFormatMonthAndYear(transaction.PaymentDate));
                 } else
                 {
                     _dateTitleTextView?.SetVisible(false);

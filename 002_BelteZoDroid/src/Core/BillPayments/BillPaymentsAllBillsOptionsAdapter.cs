@@ -7,7 +7,7 @@ using AndroidX.RecyclerView.Widget;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Utilities;
 using BelteZo.Models.BillPayments;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;

@@ -12,7 +12,7 @@ using BelteZo.Droid.Controls;
 using BelteZo.Droid.Controls.ViewPagers;
 using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
-using BelteZo.Models.NavigationServiceParameters;
+using static BelteZo.Models.NavigationServiceParameters;
 
 namespace BelteZo.Droid.Core.BillPayments
 {

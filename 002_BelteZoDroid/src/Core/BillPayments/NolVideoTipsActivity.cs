@@ -9,7 +9,6 @@ using AndroidX.RecyclerView.Widget;
 using BelteZo.Droid.Controls;
 using BelteZo.Core.Modules.BillPayments;
 using BelteZo.Base.Services.Helpers;
-using BelteZo.Base.Helpers.Component;
 using BelteZo.Base.Utilities;
 using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
@@ -171,7 +170,7 @@ namespace BelteZo.Droid.Core.BillPayments
             if (_tipsRecyclerView != null)
             {
                 // Tips are numbered by their step values rather than by list position.
-                var adapter = new NumberedInstructionTipsAdapter(this, ViewModel?.Tips, useStepsAsCounters: true);
+                var adapter = new NumberedInstructionTipsAdapter(this, ViewModel?.Tips, isActivation: true);
                 _tipsRecyclerView.SetAdapter(adapter);
             }
         }

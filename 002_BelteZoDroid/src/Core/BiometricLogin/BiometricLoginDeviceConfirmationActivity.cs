@@ -46,12 +46,12 @@ namespace BelteZo.Droid.Core.BiometricLogin
         {
             base.SetupControls();
 
-            _questionTextView?.SetText(LocalizationHelpers.GetString(LocalizationKeys.DeviceConfirmation_Question));
-            _descriptionTextView?.SetText(LocalizationHelpers.GetString(LocalizationKeys.DeviceConfirmation_SubTitle));
+            _questionTextView?.SetText(LocalizationHelpers.GetString("DeviceConfirmation_Question"));
+            _descriptionTextView?.SetText(LocalizationHelpers.GetString("DeviceConfirmation_SubTitle"));
 
-            _disapproveTextView?.SetText(LocalizationHelpers.GetString(LocalizationKeys.DeviceConfirmation_Disapprove));
+            _disapproveTextView?.SetText(LocalizationHelpers.GetString("DeviceConfirmation_Disapprove"));
 
-            ContinueButton?.SetText(LocalizationHelpers.GetString(LocalizationKeys.DeviceConfirmation_Confirm));
+            ContinueButton?.SetText(LocalizationHelpers.GetString("DeviceConfirmation_Confirm"));
         }
 
         /// <summary>

@@ -65,12 +65,12 @@ namespace BelteZo.Droid.Core.BiometricLogin
 
             // Initial state is the fingerprint wording and icon. UpdateUIAsPerBiometryType
             // replaces it once the view model reports a biometry type.
-            _enableButton?.SetText(string.Format(LocalizationHelpers.GetString(LocalizationKeys.BiometricLogin_Enable_Title), LocalizationHelpers.GetString(LocalizationKeys.CTA_Now)));
+            _enableButton?.SetText(string.Format(LocalizationHelpers.GetString("BiometricLogin_Enable_Title"), LocalizationHelpers.GetString("CTA_Now")));
 
             ImageHelpers.SetImageResourceEx(_biometricLoginTypeImageView, this, Resource.Drawable.ic_fingerprint);
-            _titleTextView?.SetText(string.Format(LocalizationHelpers.GetString(LocalizationKeys.BiometricLogin_Permission_Title), LocalizationHelpers.GetString(LocalizationKeys.BiometricLogin_Fingerprint)));
+            _titleTextView?.SetText(string.Format(LocalizationHelpers.GetString("BiometricLogin_Permission_Title"), LocalizationHelpers.GetString("BiometricLogin_Fingerprint")));
 
-            _notNowButton?.SetText(LocalizationHelpers.GetString(LocalizationKeys.CTA_NotNow));
+            _notNowButton?.SetText(LocalizationHelpers.GetString("CTA_NotNow"));
         }
 
         /// <summary>
@@ -121,20 +121,20 @@ namespace BelteZo.Droid.Core.BiometricLogin
         {
             if (ViewModel?.BiometryType is BiometricLoginType type)
             {
-                if (ViewModel?.BiometryType == BiometricLoginType.FaceUnlock)
+                if (ViewModel?.BiometryType == BiometricLoginType.Face)
                 {
                     // Face unlock names the biometry in the button, while fingerprint uses the
                     // generic "now" wording below.
-                    _enableButton?.SetText(string.Format(LocalizationHelpers.GetString(LocalizationKeys.BiometricLogin_Enable_Title), LocalizationHelpers.GetString(LocalizationKeys.BiometricLogin_FaceUnlock)));
-                    _titleTextView?.SetText(string.Format(LocalizationHelpers.GetString(LocalizationKeys.BiometricLogin_Permission_Title), LocalizationHelpers.GetString(LocalizationKeys.BiometricLogin_FaceUnlock)));
+                    _enableButton?.SetText(string.Format(LocalizationHelpers.GetString("BiometricLogin_Enable_Title"), LocalizationHelpers.GetString("BiometricLogin_FaceUnlock")));
+                    _titleTextView?.SetText(string.Format(LocalizationHelpers.GetString("BiometricLogin_Permission_Title"), LocalizationHelpers.GetString("BiometricLogin_FaceUnlock")));
                     _biometricLoginTypeImageView?.SetImageResourceEx(this, Resource.Drawable.ic_face);
                 }
                 else if (ViewModel?.BiometryType == BiometricLoginType.Fingerprint)
                 {
                     // Same text and icon as SetupControls, so switching back to fingerprint
                     // restores the initial look.
-                    _enableButton?.SetText(string.Format(LocalizationHelpers.GetString(LocalizationKeys.BiometricLogin_Enable_Title), LocalizationHelpers.GetString(LocalizationKeys.CTA_Now)));
-                    _titleTextView?.SetText(string.Format(LocalizationHelpers.GetString(LocalizationKeys.BiometricLogin_Permission_Title), LocalizationHelpers.GetString(LocalizationKeys.BiometricLogin_Fingerprint)));
+                    _enableButton?.SetText(string.Format(LocalizationHelpers.GetString("BiometricLogin_Enable_Title"), LocalizationHelpers.GetString("CTA_Now")));
+                    _titleTextView?.SetText(string.Format(LocalizationHelpers.GetString("BiometricLogin_Permission_Title"), LocalizationHelpers.GetString("BiometricLogin_Fingerprint")));
                     _biometricLoginTypeImageView?.SetImageResourceEx(this, Resource.Drawable.ic_fingerprint);
                 }
             }

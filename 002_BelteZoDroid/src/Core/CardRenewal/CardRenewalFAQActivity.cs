@@ -5,7 +5,6 @@ using Android.Widget;
 using AndroidX.AppCompat.Widget;
 using AndroidX.RecyclerView.Widget;
 
-using BelteZo.Base.Models;
 using BelteZo.Base.Utilities;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;

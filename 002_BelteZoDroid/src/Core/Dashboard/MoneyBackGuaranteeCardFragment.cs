@@ -43,8 +43,8 @@ namespace BelteZo.Droid.Core.Dashboard
 				radiusBackground.SetCornerRadius(Resources.GetDimension(Resource.Dimension.dashboardCardCornerRadius));
 			}
 
-			_titleTextView.SetText(LocalizationHelpers.GetString(LocalizedStrings.MoneyBackGuaranteeCardTitle));
-			_subTitleTextView.SetText(LocalizationHelpers.GetString(LocalizedStrings.MoneyBackGuaranteeCardSubTitle));
+			_titleTextView.SetText(LocalizationHelpers.GetString("MoneyBackGuaranteeCardTitle"));
+			_subTitleTextView.SetText(LocalizationHelpers.GetString("MoneyBackGuaranteeCardSubTitle"));
 		}
 
 		public override void Cleanup()

@@ -150,13 +150,13 @@ namespace BelteZo.Droid.Core.Dashboard
                 // and the separator is hidden.
                 if (StringsHelpers.EqualsCI(ViewModel?.UserNationality, "PAK"))
                 {
-                    var htmlCharSequence = SpannableHelpers.GetFormattedText(Activity, Resource.Font.bold, ViewModel.ExchangeHouseRates, Resource.Color.black, 18, hasUnderLine: false);
+                    var htmlCharSequence = SpannableHelpers.GetFormattedText(Activity, Resource.Font.bold, ViewModel.ExchangeHouseRates, Resource.Color.black, 18, isUnderlined: false);
                     // A missing localized note becomes an empty string, so Concat still gets three
                     // parts.
-                    var htmlCharToSequence = SpannableHelpers.GetFormattedText(Activity, Resource.Font.regular, LocalizationHelpers.GetString("MT_Dashboard_TransferFee_Below370Text") ?? string.Empty, Resource.Color.red_c3, 8, hasUnderLine: false);
+                    var htmlCharToSequence = SpannableHelpers.GetFormattedText(Activity, Resource.Font.regular, LocalizationHelpers.GetString("MT_Dashboard_TransferFee_Below370Text") ?? string.Empty, Resource.Color.red_c3, 8, isUnderlined: false);
                     _exchangeHouseRateText.SetTextFormatted(SpannableHelpers.Concat(htmlCharSequence,
                         new Java.Lang.String(Environment.NewLine), htmlCharToSequence));
-                    _separatorView?.SetVisible(false, newParent: false);
+                    _separatorView?.SetVisible(false, setToInvisibleInsteadOfGone: false);
                 }
                 else
                 {
@@ -167,7 +167,7 @@ namespace BelteZo.Droid.Core.Dashboard
         private void UpdateFirstTransfer()
         {
             var isFirstTransfer = ViewModel?.IsFirstTransfer ?? false;
-            _firstTransferFreeImageView.SetVisible(isFirstTransfer, newParent: false);
+            _firstTransferFreeImageView.SetVisible(isFirstTransfer, setToInvisibleInsteadOfGone: false);
         }
         /// <summary>
         /// The send button spins while the card is rebuilt, then becomes active again at the end.

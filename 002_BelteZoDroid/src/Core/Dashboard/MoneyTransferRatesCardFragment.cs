@@ -18,7 +18,6 @@ using BelteZo.Core.Modules.Dashboard.Cards;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;
-using BelteZo.Droid.Interactive.Dialogs;
 using BelteZo.Localization;
 using BelteZo.Models.MoneyTransfer;
 

@@ -211,7 +211,7 @@ namespace BelteZo.Droid.Core.Dashboard
             {
                 // Width and height 0 are passed straight to SetImageResourceEx, so the size
                 // follows whatever that helper does for zero.
-                _userOperatorImageView?.SetImageResourceEx(Activity, ResourceHelpers.GetMobileOperatorLogo(Activity, ViewModel.MobileOperator), width: 0, height: 0);
+                _userOperatorImageView?.SetImageResourceEx(Activity, ResourceHelpers.GetMobileOperatorLogo(Activity, ViewModel.MobileOperator), w: 0, h: 0);
             }
         }
 
@@ -268,19 +268,19 @@ namespace BelteZo.Droid.Core.Dashboard
             if (_flag1ImageView != null)
             {
                 var countryCode = "IN";
-                _flag1ImageView?.SetImageResourceEx(Activity, ResourceHelpers.GetCountryFlagResourceId(Activity, countryCode), width: 0, height: 0);
+                _flag1ImageView?.SetImageResourceEx(Activity, ResourceHelpers.GetCountryFlagResourceId(Activity, countryCode), w: 0, h: 0);
             }
 
             if (_flag2ImageView != null)
             {
                 var countryCode = "PK";
-                _flag2ImageView?.SetImageResourceEx(Activity, ResourceHelpers.GetCountryFlagResourceId(Activity, countryCode), width: 0, height: 0);
+                _flag2ImageView?.SetImageResourceEx(Activity, ResourceHelpers.GetCountryFlagResourceId(Activity, countryCode), w: 0, h: 0);
             }
 
             if (_flag3ImageView != null)
             {
                 var countryCode = "BD";
-                _flag3ImageView?.SetImageResourceEx(Activity, ResourceHelpers.GetCountryFlagResourceId(Activity, countryCode), width: 0, height: 0);
+                _flag3ImageView?.SetImageResourceEx(Activity, ResourceHelpers.GetCountryFlagResourceId(Activity, countryCode), w: 0, h: 0);
             }
         }
     }

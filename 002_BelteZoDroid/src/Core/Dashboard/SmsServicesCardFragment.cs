@@ -173,7 +173,7 @@ namespace BelteZo.Droid.Core.Dashboard
             var subscriptionText = SpannableHelpers.GetFormattedText(Activity, Resource.Font.PoppinsMedium, feeIteration, Resource.Color.colorFontPrimary, 14, false);
 
             _feeTextView.TextFormatted = SpannableHelpers.Concat(subscriptionFee, SpannableHelpers.NewLineCharSequence(), subscriptionText);
-            _activeTextView?.SetVisible(ViewModel?.Subscription?.IsActive == true, customView: false);
+            _activeTextView?.SetVisible(ViewModel?.Subscription?.IsActive == true, setToInvisibleInsteadOfGone: false);
         }
 
         private void SetupAlertsRecyclerView()

@@ -90,8 +90,8 @@ namespace BelteZo.Droid.Core.Dashboard
 
 				_numberOfUsersTextView.SetText(socialProofing.NoOfUsers.ToString());
 
-				var textSpan1 = SpannableHelpers.GetFormattedText(Activity, Resource.Font.font_bold, LocalizationHelpers.GetString(LocalizedStrings.SocialProofingCardTextSpan1), Resource.Color.gray_900, 14, false);
-				var textSpan3 = SpannableHelpers.GetFormattedText(Activity, Resource.Font.font_bold, LocalizationHelpers.GetString(LocalizedStrings.SocialProofingCardTextSpan3), Resource.Color.gray_900, 14, false);
+				var textSpan1 = SpannableHelpers.GetFormattedText(Activity, Resource.Font.font_bold, LocalizationHelpers.GetString("SocialProofingCardTextSpan1"), Resource.Color.gray_900, 14, false);
+				var textSpan3 = SpannableHelpers.GetFormattedText(Activity, Resource.Font.font_bold, LocalizationHelpers.GetString("SocialProofingCardTextSpan3"), Resource.Color.gray_900, 14, false);
 				var countryNameSpan = SpannableHelpers.GetFormattedText(Activity, Resource.Font.font_regular, socialProofing.CountryName, Resource.Color.gray_900, 14, false);
 				
 				// With no corporate name the sentence is span 1, span 3 and the country; otherwise
@@ -102,7 +102,7 @@ namespace BelteZo.Droid.Core.Dashboard
 				}
 				else
 				{
-					var textSpan2 = SpannableHelpers.GetFormattedText(Activity, Resource.Font.font_bold, LocalizationHelpers.GetString(LocalizedStrings.SocialProofingCardTextSpan2), Resource.Color.gray_900, 14, false);
+					var textSpan2 = SpannableHelpers.GetFormattedText(Activity, Resource.Font.font_bold, LocalizationHelpers.GetString("SocialProofingCardTextSpan2"), Resource.Color.gray_900, 14, false);
 					// The trailing space separates the corporate name from span 3, which follows
 					// it directly.
 					var corporateNameSpan = SpannableHelpers.GetFormattedText(Activity, Resource.Font.font_regular, socialProofing.CorporateName + " ", Resource.Color.gray_900, 14, false);

@@ -2,7 +2,6 @@ using Android.Content;
 using Android.Runtime;
 using Android.Views;
 using AndroidX.RecyclerView.Widget;
-using Com.Bumptech.Glide;
 using BelteZo.Droid.Controls;
 using BelteZo.Models.Api;
 using System;

@@ -99,7 +99,7 @@ namespace BelteZo.Droid.Core.Deeplinking
 
                     if (NavigationServiceParameters.IsUserLoggedIn)
                     {
-                        var deepLinkingService = Container.Current.Resolve<IDeepLinkingService>();
+                        var deepLinkingService = BelteZo.Base.Bootstrap.Container.Current.Resolve<IDeepLinkingService>();
                         // Logged-in users are routed straight to the feature. The call is not
                         // awaited, and the return skips the introductory page.
                         deepLinkingService?.HandleDeepLinkAsync(NavigationServiceParameters.DeepLink, CancellationToken.None);
@@ -111,7 +111,7 @@ namespace BelteZo.Droid.Core.Deeplinking
 
             // Reached when there is no usable link or the user is logged out. The current screen
             // is replaced with the introductory page.
-            var navigationService = Container.Current.Resolve<INavigationService>();
+            var navigationService = BelteZo.Base.Bootstrap.Container.Current.Resolve<INavigationService>();
             navigationService?.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey 
                 ,"IntroductivePage", NavigationLink.Root);
         }

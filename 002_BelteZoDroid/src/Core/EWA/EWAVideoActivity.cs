@@ -7,7 +7,6 @@ using AndroidX.AppCompat.Widget;
 using AndroidX.Core.Widget;
 using AndroidX.ConstraintLayout.Widget;
 using Google.Android.Material.ProgressIndicator;
-using BelteZo.Base.Models.MediaModels;
 using BelteZo.Base.Monitoring;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Core.Modules;

@@ -11,15 +11,9 @@ using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
 using Android.Content;
 using BelteZo.Base.Commands;
-using BelteZo.Base.Models.AppConfiguration;
-using BelteZo.Base.Rest.Commands.EditBeneficiaries;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
-using BelteZo.Core.Modules.EditBeneficiaries.Managers;
-using BelteZo.Droid.Core.Dialogs;
-using BelteZo.Droid.Core.Module.Dashboard;
 using BelteZo.Models;
-using BelteZo.Models.EditBeneficiaries;
 using Exception = System.Exception;
 
 namespace BelteZo.Droid.Core.EditBeneficiaries

@@ -121,7 +121,7 @@ namespace BelteZo.Droid.Core.EditBeneficiaries
 		{
 			// Errors from the navigation command go to the view model's error handler instead of
 			// surfacing on the click; if the view model or command is null the click does nothing.
-			_ = ViewModel?.NavigateToMoneyTransferCommand?.ExecuteAsync().FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
+			ViewModel?.NavigateToMoneyTransferCommand?.ExecuteAsync().FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
 		}
 
 		private void SetupBeneficiariesRecyclerView()

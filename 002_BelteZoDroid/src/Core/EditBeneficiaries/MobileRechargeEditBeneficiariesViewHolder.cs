@@ -3,7 +3,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.Widget;
 using BelteZo.Base.Commands;
-using BelteZo.Base.Extensions;
 using BelteZo.Base.Utilities;
 using BelteZo.Core.Helpers;
 using BelteZo.Core.Modules.EditBeneficiaries;
@@ -114,7 +113,7 @@ namespace BelteZo.Droid.Core.EditBeneficiaries
         {
             // Sends the bound recipient to the delete command; errors stay inside the
             // fire-and-forget helper.
-            _ = _deleteCommand?.ExecuteAsync(Data as MobileRechargeBeneficiary).FireAndForgetSafeAsync();
+            _deleteCommand?.ExecuteAsync(Data as MobileRechargeBeneficiary).FireAndForgetSafeAsync();
         }
         #endregion
     }

@@ -2,7 +2,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.Widget;
 using BelteZo.Base.Commands;
-using BelteZo.Base.Extensions;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
 using BelteZo.Core.Modules.EditBeneficiaries;
@@ -146,7 +145,7 @@ namespace BelteZo.Droid.Core.EditBeneficiaries
         {
             // Sends the bound cell view model to the delete command; any error is handled inside
             // the fire-and-forget helper instead of reaching the click handler.
-            _ = _deleteCommand?.ExecuteAsync(Data as EditBeneficiaryCellViewModel).FireAndForgetSafeAsync();
+            _deleteCommand?.ExecuteAsync(Data as EditBeneficiaryCellViewModel).FireAndForgetSafeAsync();
         }
         #endregion
     }

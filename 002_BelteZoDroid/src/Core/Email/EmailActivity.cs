@@ -1,7 +1,6 @@
 using System;
 using Android.App;
 using Android.Content.PM;
-using Android.InputMethodServices;
 using Android.Text;
 using Android.Views;
 using Android.Widget;
@@ -12,13 +11,12 @@ using BelteZo.Base.ViewModels;
 using BelteZo.Core.Modules;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
-using BelteZo.Droid.Controls.ImeActions;
-using BelteZo.Droid.Events;
 using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
 using BelteZo.Models.Consts;
 using Xamarin.Essentials;
 using UIHelpers = BelteZo.Droid.Helpers.UIHelpers;
+using BelteZo.Models;
 
 namespace BelteZo.Droid.Core.Email
 {

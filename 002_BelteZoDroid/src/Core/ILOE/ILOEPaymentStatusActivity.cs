@@ -82,13 +82,13 @@ namespace BelteZo.Droid.Core.ILOE
 							Resource.Style.TextAppearance_C3Theme_Heading_Two_Bold,
 							_paymentResponse?.Title,
 							Resource.Color.textColorPrimary,
-							maximumLines: 24, shrinkToFit: false);
+							textSize: 24, isUnderlined: false);
 
 				var subTitle = SpannableHelpers.GetFormattedText (this,
 					Resource.Style.TextAppearance_C3Theme_Heading_Nine_Regular,
 					_paymentResponse?.Description,
 					Resource.Color.textColorPrimary,
-					maximumLines: 16, shrinkToFit: false);
+					textSize: 16, isUnderlined: false);
 
 				_titleTextView?.SetTextFormatted (title);
 				_subTitleTextView?.SetTextFormatted (subTitle);
@@ -122,13 +122,13 @@ namespace BelteZo.Droid.Core.ILOE
 				Resource.Style.TextAppearance_C3Theme_Heading_Two_Bold,
 				LocalizationHelpers .GetString ("Donation_Cancelled_Title"),
 				Resource.Color.textColorPrimary,
-				maximumLines: 24, shrinkToFit: false);
+				textSize: 24, isUnderlined: false);
 
 			var subTitle = SpannableHelpers.GetFormattedText (this,
 				Resource.Style.TextAppearance_C3Theme_Heading_Nine_Regular,
 				LocalizationHelpers .GetString ("Donation_Cancelled_Subtitle"),
 				Resource.Color.textColorPrimary,
-				maximumLines: 16, shrinkToFit: false);
+				textSize: 16, isUnderlined: false);
 
 			_titleTextView?.SetTextFormatted (title);
 			_subTitleTextView?.SetTextFormatted (subTitle);

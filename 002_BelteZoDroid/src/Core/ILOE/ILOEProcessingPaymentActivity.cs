@@ -38,19 +38,19 @@ namespace BelteZo.Droid.Core.ILOE
 
 			// Skips one frame when loading the loader animation; the image view is assumed to be
 			// in the layout.
-			_statusImageView! .LoadGIF (this , Resource.Drawable.loader_gif , framesToSkip: 1 );
+			_statusImageView! .LoadGIF (this , Resource.Drawable.loader_gif , loopCount: 1 );
 
 			var title = SpannableHelpers.GetFormattedText (this,
 				Resource.Style.TextAppearance_C3Theme_Heading_Two_Bold,
 				LocalizationHelpers .GetString ("ILOE_ProcessingPayment"),
 				Resource.Color.textColorPrimary,
-				maximumLines: 24, shrinkToFit: false);
+				textSize: 24, isUnderlined: false);
 
 			var subTitle = SpannableHelpers.GetFormattedText (this,
 				Resource.Style.TextAppearance_C3Theme_Paragraph_Medium_Semibold,
 				LocalizationHelpers .GetString ("ILOE_ThisMayTakeSomeTime"),
 				Resource.Color.textColorPrimary,
-				maximumLines: 16, shrinkToFit: false);
+				textSize: 16, isUnderlined: false);
 
 			_titleTextView? .SetTextFormatted (title);
 			_subTitleTextView? .SetTextFormatted (subTitle);

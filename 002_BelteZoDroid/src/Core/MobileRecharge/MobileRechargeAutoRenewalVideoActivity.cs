@@ -10,12 +10,10 @@ using AndroidX.Core.Widget;
 
 using BelteZo.Base.ErrorManagement;
 using BelteZo.Base.Utilities;
-using BelteZo.Core.Helpers.Analytics;
 using BelteZo.Core.Modules.MobileRecharge;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
-using BelteZo.Models.Analytics;
 
 namespace BelteZo.Droid.Core.MobileRecharge
 {

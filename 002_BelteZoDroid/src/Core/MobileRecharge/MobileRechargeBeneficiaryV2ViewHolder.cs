@@ -5,7 +5,6 @@ using AndroidX.AppCompat.Widget;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Utilities;
 using BelteZo.Core.Helpers;
-using BelteZo.Core.Models.Api;
 using BelteZo.Droid.Helpers;
 using BelteZo.Droid.Base;
 using BelteZo.Localization;

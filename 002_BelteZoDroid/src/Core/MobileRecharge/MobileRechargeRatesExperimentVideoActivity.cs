@@ -12,19 +12,14 @@ using Android.Content.Res;
 using Android.Graphics;
 
 
-using BelteZo.Base.Constants;
 using BelteZo.Base.ErrorManagement;
 using BelteZo.Base.Utilities;
 using BelteZo.Core.Helpers;
-using BelteZo.Core.Helpers.Analytics;
-using BelteZo.Core.Models.Coordinators;
-using BelteZo.Core.Models.Requests;
 using BelteZo.Core.Modules.MobileRecharge;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
-using BelteZo.Models.Analytics;
 
 namespace BelteZo.Droid.Core.MobileRecharge
 {

@@ -795,8 +795,8 @@ public class BeneficiaryDetailsActivity : ActivityBase<MoneyTransferBeneficiaryD
                                                         Type = IndicatorType.ArrowHeadPopup
                                                     })
                                                     .WithAnimation()
-                                                    .WithCloseButton(show: true)
-                                                    .WithDismiss(outside: false, back: false, content: true)
+                                                    .WithCloseButton(true)
+                                                    .WithDismiss(false, false, true)
                                                     .WithExternalDismissListener(this)
                                                     .WithExternalCloseListener(this)
                                                     .Setup();

@@ -80,7 +80,7 @@ public class BeneficiaryOptionViewHolder : ViewHolderBase
     /// </summary>
     protected override void OnItemViewClick()
     {
-        _ = _itemSelectedAsyncCommand?.ExecuteAsync((MoneyTransferBeneficiaryOptionType) Data).FireAndForgetSafeAsync();
+        _itemSelectedAsyncCommand?.ExecuteAsync((MoneyTransferBeneficiaryOptionType) Data).FireAndForgetSafeAsync();
     }
 
     private void SetupImageView(MoneyTransferBeneficiaryOptionType optionType)

@@ -12,7 +12,6 @@ using BelteZo.Droid.Controls.Tooltip.Helpers;
 using BelteZo.Droid.Core.MoneyTransfer.DirectTransfer;
 using BelteZo.Droid.Core.Recharge;
 using BelteZo.Droid.Helpers;
-using BelteZo.Droid.Services;
 using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.Api;

@@ -517,7 +517,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             // restart it from the continue button.
             _guidedWalkthroughBanner?.SetVisible(true, false);
 
-            var secureStorage = Container.Current.Resolve<ISecureStorage>();
+            var secureStorage = BelteZo.Base.Bootstrap.Container.Current.Resolve<ISecureStorage>();
             // A missing key reads as false, which means a first-time user gets the tooltip
             // automatically.
             var isMtGuidedWalkthroughDone = await secureStorage.GetBooleanAsync("IsMTGuidedWalkthroughDone", false);

@@ -18,6 +18,7 @@ using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.MoneyTransfer;
+using MoneyTransferBankSearch = BelteZo.Models.MoneyTransfer.MoneyTransferBankSearch;
 
 namespace BelteZo.Droid.Core.MoneyTransfer;
 

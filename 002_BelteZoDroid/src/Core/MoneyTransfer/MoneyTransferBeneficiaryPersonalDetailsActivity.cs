@@ -11,7 +11,6 @@ using BelteZo.Base.Commands;
 using BelteZo.Base.ErrorManagement;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
-using BelteZo.Board.ViewModels;
 using BelteZo.Core.Helpers.MoneyTransfer;
 using BelteZo.Core.Helpers;
 using BelteZo.Core.Modules.MoneyTransfer;
@@ -28,6 +27,7 @@ using BelteZo.Models;
 using System;
 using System.Collections.Generic;
 using ResourceHelpers = BelteZo.Droid.Helpers.ResourceHelpers;
+using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
 
 namespace BelteZo.Droid.Core.MoneyTransfer;
 

@@ -22,6 +22,7 @@ using BelteZo.Base.Utilities;
 using BelteZo.Base.Services;
 
 using static System.Environment;
+using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
 
 namespace BelteZo.Droid.Core.MoneyTransfer
 {

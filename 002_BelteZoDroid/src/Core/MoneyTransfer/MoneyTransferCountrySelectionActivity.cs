@@ -94,10 +94,10 @@ namespace BelteZo.Droid.Core.MoneyTransfer
         {
             base.SetupControls();
 
-            var popularCountriesString = LocalizationHelpers.GetString(StringResources.MoneyTransfer_PopularCountries);
+            var popularCountriesString = LocalizationHelpers.GetString("MoneyTransfer_PopularCountries");
 
             _popularCountriesTextView?.SetText(popularCountriesString);
-            _allCountriesTextView?.SetText(LocalizationHelpers.GetString(StringResources.MoneyTransfer_AllCountries));
+            _allCountriesTextView?.SetText(LocalizationHelpers.GetString("MoneyTransfer_AllCountries"));
             _popularCountriesRecyclerView?.SetLayoutManager(new LinearLayoutManager(this));
             _iconClose?.SetVisible(false);
             _popularCountriesTextView?.SetVisible(false);
@@ -132,17 +132,17 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             }
 
             _titleTextView?.SetVisible(true);
-            _titleTextView?.SetText(LocalizationHelpers.GetString(StringResources.MoneyTransfer_SelectCountry_Title));
+            _titleTextView?.SetText(LocalizationHelpers.GetString("MoneyTransfer_SelectCountry_Title"));
             SetUpNoResultTextView();
             SetupSearchField();
         }
 
         private void SetUpNoResultTextView()
         {
-            _noResultTextView?.SetText(LocalizationHelpers.GetString(StringResources.MoneyTransfer_BankSearch_No_Results));
+            _noResultTextView?.SetText(LocalizationHelpers.GetString("MoneyTransfer_BankSearch_No_Results"));
             // The search text is normally empty here, so this sets a placeholder;
             // UpdateSearchLayout rewrites it with the quoted query when a search finds nothing.
-            _noResultSearchedTextView?.SetText(LocalizationHelpers.GetString(StringResources.MoneyTransfer_BankSearch_For) + " " + _searchEditText?.Text);
+            _noResultSearchedTextView?.SetText(LocalizationHelpers.GetString("MoneyTransfer_BankSearch_For") + " " + _searchEditText?.Text);
             _noResultLinearLayout?.SetVisible(false);
         }
 
@@ -360,7 +360,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                 // Builds text such as: for "fra", with the localized word lowercased and the query
                 // in quotes.
                 _noResultSearchedTextView?.SetText(string.Format("{0} {1}{2}{3}", 
-                    LocalizationHelpers.GetString(StringResources.MoneyTransfer_BankSearch_For).ToLower(), '"', 
+                    LocalizationHelpers.GetString("MoneyTransfer_BankSearch_For").ToLower(), '"', 
                    _searchEditText?.Text, '"'));
                 // Hiding the whole scroll view hides both lists and their headers while the
                 // no-results message is shown.

@@ -1,7 +1,6 @@
 using Android.App;
 using Android.OS;
 using AndroidX.VectorDrawable.Graphics.Drawable;
-using BelteZo.Base.Services.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Core.Modules.MoneyTransfer;
 using BelteZo.Droid.Base;

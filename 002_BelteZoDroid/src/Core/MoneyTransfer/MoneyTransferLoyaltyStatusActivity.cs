@@ -240,21 +240,21 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
             // Both layouts start hidden so that null details leave nothing on screen. They are
             // shown again only once details exist.
-            _loyaltyProgressLayout?.SetVisible(visible: false);
-            _loyaltyFreeTransferLayout?.SetVisible(visible: false);
+            _loyaltyProgressLayout?.SetVisible(isVisible: false);
+            _loyaltyFreeTransferLayout?.SetVisible(isVisible: false);
 
             if (loyaltyDetails == null)
             {
                 return;
             }
 
-            _loyaltyProgressLayout?.SetVisible(visible: true);
-            _loyaltyFreeTransferLayout?.SetVisible(visible: true);
+            _loyaltyProgressLayout?.SetVisible(isVisible: true);
+            _loyaltyFreeTransferLayout?.SetVisible(isVisible: true);
 
             // Every step is reset to inactive before highlighting, so a lower count than before
             // leaves no step still marked.
             RefreshHightlightedViews();
-            _loyaltyProgressLayout?.SetVisible(visible: true);
+            _loyaltyProgressLayout?.SetVisible(isVisible: true);
             SetProgressFreeTransferText();
 
             _loyaltyFreeTransferImage?.SetImageResourceEx(this, Resource.Drawable.icon_check);

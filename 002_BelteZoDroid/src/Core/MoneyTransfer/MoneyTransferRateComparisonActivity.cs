@@ -9,7 +9,6 @@ using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
-using BelteZo.Models.EvvaDor;
 
 using View = Android.Views.View;
 
@@ -94,15 +93,15 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
 		private void SetupButton()
 		{
-			_sendMoneyButton?.SetText(LocalizationHelpers.GetString(LocalizedStrings.MoneyTransfer_DashboardCard_SendMoneyNow)); 
+			_sendMoneyButton?.SetText(LocalizationHelpers.GetString("MoneyTransfer_DashboardCard_SendMoneyNow")); 
 		}
 
 		private void SetupLabel()
 		{
-			_titleTextView?.SetText(LocalizationHelpers.GetString(LocalizedStrings.MT_Dashboard_RateComparisonTitle) + Environment.NewLine + LocalizationHelpers.GetString(LocalizedStrings.MT_Dashboard_RateComparisonSubTitle));
+			_titleTextView?.SetText(LocalizationHelpers.GetString("MT_Dashboard_RateComparisonTitle") + Environment.NewLine + LocalizationHelpers.GetString("MT_Dashboard_RateComparisonSubTitle"));
 			_symbolTextView?.SetText("🎉"); 
-			_bankExchangeHouseTextView?.SetText(LocalizationHelpers.GetString(LocalizedStrings.MT_RateComparison_BankText) + Environment.NewLine
-				+ LocalizationHelpers.GetString(LocalizedStrings.MT_RateComparison_ExchangeText));
+			_bankExchangeHouseTextView?.SetText(LocalizationHelpers.GetString("MT_RateComparison_BankText") + Environment.NewLine
+				+ LocalizationHelpers.GetString("MT_RateComparison_ExchangeText"));
 		}
 		
 		/// <summary>
@@ -170,7 +169,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 			// SavingAmount is inserted into the localized format string; a null value shows up as
 			// empty text.
 			_savingTextView?.SetText(
-				string.Format(LocalizationHelpers.GetString(LocalizedStrings.MT_RateComparison_SavingText), ViewModel?.SavingAmount));
+				string.Format(LocalizationHelpers.GetString("MT_RateComparison_SavingText"), ViewModel?.SavingAmount));
 		}
 	}
 }

@@ -46,8 +46,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
 		        // The keys are matched against the current localized texts, so the row labels must
 		        // be built with the same strings for the highlight to apply.
-		        if (item.Key.Equals(LocalizationHelpers.GetString(LocalizedStrings.Fee))
-		            || item.Key.Equals(LocalizationHelpers.GetString(LocalizedStrings.MT_RateComparison_TotalText)))
+		        if (item.Key.Equals(LocalizationHelpers.GetString("Fee"))
+		            || item.Key.Equals(LocalizationHelpers.GetString("MT_RateComparison_TotalText")))
 		        {
 			        // Each styled branch returns early so the default styling further down does
 			        // not overwrite it.
@@ -60,8 +60,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 			        }
 		        }
 
-		        if (item.Key.Equals(LocalizationHelpers.GetString(LocalizedStrings.Fee))
-		            || item.Key.Equals(LocalizationHelpers.GetString(LocalizedStrings.MT_RateComparison_TotalText)))
+		        if (item.Key.Equals(LocalizationHelpers.GetString("Fee"))
+		            || item.Key.Equals(LocalizationHelpers.GetString("MT_RateComparison_TotalText")))
 		        {
 			        if (_isDraraRixRates.Equals(false))
 			        {

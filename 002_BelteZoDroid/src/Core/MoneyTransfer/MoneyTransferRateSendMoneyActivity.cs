@@ -20,6 +20,9 @@ using System;
 using System.Collections.Generic;
 using System.Timers;
 using Globals = BelteZo.Base.Services.Helpers.Globals;
+using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
+using Timer = System.Timers.Timer;
+using BelteZo.Base.Utilities;
 
 namespace BelteZo.Droid.Core.MoneyTransfer
 {
@@ -130,7 +133,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                 .WithIndicator(new IndicatorSettings { Color = Android.Graphics.Color.Black, Type = IndicatorType.ArrowHeadPopup })
                 .WithAnimation()
                 .WithCloseButton(true)
-                .WithDismiss(dismissDirectly: false, dismissOnOutSideTapped: false, dismissOnBack: true)
+                .WithDismiss(false, false, true)
                 .WithExternalCloseListener(this)
                 .Setup();
 

@@ -15,6 +15,7 @@ using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
 using BelteZo.Models.MoneyTransfer;
+using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
 
 namespace BelteZo.Droid.Core.MoneyTransfer
 {

@@ -10,10 +10,8 @@ using Android.Widget;
 using AndroidX.AppCompat.App;
 using AndroidX.AppCompat.Widget;
 
-using BelteZo.Base.Models;
 using BelteZo.Base.ViewModels;
 using BelteZo.Core.Modules.MainMenu;
-using BelteZo.Droid.Core.MainMenu;
 using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
 

@@ -24,6 +24,7 @@ using BelteZo.Models.MoneyTransfer.MoneyTransferBankSearch;
 using BelteZo.Droid.Controls.Tooltip.Helpers;
 using BelteZo.Droid.Controls.Tooltip;
 using static BelteZo.Droid.Helpers.GuidedWalkthroughHelpers;
+using BelteZo.Base.Utilities;
 
 namespace BelteZo.Droid.Core.MoneyTransfer
 {

@@ -177,7 +177,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 				})
 				.WithAnimation()
 				.WithCloseButton()
-				.WithDismiss(dismissOnTouchOutside: false, dismissOnOverlayTap: false, dismissOnClose: true)
+				.WithDismiss(false, false, true)
 				.WithExternalCloseListener(this)
 				.Setup();
 
@@ -352,7 +352,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 				_inputSearch.Text = string.Empty;
 				_inputSearch.TextChanged += OnInputTextChanged;
 
-				_inputSearch.HintFormatted = this.GetFormattedText(Resource.Drawable.search, LocalizationHelpers.GetString("MoneyTransfer_BankSearch_Beneficiaries_Branch_Hint"), Resource.Color.c14, 14, alignToBaseline: false);
+				_inputSearch.HintFormatted = this.GetFormattedText(Resource.Drawable.search, LocalizationHelpers.GetString("MoneyTransfer_BankSearch_Beneficiaries_Branch_Hint"), Resource.Color.c14, 14, isUnderlined: false);
 			}
 
 			_tvTitle?.SetText(LocalizationHelpers.GetString("MoneyTransfer_BankBranch_TitleLabel"));

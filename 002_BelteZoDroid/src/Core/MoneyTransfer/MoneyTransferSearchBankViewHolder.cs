@@ -2,7 +2,6 @@ using Android.Content;
 using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.Widget;
-using Bumptech.Glide.Load.Resource.Bitmap;
 using BelteZo.Base.Commands;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Helpers;

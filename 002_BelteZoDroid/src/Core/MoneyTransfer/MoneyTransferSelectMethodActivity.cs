@@ -29,7 +29,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
     /// first-run guided hint with audio over that list.
     /// </summary>
     [Activity(ScreenOrientation = ScreenOrientation.Portrait)]
-    public class MoneyTransferSelectMethodActivity : ActivityBase<MoneyTransferSelectMethodViewModel>, ViewTreeObserver.IOnGlobalLayoutListener, Tooltip.IOnCloseListener
+    public class MoneyTransferSelectMethodActivity : ActivityBase<MoneyTransferSelectMethodViewModel>, ViewTreeObserver.IOnGlobalLayoutListener, IOnCloseListener
     {
         #region Fields
 
@@ -212,8 +212,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer
         public void OnClose(Tooltip tooltip)
         {
             ViewModel?.EventTracker?.Log(
-                key: "v2_transfer_gw_cancel",
-                parameters: new Dictionary<string, string>
+                @event: "v2_transfer_gw_cancel",
+                optionalParams: new Dictionary<string, string>
                 {
                     ["CancelSource"] = ViewModel?.NavigationKey ?? string.Empty
                 });
@@ -296,7 +296,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             // The hint appears only when the selected country matches the walkthrough country,
             // compared without regard to case; a null country counts as no match.
             var isSelectedCountryAvailableInGuidedWalkthrough = ViewModel?.SelectedCountry?.Code3.EqualsCI(
-                str2: NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry) == true;
+                value: NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry) == true;
 
             if (!isSelectedCountryAvailableInGuidedWalkthrough)
                 return;
@@ -317,8 +317,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
             // Outside taps dismiss the hint but auto-dismiss and dismiss-on-interaction are off;
             // the close button goes through OnClose.
-            _tooltip = Tooltip.Make(this, new View[] { _transferMethodsRecyclerView }, hintText, hintDescription, marginRight: 0)
-                .WithAudio(audioUrl, autoplay: true, repeat: true)
+            _tooltip = Tooltip.Make(this, new View[] { _transferMethodsRecyclerView }, hintText, hintDescription, 0)
+                .WithAudio(audioUrl, true, true)
                 .WithCustomSettings(new TooltipSettings
                 {
                     TextColor = Android.Graphics.Color.White,
@@ -339,8 +339,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                 })
                 .WithAnimation()
                 .WithCloseButton(true)
-                .WithDismiss(isAutoDismissible: false, isAutoDismissOnInteraction: false,
-                    isDismissibleWhenOutSideClick: true)
+                .WithDismiss(false, false,
+                    true)
                 .WithExternalCloseListener(this)
                 .Setup();
 
@@ -355,8 +355,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             TooltipHelpers.RemoveOnGlobalLayoutListener(_transferMethodsRecyclerView, this);
 
             ViewModel?.EventTracker?.Log(
-                key: "v2_transfer_gw_seen",
-                parameters: new Dictionary<string, string>
+                @event: "v2_transfer_gw_seen",
+                optionalParams: new Dictionary<string, string>
                 {
                     ["Source"] = ViewModel?.NavigationKey ?? string.Empty
                 });

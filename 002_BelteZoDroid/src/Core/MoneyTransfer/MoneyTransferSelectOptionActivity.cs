@@ -10,7 +10,6 @@ using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
-using BelteZo.Models.EvvaDor;
 
 using View = Android.Views.View;
 
@@ -90,15 +89,15 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
 		private void SetupTextViews()
 		{
-			_chooseOptionTextView?.SetText(LocalizationHelpers.GetString(LocalizedStrings.MoneyTransfer_AddBeneficiary_SelectOption));
+			_chooseOptionTextView?.SetText(LocalizationHelpers.GetString("MoneyTransfer_AddBeneficiary_SelectOption"));
 
-			_intTransferTitleTextView?.SetText(LocalizationHelpers.GetString(LocalizedStrings.MoneyTransfer_Type_International_Title));
+			_intTransferTitleTextView?.SetText(LocalizationHelpers.GetString("MoneyTransfer_Type_International_Title"));
 			// The country name is put into the localized template; a null value gives an empty
 			// slot.
-			_intTransferSubTitleTextView?.SetText(string.Format(LocalizationHelpers.GetString(LocalizedStrings.SendMoneyToCountry), ViewModel?.CountryName));
+			_intTransferSubTitleTextView?.SetText(string.Format(LocalizationHelpers.GetString("SendMoneyToCountry"), ViewModel?.CountryName));
 
-			_draraRixToDraraRixTitleTextView?.SetText(LocalizationHelpers.GetString(LocalizedStrings.MoneyTransfer_Type_C3_Title));
-			_draraRixToDraraRixSubTitleTextView?.SetText(LocalizationHelpers.GetString(LocalizedStrings.SendMoneyToDraraRixCard));
+			_draraRixToDraraRixTitleTextView?.SetText(LocalizationHelpers.GetString("MoneyTransfer_Type_C3_Title"));
+			_draraRixToDraraRixSubTitleTextView?.SetText(LocalizationHelpers.GetString("SendMoneyToDraraRixCard"));
 		}
 
 		private void SetupViews()

@@ -5,7 +5,6 @@ using BelteZo.Core.Modules.MoneyTransfer;
 using System;
 using Android.Runtime;
 using Android.Widget;
-using BelteZo.Core.Common.Interfaces;
 using BelteZo.Droid.Helpers;
 using BelteZo.Base.Utilities;
 using Resource = BelteZo.Droid.Resource;

@@ -23,7 +23,6 @@ using BelteZo.Droid.Controls.Tooltip.Settings;
 using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
 using BelteZo.Models;
-using static BelteZo.Base.Commands.CommandBase;
 using Android.Graphics;
 using ViewModelBase = BelteZo.Base.ViewModels.ViewModelBase;
 using BelteZo.Base.Utilities;
@@ -282,12 +281,12 @@ IKeyPreImeListener, View.IOnScrollChangeListener, IOnDismissListener, IOnCloseLi
 
         ViewModel?.EventTracker?.Log("v2_transfer_gw_cancel", properties);
 
-        _ = GuidedWalkthroughHelpers.UpdateMTGuidedWalkthroughStatus(killGuidedWorkFlow: true).FireAndForgetSafeAsync();
+        GuidedWalkthroughHelpers.UpdateMTGuidedWalkthroughStatus(killGuidedWorkFlow: true).FireAndForgetSafeAsync();
     }
 
     public void OnDismiss(Tooltip tooltip)
     {
-        _ = GuidedWalkthroughHelpers.UpdateMTGuidedWalkthroughStatus(killGuidedWorkFlow: true).FireAndForgetSafeAsync();
+        GuidedWalkthroughHelpers.UpdateMTGuidedWalkthroughStatus(killGuidedWorkFlow: true).FireAndForgetSafeAsync();
     }
 
     protected override void OnContinue()
@@ -384,7 +383,7 @@ IKeyPreImeListener, View.IOnScrollChangeListener, IOnDismissListener, IOnCloseLi
     {
         // Every keystroke sends the whole current text to the view model without waiting for the
         // result.
-        _ = ViewModel?.UpdateReferralCodeAsyncCommand?.ExecuteAsync(_refferalCodeEditText?.Text).FireAndForgetSafeAsync();
+        ViewModel?.UpdateReferralCodeAsyncCommand?.ExecuteAsync(_refferalCodeEditText?.Text).FireAndForgetSafeAsync();
     }
 
     private void ShowGuidedWalkthroughOverlay()
@@ -452,7 +451,7 @@ IKeyPreImeListener, View.IOnScrollChangeListener, IOnDismissListener, IOnCloseLi
         string hintDescriptionText = GuidedWalkthroughHelpers.GetHintDescriptionText("MoneyTransfer_Summary", NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
 
         _tooltip = Tooltip.Make(this, highlightViews, hintText, hintDescriptionText, indicatorPosition)
-            .WithAudio(audioUrl, shouldStartAtCreate: true, shouldStartAfterEnd: true)
+            .WithAudio(audioUrl, true, true)
             .WithCustomSettings(new TooltipSettings
             {
                 TextColor = Android.Graphics.Color.White,
@@ -525,7 +524,7 @@ IKeyPreImeListener, View.IOnScrollChangeListener, IOnDismissListener, IOnCloseLi
         if (NavigationServiceParameters.MoneyTransfer.IsWesternUnion && ViewModel?.TransferMethod?.EqualsCI(MoneyTransferMethodId.DirectTransfer) == false)
         {
             _disclaimerImageView?.SetColorFilter(ResourceHelpers.GetColor(this, Resource.Color.theme_primary), PorterDuff.Mode.SrcIn);
-            _disclaimerMessageTextView?.SetText(LocalizationHelpers.GetString(LocalizationKeys.WU_RateDisclaimerMessage));
+            _disclaimerMessageTextView?.SetText(LocalizationHelpers.GetString("WU_RateDisclaimerMessage"));
 
             // Mutate is called before recoloring, so the change does not reach other views that
             // share the same background drawable.

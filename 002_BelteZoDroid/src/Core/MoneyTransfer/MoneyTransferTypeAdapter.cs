@@ -2,7 +2,6 @@ using Android.Content;
 using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using BelteZo.Base.Commands;
-using BelteZo.Droid.Resources;
 using BelteZo.Models.Consts;
 using System.Collections.Generic;
 

@@ -6,7 +6,6 @@ using BelteZo.Base.Commands;
 using BelteZo.Base.Utilities;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Helpers;
-using BelteZo.Droid.Resources;
 using BelteZo.Localization;
 using BelteZo.Models.Consts;
 

@@ -7,7 +7,6 @@ using AndroidX.AppCompat.Widget;
 using AndroidX.RecyclerView.Widget;
 
 using Microsoft.AppCenter.Crashes;
-using BelteZo.Base.Extensions;
 using BelteZo.Base.Utilities;
 using BelteZo.Core.Helpers.MoneyTransfer;
 using BelteZo.Core.Modules.NOL;

@@ -4,7 +4,6 @@ using Android.Text;
 using Android.Views;
 
 using BelteZo.Droid.Controls;
-using BelteZo.Droid.Extensions;
 using BelteZo.Core.Helpers.MoneyTransfer;
 using BelteZo.Droid.Base;
 using BelteZo.Models;

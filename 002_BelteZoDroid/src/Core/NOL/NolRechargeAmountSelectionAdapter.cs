@@ -6,7 +6,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
-using BelteZo.Base.Adapters;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Utilities;
 using BelteZo.Core.Helpers;

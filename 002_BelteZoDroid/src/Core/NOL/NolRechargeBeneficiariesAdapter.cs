@@ -4,7 +4,6 @@ using Android.Content;
 using Android.Runtime;
 using Android.Views;
 using AndroidX.RecyclerView.Widget;
-using BelteZo.Base.Adapters;
 using BelteZo.Base.Commands;
 using BelteZo.Droid.Base;
 using BelteZo.Models.BillPayments;

@@ -7,6 +7,7 @@ using BelteZo.Core.Helpers;
 using BelteZo.Core.Modules.NOL;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Helpers;
+using BelteZo.Base.Utilities;
 
 namespace BelteZo.Droid.Core.NOL
 {

@@ -12,6 +12,7 @@ using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
 using System.Timers;
 using Android.Content;
+using Timer = System.Timers.Timer;
 
 namespace BelteZo.Droid.Core.Onboarding
 {

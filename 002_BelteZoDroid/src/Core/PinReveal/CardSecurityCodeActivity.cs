@@ -192,7 +192,7 @@ namespace BelteZo.Droid.Core.PinReveal
                 .WithIndicator(new IndicatorSettings { Color = Color.Black, Type = IndicatorType.ArrowHeadPopup })
                 .WithAnimation()
                 .WithCloseButton()
-                .WithDismiss(dismissOnTouch: false, dismissOnTouchInside: false, dismissOnTouchOutside: true)
+                .WithDismiss(false, false, true)
                 .Setup();
         }
 

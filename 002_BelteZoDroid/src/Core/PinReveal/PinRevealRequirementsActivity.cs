@@ -16,7 +16,6 @@ using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.Consts;
-using BelteZo.Models.NavigationParameters;
 
 namespace BelteZo.Droid.Core.PinReveal
 {

@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
-using BelteZo.Base.Extensions;
 using BelteZo.Core.Modules.MobileRecharge.InternationalCallingCards;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;

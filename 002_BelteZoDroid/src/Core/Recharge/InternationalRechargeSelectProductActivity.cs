@@ -6,7 +6,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
-using BelteZo.Base.Extensions;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Utilities;
 using BelteZo.Core.Helpers;

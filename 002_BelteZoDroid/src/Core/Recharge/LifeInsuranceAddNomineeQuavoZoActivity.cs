@@ -328,7 +328,7 @@ namespace BelteZo.Droid.Core.Recharge
         void SetupNameEditTextWithFloatingHint()
         {
             if (_nomineeNameEditText == null) return;
-            _nomineeNameEditText.SetDigitType(InputFieldDigitType.Alphbetic, false);
+            _nomineeNameEditText.SetDigitType(InputFieldDigitType.Alpha, false);
             _nomineeNameEditText.SetHint(LocalizationHelpers.GetString("QuavoZo_NomineeName_Title"));
             _nomineeNameEditText.SetHintWhenFocused(LocalizationHelpers.GetString("QuavoZo_Enter_FullName_Title"));
             _nomineeNameEditText.SetIsMandatory(true);
@@ -361,7 +361,7 @@ namespace BelteZo.Droid.Core.Recharge
             // The relationship field starts with the placeholder text, which the picker result
             // later replaces through UpdateSelectedRelationshipName.
             _relationshipEditText.SetText(LocalizationHelpers.GetString($"QuavoZo_Select_Relationship_Title"));
-            _nomineeMobileNumberEditText.SetDigitType(InputFieldDigitType.Alphbetic, false);
+            _nomineeMobileNumberEditText.SetDigitType(InputFieldDigitType.Alpha, false);
         }
         
         void UpdateName()

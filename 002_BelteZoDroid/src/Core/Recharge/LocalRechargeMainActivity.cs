@@ -71,7 +71,7 @@ public class LocalRechargeMainActivity : ActivityBase<LocalRechargeMainViewModel
     {
         // The data bundles button shows only on the first tab, and never for local calling card
         // recharge.
-        _viewDataBundlesButton?.SetVisible(visible: tabIndex == 0 && !_isLocalCallingCardRecharge);
+        _viewDataBundlesButton?.SetVisible(isVisible: tabIndex == 0 && !_isLocalCallingCardRecharge);
         _fragmentViewPager?.SetCurrentItem(tabIndex, true);
     }
     /// <summary>

@@ -51,7 +51,7 @@ namespace BelteZo.Droid.Core.Recharge
 
             if (_selectBundleTextView != null)
             {
-                UIHelpers.SetText(_selectBundleTextView, LocalizationHelpers.GetString(Keys.Strings.MobileRecharge_SelectBundle));
+                UIHelpers.SetText(_selectBundleTextView, LocalizationHelpers.GetString("MobileRecharge_SelectBundle"));
             }
         }
 

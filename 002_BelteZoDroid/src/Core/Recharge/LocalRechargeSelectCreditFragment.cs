@@ -62,8 +62,8 @@ namespace BelteZo.Droid.Core.Recharge
         protected override void SetupControls(View view)
         {
             SetupCreditsRecyclerView();
-            UIHelpers.SetText(_continueButton, LocalizationHelpers.GetString(Keys.Strings.Next));
-            UIHelpers.SetText(_selectAmountTextView, LocalizationHelpers.GetString(Keys.Strings.MobileRecharge_Details_SelectAmount));
+            UIHelpers.SetText(_continueButton, LocalizationHelpers.GetString("Next"));
+            UIHelpers.SetText(_selectAmountTextView, LocalizationHelpers.GetString("MobileRecharge_Details_SelectAmount"));
         }
 
         protected override void SubscribeToViewEvents()

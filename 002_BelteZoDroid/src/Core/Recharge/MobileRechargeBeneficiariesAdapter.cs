@@ -9,7 +9,6 @@ using BelteZo.Base.Utilities;
 using BelteZo.Core.Helpers;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Helpers;
-using BelteZo.Droid.Resources.Drawables;
 using BelteZo.Models.Api;
 
 namespace BelteZo.Droid.Core.Recharge

@@ -2,7 +2,6 @@ using System;
 using Android.Graphics.Drawables;
 using Android.Views;
 using Android.Widget;
-using AndroidX.AppCompat.Content.Res;
 using AndroidX.AppCompat.Widget;
 using AndroidX.RecyclerView.Widget;
 using BelteZo.Base.Commands;
@@ -12,7 +11,6 @@ using BelteZo.Core.Modules.MobileRecharge.Beneficiaries;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;
-using BelteZo.Droid.Resources.Drawables;
 using BelteZo.Localization;
 using BelteZo.Models.Api;
 

@@ -8,11 +8,9 @@ using AndroidX.ConstraintLayout.Widget;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Utilities;
 using BelteZo.Models;
-using BelteZo.Base.Extensions;
 using BelteZo.Core.Modules.MobileRecharge.Beneficiaries;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
-using BelteZo.Droid.Extensions;
 using BelteZo.Droid.Helpers;
 using BelteZo.Base.Services.Helpers;
 using System;
@@ -207,7 +205,7 @@ namespace BelteZo.Droid.Core.Recharge
 			else
 			{
 				_nameEditText.SetMaxLength(20);
-				_nameEditText.SetDigitType(InputFieldDigitType.DefaultForName, false);
+				_nameEditText.SetDigitType(InputFieldDigitType.Default, false);
 				_nameEditText.SetHint(LocalizationHelpers.GetString("MobileRecharge_AddBeneficiary_Name"));
 				_nameEditText.SetHintWhenFocused(LocalizationHelpers.GetString("MobileRecharge_AddBeneficiary_Name_Example"));
 			}
@@ -240,7 +238,7 @@ namespace BelteZo.Droid.Core.Recharge
 			_phoneNumberEditText.SetHint(LocalizationHelpers.GetString("MobileRecharge_AddBeneficiary_MobileNumber"));
 			_phoneNumberEditText?.SetHintWhenFocused(Localization.Strings.MobileRecharge_AddBeneficiary_Local_MobileNumber_Example);
             _phoneNumberEditText.SetInputType(InputTypes.ClassNumber);
-			_phoneNumberEditText.SetDigitType(InputFieldDigitType.DefaultForPhoneNumber, false);
+			_phoneNumberEditText.SetDigitType(InputFieldDigitType.Default, false);
 			// This is the default limit. The international branch below raises it to 15.
 			_phoneNumberEditText?.SetMaxLength(9);
 			// The prefix is cleared first, so a method type that is neither "Local" nor

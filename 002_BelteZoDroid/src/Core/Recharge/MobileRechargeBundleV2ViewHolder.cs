@@ -62,24 +62,24 @@ namespace BelteZo.Droid.Core.Recharge
             UIHelpers.SetVisible(_descriptionTextView, !string.IsNullOrWhiteSpace(description));
             UIHelpers.SetText(_descriptionTextView, description);
 
-            UIHelpers.SetText(_mostPopularTextView, LocalizationHelpers.GetString(Keys.Strings.MostPopular));
+            UIHelpers.SetText(_mostPopularTextView, LocalizationHelpers.GetString("MostPopular"));
             UIHelpers.SetVisible(_mostPopularTextView, product.IsPopular);
 
             // G29 prints the decimal without trailing zeros, so 10.50 shows as 10.5.
             UIHelpers.SetText(_receiveAmountTextView, $"{product.ReceiveAmount?.Currency} {product.ReceiveAmount?.Amount:G29}");
             UIHelpers.SetText(_sendAmountTextView, $"{product.SendAmount?.Amount} {product.SendAmount?.Currency}");
 
-            UIHelpers.SetText(_dataTitleTextView, LocalizationHelpers.GetString(Keys.Strings.MobileRecharge_Bundles_Data));
+            UIHelpers.SetText(_dataTitleTextView, LocalizationHelpers.GetString("MobileRecharge_Bundles_Data"));
             UIHelpers.SetText(_dataValueTextView, product.Data);
 
-            UIHelpers.SetText(_validityTitleTextView, LocalizationHelpers.GetString(Keys.Strings.Validity));
+            UIHelpers.SetText(_validityTitleTextView, LocalizationHelpers.GetString("Validity"));
             UIHelpers.SetText(_validityValueTextView, product.Validity);
 
             // When talk time is present it overwrites the data title and value set above, and
             // validity is then hidden.
             if (!string.IsNullOrWhiteSpace(product.Talktime))
             {
-                UIHelpers.SetText(_dataTitleTextView, LocalizationHelpers.GetString(Keys.Strings.MobileRecharge_Bundles_Talktime));
+                UIHelpers.SetText(_dataTitleTextView, LocalizationHelpers.GetString("MobileRecharge_Bundles_Talktime"));
                 UIHelpers.SetText(_dataValueTextView, product.Talktime);
             }
 

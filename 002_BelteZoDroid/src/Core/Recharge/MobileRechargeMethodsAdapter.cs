@@ -7,7 +7,6 @@ using BelteZo.Base.Commands;
 using BelteZo.Base.Utilities;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Helpers;
-using BelteZo.Droid.Resources.Drawables;
 using BelteZo.Localization;
 
 namespace BelteZo.Droid.Core.Recharge

@@ -7,7 +7,6 @@ using Android.Widget;
 using AndroidX.AppCompat.Widget;
 using AndroidX.RecyclerView.Widget;
 using BelteZo.Base;
-using BelteZo.Base.ServiceModels;
 using BelteZo.Base.Utilities;
 using BelteZo.Core;
 using BelteZo.Core.Helpers;
@@ -247,7 +246,7 @@ namespace BelteZo.Droid.Core.Recharge
         {
             UIHelpers.SetText(_phoneNumberTextView, ViewModel.SelectedBeneficiary?.PhoneNumber.FormatUserPhoneNumberForDisplay());
             UIHelpers.SetText(_beneficiaryNameTextView, ViewModel.SelectedBeneficiary?.FullName);
-            ImageHelpers.SetImageResourceEx(_operatorLogoImageView, this, ViewModel.TransactionDetails?.SelectedProduct?.ProviderLogoURL, setImageHeightAndWidth: false);
+            ImageHelpers.SetImageResourceEx(_operatorLogoImageView, this, ViewModel.TransactionDetails?.SelectedProduct?.ProviderLogoURL, round: false);
 
             // Prefers the descriptive name, falling back to the plain display name when it is
             // null, empty or whitespace.

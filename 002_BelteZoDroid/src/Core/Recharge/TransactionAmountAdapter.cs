@@ -6,7 +6,6 @@ using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using BelteZo.Base.Commands;
 using BelteZo.Models.Api.Products;
-using BelteZo.Resources;
 
 namespace BelteZo.Droid.Core.Recharge;
 /// <summary>

@@ -4,14 +4,10 @@ using Android.Widget;
 using BelteZo.Base.Monitoring;
 using BelteZo.Core.Modules;
 using BelteZo.Core.Modules.AppUnblock;
-using BelteZo.Core.Modules.ConnectOTPFlow;
 using BelteZo.Core.Modules.SalaryAdvance;
-using BelteZo.Droid.Adapters;
 using BelteZo.Droid.Base;
-using BelteZo.Droid.CoreServices.SMS;
 using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
-using BelteZo.Models.EventParameters;
 
 namespace BelteZo.Droid.Core.SalaryAdvance
 {

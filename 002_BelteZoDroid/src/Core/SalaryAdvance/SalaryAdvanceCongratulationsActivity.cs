@@ -12,7 +12,6 @@ using BelteZo.Core;
 using Android.Widget;
 using BelteZo.Localization;
 using BelteZo.Models;
-using BelteZo.Core.Services.Monitoring;
 
 namespace BelteZo.Droid.Core.SalaryAdvance
 {

@@ -13,10 +13,10 @@ using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
 using Android.Content;
 using BelteZo.Base.Bootstrap;
-using BelteZo.Core.Services.Monitoring;
 using BelteZo.Base.Services.Monitoring;
 using System.Collections.Generic;
 using BelteZo.Base.Utilities;
+using Stream = Android.Media.Stream;
 
 namespace BelteZo.Droid.Core.SalaryAdvance
 {
@@ -242,7 +242,7 @@ namespace BelteZo.Droid.Core.SalaryAdvance
             {
                 var parameters = new Dictionary<string, string>();                
                 parameters["Played From"] = fromTooltip ? "Tooltip" : "Toolbar"; 
-                Container.Current.Resolve<IEventTrackingManager>()?.Log("SA_audio", parameters);
+                BelteZo.Base.Bootstrap.Container.Current.Resolve<IEventTrackingManager>()?.Log("SA_audio", parameters);
             }
             catch { }
 

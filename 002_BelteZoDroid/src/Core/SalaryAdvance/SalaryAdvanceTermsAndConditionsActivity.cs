@@ -6,7 +6,6 @@ using AndroidX.AppCompat.App;
 using AndroidX.ConstraintLayout.Widget;
 using BelteZo.Base.Bootstrap;
 using BelteZo.Base.ErrorManagement;
-using BelteZo.Base.LoadingManagement;
 using BelteZo.Base.ViewModels;
 using BelteZo.Core;
 using BelteZo.Core.Modules;
@@ -15,6 +14,7 @@ using BelteZo.Core.Services;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;
+using BelteZo.Localization;
 
 namespace BelteZo.Droid.Core.SalaryAdvance
 {

@@ -19,6 +19,7 @@ using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
 using System;
 using System.Collections.Generic;
+using Stream = Android.Media.Stream;
 
 namespace BelteZo.Droid.Core.SalaryAdvance
 {

@@ -7,7 +7,6 @@ using Android.Widget;
 using Google.Android.Material.ProgressIndicator;
 using BelteZo.Base.Monitoring;
 using BelteZo.Core.Modules;
-using BelteZo.Core.Modules.MB;
 using BelteZo.Core.Modules.SalaryAdvance;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;

@@ -6,7 +6,6 @@ using Android.Graphics;
 using BelteZo.Base.Monitoring;
 using BelteZo.Base.Utilities;
 using BelteZo.Core.Modules.SalaryAdvance;
-using BelteZo.Droid.Adapters;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;

@@ -4,7 +4,6 @@ using Android.Content.PM;
 using AndroidX.AppCompat.Widget;
 using BelteZo.Base.Commands;
 using BelteZo.Base.ErrorManagement;
-using BelteZo.Base.Localization;
 using BelteZo.Base.Services;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Base.Services.Monitoring;

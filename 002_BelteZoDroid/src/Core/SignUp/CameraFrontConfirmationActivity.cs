@@ -128,7 +128,7 @@ namespace BelteZo.Droid.Core.SignUp
 			var wizardFlowName = NavigationServiceParameters.WizardFlow;
 
 			// The sign-up flow uses a toolbar without the progress indicator.
-			if (wizardFlowName == Wizards.WizardFlowNames.SignUp)
+			if (wizardFlowName == BelteZo.Models.WizardFlow.SignUp)
 			{
 				return Resource.Layout.Component_TollbarNoProgress;
 			}

@@ -89,7 +89,7 @@ namespace BelteZo.Droid.Core.SignUp
                             Looper.MainLooper!)
                         .PostDelayed(() =>
                         {
-                            ViewModel?.ValidateIdentityImageAsyncCommand?.ExecuteAsyncAndQueue(_imageBase64)
+                            ViewModel?.ValidateIdentityImageAsyncCommand?.ExecuteNonBlockingAsync(_imageBase64)
                                 .FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
                             // Cleared so a later resume does not resend the same picture.
                             _imageBase64 = null;

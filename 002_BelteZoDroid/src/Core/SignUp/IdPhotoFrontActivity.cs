@@ -133,7 +133,7 @@ namespace BelteZo.Droid.Core.SignUp
                         Looper.MainLooper!)
                     .PostDelayed(() =>
                     {
-                        ViewModel?.ValidateIdentityImageAsyncCommand?.ExecuteAsyncAndQueue(_imageBase64)
+                        ViewModel?.ValidateIdentityImageAsyncCommand?.ExecuteNonBlockingAsync(_imageBase64)
                             .FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
                         // Cleared after queuing, so a later resume does not validate the same
                         // picture twice.

@@ -5,7 +5,6 @@ using Android.Widget;
 using AndroidX.AppCompat.Widget;
 using BelteZo.Base.Utilities;
 using BelteZo.Core.Modules.SignUp;
-using BelteZo.Droid.Attributes;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;

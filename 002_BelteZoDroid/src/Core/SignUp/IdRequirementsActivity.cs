@@ -6,7 +6,6 @@ using AndroidX.AppCompat.Widget;
 using AndroidX.RecyclerView.Widget;
 using BelteZo.Base.Utilities;
 using BelteZo.Core.Modules.SignUp;
-using BelteZo.Droid.Attributes;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;

@@ -2,7 +2,6 @@ using System;
 using Android.App;
 using Android.Content.PM;
 using BelteZo.Core.Modules.SignUp;
-using BelteZo.Droid.Attributes;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;

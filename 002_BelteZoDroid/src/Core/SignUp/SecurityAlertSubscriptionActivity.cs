@@ -7,7 +7,7 @@ using Android.Content.PM;
 using Android.Widget;
 using Java.Lang;
 using Microsoft.AppCenter.Analytics;
-using BelteZo.Base.Services.Helpers.Globals;
+using static BelteZo.Base.Services.Helpers.Globals;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Core.Modules.SignUp;

@@ -10,7 +10,6 @@ using AndroidX.RecyclerView.Widget;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Utilities;
 using BelteZo.Core.Modules.SignUp;
-using BelteZo.Droid.Attributes;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;

@@ -3,7 +3,6 @@ using Android.App;
 using Android.Content.PM;
 using Android.Widget;
 using BelteZo.Core.Modules.SignUp;
-using BelteZo.Droid.Attributes;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Helpers;
 using BelteZo.Localization;

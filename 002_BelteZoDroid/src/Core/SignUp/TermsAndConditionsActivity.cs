@@ -89,7 +89,7 @@ namespace BelteZo.Droid.Core.SignUp
 			var wizardFlowName = NavigationServiceParameters.WizardFlow;
 
 			// The sign-up flow uses a toolbar without the progress indicator.
-			if (wizardFlowName == Wizards.WizardFlowNames.SignUp)
+			if (wizardFlowName == BelteZo.Models.WizardFlow.SignUp)
 			{
 				return Resource.Layout.Component_TollbarNoProgress;
 			}
@@ -123,7 +123,7 @@ namespace BelteZo.Droid.Core.SignUp
 			// Money transfer always uses its own configured link; otherwise a link passed in
 			// navigation wins, and a blank one falls back to the sign-up setting.
 			var termsAndConditionsUrl = DraraRixConfigurationManager.Settings["URL:TermsAndConditions:Signup"];
-			if (NavigationServiceParameters.WizardFlow == Wizards.WizardFlowNames.MoneyTransfer)
+			if (NavigationServiceParameters.WizardFlow == BelteZo.Models.WizardFlow.MoneyTransfer)
 			{
 				termsAndConditionsUrl = DraraRixConfigurationManager.Settings["URL:TermsAndConditions:MoneyTransfer"];
 			}

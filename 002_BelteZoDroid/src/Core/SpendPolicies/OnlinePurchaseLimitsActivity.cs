@@ -4,7 +4,6 @@ using Android.Content.PM;
 using Android.Runtime;
 using Android.Widget;
 using AndroidX.AppCompat.Widget;
-using BelteZo.Base.Helpers.Component;
 using BelteZo.Base.ViewModels;
 using BelteZo.Core.Modules.SpendPolicies;
 using BelteZo.Droid.Base;

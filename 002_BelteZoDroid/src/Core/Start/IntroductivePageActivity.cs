@@ -28,6 +28,8 @@ using System.Timers;
 using Xamarin.Facebook;
 using static Android.Views.View;
 using ElapsedEventArgs = System.Timers.ElapsedEventArgs;
+using StringsHelpers = BelteZo.Base.Services.Helpers.StringsHelpers;
+using Timer = System.Timers.Timer;
 
 namespace BelteZo.Droid.Core.Start
 {

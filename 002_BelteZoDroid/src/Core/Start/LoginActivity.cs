@@ -4,7 +4,6 @@ using Android.Content;
 using Android.OS;
 using Android.Views;
 using Com.UXCam;
-using BelteZo.Api.Api.Token.Exceptions;
 using BelteZo.Base.Bootstrap;
 using BelteZo.Base.Commands;
 using BelteZo.Base.ErrorManagement;
@@ -19,6 +18,7 @@ using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;
 using BelteZo.Models;
 using Uri = Android.Net.Uri;
+using BelteZo.Api.Api.Token.Exceptions;
 
 namespace BelteZo.Droid.Core.Start
 {
@@ -170,7 +170,7 @@ namespace BelteZo.Droid.Core.Start
                 var uri = Uri.Parse(@event.Url);
                 // The query parameter name comes from the "Login:ResponseType" setting, so the
                 // code is read under whatever name that setting holds.
-                var code = uri?.GetQueryParameter(ConfigurationManagerBase<EdcConfigurationManager>.Settings["Login:ResponseType"]);
+                var code = uri?.GetQueryParameter(EdcConfigurationManager.Settings["Login:ResponseType"]);
                 // Without a code there is nothing to exchange, so the failure is logged together
                 // with the URL and a generic error is shown.
                 if (string.IsNullOrWhiteSpace(code))

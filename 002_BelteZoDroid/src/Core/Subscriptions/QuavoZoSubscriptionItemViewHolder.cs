@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Widget;
 using BelteZo.Base.Commands;
 using BelteZo.Base.Utilities;
-using BelteZo.Core.Extensions;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;

@@ -11,7 +11,6 @@ using BelteZo.Models.Api.Subscriptions;
 using Android.Widget;
 using BelteZo.Core.Services;
 using BelteZo.Models;
-using BelteZo.Base.Helpers;
 
 namespace BelteZo.Droid.Core.Subscriptions
 {

@@ -10,7 +10,6 @@ using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;
 using BelteZo.Base.Utilities;
-using Android.Net.Wifi.Aware;
 using BelteZo.Localization;
 using BelteZo.Models.Buttons;
 using Android.Widget;

@@ -1,7 +1,6 @@
 using AndroidX.AppCompat.App;
 using AndroidX.AppCompat.Widget;
 using AndroidX.RecyclerView.Widget;
-using BelteZo.Base.Helpers;
 using BelteZo.Base.Utilities;
 using BelteZo.Core.Modules.Subscriptions;
 using BelteZo.Droid.Base;
@@ -19,7 +18,6 @@ using Android.Views;
 using Android.Widget;
 using BelteZo.Base.ViewModels;
 using BelteZo.Core.Modules;
-using BelteZo.Droid.Bindings;
 using System;
 
 namespace BelteZo.Droid.Core.Subscriptions

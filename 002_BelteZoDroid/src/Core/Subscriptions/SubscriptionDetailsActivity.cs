@@ -18,7 +18,6 @@ namespace BelteZo.Droid.Core.Subscriptions
 	using Android.OS;
 	using Android.Views;
 	using Android.Widget;
-	using BelteZo.Core.Utilities;
 	using System;
 	using BelteZo.Base.Utilities;
 	using BelteZo.Base.ViewModels;

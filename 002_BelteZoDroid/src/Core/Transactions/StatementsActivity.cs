@@ -11,8 +11,6 @@ using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
 using App = Android.App;
 using BelteZo.Base.Utilities;
-using BelteZo.Droid.Core.Dialogs;
-using BelteZo.Droid.Core.Navigation;
 using BelteZo.Models;
 using BelteZo.Models.Api;
 

@@ -67,7 +67,7 @@ namespace BelteZo.Droid.ViewServices.Biometrics
 
             // TrySetResult is used because the prompt can report more than once, while only the
             // first outcome must complete the task.
-            _taskCompletionSource.TrySetResult(BiometricsAuthResult.SUCCESS);
+            _taskCompletionSource.TrySetResult(BiometricsAuthResult.Success);
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace BelteZo.Droid.ViewServices.Biometrics
             _eventTrackingManager?.Log("bio_login_error", eventDimensions);
 
             // An error is final for the prompt, so it completes the pending task, including the
-            // negative button, which maps to UserFallback.
+            // negative button, which maps to FallbackRequested.
             _taskCompletionSource.TrySetResult(authResult);
         }
 
@@ -123,18 +123,18 @@ namespace BelteZo.Droid.ViewServices.Biometrics
 
             try
             {
-                // Emulators never show the prompt; the profile records EmulatorDevice but the
+                // Emulators never show the prompt; the profile records NotSupported but the
                 // caller receives Unknown.
                 if (DeviceInfo.DeviceType != DeviceType.Physical)
                 {
-                    _eventTrackingManager.UpdateUserProfileAsync("BiometricsStatus", BiometricsAuthResult.EmulatorDevice.ToString());
+                    _eventTrackingManager.UpdateUserProfileAsync("BiometricsStatus", BiometricsAuthResult.NotSupported.ToString());
                     return Task.FromResult(BiometricsAuthResult.Unknown);
                 }
 
                 if (!_permissionsService.HasPermission(BelteZo.Models.Consts.Permissions.Biometric))
                 {
-                    _eventTrackingManager.UpdateUserProfileAsync("BiometricsStatus", BiometricsAuthResult.InsufficientPermissions.ToString());
-                    return Task.FromResult(BiometricsAuthResult.InsufficientPermissions);
+                    _eventTrackingManager.UpdateUserProfileAsync("BiometricsStatus", BiometricsAuthResult.UserNotAllowed.ToString());
+                    return Task.FromResult(BiometricsAuthResult.UserNotAllowed);
                 }
 
                 // The prompt must be built and shown on the UI thread; this method returns at once
@@ -180,26 +180,26 @@ namespace BelteZo.Droid.ViewServices.Biometrics
             {
                 if (DeviceInfo.DeviceType != DeviceType.Physical)
                 {
-                    biometricsAvailability = BiometricsAvailability.EmuDeviceChecked;
+                    biometricsAvailability = BiometricsAvailability.NotSupported;
                 }
                 else if (SdkVersionHelpers.RunningBelowApi23())
                 {
-                    biometricsAvailability = BiometricsAvailability.UnsupportedOsVersion;
+                    biometricsAvailability = BiometricsAvailability.MinVersionRequired;
                 }
                 else if (!IsDeviceSecure())
                 {
-                    biometricsAvailability = BiometricsAvailability.NoDeviceCredentialSecurity;
+                    biometricsAvailability = BiometricsAvailability.NoKeyguard;
                 }
                 else if (SdkVersionHelpers.RunningBelowApi29())
                 {
                     var fingerprintManager = GetSystemService<FingerprintManager>(Context.FingerprintService);
                     if (fingerprintManager == null || !fingerprintManager.IsHardwareDetected)
                     {
-                        biometricsAvailability = BiometricsAvailability.NoFingerprintHardware;
+                        biometricsAvailability = BiometricsAvailability.NoHardware;
                     }
                     else if (!fingerprintManager.HasEnrolledFingerprints)
                     {
-                        biometricsAvailability = BiometricsAvailability.NoEnrolledFingerprints;
+                        biometricsAvailability = BiometricsAvailability.NoneEnrolled;
                     }
                     else
                     {
@@ -300,11 +300,11 @@ namespace BelteZo.Droid.ViewServices.Biometrics
                 // A temporarily unavailable sensor is reported the same as missing hardware.
                 case BiometricCode.ErrorHwUnavailable:
                 case BiometricCode.ErrorNoHardware:
-                    return BiometricsAvailability.NoFingerprintHardware;
+                    return BiometricsAvailability.NoHardware;
                 case BiometricCode.ErrorNoneEnrolled:
-                    return BiometricsAvailability.NoEnrolledFingerprints;
+                    return BiometricsAvailability.NoneEnrolled;
                 case BiometricCode.ErrorSecurityUpdateRequired:
-                    return BiometricsAvailability.FingerprintSecurityUpdated;
+                    return BiometricsAvailability.SecurityUpdateRequired;
                 default:
                     return BiometricsAvailability.Unknown;
             }
@@ -327,21 +327,21 @@ namespace BelteZo.Droid.ViewServices.Biometrics
             {
                 case BiometricPrompt.ErrorCanceled:
                 case BiometricPrompt.ErrorUserCanceled:
-                    return BiometricsAuthResult.UserCancelled;
+                    return BiometricsAuthResult.Canceled;
                 case BiometricPrompt.ErrorHwUnavailable:
                 case BiometricPrompt.ErrorNoBiometrics:
                 case BiometricPrompt.ErrorHwNotPresent:
-                    return BiometricsAuthResult.NoEnrolledOptions;
-                // Both temporary and permanent lockout map to BiometricsInUse.
+                    return BiometricsAuthResult.NoneEnrolled;
+                // Both temporary and permanent lockout map to TooManyAttempts.
                 case BiometricPrompt.ErrorLockout:
                 case BiometricPrompt.ErrorLockoutPermanent:
-                    return BiometricsAuthResult.BiometricsInUse;
+                    return BiometricsAuthResult.TooManyAttempts;
                 case BiometricPrompt.ErrorNegativeButton:
-                    return BiometricsAuthResult.UserFallback;
+                    return BiometricsAuthResult.FallbackRequested;
                 case BiometricPrompt.ErrorNoDeviceCredential:
-                    return BiometricsAuthResult.NoDeviceCredential;
+                    return BiometricsAuthResult.NoKeyguard;
                 case BiometricPrompt.ErrorSecurityUpdateRequired:
-                    return BiometricsAuthResult.FingerprintSecurityUpdated;
+                    return BiometricsAuthResult.SecurityUpdateRequired;
                 case BiometricPrompt.ErrorUnableToProcess:
                 case BiometricPrompt.ErrorTimeout:
                 case BiometricPrompt.ErrorNoSpace:

@@ -2,6 +2,7 @@ using Android.Content;
 using Android.Graphics;
 using Android.Util;
 using BelteZo.Droid.Helpers;
+using Path = Android.Graphics.Path;
 
 namespace BelteZo.Droid.Controls.Camera.Overlay
 {

@@ -7,6 +7,7 @@ using Android.Views;
 using Android.Widget;
 using Java.Lang;
 using FragmentManager = AndroidX.Fragment.App.FragmentManager;
+using Math = Java.Lang.Math;
 
 namespace BelteZo.Droid.Controls.Tooltip.Helpers
 {
@@ -15,7 +16,7 @@ namespace BelteZo.Droid.Controls.Tooltip.Helpers
         /// <summary>
         /// Returns the view bounds in screen coordinates, or null for a null view.
         /// </summary>
-        public static RectF CalculateRectOnScreen(View view)
+        public static RectF CalculateRectOnScreen(this View view)
         {
             if (view == null)
             {
@@ -34,7 +35,7 @@ namespace BelteZo.Droid.Controls.Tooltip.Helpers
         /// Same as the screen variant but relative to the view's window, which differs from screen
         /// coordinates inside dialogs and popups.
         /// </summary>
-        public static RectF CalculateRectInWindow(View view)
+        public static RectF CalculateRectInWindow(this View view)
         {
             if (view == null)
             {
@@ -70,7 +71,7 @@ namespace BelteZo.Droid.Controls.Tooltip.Helpers
         /// Sets only the width; when the view has no layout params, new ones are created using its
         /// current height.
         /// </summary>
-        public static void SetWidth(View view, float width)
+        public static void SetWidth(this View view, float width)
         {
             if (view == null)
             {
@@ -88,7 +89,7 @@ namespace BelteZo.Droid.Controls.Tooltip.Helpers
         /// The indicator points back toward the anchor, so it sits on the side opposite the tooltip
         /// gravity. Combined or other flags fall back to Top.
         /// </summary>
-        public static IndicatorDirection GetIndicatorDirectionFromGravity(GravityFlags tooltipGravity)
+        public static IndicatorDirection GetIndicatorDirectionFromGravity(this GravityFlags tooltipGravity)
         {
             switch (tooltipGravity)
             {
@@ -110,7 +111,7 @@ namespace BelteZo.Droid.Controls.Tooltip.Helpers
         /// Horizontal gravities slide the tooltip along X and all others along Y; the returned
         /// names must match Android view property names for property animators.
         /// </summary>
-        public static string GetTranslationPropertyFromGravity(GravityFlags tooltipGravity)
+        public static string GetTranslationPropertyFromGravity(this GravityFlags tooltipGravity)
         {
             if (tooltipGravity == GravityFlags.Start || tooltipGravity == GravityFlags.End)
             {
@@ -140,7 +141,7 @@ namespace BelteZo.Droid.Controls.Tooltip.Helpers
             return new ViewGroup.MarginLayoutParams(view.Width, view.Height);
         }
 
-        public static void RemoveOnGlobalLayoutListener(View view, ViewTreeObserver.IOnGlobalLayoutListener listener)
+        public static void RemoveOnGlobalLayoutListener(this View view, ViewTreeObserver.IOnGlobalLayoutListener listener)
         {
             if (listener == null || view == null)
             {
@@ -182,7 +183,7 @@ namespace BelteZo.Droid.Controls.Tooltip.Helpers
         /// Finds the container the tooltip overlay is added to: the root view, or its only child
         /// when that child is a FrameLayout.
         /// </summary>
-        public static ViewGroup FindFrameLayout(View anchorView)
+        public static ViewGroup FindFrameLayout(this View anchorView)
         {
             if (anchorView == null)
             {

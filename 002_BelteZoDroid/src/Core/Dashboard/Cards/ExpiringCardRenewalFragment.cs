@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Widget;
 using BelteZo.Core.Modules.Dashboard.Cards;
 using static BelteZo.Droid.Helpers.ImageHelpers;
-using AndroidX.ConstraintLayout.Widget.ConstraintLayoutExtension;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;

@@ -145,13 +145,12 @@ namespace BelteZo.Droid.Core.Dashboard.Cards
 
                 if (_expiryTimer == null)
                 {
-                    // With autoReset false the timer fires once per Start, one second later, so
-                    // the text is refreshed once per call.
-                    _expiryTimer = new C3Timer(action: () =>
+                    // Not started here; once started below it refreshes the text every second.
+                    _expiryTimer = new C3Timer(elapsedDelegate: () =>
                     {
                         UpdateFreeTranferExpiryTimerText();},
                         interval: 1000,
-                        autoReset: false);
+                        autoStart: false);
                 }
 
                 _expiryTimer?.Start();

@@ -144,14 +144,13 @@ namespace BelteZo.Droid.Core.Dashboard.Cards
 
                 if (_expiryTimer == null)
                 {
-                    // With autoReset false this fires once, one second after each Start, not every
-                    // second.
-                    _expiryTimer = new C3Timer(action: () =>
+                    // Not started here; once started below it refreshes the text every second.
+                    _expiryTimer = new C3Timer(elapsedDelegate: () =>
                     {
                         UpdateGoldIncentiveExpiryTimerText();
                     },
                         interval: 1000,
-                        autoReset: false);
+                        autoStart: false);
                 }
 
                 _expiryTimer?.Start();

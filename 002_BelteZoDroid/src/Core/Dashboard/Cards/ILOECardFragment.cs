@@ -6,7 +6,6 @@ using Android.Graphics;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using AndroidX.ConstraintLayout.Widget.ConstraintLayoutExtension;
 using BelteZo.Base.Utilities;
 using BelteZo.Core.Modules.Dashboard.Cards;
 using BelteZo.Droid.Base;

@@ -1,7 +1,6 @@
 using System;
 using AndroidX.RecyclerView.Widget;
 using Android.Views;
-using AndroidX.ConstraintLayout.Widget.ConstraintLayoutExtension;
 using Android.Widget;
 using Android.Runtime;
 using AndroidX.AppCompat.Widget;

@@ -2,12 +2,9 @@ using Android.App;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using BelteZo.Base.Extensions;
 using BelteZo.Base.Monitoring;
-using BelteZo.Base.Navigation;
 using BelteZo.Core.Modules.Dashboard;
 using BelteZo.Core.Modules.Dashboard.Cards.Carousel;
-using BelteZo.Core.Modules.Dashboard.Cards.Carousel.FormattedMessage;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Core.Dashboard.Cards.Carousel;
@@ -16,6 +13,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Timers;
+using Timer = System.Timers.Timer;
 
 namespace BelteZo.Droid.Core.Dashboard.Carousel
 {

@@ -47,7 +47,7 @@ namespace BelteZo.Droid.Core.HR.LeaveManagement
                 eventName = "hr_leaverequest_myhistorytab";
             }
             // If no tracking manager resolves, logging is skipped and the tab still switches.
-            Container.Current.Resolve<IEventTrackingManager>()?.Log(eventName, null);
+            BelteZo.Base.Bootstrap.Container.Current.Resolve<IEventTrackingManager>()?.Log(eventName, null);
 
             _fragmentViewPager?.SetCurrentItem(tabIndex, true);
         }

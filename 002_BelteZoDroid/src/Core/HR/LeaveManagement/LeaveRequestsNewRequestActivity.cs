@@ -431,9 +431,9 @@ namespace BelteZo.Droid.Core.HR.LeaveManagement
             _clickToUploadButton.SetText(LocalizationHelpers.GetString("LeaveRequests_ClicktoUpload"));
             _fileuploadedLayout.SetVisible(false);
           
-            var noteTitleText = SpannableHelpers.GetFormattedText(this, Resource.Font.RoomsType_RobotoMedium, LocalizationHelpers.GetString("LeaveRequests_Note"), Resource.Color.tacao, 14, underLine: false);
-            var optionalText = SpannableHelpers.GetFormattedText(this, Resource.Font.RoomsType_RobotoRegular, " (" + LocalizationHelpers.GetString("Optional") + ")", Resource.Color.DisabledColor, 10, underLine: false);
-            var attachmentTitleText = SpannableHelpers.GetFormattedText(this, Resource.Font.RoomsType_RobotoMedium, LocalizationHelpers.GetString("LeaveRequests_Attachment"), Resource.Color.tacao, 14, underLine: false);
+            var noteTitleText = SpannableHelpers.GetFormattedText(this, Resource.Font.RoomsType_RobotoMedium, LocalizationHelpers.GetString("LeaveRequests_Note"), Resource.Color.tacao, 14, isUnderlined: false);
+            var optionalText = SpannableHelpers.GetFormattedText(this, Resource.Font.RoomsType_RobotoRegular, " (" + LocalizationHelpers.GetString("Optional") + ")", Resource.Color.DisabledColor, 10, isUnderlined: false);
+            var attachmentTitleText = SpannableHelpers.GetFormattedText(this, Resource.Font.RoomsType_RobotoMedium, LocalizationHelpers.GetString("LeaveRequests_Attachment"), Resource.Color.tacao, 14, isUnderlined: false);
           
             _notesTitleTextView.SetTextFormatted(SpannableHelpers.Concat(noteTitleText, optionalText));
             _attachmentTitleTextView.SetTextFormatted(SpannableHelpers.Concat(attachmentTitleText, optionalText));

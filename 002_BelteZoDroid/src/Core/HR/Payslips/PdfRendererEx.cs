@@ -8,6 +8,7 @@ using System.IO;
 using System.Net.Http;
 using BelteZo.Base.Bootstrap;
 using BelteZo.Base.Services.Monitoring;
+using Path = System.IO.Path;
 
 namespace BelteZo.Droid.Core.HR.Payslips
 {

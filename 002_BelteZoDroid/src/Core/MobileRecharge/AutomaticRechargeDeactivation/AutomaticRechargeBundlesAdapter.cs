@@ -7,7 +7,6 @@ using Android.Views;
 using AndroidX.RecyclerView.Widget;
 
 using BelteZo.Base.Commands;
-using BelteZo.Core.ViewModels;
 using BelteZo.Droid;
 using BelteZo.Models.Api;
 

@@ -9,7 +9,6 @@ using BelteZo.Core.Helpers;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;
-using BelteZo.Droid.Services;
 using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.Consts;
@@ -191,7 +190,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer.DirectTransfer
         {
             // Balance is shown only for an Active card that is subscribed to balance enquiry. Any
             // null along the chain counts as no access, and both balance views are hidden.
-            bool isCBDCardWithAccess = string.Equals(ViewModel?.CardBalance?.CardStatus, CardStatus.Active) && (ViewModel?.CardBalance?.IsSubscribedToBalanceEnquiry ?? false);
+            bool isCBDCardWithAccess = string.Equals(ViewModel?.CardBalance?.CardStatus, BelteZo.Models.Api.CardStatuses.Active) && (ViewModel?.CardBalance?.IsSubscribedToBalanceEnquiry ?? false);
             UIHelpers.SetVisible(_balanceTitleTextView, isCBDCardWithAccess, false);
             UIHelpers.SetVisible(_balanceValueTextView, isCBDCardWithAccess, false);
 

@@ -8,7 +8,6 @@ using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Core.Recharge;
 using BelteZo.Droid.Helpers;
-using BelteZo.Droid.Services;
 using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.Consts;
@@ -149,7 +148,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer.DirectTransfer
         /// </summary>
         private void AddBeneficiaryButtonOnClick(object sender, EventArgs e)
         {
-            ViewModel?.AddBeneficiaryAsyncCommand?.FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
+            ViewModel?.AddBeneficiaryAsyncCommand?.ExecuteAsync(default).FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
         }
 
         /// <summary>

@@ -12,9 +12,9 @@ using BelteZo.Base.ViewModels;
 using BelteZo.Core.Helpers;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
-using BelteZo.Droid.Core.Accounts.AddLoadMoney;
 using BelteZo.Droid.Helpers;
 using BelteZo.Models.MoneyTransfer;
+using BelteZo.Base.Utilities;
 
 namespace BelteZo.Droid.Core.MoneyTransfer.DirectTransfer
 {

@@ -15,11 +15,10 @@ using BelteZo.Base.Services.Helpers;
 using BelteZo.Core.Helpers;
 using BelteZo.Core.Modules.MoneyTransfer;
 using BelteZo.Droid.Base;
-using BelteZo.Droid.Constants;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
-using BelteZo.Models.MoneyTransfer.Response;
+using BelteZo.Base.Utilities;
 
 namespace BelteZo.Droid.Core.MoneyTransfer.DirectTransfer
 {
@@ -174,7 +173,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer.DirectTransfer
 
             // Cancelling is offered only for PENDING, compared case-insensitively. When hidden,
             // the button keeps its space instead of collapsing, because goneIfFalse is false.
-            _cancelButton.SetVisible(transferStatus.EqualsCI("PENDING"), goneIfFalse: false);
+            _cancelButton.SetVisible(transferStatus.EqualsCI("PENDING"), setToInvisibleInsteadOfGone: true);
 
             UpdateTransferStatusTextView(transferStatus);
             UpdateStatusDetailsTextView(transferStatus);
@@ -221,11 +220,11 @@ namespace BelteZo.Droid.Core.MoneyTransfer.DirectTransfer
 
             // The note starts hidden, so it is visible only for PENDING or REVERSED and any other
             // status leaves it hidden.
-            _statusDetailsTextView.SetVisible(false, goneIfFalse: false);
+            _statusDetailsTextView.SetVisible(false, setToInvisibleInsteadOfGone: true);
 
             if (transferStatus.EqualsCI("PENDING"))
             {
-                _statusDetailsTextView.SetVisible(true, goneIfFalse: false);
+                _statusDetailsTextView.SetVisible(true, setToInvisibleInsteadOfGone: true);
 
                 // A null name becomes an empty string, so the format call never receives null for
                 // its placeholder.
@@ -245,7 +244,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer.DirectTransfer
 
             if (transferStatus.EqualsCI("REVERSED"))
             {
-                _statusDetailsTextView.SetVisible(true, goneIfFalse: false);
+                _statusDetailsTextView.SetVisible(true, setToInvisibleInsteadOfGone: true);
 
                 _statusDetailsTextView.SetText(LocalizationHelpers.GetString("C3ToC3TransferReversedDetails"));
                 _statusDetailsTextView.SetBackgroundResource(Resource.Drawable.status_details_reversed_background);

@@ -11,9 +11,8 @@ using BelteZo.Core.Helpers;
 using BelteZo.Core.Modules.MoneyTransfer;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
-using BelteZo.Droid.Core.Accounts.AddLoadMoney;
 using BelteZo.Droid.Helpers;
-using BelteZo.Models.Account;
+using BelteZo.Base.Utilities;
 
 namespace BelteZo.Droid.Core.MoneyTransfer.DirectTransfer
 {
@@ -69,8 +68,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer.DirectTransfer
                 // The month header is bound on every row, but it only takes up visible space on
                 // the first transfer of each month. Other rows hide it while keeping its space,
                 // because goneIfFalse is false.
-                _monthYearTextView.SetText(moneyTransfer.DateSent.GetLongFormatMonthAndYear());
-                _monthYearTextView.SetVisible(moneyTransferCellViewModel.IsFirstTransferInMonth, goneIfFalse: false);
+                _monthYearTextView.SetText(BelteZo.Core.Helpers.StringsHelpers.GetLongFormatMonthAndYear(moneyTransfer.DateSent));
+                _monthYearTextView.SetVisible(moneyTransferCellViewModel.IsFirstTransferInMonth, setToInvisibleInsteadOfGone: true);
 
                 // The colour is reset to white before the status checks, so a recycled row that
                 // last showed PENDING does not keep black text.

@@ -8,7 +8,6 @@ using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Controls.ViewPagers;
 using BelteZo.Droid.Helpers;
-using BelteZo.Droid.Resources;
 using BelteZo.Localization;
 using System;
 
@@ -187,7 +186,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer.DirectTransfer
             var selectedTab = BelteZo.Models.NavigationServiceParameters.MoneyTransfer.C3ToC3_SelectedTopTab;
             if (selectedTab == -1)
             {
-                selectedTab = (int)C3ViewPagerTabs.FirstTab;
+                selectedTab = (int)C3ViewPagerTabs.Left;
             }
             // The strip and the pager are both set, since selecting the tab here may not notify
             // this activity as a listener.

@@ -8,7 +8,6 @@ using AndroidX.AppCompat.Widget;
 using BelteZo.Droid.Helpers;
 using BelteZo.Droid.Controls;
 using BelteZo.Localization;
-using BelteZo.Droid.Core.Extensions;
 using BelteZo.Models;
 using BelteZo.Base.Utilities;
 using AndroidX.ConstraintLayout.Widget;
@@ -125,17 +124,17 @@ namespace BelteZo.Droid.Core.QuavoZo.Enrollment
                     {
                 case WizardFlowStatus.ValuePropsQuavoZo:
                 
-                if (_successTitleTextView != null) UIHelpers.SetText(_successTitleTextView, LocalizationHelpers.GetString(LocalizationConstants.QuavoZo_Successful_Title));
-                if (_successSubtitleTextView != null) UIHelpers.SetText(_successSubtitleTextView, LocalizationHelpers.GetString(LocalizationConstants.QuavoZo_Successful_SubTitle));
-                if (_continueCTAButton != null) UIHelpers.SetText(_continueCTAButton, LocalizationHelpers.GetString(LocalizationConstants.QuavoZo_Successful_CTA_Title));
+                if (_successTitleTextView != null) UIHelpers.SetText(_successTitleTextView, LocalizationHelpers.GetString("QuavoZo_Successful_Title"));
+                if (_successSubtitleTextView != null) UIHelpers.SetText(_successSubtitleTextView, LocalizationHelpers.GetString("QuavoZo_Successful_SubTitle"));
+                if (_continueCTAButton != null) UIHelpers.SetText(_continueCTAButton, LocalizationHelpers.GetString("QuavoZo_Successful_CTA_Title"));
                 break;
                 case WizardFlowStatus.UnSubscribeQuavoZo:
                 
-                if (_successTitleTextView != null) UIHelpers.SetText(_successTitleTextView, LocalizationHelpers.GetString(LocalizationConstants.QuavoZo_UnSubscribe_Renew_Successfull));
-                if (_successSubtitleTextView != null) UIHelpers.SetText(_successSubtitleTextView, LocalizationHelpers.GetString(LocalizationConstants.QuavoZo_UnSubscribe_Renew_Successfull_SubTitle));
+                if (_successTitleTextView != null) UIHelpers.SetText(_successTitleTextView, LocalizationHelpers.GetString("QuavoZo_UnSubscribe_Renew_Successfull"));
+                if (_successSubtitleTextView != null) UIHelpers.SetText(_successSubtitleTextView, LocalizationHelpers.GetString("QuavoZo_UnSubscribe_Renew_Successfull_SubTitle"));
                 // The renewal flow reuses an existing button title string rather than a
                 // renewal-specific one.
-                if (_continueCTAButton != null) UIHelpers.SetText(_continueCTAButton, LocalizationHelpers.GetString(LocalizationConstants.QuavoZo_Onboarding_Video_CTA_Button_Title));
+                if (_continueCTAButton != null) UIHelpers.SetText(_continueCTAButton, LocalizationHelpers.GetString("QuavoZo_Onboarding_Video_CTA_Button_Title"));
                         break;
                     }
         }

@@ -122,7 +122,7 @@ namespace BelteZo.Droid.Core.QuavoZo.Enrollment
             winnersAdapter.SetData(ViewModel?.LuckyDrawWinnerQuavoZo?.data);
             _luckyDrawWinnersRecyclerView.SetAdapter(winnersAdapter);
 
-            if (_winnersMonthTitleTextView != null) UIHelpers.SetText(_winnersMonthTitleTextView, LocalizationHelpers.GetString(LocalizationConstants.QuavoZo_LuckyDrawTitle_Winners));
+            if (_winnersMonthTitleTextView != null) UIHelpers.SetText(_winnersMonthTitleTextView, LocalizationHelpers.GetString("QuavoZo_LuckyDrawTitle_Winners"));
         }
 
         /// <summary>

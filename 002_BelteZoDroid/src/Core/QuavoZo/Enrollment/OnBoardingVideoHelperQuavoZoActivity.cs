@@ -40,13 +40,13 @@ public class OnBoardingVideoHelperQuavoZoActivity : FullScreenVideoActivity<OnBo
     {
         // Base setup runs first so these overrides win over its defaults.
         base.SetupControls();
-        _nextButton.SetVisible(visible: false, animate: false);
-        VideoView?.SetVisible(visible: true, animate: false);
+        _nextButton.SetVisible(isVisible: false, setToInvisibleInsteadOfGone: false);
+        VideoView?.SetVisible(isVisible: true, setToInvisibleInsteadOfGone: false);
         VideoView?.SetZOrderOnTop(false);
         // Starts with no player status until a video URL arrives.
         UpdateVideoPlayerStatus(status: C3VideoPlayerStatus.None);
-        ContinueButton?.SetButtonType(type: ButtonStyleType.Tertiary1);
-        ChangeLanguageButton?.SetStyleProperty(styleProperty: ButtonStyleProperty.ButtonBackgroundColor, colorResourceId: Resource.Color.c3lightgray242424);
+        ContinueButton?.SetButtonType(buttonType: ButtonStyleType.Tertiary1);
+        ChangeLanguageButton?.SetStyleProperty(property: ButtonStyleProperty.ButtonBackgroundColor, value: Resource.Color.c3lightgray242424);
         ChangeLanguageButton?.SetText(LocalizationHelpers.GetString(nameof(Resource.String.ML_ChangeLanguage)));
     }
 
@@ -57,11 +57,11 @@ public class OnBoardingVideoHelperQuavoZoActivity : FullScreenVideoActivity<OnBo
         switch (propertyName)
         {
             case nameof(ViewModel.VideoDetails):
-                // Playback starts only once VideoDetails is set; the video is always muted here.
+                // Playback starts only once VideoDetails is set.
                 if (ViewModel?.VideoDetails is not null)
                 {
-                    PlayVideoFromUrl(url: ViewModel?.VideoDetails?.Url,
-                                     muteVideo: true);
+                    PlayVideoFromUrl(videoUrl: ViewModel?.VideoDetails?.Url,
+                                     autoPlay: true);
                 }
                 break;
 
@@ -76,7 +76,7 @@ public class OnBoardingVideoHelperQuavoZoActivity : FullScreenVideoActivity<OnBo
         base.ReplayVideo(sender, e);
         // Base replay runs first, then the view model is told about the replay without an error
         // handler.
-        _ = ViewModel?.ReplayVideoAsyncCommand?.ExecuteAsync().FireAndForgetSafeAsync();
+        ViewModel?.ReplayVideoAsyncCommand?.ExecuteAsync().FireAndForgetSafeAsync();
     }
 
     private void UpdateUiDetails()
@@ -92,7 +92,7 @@ public class OnBoardingVideoHelperQuavoZoActivity : FullScreenVideoActivity<OnBo
         {
             return;
         }
-        _ = ViewModel?.ChangeLanguageAsyncCommand.ExecuteAsync().FireAndForgetSafeAsync();
+        ViewModel?.ChangeLanguageAsyncCommand.ExecuteAsync().FireAndForgetSafeAsync();
         base.ChangeVideoLanguage(sender, e);
     }
 }

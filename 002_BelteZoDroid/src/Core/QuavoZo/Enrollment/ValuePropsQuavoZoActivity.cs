@@ -95,7 +95,7 @@ namespace BelteZo.Droid.Core.QuavoZo.Enrollment
         {
             base.SetupControls();
 
-            String luckyDrawTitle = LocalizationHelpers.GetString(LocalizationConstants.QuavoZo_Save_And_WinMoney_Title);
+            String luckyDrawTitle = LocalizationHelpers.GetString("QuavoZo_Save_And_WinMoney_Title");
             // Localized strings may carry the XML escape for the ampersand, so it is turned back
             // into a plain character before display.
             luckyDrawTitle = luckyDrawTitle.Replace("&amp;", "&");
@@ -116,7 +116,7 @@ namespace BelteZo.Droid.Core.QuavoZo.Enrollment
             {
                 if (_remindMeLaterTextView != null)
                 {
-                    String remindMeLaterTitle = LocalizationHelpers.GetString(LocalizationConstants.QuavoZo_Remind_Me_Later);
+                    String remindMeLaterTitle = LocalizationHelpers.GetString("QuavoZo_Remind_Me_Later");
                     SpannableString underlinedText = new SpannableString(remindMeLaterTitle);
                     // The underline spans the whole string, from 0 to its length, so the text
                     // reads as a link.
@@ -171,7 +171,7 @@ namespace BelteZo.Droid.Core.QuavoZo.Enrollment
                 _bottomSheet.FindControls();
                     }
 
-            _bottomSheet?.SetupControls(LocalizationHelpers.GetString(LocalizationConstants.Done), 2.00f, false);
+            _bottomSheet?.SetupControls(LocalizationHelpers.GetString("Done"), 2.00f, false);
         }
 
         protected override void UpdateBindings()
@@ -187,7 +187,7 @@ namespace BelteZo.Droid.Core.QuavoZo.Enrollment
         /// </summary>
         private void UpdateValuePropsTitleAndAttributes()
         {
-            String termsAndConditionsLinkString = LocalizationHelpers.GetString(LocalizationConstants.QuavoZo_Terms_And_Conditions_Title);
+            String termsAndConditionsLinkString = LocalizationHelpers.GetString("QuavoZo_Terms_And_Conditions_Title");
             termsAndConditionsLinkString = termsAndConditionsLinkString.Replace("&amp;", "&");
             SpannableString termsAndConditionsLink = new SpannableString(termsAndConditionsLinkString);
 
@@ -198,7 +198,7 @@ namespace BelteZo.Droid.Core.QuavoZo.Enrollment
 
             try
             {
-                var clickableText = LocalizationHelpers.GetString(LocalizationConstants.QuavoZo_Terms_And_Conditions);
+                var clickableText = LocalizationHelpers.GetString("QuavoZo_Terms_And_Conditions");
                 clickableText = clickableText.Replace("&amp;", "&");
                 // If the clickable text is not found, IndexOf returns -1 and SetSpan throws; the
                 // catch logs it and the text shows without a link.
@@ -302,7 +302,7 @@ namespace BelteZo.Droid.Core.QuavoZo.Enrollment
         private void TermAndConditionTouchUpInside()
         {
             // Sheet content is set again before each show with the same arguments as at creation.
-            _bottomSheet?.SetupControls(LocalizationHelpers.GetString(LocalizationConstants.Done), 2.00f, false);
+            _bottomSheet?.SetupControls(LocalizationHelpers.GetString("Done"), 2.00f, false);
 
             _bottomSheet.Show();
         }

@@ -40,12 +40,12 @@ public class VideoHelperQuavoZoActivity : FullScreenVideoActivity<VideoHelperQua
     {
         base.SetupControls();
         // Next stays hidden until CanContinue turns true.
-        _nextButton?.SetVisible(visible: false, animate: false);
-        VideoView?.SetVisible(visible: true, animate: false);
+        _nextButton?.SetVisible(isVisible: false, setToInvisibleInsteadOfGone: false);
+        VideoView?.SetVisible(isVisible: true, setToInvisibleInsteadOfGone: false);
         VideoView?.SetZOrderOnTop(false);
         UpdateVideoPlayerStatus(status: C3VideoPlayerStatus.None);
-        ContinueButton?.SetButtonType(type: ButtonStyleType.Tertiary1);
-        ChangeLanguageButton?.SetStyleProperty(styleProperty: ButtonStyleProperty.ButtonBackgroundColor, colorResourceId: Resource.Color.c3lightgray242424);
+        ContinueButton?.SetButtonType(buttonType: ButtonStyleType.Tertiary1);
+        ChangeLanguageButton?.SetStyleProperty(property: ButtonStyleProperty.ButtonBackgroundColor, value: Resource.Color.c3lightgray242424);
         ChangeLanguageButton?.SetText(LocalizationHelpers.GetString(nameof(Resource.String.ML_ChangeLanguage)));
     }
 
@@ -58,8 +58,8 @@ public class VideoHelperQuavoZoActivity : FullScreenVideoActivity<VideoHelperQua
             case nameof(ViewModel.VideoDetails):
                 if (ViewModel?.VideoDetails is not null)
                 {
-                    PlayVideoFromUrl(url: ViewModel?.VideoDetails?.Url,
-                                     muteVideo: true);
+                    PlayVideoFromUrl(videoUrl: ViewModel?.VideoDetails?.Url,
+                                     autoPlay: true);
                 }
                 break;
 
@@ -79,7 +79,7 @@ public class VideoHelperQuavoZoActivity : FullScreenVideoActivity<VideoHelperQua
                 {
                     _nextButton.Enabled = ViewModel.CanContinue;
                 }
-                _nextButton?.SetVisible(ViewModel.CanContinue, animate: false);
+                _nextButton?.SetVisible(ViewModel.CanContinue, setToInvisibleInsteadOfGone: false);
                 break;
         }
     }
@@ -94,12 +94,12 @@ public class VideoHelperQuavoZoActivity : FullScreenVideoActivity<VideoHelperQua
     protected override void ReplayVideo(object sender, EventArgs e)
     {
         base.ReplayVideo(sender, e);
-        _ = ViewModel?.ReplayVideoAsyncCommand?.ExecuteAsync().FireAndForgetSafeAsync();
+        ViewModel?.ReplayVideoAsyncCommand?.ExecuteAsync().FireAndForgetSafeAsync();
     }
 
     private void OnClickNextButton(object sender, EventArgs e)
     {
-        _ = ViewModel?.NextAsyncCommand?.ExecuteAsync().FireAndForgetSafeAsync(errorHandler: ViewModel?.ErrorHandler);
+        ViewModel?.NextAsyncCommand?.ExecuteAsync().FireAndForgetSafeAsync(handler: ViewModel?.ErrorHandler);
     }
 
     protected override void UnsubscribeFromViewEvents()
@@ -118,7 +118,7 @@ public class VideoHelperQuavoZoActivity : FullScreenVideoActivity<VideoHelperQua
         {
             ContinueButton.SetText(ctaButtonTitle);
         }
-        _nextButton?.SetStyleProperty(styleProperty: ButtonStyleProperty.ButtonBackgroundColor, colorResourceId: Resource.Color.c3lightgray242424);
+        _nextButton?.SetStyleProperty(property: ButtonStyleProperty.ButtonBackgroundColor, value: Resource.Color.c3lightgray242424);
         _nextButton?.SetText(LocalizationHelpers.GetString("QuavoZo_Video_Next_Button_Text"));
     }
 
@@ -129,7 +129,7 @@ public class VideoHelperQuavoZoActivity : FullScreenVideoActivity<VideoHelperQua
         {
             return;
         }
-        _ = ViewModel?.ChangeLanguageAsyncCommand.ExecuteAsync().FireAndForgetSafeAsync();
+        ViewModel?.ChangeLanguageAsyncCommand.ExecuteAsync().FireAndForgetSafeAsync();
         base.ChangeVideoLanguage(sender, e);
     }
 }

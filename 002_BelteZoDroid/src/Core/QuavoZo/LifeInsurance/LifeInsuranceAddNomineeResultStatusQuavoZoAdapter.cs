@@ -107,7 +107,7 @@ namespace BelteZo.Droid.Core.QuavoZo.LifeInsurance
             if (Data is string lifeInsuranceNomineeSuccessfulDetailsData)
             {
                 _lifeInsuranceDetailsTitleLabelTextView.SetText(lifeInsuranceNomineeSuccessfulDetailsData);
-                _lifeInsuranceDetailsPrefixImageView.SetImageResourceEx(context: _context, resourceId: Resource.Drawable.life_insurance_bullet_points_check);
+                _lifeInsuranceDetailsPrefixImageView.SetImageResourceEx(context: _context, imageResourceId: Resource.Drawable.life_insurance_bullet_points_check);
 
             }
         }

@@ -71,7 +71,7 @@ namespace BelteZo.Droid.Core.QuavoZo.Onboarding
             // one, so neither flashes before the policy details are known.
             _buttonSeeDetails.SetVisible(false);
             _buttonAddNominee.SetVisible(false);
-            _policyOwnerNameTextView?.SetText(LocalizationHelpers.GetString(LocalizationKeys.QuavoZo.Life_Insurance_Title));
+            _policyOwnerNameTextView?.SetText(LocalizationHelpers.GetString("QuavoZo_Life_Insurance_Title"));
             _lifeInsuranceMainLayout.SetQuavoZoLifeInsuranceCardGradient(Resource.Color.color_login_C3pp_start, Resource.Color.color_background_floating, 16);
             _policyOwnerNameTextView?.SetTextColor(ResourceHelpers.GetColor(Activity, Resource.Color.color_white));
             base.SetupControls(view);
@@ -119,8 +119,8 @@ namespace BelteZo.Droid.Core.QuavoZo.Onboarding
             _buttonAddNominee.SetVisible(isNomineeDetailsPending);
 
             _policyStatusTitleTextView?.SetText(isNomineeDetailsPending
-                ? LocalizationHelpers.GetString(LocalizationKeys.QuavoZo.Life_Insurance_Policy_Status_Pending_Details)
-                : LocalizationHelpers.GetString(LocalizationKeys.QuavoZo.Life_Insurance_Policy_Status_Active));
+                ? LocalizationHelpers.GetString("QuavoZo_Life_Insurance_Policy_Status_Pending_Details")
+                : LocalizationHelpers.GetString("QuavoZo_Life_Insurance_Policy_Status_Active"));
 
             _policyStatusTitleTextView?.SetTextColor(isNomineeDetailsPending 
                 ? ResourceHelpers.GetColor(Activity, Resource.Color.color_extra_focus) 
@@ -139,7 +139,7 @@ namespace BelteZo.Droid.Core.QuavoZo.Onboarding
 
             if(isNomineeDetailsPending)
             {
-                _buttonAddNominee?.SetText(LocalizationHelpers.GetString(LocalizationKeys.QuavoZo.Life_Insurance_Add_Nominee));
+                _buttonAddNominee?.SetText(LocalizationHelpers.GetString("QuavoZo_Life_Insurance_Add_Nominee"));
                 _buttonAddNominee?.SetButtonType(ButtonStyleType.TransparentBorderButton);
                 _buttonAddNominee.SetVisible(true);
             }
@@ -148,7 +148,7 @@ namespace BelteZo.Droid.Core.QuavoZo.Onboarding
                 // The see-more label is built as styled text (semibold font, white, size 16)
                 // rather than through SetButtonType, so the see-details button keeps its layout
                 // style.
-                var buttonText = SpannableHelpers.GetFormattedText(Activity, Resource.Font.c3_primary_semibold_font_family, LocalizationHelpers.GetString(LocalizationKeys.QuavoZo.Life_Insurance_See_More), Resource.Color.color_white, 16);
+                var buttonText = SpannableHelpers.GetFormattedText(Activity, Resource.Font.c3_primary_semibold_font_family, LocalizationHelpers.GetString("QuavoZo_Life_Insurance_See_More"), Resource.Color.color_white, 16);
                 _buttonSeeDetails?.SetTextFormatted(buttonText);
                 _buttonSeeDetails.SetVisible(true);
             }

@@ -61,10 +61,10 @@ namespace BelteZo.Droid.Core.QuavoZo.Onboarding
         {
             base.SetupControls(view);
 
-            _ticketNumberTitleTextView?.SetText(LocalizationHelpers.GetString(LocalizationKeys.QuavoZo.Ticket_Title));
+            _ticketNumberTitleTextView?.SetText(LocalizationHelpers.GetString("QuavoZo_Ticket_Title"));
             // The name label reuses a bill payments localization key rather than a QuavoZo one.
-            _ticketNameTitleTextView?.SetText(LocalizationHelpers.GetString(LocalizationKeys.BillPayments.Details_Name));
-            _luckyDrawCTATextView?.SetText(LocalizationHelpers.GetString(LocalizationKeys.QuavoZo.Tap_Reveal_Winner_CTA_Title));
+            _ticketNameTitleTextView?.SetText(LocalizationHelpers.GetString("BillPayments_Details_Name"));
+            _luckyDrawCTATextView?.SetText(LocalizationHelpers.GetString("QuavoZo_Tap_Reveal_Winner_CTA_Title"));
             _goldenCupImageView?.SetImageResource(Resource.Drawable.golden_cup_icon);
         }
 

@@ -79,8 +79,8 @@ namespace BelteZo.Droid.Core.QuavoZo.Onboarding
         {
             base.SetupControls();
 
-            _onboardingQuavoZoImageView?.SetImageResourceEx(this, Resource.Drawable.drararix_plus_background_layer_1, X: 0, Y: 0);
-            _onboardingQuavoZoLogoImageView?.SetImageResourceEx(this, Resource.Drawable.c3_iav_logo, X: 0, Y: 0);
+            _onboardingQuavoZoImageView?.SetImageResourceEx(this, Resource.Drawable.drararix_plus_background_layer_1, w: 0, h: 0);
+            _onboardingQuavoZoLogoImageView?.SetImageResourceEx(this, Resource.Drawable.c3_iav_logo, w: 0, h: 0);
             _onboardingWelcomeTitleTextView?.SetText(LocalizationHelpers.GetString("QuavoZo_Ob_Welcome_OnboardTitle"));
             _onboardingWelcomeDescriptionTextView?.SetText(LocalizationHelpers.GetString("QuavoZo_Ob_Welcome_OnboardDescription"));
             _lifeInsuranceTitleTextView?.SetText(LocalizationHelpers.GetString("QuavoZo_Life_Insurance_Title"));

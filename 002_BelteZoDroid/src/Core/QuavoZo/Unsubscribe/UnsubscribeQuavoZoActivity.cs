@@ -15,7 +15,6 @@ using BelteZo.Base.Services.Helpers;
 using BelteZo.Core.Modules.QuavoZo;
 using BelteZo.Localization;
 using System;
-using BelteZo.Core.RemoteConfigs;
 
 namespace BelteZo.Droid.Core.QuavoZo.Unsubscribe;
 

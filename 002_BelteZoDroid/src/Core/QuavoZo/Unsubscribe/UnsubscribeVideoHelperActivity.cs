@@ -63,12 +63,12 @@ namespace BelteZo.Droid.Core.QuavoZo.Unsubscribe
             UpdateVideoPlayerStatus(C3VideoPlayerStatus.None);
             ContinueButton?.SetButtonType(ButtonStyleType.PrimaryButton);
             _doNotCancelButton?.SetButtonType(ButtonStyleType.TransparentBorderButton);
-            _doNotCancelButton?.SetText(LocalizationHelpers.GetString(LocalizationKeys.QuavoZo.UnSubscribe_Cancellation_Screen_Do_Not_Cancel));
+            _doNotCancelButton?.SetText(LocalizationHelpers.GetString("QuavoZo_UnSubscribe_Cancellation_Screen_Do_Not_Cancel"));
             // Text is made white so the transparent border button stays readable over the video.
             _doNotCancelButton?.SetStyleProperty(ButtonStyleProperty.TextColorResourceId, Resource.Color.color_white);
-            ContinueButton?.SetText(LocalizationHelpers.GetString(LocalizationKeys.QuavoZo.UnSubscribe_Cancellation_Screen_Contine_To_Cancel));
+            ContinueButton?.SetText(LocalizationHelpers.GetString("QuavoZo_UnSubscribe_Cancellation_Screen_Contine_To_Cancel"));
             ChangeLanguageButton?.SetStyleProperty(ButtonStyleProperty.TextColorResourceId, Resource.Color.color_white);
-            ChangeLanguageButton?.SetText(LocalizationHelpers.GetString(LocalizationKeys.CommonLocalization_ChangeLanguage));
+            ChangeLanguageButton?.SetText(LocalizationHelpers.GetString("CommonLocalization_ChangeLanguage"));
         }
 
         protected override void OnViewModelPropertyChanged(string propertyName)

@@ -8,7 +8,6 @@ using BelteZo.Base.Commands;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;
-using BelteZo.Droid.Resources;
 using BelteZo.Core.Modules.Dashboard.Cards;
 using BelteZo.Localization;
 
@@ -63,7 +62,7 @@ namespace BelteZo.Droid.Core.Dashboard.Cards.MoneyTransfer
             switch (propertyName)
             {
                 case nameof(ViewModel.LoyaltyDetails):
-                case nameof(LifeCycleViewModelBase.HasError):
+                case nameof(ViewModel.HasError):
                 case nameof(LifeCycleViewModelBase.IsBusy):
                     UpdateViews();
                     break;

@@ -205,7 +205,7 @@ namespace BelteZo.Droid.Core.Dashboard.Cards.MoneyTransfer
                         Resource.Style.BelteZo_Dashboard_MailTransfer_Progress_TextView,
                         LocalizationHelpers.GetString("MoneyTransfer_DashboardCard_EmiratesIDPendingApproval") ?? "",
                         Resource.Color.textColorBrandSecondary,
-                        fontSize: 14);
+                        textSize: 14);
 
                 _descriptionTextView?.SetTextFormatted(SpannableHelpers.Concat(detailsIdText));
 
@@ -254,7 +254,7 @@ namespace BelteZo.Droid.Core.Dashboard.Cards.MoneyTransfer
                             Resource.Style.BelteZo_Dashboard_MailTransfer_Progress_TextView,
                             string.Format(LocalizationHelpers.GetString("MoneyTransfer_DashboardCard_EnterTransferDetails"), ViewModel?.UserCountry?.Name ?? string.Empty),
                             Resource.Color.textColorBrandSecondary,
-                            fontSize: 14);
+                            textSize: 14);
 
                     var freeText =
                         SpannableHelpers.GetFormattedText(
@@ -262,7 +262,7 @@ namespace BelteZo.Droid.Core.Dashboard.Cards.MoneyTransfer
                             Resource.Style.BelteZo_Dashboard_MailTransfer_Progress_TextView,
                             " " + LocalizationHelpers.GetString("MobileRecharge_free") + "!",
                             Resource.Color.textColorBrandSecondary,
-                            fontSize: 16);
+                            textSize: 16);
 
                     _descriptionTextView.SetTextFormatted(SpannableHelpers.Concat(detailsText, freeText));
                     // Both alignment and gravity are set because the created-with-beneficiary
@@ -302,7 +302,7 @@ namespace BelteZo.Droid.Core.Dashboard.Cards.MoneyTransfer
                             Resource.Style.BelteZo_Dashboard_MailTransfer_Progress_TextView,
                             $"{LocalizationHelpers.GetString("CreateAccount_Congratulations")} {System.Environment.NewLine} ",
                             Resource.Color.textColorBrandSecondary,
-                            fontSize: 18);
+                            textSize: 18);
 
                     var details2Text =
                         SpannableHelpers.GetFormattedText(
@@ -310,7 +310,7 @@ namespace BelteZo.Droid.Core.Dashboard.Cards.MoneyTransfer
                             Resource.Style.BelteZo_Dashboard_MailTransfer_Progress_TextView,
                             string.Format(LocalizationHelpers.GetString("MoneyTransfer_DashboardCard_SendMoneyForFree"), ViewModel?.RecentBeneficiary?.FirstName ?? "") ?? "",
                             Resource.Color.textColorBrandSecondary,
-                            fontSize: 16);
+                            textSize: 16);
 
                     _descriptionTextView?.SetTextFormatted(SpannableHelpers.Concat(detailText, details2Text));
                     _descriptionTextView.TextAlignment = TextAlignment.Center;
@@ -357,7 +357,7 @@ namespace BelteZo.Droid.Core.Dashboard.Cards.MoneyTransfer
                             Resource.Style.BelteZo_Dashboard_MailTransfer_Progress_TextView,
                             string.Format(LocalizationHelpers.GetString("MoneyTransfer_DashboardCard_AddEmiratesID"), ViewModel?.UserCountry?.Name ?? string.Empty),
                             Resource.Color.textColorBrandSecondary,
-                            fontSize: 14);
+                            textSize: 14);
 
                     var freeText =
                         SpannableHelpers.GetFormattedText(
@@ -365,7 +365,7 @@ namespace BelteZo.Droid.Core.Dashboard.Cards.MoneyTransfer
                             Resource.Style.BelteZo_Dashboard_MailTransfer_Progress_TextView,
                             " " + LocalizationHelpers.GetString("MobileRecharge_free") + "!",
                             Resource.Color.textColorBrandSecondary,
-                            fontSize: 16);
+                            textSize: 16);
 
                     _descriptionTextView.SetTextFormatted(SpannableHelpers.Concat(detailsText, freeText));
                     _descriptionTextView.TextAlignment = TextAlignment.ViewStart;
@@ -405,7 +405,7 @@ namespace BelteZo.Droid.Core.Dashboard.Cards.MoneyTransfer
                             Resource.Style.BelteZo_Dashboard_MailTransfer_Progress_TextView,
                             string.Format(LocalizationHelpers.GetString("MoneyTransfer_DashboardCard_AddIDwithExistingBeneficiary"), ViewModel?.RecentBeneficiary?.FirstName  ?? ""),
                             Resource.Color.textColorBrandSecondary,
-                            fontSize: 14);
+                            textSize: 14);
 
                     var freeText =
                         SpannableHelpers.GetFormattedText(
@@ -413,7 +413,7 @@ namespace BelteZo.Droid.Core.Dashboard.Cards.MoneyTransfer
                             Resource.Style.BelteZo_Dashboard_MailTransfer_Progress_TextView,
                             " " + LocalizationHelpers.GetString("MobileRecharge_free") + "!",
                             Resource.Color.textColorBrandSecondary,
-                            fontSize: 16);
+                            textSize: 16);
 
                     _descriptionTextView.SetTextFormatted(SpannableHelpers.Concat(detailsText, freeText));
                     _descriptionTextView.TextAlignment = TextAlignment.ViewStart;

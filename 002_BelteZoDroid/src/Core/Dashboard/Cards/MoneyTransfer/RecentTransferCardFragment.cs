@@ -9,7 +9,6 @@ using BelteZo.Base.Commands;
 using BelteZo.Droid.Base;
 using BelteZo.Droid.Controls;
 using BelteZo.Droid.Helpers;
-using BelteZo.Droid.Resources;
 using BelteZo.Droid.Core.MoneyTransfer;
 using BelteZo.Core.Modules.Dashboard.Cards;
 using BelteZo.Models.Consts;
@@ -105,7 +104,7 @@ namespace BelteZo.Droid.Core.Dashboard.Cards.MoneyTransfer
                     SetViewsVisibility();
                     UpdateRecentTransfers();
                     break;
-                case nameof(LifeCycleViewModelBase.HasError):
+                case nameof(ViewModel.HasError):
                 case nameof(LifeCycleViewModelBase.IsBusy):
                     SetViewsVisibility();
                     break;

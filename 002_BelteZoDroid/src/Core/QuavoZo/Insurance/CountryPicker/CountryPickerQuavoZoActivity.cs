@@ -47,7 +47,7 @@ public class CountryPickerQuavoZoActivity : ActivityBase<CountryPickerQuavoZoVie
 
     protected override void SetupControls()
     {
-        _elriFen.SetVisible(visible: false, animate: false);
+        _elriFen.SetVisible(isVisible: false, setToInvisibleInsteadOfGone: false);
         _closeButton.SetText(LocalizationHelpers.GetString("Close"));
         SetupCountryListRecyclerView();
         // Base setup runs last, after the layout manager exists, so any list update it triggers
@@ -114,7 +114,7 @@ public class CountryPickerQuavoZoActivity : ActivityBase<CountryPickerQuavoZoVie
         {
             new Handler(Looper.MainLooper).PostDelayed(() =>
             {
-                _ = ViewModel?.SearchAsyncCommand?.ExecuteAsync(filter).FireAndForgetSafeAsync(errorHandler: ViewModel?.ErrorHandler);
+                ViewModel?.SearchAsyncCommand?.ExecuteAsync(filter).FireAndForgetSafeAsync(handler: ViewModel?.ErrorHandler);
             }, FilterTimerInterval);
         }
     }
@@ -122,7 +122,7 @@ public class CountryPickerQuavoZoActivity : ActivityBase<CountryPickerQuavoZoVie
     protected override void SetIsBusyViewState(bool? isBusy)
     {
         // Only a definite true shows the spinner; null hides it like false.
-        _elriFen.SetVisible(visible: isBusy == true, animate: false);
+        _elriFen.SetVisible(isVisible: isBusy == true, setToInvisibleInsteadOfGone: false);
         base.SetIsBusyViewState(isBusy);
     }
 
@@ -135,6 +135,6 @@ public class CountryPickerQuavoZoActivity : ActivityBase<CountryPickerQuavoZoVie
 
     private void OnClickCloseButton(object sender, EventArgs e)
     {
-        _ = ViewModel?.GoBackAsyncCommand?.ExecuteAsync().FireAndForgetSafeAsync(errorHandler: ViewModel?.ErrorHandler);
+        ViewModel?.GoBackAsyncCommand?.ExecuteAsync().FireAndForgetSafeAsync(handler: ViewModel?.ErrorHandler);
     }
 }
