@@ -23,6 +23,7 @@ namespace BelteZo.Models
         public const string MoneyTransfer = nameof(MoneyTransfer);
         public const string ILOE = nameof(ILOE);
         public const string UnSubscribeQuavoZo = nameof(UnSubscribeQuavoZo);
+        public const string ValuePropsQuavoZo = nameof(ValuePropsQuavoZo);
         public const string C3ToC3AddBeneficiary = nameof(C3ToC3AddBeneficiary);
     }
 }

@@ -36,5 +36,39 @@ namespace BelteZo.Core.Helpers
         {
             return amount.ToString("N" + decimals, CultureInfo.InvariantCulture);
         }
+
+        /// <summary>
+        /// The amount text being typed, cut to at most the given number of decimals, e.g. "12.345"
+        /// gives "12.34" and "12." with no decimals gives "12"; an amount with fewer decimals is
+        /// left as typed so the user can go on typing.
+        /// </summary>
+        public static string GetFormattedAmountWithDecimals(this string amountText, int decimals = 2)
+        {
+            var separatorIndex = amountText?.IndexOf('.') ?? -1;
+            if (separatorIndex < 0)
+            {
+                return amountText;
+            }
+
+            var length = decimals > 0 ? separatorIndex + 1 + decimals : separatorIndex;
+            return amountText.Length > length ? amountText.Substring(0, length) : amountText;
+        }
+
+        /// <summary>
+        /// The amount rounded to the given number of decimals and split in two for separate styling:
+        /// the integer part with thousands separators and the decimals, e.g. 1234.5 gives "1,234" and
+        /// ".50" (or "50" without the decimal separator). The integer part carries "+" or "-" only
+        /// where the indicator says the amount's sign is shown.
+        /// </summary>
+        public static (string IntValue, string DecimalsValue) GetIntAndDecimals(this decimal amount, byte decimals = 2, bool withDecimalSeparator = true, AmountIndicator amountIndicator = AmountIndicator.None)
+        {
+            var parts = GetFormattedAmountWithDecimals(Math.Abs(amount), decimals).Split('.');
+            var showSign = amountIndicator == AmountIndicator.Always ||
+                           (amountIndicator == AmountIndicator.Positive && amount > 0) ||
+                           (amountIndicator == AmountIndicator.Negative && amount < 0);
+            var intValue = showSign && amount != 0 ? (amount > 0 ? "+" : "-") + parts[0] : parts[0];
+            var decimalsValue = parts.Length > 1 ? (withDecimalSeparator ? "." : string.Empty) + parts[1] : string.Empty;
+            return (intValue, decimalsValue);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using BelteZo.Base.Services.Helpers;
 using BelteZo.Models.Api;
 
@@ -40,6 +41,24 @@ namespace BelteZo.Core.Helpers
             return emiratesIdStatus.EqualsCI("Missing") ||
                    emiratesIdStatus.EqualsCI("Expired") ||
                    emiratesIdStatus.EqualsCI("ValidUpdatable");
+        }
+
+        /// <summary>
+        /// A name read from an identity document, in title case ("JOHN DOE" gives "John Doe").
+        /// </summary>
+        public static string GetFormattedName(string name)
+        {
+            return name.ToTitleCase();
+        }
+
+        /// <summary>
+        /// A date read from an identity document as dd/MM/yyyy; text that is no date is shown as read.
+        /// </summary>
+        public static string GetFormattedDate(string date)
+        {
+            return DateTime.TryParse(date, CultureInfo.InvariantCulture, DateTimeStyles.None, out var value)
+                ? value.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture)
+                : date;
         }
     }
 }

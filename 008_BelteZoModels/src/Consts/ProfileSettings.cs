@@ -22,6 +22,16 @@ namespace BelteZo.Models.Consts
         ReferralProgram,
         FeesAndCharges,
         ProvideFeedback,
-        DeleteAccount
+        DeleteAccount,
+        MyDetails,
+        MyDependents,
+        AddressOnFile,
+        MembershipTierDetails,
+        FaceIdTouchId,
+        Nationality,
+        NetworkFeesRates,
+        ActiveSessions,
+        PreferredCurrency,
+        DeviceInformation
     }
 }

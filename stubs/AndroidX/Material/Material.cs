@@ -55,6 +55,19 @@ namespace Google.Android.Material.TextField
 
         public Drawable StartIconDrawable { get; set; }
 
+        TextView _prefixTextView;
+
+        /// <summary>The view that shows the prefix text before the field.</summary>
+        public TextView PrefixTextView => _prefixTextView ??= new TextView(Context);
+
+        public Java.Lang.ICharSequence PrefixTextFormatted
+        {
+            get => PrefixTextView.TextFormatted;
+            set => PrefixTextView.TextFormatted = value;
+        }
+
+        public Java.Lang.ICharSequence SuffixTextFormatted { get; set; }
+
         static EditText FindEditText(ViewGroup group)
         {
             for (var i = 0; i < group.ChildCount; i++)

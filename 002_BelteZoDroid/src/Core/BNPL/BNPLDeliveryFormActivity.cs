@@ -186,7 +186,7 @@ namespace BelteZo.Droid.Core.BNPL
                 return;
             }
 
-            _deliveryDetailsOffsetDecorator = new OffsetDecorator(this);
+            _deliveryDetailsOffsetDecorator = new OffsetDecorator(this, 3);
             _deliveryDetailsRecyclerView.AddItemDecoration(_deliveryDetailsOffsetDecorator);
         }
 

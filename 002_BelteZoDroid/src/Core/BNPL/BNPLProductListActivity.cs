@@ -61,7 +61,7 @@ namespace BelteZo.Droid.Core.BNPL
             // The decorator is added only once so offsets between products do not accumulate.
             if(_offsetDecorator == null)
             {
-                _offsetDecorator = new OffsetDecorator(this);
+                _offsetDecorator = new OffsetDecorator(this, 3);
                 _productsRecyclerView.AddItemDecoration(_offsetDecorator);
             }
         }

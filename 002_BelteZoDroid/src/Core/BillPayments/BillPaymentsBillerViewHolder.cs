@@ -161,14 +161,14 @@ namespace BelteZo.Droid.Core.BillPayments
         {
             base.SubscribeToViewEvents();
 
-            _deleteContainer.BindClick(DeleteContainerOnClick, false);
+            _deleteContainer.BindClick(DeleteContainerOnClick);
         }
 
         protected override void UnsubscribeFromViewEvents()
         {
             // Unbinding before the base call mirrors the subscribe order, so the delete handler is
             // removed while the container reference is still set.
-            _deleteContainer.UnbindClick(DeleteContainerOnClick, false);
+            _deleteContainer.UnbindClick(DeleteContainerOnClick);
             base.UnsubscribeFromViewEvents();
         }
 

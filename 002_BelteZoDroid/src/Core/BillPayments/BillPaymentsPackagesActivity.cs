@@ -300,7 +300,7 @@ namespace BelteZo.Droid.Core.BillPayments
                             currentBalanceText);
 
                     var formattedBalance = ViewModel?.Biller?.ProviderBalanceAmount is {}
-                        ? CurrencyHelpers.GetFormattedAmountWithDecimalsAndCurrency(ViewModel?.Biller?.ProviderBalanceAmount?.Amount,
+                        ? CurrencyHelpers.GetFormattedAmountWithDecimalsAndCurrency(ViewModel.Biller.ProviderBalanceAmount.Amount,
                             0, ViewModel.Biller.ProviderBalanceAmount?.Currency ?? string.Empty) : null;
 
                     if (_nickNameOrCurrentBalanceValueTextView is not null)

@@ -205,7 +205,7 @@ public class SelectCategoryActivity : ActivityBase<SelectCategoryViewModel>
         // double the gaps.
         if (_amountsItemDecoration == null)
         {
-            _amountsItemDecoration = new GridSpacingItemDecoration(this, AmountsGridSpanCount, AmountsGridCellSpacing);
+            _amountsItemDecoration = new GridSpacingItemDecoration(this, AmountsGridSpanCount, AmountsGridCellSpacing, false);
             _categoriesRecyclerView.AddItemDecoration(_amountsItemDecoration);
         }
     }

@@ -134,17 +134,9 @@ namespace BelteZo.Droid.Core.Dashboard
                 fragments[i] = RepeatTransferFragment.NewInstance(ViewModel.RepeatTransfers[i]);
             }
 
-            _repeatTransfersViewPager.Setup(containedInFragment: default,
+            _repeatTransfersViewPager.Setup(tabLayout: default,
                                              fragments: fragments,
-                                             titles: default,
-                                             leftIconDrawableResourceId: Resource.Drawable.arrow_back,
-                                             leftIconColorResourceId: Resource.Color.green_1f8062,
-                                             leftIconBackgroundDrawableResourceId: Resource.Drawable.white_circle_shadow,
-                                             rightIconDrawableResourceId: Resource.Drawable.arrow_next,
-                                             rightIconColorResourceId: Resource.Color.purple_231f52,
-                                             rightIconBackgroundDrawableResourceId: Resource.Drawable.white_circle_shadow,
-                                             titleTextAppearance: Resource.Layout.c3_text_view_welcome_card_carousel_title,
-                                             showArrows: true);
+                                             tabs: default);
             // All other pages stay in memory: with 5 transfers the limit is 4. The count is at
             // least 1 here, so the limit is never negative.
             _repeatTransfersViewPager.OffscreenPageLimit = ViewModel.RepeatTransfers.Count() - 1;

@@ -76,7 +76,7 @@ namespace BelteZo.Droid.Core.Donations
             if (Data is DonationAmount amount)
             {
                 // Only the integer part is shown; a null amount displays as zero.
-                string amountText = GetIntAndDecimals(amount?.Amount ?? decimal.Zero, 0).IntValue;
+                string amountText = (amount?.Amount ?? decimal.Zero).GetIntAndDecimals(0).IntValue;
                 _amountTextView?.SetText(amountText);
 
                 _currencyTextView?.SetText(amount?.Currency);

@@ -60,11 +60,11 @@ namespace BelteZo.Droid.Core.Donations
 
             if (donationCampaign != null)
             {
-                SetText(_campaignTitleTextView, donationCampaign?.Title);
+                UIHelpers.SetText(_campaignTitleTextView, donationCampaign?.Title);
 
-                SetText(_campaignDescriptionTextView, donationCampaign?.Description);
+                UIHelpers.SetText(_campaignDescriptionTextView, donationCampaign?.Description);
 
-                SetText(_permitNumberTextView, donationCampaign?.PermitNumber);
+                UIHelpers.SetText(_permitNumberTextView, donationCampaign?.PermitNumber);
 
                 // Without a URL the image is left unchanged, so a recycled row can still show the
                 // image of a previous campaign.

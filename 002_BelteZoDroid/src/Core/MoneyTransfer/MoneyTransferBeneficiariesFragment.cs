@@ -546,7 +546,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             // The highlighted view and the multimedia/hint identifier must stay paired. The
             // beneficiaries list goes with "MoneyTransfer_Beneficiaries", and the add button goes
             // with "AddBeneficiary_Main".
-            var viewToHighlight = ViewModel.CanHighlightBeneficiariesList ? _beneficiariesRecyclerView : _addBeneficiaryButton;
+            View viewToHighlight = ViewModel.CanHighlightBeneficiariesList ? _beneficiariesRecyclerView : _addBeneficiaryButton;
             var gravity = GravityFlags.Top;
             var identifier = ViewModel.CanHighlightBeneficiariesList ? "MoneyTransfer_Beneficiaries" : "AddBeneficiary_Main";
             // With no multimedia entry for the identifier, the tooltip is given an empty audio URL

@@ -194,7 +194,7 @@ public class MoneyTransferBeneficiaryBankAccountActivity : ActivityBase<MoneyTra
         var analyticsProps = new Dictionary<string, string> { ["CancelSource"] = ViewModel?.NavigationKey ?? string.Empty };
         ViewModel?.EventTracker?.Log("v2_transfer_gw_cancel", analyticsProps);
 
-        GuidedWalkthroughHelpers.UpdateMTGuidedWalkthroughStatus(false).FireAndForgetSafeAsync();
+        GuidedWalkthroughHelpers.UpdateMTGuidedWalkthroughStatus(false, true).FireAndForgetSafeAsync();
     }
 
     #endregion

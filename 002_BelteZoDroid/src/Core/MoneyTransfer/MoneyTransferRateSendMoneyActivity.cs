@@ -115,7 +115,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             var description = GuidedWalkthroughHelpers.GetHintDescriptionText(SendMoneyScreenKey,
                 NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
 
-            _tooltip = Tooltip.Make(this, new View[] { _sendCountryFlagImageView, _sendAmountEditText, _receiveCountryFlagImageView, _receiveAmountEditText, _sendButton }, title, description, (int)TooltipAnchor.Bottom)
+            _tooltip = Tooltip.Make(this, new View[] { _sendCountryFlagImageView, _sendAmountEditText, _receiveCountryFlagImageView, _receiveAmountEditText, _sendButton }, title, description, (int)IndicatorDirection.Bottom)
                 .WithAudio(url, true, true)
                 .WithCustomSettings(new TooltipSettings
                 {

@@ -25,6 +25,7 @@ using BelteZo.Droid.Controls.Tooltip.Helpers;
 using BelteZo.Droid.Controls.Tooltip;
 using static BelteZo.Droid.Helpers.GuidedWalkthroughHelpers;
 using BelteZo.Base.Utilities;
+using BelteZo.Base.Monitoring;
 
 namespace BelteZo.Droid.Core.MoneyTransfer
 {
@@ -177,9 +178,9 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             //Analytics
             Dictionary<string, string> properties = new()
             {
-                { AnalyticsParameters.Source, ViewModel?.NavigationKey ?? string.Empty },
+                { EventKey.GuidedWalkthrough.Source, ViewModel?.NavigationKey ?? string.Empty },
             };
-            ViewModel?.EventTracker?.Log(AnalyticsEvents.GuidedWalkthroughSeen, properties);
+            ViewModel?.EventTracker?.Log(EventNames.GuidedWalkthrough.v2_transfer_gw_seen, properties);
         }
 
         protected override void FindControls()
@@ -320,7 +321,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             ViewModel?.EventTracker?.Log("v2_transfer_gw_cancel", properties);
 
             // Closing the hint counts as cancelling the walkthrough and ends it for this flow.
-            UpdateMTGuidedWalkthroughStatus(showGw: false, isCancelAction: true).FireAndForgetSafeAsync();
+            UpdateMTGuidedWalkthroughStatus(isInMTGuidedWalkthrough: false, isMTGuidedWalkthroughDone: true).FireAndForgetSafeAsync();
         }
 
         // Setup views

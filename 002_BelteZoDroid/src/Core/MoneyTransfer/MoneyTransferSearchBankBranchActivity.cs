@@ -335,7 +335,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
 			ViewModel?.EventTracker?.Log("v2_transfer_gw_cancel", eventData);
 
-			GuidedWalkthroughHelpers.UpdateMTGuidedWalkthroughStatus(IsGWShown: false, WasCancelled: true).FireAndForgetSafeAsync();
+			GuidedWalkthroughHelpers.UpdateMTGuidedWalkthroughStatus(isInMTGuidedWalkthrough: false, isMTGuidedWalkthroughDone: true).FireAndForgetSafeAsync();
 		}
 
 		#endregion

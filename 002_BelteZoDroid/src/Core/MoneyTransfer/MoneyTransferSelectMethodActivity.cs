@@ -218,7 +218,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                     ["CancelSource"] = ViewModel?.NavigationKey ?? string.Empty
                 });
             TaskUtilities.FireAndForgetSafeAsync(
-                GuidedWalkthroughHelpers.UpdateMTGuidedWalkthroughStatus(false, dimissedDueToClickOnExitButton: true));
+                GuidedWalkthroughHelpers.UpdateMTGuidedWalkthroughStatus(false, isMTGuidedWalkthroughDone: true));
         }
 
         #region Methods
@@ -309,11 +309,11 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
             var hintText = GuidedWalkthroughHelpers.GetHintText(
                 identifier: "AddBeneficiary_SelectMethod",
-                country: NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
+                countryCode3: NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
 
             var hintDescription = GuidedWalkthroughHelpers.GetHintDescriptionText(
                 identifier: "AddBeneficiary_SelectMethod",
-                country: NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
+                countryCode3: NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
 
             // Outside taps dismiss the hint but auto-dismiss and dismiss-on-interaction are off;
             // the close button goes through OnClose.

@@ -281,12 +281,12 @@ IKeyPreImeListener, View.IOnScrollChangeListener, IOnDismissListener, IOnCloseLi
 
         ViewModel?.EventTracker?.Log("v2_transfer_gw_cancel", properties);
 
-        GuidedWalkthroughHelpers.UpdateMTGuidedWalkthroughStatus(killGuidedWorkFlow: true).FireAndForgetSafeAsync();
+        GuidedWalkthroughHelpers.UpdateMTGuidedWalkthroughStatus(isInMTGuidedWalkthrough: false, isMTGuidedWalkthroughDone: true).FireAndForgetSafeAsync();
     }
 
     public void OnDismiss(Tooltip tooltip)
     {
-        GuidedWalkthroughHelpers.UpdateMTGuidedWalkthroughStatus(killGuidedWorkFlow: true).FireAndForgetSafeAsync();
+        GuidedWalkthroughHelpers.UpdateMTGuidedWalkthroughStatus(isInMTGuidedWalkthrough: false, isMTGuidedWalkthroughDone: true).FireAndForgetSafeAsync();
     }
 
     protected override void OnContinue()
@@ -521,7 +521,7 @@ IKeyPreImeListener, View.IOnScrollChangeListener, IOnDismissListener, IOnCloseLi
 
         // == false skips the disclaimer for direct transfers and also when the method or view
         // model is null, because the comparison then gives null.
-        if (NavigationServiceParameters.MoneyTransfer.IsWesternUnion && ViewModel?.TransferMethod?.EqualsCI(MoneyTransferMethodId.DirectTransfer) == false)
+        if (NavigationServiceParameters.MoneyTransfer.IsWesternUnion && ViewModel?.TransferMethod?.EqualsCI(BelteZo.Models.MoneyTransfer.MoneyTransferMethods.DirectTransfer) == false)
         {
             _disclaimerImageView?.SetColorFilter(ResourceHelpers.GetColor(this, Resource.Color.theme_primary), PorterDuff.Mode.SrcIn);
             _disclaimerMessageTextView?.SetText(LocalizationHelpers.GetString("WU_RateDisclaimerMessage"));

@@ -89,7 +89,7 @@ namespace BelteZo.Droid.Core.NOL
                 UIHelpers.SetText(this._receiveAmountTextView, data.ProviderName);
                 this._sendAmountTextView?.SetText(CurrencyHelpers.GetFormattedAmountWithDecimalsAndCurrency(
                     data.PaymentAmount,
-                    2, true));
+                    2));
                 // Pending payments show the date alone, and other statuses add the "paid on"
                 // prefix. For example, "05/03/2024" is shown with no prefix.
                 if (data.Status.EqualsCI("PENDING"))

@@ -169,7 +169,7 @@ namespace BelteZo.Droid.Core.NOL
             {
                 new NolRechargeBeneficiariesFragment(),
                 new NolRechargeHistoryFragment()
-            });
+            }, null);
 
             _tabLayout?.Setup(LocalizationHelpers.GetString("Nol_Title"),
                               LocalizationHelpers.GetString("ReferralProgram_InviteStatus"));

@@ -96,7 +96,7 @@ namespace BelteZo.Droid.Core.NOL
             // Nothing is set when Data is not a BillPaymentsOptionType.
             if (Data is BillPaymentsOptionType billPaymentsOptionType)
             {
-                if (billPaymentsOptionType == BillPaymentsOptionType.AddNol)
+                if (billPaymentsOptionType == BillPaymentsOptionType.AddNewBiller)
                 {
                     titleText = LocalizationHelpers.GetString("Nol_AddNolAccount");
                 }
@@ -123,7 +123,7 @@ namespace BelteZo.Droid.Core.NOL
             // 0 is passed through when the option has no icon.
             var resourceId = 0;
 
-            if (optionType == BillPaymentsOptionType.AddNol)
+            if (optionType == BillPaymentsOptionType.AddNewBiller)
             {
                 resourceId = Resource.Drawable.nol_icon;
             }

@@ -179,7 +179,7 @@ namespace BelteZo.Droid.Core.PinReveal
 
         private void SetupTooltip()
         {
-            _tooltip = Tooltip.Make(this, _helpButton, LocalizationHelpers.GetString("CardSecurityCode_GW_Title"), "", 0)
+            _tooltip = Tooltip.Make(this, new View[] { _helpButton }, LocalizationHelpers.GetString("CardSecurityCode_GW_Title"), "", 0)
                 .WithCustomSettings(new TooltipSettings {TextColor = Color.White, Gravity = GravityFlags.Bottom})
                 .WithOverlay(new OverlaySettings
                 {

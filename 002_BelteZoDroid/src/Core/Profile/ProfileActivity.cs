@@ -545,11 +545,11 @@ namespace BelteZo.Droid.Core.Profile
             var resourceId = 0;
             switch (profileSettingType)
             {
-                case ProfileSettings.Password:
+                case ProfileSettings.ChangePassword:
                     resourceId = Resource.Drawable.ic_profile_setting_password;
                     break;
 
-                case ProfileSettings.Notifications:
+                case ProfileSettings.ManageSubscriptions:
                     resourceId = Resource.Drawable.ic_profile_setting_notification;
                     break;
 
@@ -558,11 +558,11 @@ namespace BelteZo.Droid.Core.Profile
                     resourceId = Resource.Drawable.ic_profile_setting_details;
                     break;
 
-                case ProfileSettings.RateFees:
+                case ProfileSettings.FeesAndCharges:
                     resourceId = Resource.Drawable.ic_profile_setting_rate_network_fees;
                     break;
 
-                case ProfileSettings.Language:
+                case ProfileSettings.ChangeLanguage:
                     resourceId = Resource.Drawable.ic_profile_setting_language;
                     break;
 
@@ -582,7 +582,7 @@ namespace BelteZo.Droid.Core.Profile
                     resourceId = Resource.Drawable.ic_profile_setting_nationality;
                     break;
 
-                case ProfileSettings.EmiratesId:
+                case ProfileSettings.UpdateEmiratesId:
                     resourceId = Resource.Drawable.ic_profile_setting_details_emirates_id;
                     break;
 
@@ -594,7 +594,7 @@ namespace BelteZo.Droid.Core.Profile
                     resourceId = Resource.Drawable.ic_profile_setting_session;
                     break;
 
-                case ProfileSettings.DeleteMyAccount:
+                case ProfileSettings.DeleteAccount:
                     resourceId = Resource.Drawable.ic_profile_setting_delete_account;
                     break;
 
@@ -606,7 +606,8 @@ namespace BelteZo.Droid.Core.Profile
                     resourceId = Resource.Drawable.ic_profile_setting_device_information;
                     break;
 
-                case ProfileSettings.PrimaryEmailAddress:
+                case ProfileSettings.AddEmail:
+                case ProfileSettings.UpdateEmail:
                     resourceId = Resource.Drawable.ic_profile_setting_primary_email_address;
                     break;
             }

@@ -110,10 +110,10 @@ namespace BelteZo.Droid.Core.Recharge
             if (layoutParams != null)
             {
                 layoutParams.SetMargins(
-                    leftMargin: layoutParams.LeftMargin,
-                    topMargin: 0,
-                    rightMargin: layoutParams.RightMargin,
-                    bottomMargin: layoutParams.BottomMargin
+                    layoutParams.LeftMargin,
+                    0,
+                    layoutParams.RightMargin,
+                    layoutParams.BottomMargin
                 );
                 _sendAmountTextView.RequestLayout();
             }

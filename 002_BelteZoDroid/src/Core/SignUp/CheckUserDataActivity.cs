@@ -180,7 +180,7 @@ namespace BelteZo.Droid.Core.SignUp
         /// </summary>
         private void TryAgainButtonClick(object? sender, EventArgs e)
         {
-            ViewModel?.TryAgainAsyncCommand?.Execute();
+            ViewModel?.TryAgainAsyncCommand?.Execute(null);
         }
     }
 }

@@ -187,7 +187,7 @@ namespace BelteZo.Droid.Core.Camera.CameraX
             catch (Exception e)
             {
                 Container.Resolve<IEventTrackingManager>().ErrorAsync(e).FireAndForgetSafeAsync();
-                throw new Exception(ErrorCode.Generic.ToString(), e);
+                throw new Exception(nameof(Errors.Generic), e);
             }
         }
         private void OnCameraProviderReady()
@@ -260,7 +260,7 @@ namespace BelteZo.Droid.Core.Camera.CameraX
 
                 // The preview is rebound and capture re-enabled before rethrowing, so the screen
                 // stays usable if the exception is handled further up.
-                throw new Exception(ErrorCode.Generic.ToString(), e);
+                throw new Exception(nameof(Errors.Generic), e);
             }
             finally
             {

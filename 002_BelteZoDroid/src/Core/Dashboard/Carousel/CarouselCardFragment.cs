@@ -196,17 +196,9 @@ namespace BelteZo.Droid.Core.Dashboard.Carousel
                 fragments[i].OnCarouselCardClickEventHandler += CarouselFragmentClicked;
             }
 
-            _carouselViewPager.Setup(containedInFragment: default,
+            _carouselViewPager.Setup(tabLayout: default,
                                      fragments: fragments,
-                                     titles: default,
-                                     leftIconDrawableResourceId: Resource.Drawable.arrow_back,
-                                     leftIconColorResourceId: Resource.Color.green_1f8062,
-                                     leftIconBackgroundDrawableResourceId: Resource.Drawable.white_circle_shadow,
-                                     rightIconDrawableResourceId: Resource.Drawable.arrow_next,
-                                     rightIconColorResourceId: Resource.Color.purple_231f52,
-                                     rightIconBackgroundDrawableResourceId: Resource.Drawable.white_circle_shadow,
-                                     titleTextAppearance: Resource.Layout.c3_text_view_welcome_card_carousel_title,
-                                     showArrows: true);
+                                     tabs: default);
 
             if (_carouselViewPager != null)
             {

@@ -76,7 +76,7 @@ namespace BelteZo.Droid.Core.HR.Payslips
 		{
 			base.SetupControls();
 
-			_payslipsProgressBar?.Show();
+			_payslipsProgressBar?.Show(true);
 
 			SetupPayslipsRecyclerView();
 			SetupViews();

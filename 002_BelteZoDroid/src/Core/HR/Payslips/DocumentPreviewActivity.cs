@@ -98,7 +98,7 @@ namespace BelteZo.Droid.Core.HR.Payslips
 			base.SetupControls();
 
 			Helpers.UIHelpers.SetVisible(_pdfPagesRecyclerView, false, false);
-			_pdfPreviewProgressBar?.Show();
+			_pdfPreviewProgressBar?.Show(true);
 
 			_pdfPagesRecyclerView.SetLayoutManager(new LinearLayoutManager(this));
 

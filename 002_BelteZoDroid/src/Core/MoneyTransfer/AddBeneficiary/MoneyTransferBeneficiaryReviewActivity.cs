@@ -241,7 +241,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer.AddBeneficiary
         {
             // This is null when there is no ViewModel. The comparison ignores case, so
             // "banktransfer" also counts as a bank transfer.
-            var isTransferTypeBankAccount = ViewModel?.TransferType.EqualsCI(TransferReasonType.BankTransfer);
+            var isTransferTypeBankAccount = ViewModel?.TransferType.EqualsCI(BelteZo.Models.MoneyTransfer.MoneyTransferMethods.BankTransfer);
             if (isTransferTypeBankAccount.HasValue == false) return;
 
             _detailsTextView.SetText(isTransferTypeBankAccount.Value
@@ -265,9 +265,9 @@ namespace BelteZo.Droid.Core.MoneyTransfer.AddBeneficiary
 
             // First throws when the multimedia list exists but has no entry for this id. Only a
             // null list falls back to an empty audio URL.
-            var url = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == Constants.SerializedKeys.SelectBeneficiaryId)?.Url ?? string.Empty;
-            var hintText = GuidedWalkthroughHelpers.GetHintText(Constants.SerializedKeys.SelectBeneficiaryId, NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
-            var hintDescriptionText = GuidedWalkthroughHelpers.GetHintDescriptionText(Constants.SerializedKeys.SelectBeneficiaryId, NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
+            var url = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == GuidedWalkthroughMultimediaIdentifiers.AddBeneficiaryReview)?.Url ?? string.Empty;
+            var hintText = GuidedWalkthroughHelpers.GetHintText(GuidedWalkthroughMultimediaIdentifiers.AddBeneficiaryReview, NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
+            var hintDescriptionText = GuidedWalkthroughHelpers.GetHintDescriptionText(GuidedWalkthroughMultimediaIdentifiers.AddBeneficiaryReview, NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
             
             // Highlights both the details list and the continue button. Touches outside the
             // tooltip don't dismiss it, so the user has to use the close button.

@@ -67,9 +67,9 @@ namespace BelteZo.Droid.Core.MoneyTransfer.AddBeneficiary
 
             // First throws when the list has no entry for this id. Only a null list falls back to
             // an empty URL.
-            var url = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == Constants.SerializedKeys.SelectBeneficiaryOptionId)?.Url ?? string.Empty;
-            var hintText = GuidedWalkthroughHelpers.GetHintText(Constants.SerializedKeys.SelectBeneficiaryOptionId, NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
-            var hintDescriptionText = GuidedWalkthroughHelpers.GetHintDescriptionText(Constants.SerializedKeys.SelectBeneficiaryOptionId, NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
+            var url = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == GuidedWalkthroughMultimediaIdentifiers.AddBeneficiarySelectOption)?.Url ?? string.Empty;
+            var hintText = GuidedWalkthroughHelpers.GetHintText(GuidedWalkthroughMultimediaIdentifiers.AddBeneficiarySelectOption, NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
+            var hintDescriptionText = GuidedWalkthroughHelpers.GetHintDescriptionText(GuidedWalkthroughMultimediaIdentifiers.AddBeneficiarySelectOption, NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
             
             // Highlights both option rows. Touches outside the tooltip don't dismiss it.
             _tooltip = Tooltip.Make(this, new View[] { _iFSCLayout, _selectBankLayout }, hintText, hintDescriptionText)

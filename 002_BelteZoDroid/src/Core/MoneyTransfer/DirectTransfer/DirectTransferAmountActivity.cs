@@ -196,7 +196,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer.DirectTransfer
 
             if (isCBDCardWithAccess)
             {
-                var balanceTitle = SpannableHelpers.GetFormattedText(this,  LocalizationHelpers.GetString("CurrentBalance") + ": ", Resource.Color.textColorLight, 14);
+                var balanceTitle = SpannableHelpers.GetFormattedText(this, Resource.Font.GothamBook, LocalizationHelpers.GetString("CurrentBalance") + ": ", Resource.Color.textColorLight, 14);
                 UIHelpers.SetTextFormatted(_balanceTitleTextView, balanceTitle);
 
                 var balanceAmount = ViewModel?.CardBalance?.BalanceAmount;

@@ -105,7 +105,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer.DirectTransfer
                 }
                 _statusTextView?.SetText(moneyTransfer.Status.ToTitleCase());
                 _beneficiaryFullNameTextView?.SetText(moneyTransfer.BeneficiaryFullName);
-                _sendAmountTextView?.SetText(moneyTransfer.SendAmount.GetFormattedAmountWithDecimalsAndCurrency(showDecimal: true));
+                _sendAmountTextView?.SetText(moneyTransfer.SendAmount.GetFormattedAmountWithDecimalsAndCurrency());
                 // The date is written day/month/year. For example, 5 March 2024 shows as "Sent on
                 // 05/03/2024".
                 string datesent = $"Sent on {moneyTransfer.DateSent:dd/MM/yyyy}";

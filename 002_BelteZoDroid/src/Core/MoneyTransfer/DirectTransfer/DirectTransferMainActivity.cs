@@ -152,32 +152,28 @@ namespace BelteZo.Droid.Core.MoneyTransfer.DirectTransfer
         private void SetupViewPager()
         {
             // Fragment order fixes the tab indexes: 0 is beneficiaries, 1 is transfer status,
-            // matching firstTitle and secondTitle below.
-            _fragmentViewPager?.Setup(viewPager: null,
+            // matching tabTextLeft and tabTextRight below.
+            _fragmentViewPager?.Setup(tabLayout: null,
                       fragments: new FragmentBase[]
                       {
                         new DirectTransfer.DirectTransferBeneficiariesFragment(),
                         new MoneyTransferHistoryFragment(),
                       },
-                      fragmentManager: null,
-                      backgroundColorId: Resource.Color.C4C4C4CColor,
-                      unselectedTextColorId: Resource.Color.C3BlueColor,
-                      unselectedIconResourceId: Resource.Drawable.button_back_white,
-                      iconImageViewId: Resource.Id.iconImageView,
-                      selectedTitleTextColorId: Resource.Color.BlueC20Color,
-                      selectedIconResourceId: Resource.Drawable.button_back_blue,
-                      flagImageViewResourceId: Resource.Layout.FlagImageView,
-                      listenToMessagingCenter: false);
+                      tabs: null,
+                      unselectedTabTextColorResource: Resource.Color.C3BlueColor,
+                      unselectedTabBackgroundResource: Resource.Drawable.button_back_white,
+                      selectedTabTextColorResource: Resource.Color.BlueC20Color,
+                      selectedTabBackgroundResource: Resource.Drawable.button_back_blue,
+                      tabLayoutId: Resource.Layout.FlagImageView,
+                      isPagingEnabled: false);
 
             // Colours and icons repeat the pager's so the tab strip and pager pages look the same.
-            _tabLayout?.Setup(firstTitle: LocalizationHelpers.GetString("MyBeneficiaries"),
-                                           secondTitle: LocalizationHelpers.GetString("TransferStatus"),
-                                           backgroundColorId: Resource.Color.C4C4C4CColor,
-                                           unselectedTextColorId: Resource.Color.C3BlueColor,
-                                           unselectedIconResourceId: Resource.Drawable.button_back_white,
-                                           iconImageViewId: Resource.Id.iconImageView,
-                                           selectedTitleTextColorId: Resource.Color.BlueC20Color,
-                                           selectedIconResourceId: Resource.Drawable.button_back_blue);
+            _tabLayout?.Setup(tabTextLeft: LocalizationHelpers.GetString("MyBeneficiaries"),
+                                           tabTextRight: LocalizationHelpers.GetString("TransferStatus"),
+                                           unselectedTabTextColorResource: Resource.Color.C3BlueColor,
+                                           unselectedTabBackgroundResource: Resource.Drawable.button_back_white,
+                                           selectedTabTextColorResource: Resource.Color.BlueC20Color,
+                                           selectedTabBackgroundResource: Resource.Drawable.button_back_blue);
         }
 
         private void SelectTabFromNavigationParameters()

@@ -122,13 +122,13 @@ namespace BelteZo.Droid.Core.QuavoZo.Enrollment
                 {
             switch (NavigationServiceParameters.WizardFlow)
                     {
-                case WizardFlowStatus.ValuePropsQuavoZo:
+                case WizardFlow.ValuePropsQuavoZo:
                 
                 if (_successTitleTextView != null) UIHelpers.SetText(_successTitleTextView, LocalizationHelpers.GetString("QuavoZo_Successful_Title"));
                 if (_successSubtitleTextView != null) UIHelpers.SetText(_successSubtitleTextView, LocalizationHelpers.GetString("QuavoZo_Successful_SubTitle"));
                 if (_continueCTAButton != null) UIHelpers.SetText(_continueCTAButton, LocalizationHelpers.GetString("QuavoZo_Successful_CTA_Title"));
                 break;
-                case WizardFlowStatus.UnSubscribeQuavoZo:
+                case WizardFlow.UnSubscribeQuavoZo:
                 
                 if (_successTitleTextView != null) UIHelpers.SetText(_successTitleTextView, LocalizationHelpers.GetString("QuavoZo_UnSubscribe_Renew_Successfull"));
                 if (_successSubtitleTextView != null) UIHelpers.SetText(_successSubtitleTextView, LocalizationHelpers.GetString("QuavoZo_UnSubscribe_Renew_Successfull_SubTitle"));
@@ -176,11 +176,11 @@ namespace BelteZo.Droid.Core.QuavoZo.Enrollment
                 {
             switch (NavigationServiceParameters.WizardFlow)
             {
-                case WizardFlowStatus.ValuePropsQuavoZo:
+                case WizardFlow.ValuePropsQuavoZo:
                     ImageHelpers.SetImageResourceEx(_infoImageView, this, Resource.Drawable.ic_success_line, 0, 0);
                     ImageHelpers.SetImageResourceEx(_secondaryImageView, this, Resource.Drawable.quavozo_logo_light, 0, 0);
                     break;
-                case WizardFlowStatus.UnSubscribeQuavoZo:
+                case WizardFlow.UnSubscribeQuavoZo:
                     ImageHelpers.SetImageResourceEx(_infoImageView, this, Resource.Drawable.ic_success_line, 0, 0);
                     ImageHelpers.SetImageResourceEx(_secondaryImageView, this, Resource.Drawable.quavozo_logo_light, 0, 0);
                     break;

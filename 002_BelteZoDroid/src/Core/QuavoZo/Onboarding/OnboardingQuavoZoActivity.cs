@@ -218,14 +218,14 @@ namespace BelteZo.Droid.Core.QuavoZo.Onboarding
                 _bottomSheet.FindControls();
             }
 
-            _bottomSheet?.SetupControls(continueText: LocalizationHelpers.GetString("Done"), heightFactor: 2, handleHeightChange: false);
+            _bottomSheet?.SetupControls(buttonText: LocalizationHelpers.GetString("Done"), blurRadius: 2, isShown: false);
         }
 
         private void TermAndConditionTouchUpInside()
         {
             // Settings are reapplied before each show so the sheet always opens with the same text
             // and height.
-            _bottomSheet?.SetupControls(continueText: LocalizationHelpers.GetString("Done"), heightFactor: 2, handleHeightChange: false);
+            _bottomSheet?.SetupControls(buttonText: LocalizationHelpers.GetString("Done"), blurRadius: 2, isShown: false);
             _bottomSheet?.Show();
         }
 

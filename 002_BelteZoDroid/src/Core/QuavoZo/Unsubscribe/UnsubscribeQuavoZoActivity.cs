@@ -174,7 +174,7 @@ public class UnsubscribeQuavoZoActivity : ActivityBase<QuavoZoUnsubscribeViewMod
         }
         catch (Exception ex)
         {
-            await ex.ErrorAsync();
+            await MonitoringHelpers.ErrorAsync(ex);
         }
     }
 

@@ -310,7 +310,7 @@ namespace BelteZo.Droid.Core.Start.LoginExperiment
                     {
                         var videoEvent = new VideoEvent
                         {
-                            EventType = VideoEventTypes.VideoSkippable,
+                            EventType = VideoEventTypes.MinWatch,
                             WatchDuration = (_player?.CurrentPosition ?? 0) / 1000,
                             TotalDuration = _videoDuration / 1000,
                         };
@@ -444,7 +444,7 @@ namespace BelteZo.Droid.Core.Start.LoginExperiment
 
             var videoEvent = new VideoEvent
             {
-                EventType = VideoEventTypes.VideoSkipped,
+                EventType = VideoEventTypes.CallToAction,
                 WatchDuration = (_player?.CurrentPosition ?? 0) / 1000,
                 TotalDuration = _videoDuration / 1000,
                 CallToAction = callToAction
@@ -468,7 +468,7 @@ namespace BelteZo.Droid.Core.Start.LoginExperiment
             _durationTextView.SetText(formattedTimeString);
             var videoEvent = new VideoEvent
             {
-                EventType = VideoEventTypes.VideoStarted,
+                EventType = VideoEventTypes.Start,
                 WatchDuration = (_player?.CurrentPosition ?? 0) / 1000,
                 TotalDuration = _videoDuration / 1000,
             };
@@ -485,7 +485,7 @@ namespace BelteZo.Droid.Core.Start.LoginExperiment
             RunOnUiThread(delegate { StopVideoTimeoutTimer(); CleanupVideoPlayer(); });
             var videoEvent = new VideoEvent
             {
-                EventType = VideoEventTypes.VideoBuffering,
+                EventType = VideoEventTypes.Timeout,
                 WatchDuration = durationInSec
             };
             ViewModel?.VideoEventAsyncCommand?.ExecuteAsync(videoEvent).FireAndForgetSafeAsync();
@@ -495,7 +495,7 @@ namespace BelteZo.Droid.Core.Start.LoginExperiment
         {
             var videoEvent = new VideoEvent
             {
-                EventType = VideoEventTypes.VideoCompleted,
+                EventType = VideoEventTypes.End,
                 TotalDuration = _videoDuration / 1000
             };
             ViewModel?.VideoEventAsyncCommand?.ExecuteAsync(videoEvent).FireAndForgetSafeAsync();

@@ -180,9 +180,9 @@ namespace BelteZo.Droid.Core.Dashboard.Cards.Tips
             // Defaults to the right-side image; only Donate and NotExchanged switch to the left.
             bool isLeftImage = false;
             
-            // A null model counts as Normal, which no case matches: the layout's default
+            // A null model counts as None, which no case matches: the layout's default
             // background stays and the unset right image is shown.
-            switch (TipCellViewModel?.TipCellType ?? TipCellType.Normal)
+            switch (TipCellViewModel?.TipCellType ?? TipCellType.None)
             {
                 case TipCellType.Donate:
                     isLeftImage = true;

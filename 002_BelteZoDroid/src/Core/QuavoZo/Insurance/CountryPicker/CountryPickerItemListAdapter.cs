@@ -58,7 +58,7 @@ public class CountryPickerItemListAdapter : RecyclerView.Adapter
     {
         // Header rows get the title layout; every other view type falls through to the country row
         // layout.
-        if (viewType == (int)CountryPickerViewListItemType.SectionHeader)
+        if (viewType == (int)CountryPickerViewType.Header)
         {
             var cardView = LayoutInflater.From(_context)
                                         ?.Inflate(Resource.Layout.con3_paypluscountrypicker_item_title, parent, false);

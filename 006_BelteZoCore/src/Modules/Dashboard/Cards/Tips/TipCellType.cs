@@ -10,6 +10,11 @@ namespace BelteZo.Core.Modules.Dashboard.Cards.Tips
         UpdatePhoneNumber,
         SecureCard,
         ChangePassword,
+        Donate,
+        Donated,
+        Exchanged,
+        NotExchanged,
+        Rewarded,
         /// <summary>
         /// Keep None as the last entry, because its position marks the end of the real tip types.
         /// </summary>
