@@ -14,7 +14,8 @@ using BelteZo.Api;
 const string Help = "commands: screen | type <id> <text> | click <id or text> | pick <list-id> <n> | dialog <button text> | web <field>=<value> ... | submit | back | quit";
 
 // BELTEZO_TRACE=1 shows what the app reports to its monitoring (errors, events) on the console.
-if (Environment.GetEnvironmentVariable("BELTEZO_TRACE") == "1")
+var trace = Environment.GetEnvironmentVariable("BELTEZO_TRACE") == "1";
+if (trace)
     Trace.Listeners.Add(new ConsoleTraceListener());
 StartBackendIfNeeded(ApiConfigurationManager.Environment["Host"]);
 Device.StartApplication<BelteZo.Droid.Application>();
@@ -67,32 +68,21 @@ while ((line = Console.ReadLine()) != null)
     }
     catch (Exception e)
     {
-        Console.WriteLine("! " + e.GetBaseException().Message);
+        Console.WriteLine("! " + (trace ? e.ToString() : e.GetBaseException().Message));
     }
     shown = Settle(shown);
 }
 
-// Waits until the app is quiet (the UI thread idle and the screen unchanged for a while, as calls to
-// the backend finish off the UI thread), then prints the screen when another activity or window is in front.
+// Waits until the app is quiet, then prints the screen when another activity or window is in front.
 object Settle(object before)
 {
-    var deadline = DateTime.UtcNow.AddSeconds(30);
-    string last = null;
-    var still = 0;
-    while (still < 3 && DateTime.UtcNow < deadline)
+    try
     {
-        try
-        {
-            Device.WaitIdle(TimeSpan.FromSeconds(10), TimeSpan.FromMilliseconds(500));
-        }
-        catch (Exception e)
-        {
-            Console.WriteLine("! " + e.GetBaseException().Message);
-        }
-        Thread.Sleep(200);
-        var now = Top() + Device.Describe();
-        still = now == last ? still + 1 : 0;
-        last = now;
+        Device.Settle();
+    }
+    catch (Exception e)
+    {
+        Console.WriteLine("! " + (trace ? e.ToString() : e.GetBaseException().Message));
     }
     var top = Top();
     if (!ReferenceEquals(top, before))

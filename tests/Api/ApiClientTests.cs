@@ -33,7 +33,7 @@ namespace BelteZo.Tests.Api
 
             var reasons = await api.GetMoneyTransferReasonsAsync(CancellationToken.None);
 
-            Assert.Equal("http://127.0.0.1:5058/moneytransfer/v1/reasons", server.RequestedUrl);
+            Assert.Equal(BelteZo.Api.ApiConfigurationManager.Environment["Host"] + "/moneytransfer/v1/reasons", server.RequestedUrl);
             Assert.Equal("GET", server.Method);
             Assert.Equal("/moneytransfer/v1/reasons", server.Path);
             Assert.Equal("bearer access-1", server.Headers["Authorization"]);
@@ -59,7 +59,7 @@ namespace BelteZo.Tests.Api
             Assert.Contains("\"CountryCode2\":\"IN\"", server.Body);
             var logged = Assert.Single(tracker.Errors);
             Assert.Equal("***", logged["header: Authorization"]);
-            Assert.Equal("http://127.0.0.1:5058/moneytransfer/v1/limits/check", logged["uri"]);
+            Assert.Equal(BelteZo.Api.ApiConfigurationManager.Environment["Host"] + "/moneytransfer/v1/limits/check", logged["uri"]);
         }
 
         private static (MoneyTransferApi, Tracker) CreateMoneyTransferApi(OneRequestServer server)

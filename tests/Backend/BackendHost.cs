@@ -23,7 +23,8 @@ namespace BelteZo.Tests.Backend
     /// </summary>
     public static class BackendHost
     {
-        public const string Url = "http://127.0.0.1:5058";
+        /// <summary>The API host the app's settings name (api.<ENV>.json).</summary>
+        public static readonly string Url = BelteZo.Api.ApiConfigurationManager.Environment["Host"];
 
         /// <summary>The signed-up user of the seed (stubs/Backend/seed.json).</summary>
         public const string Phone = "00971501234567";

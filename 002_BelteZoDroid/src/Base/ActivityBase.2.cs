@@ -297,13 +297,15 @@ public abstract class FragmentBase<T> : FragmentBase where T : class, IViewModel
     public T ViewModel
     {
         get => _vm;
-        // Setting the view model immediately notifies subclasses and refreshes bindings.
+        // Setting the view model immediately notifies subclasses, and refreshes bindings once the
+        // fragment's view exists (it is set in OnCreate, before OnCreateView; OnResume binds again).
         private set
         {
             _vm = value;
 
             OnViewModelChanged();
-            UpdateBindings();
+            if (View != null)
+                UpdateBindings();
         }
     }
 

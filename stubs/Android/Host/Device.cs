@@ -181,6 +181,28 @@ namespace Android.Host
             return idle;
         }
 
+        /// <summary>
+        /// Waits until the app is quiet: the UI thread idle (posts due within half a second
+        /// included) and the shown windows and views unchanged over a few polls, as work the app
+        /// runs off the UI thread (calls to its servers) ends. False when <paramref name="timeout"/> (30 s) passed first.
+        /// </summary>
+        public static bool Settle(TimeSpan? timeout = null)
+        {
+            var deadline = DateTime.UtcNow + (timeout ?? TimeSpan.FromSeconds(30));
+            string last = null;
+            for (var still = 0; DateTime.UtcNow < deadline; )
+            {
+                WaitIdle(deadline - DateTime.UtcNow, TimeSpan.FromMilliseconds(500));
+                System.Threading.Thread.Sleep(200);
+                var now = Windows.Count + ":" + CurrentActivity?.GetType().Name + Describe();
+                still = now == last ? still + 1 : 0;
+                if (still == 3)
+                    return true;
+                last = now;
+            }
+            return false;
+        }
+
         /// <summary>Waits until <paramref name="condition"/> (checked on the UI thread) holds; false on timeout.</summary>
         public static bool WaitFor(Func<bool> condition, TimeSpan? timeout = null)
         {

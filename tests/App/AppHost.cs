@@ -1,0 +1,69 @@
+using Android.Host;
+using Android.Views;
+using Android.Webkit;
+using Android.Widget;
+using BelteZo.Tests.Backend;
+
+namespace BelteZo.Tests.App
+{
+    /// <summary>
+    /// The app as a device runs it: <c>BelteZo.Droid.Application</c> created on the Android
+    /// stand-in, its launcher activity started, against the backend stand-in; screens are driven
+    /// by the ids of their views, as a person would tap and type.
+    /// </summary>
+    public static class AppHost
+    {
+        /// <summary>A fresh install: new data folder, the application created and the launcher started, settled.</summary>
+        public static void Launch()
+        {
+            BackendHost.EnsureStarted();
+            Device.Reset();
+            var data = Path.Combine(Path.GetTempPath(), $"beltezo-tests-app-{Environment.ProcessId}-{Guid.NewGuid():N}");
+            Environment.SetEnvironmentVariable("BELTEZO_DATA_DIR", data);
+            Device.DataDirectory = Path.Combine(data, "device");
+            Device.StartApplication<BelteZo.Droid.Application>();
+            Device.Launch(Device.LauncherActivity);
+            Device.Settle();
+        }
+
+        /// <summary>Launches, signs in as the seed user on the sign-in page and answers the ATM PIN prompt: the dashboard is in front.</summary>
+        public static void SignedIn()
+        {
+            Launch();
+            SignIn(BackendHost.Phone, BackendHost.Password);
+            if (Screen == "SeeAtmPinNowActivity")
+                Click("knowAtmPinButton");
+            Assert.Equal("DashboardActivity", Screen);
+        }
+
+        /// <summary>From the introductive page: Login, then the web sign-in form.</summary>
+        public static void SignIn(string phone, string password)
+        {
+            Click("ContinueButton");
+            Assert.Equal("LoginActivity", Screen);
+            var form = Device.VisibleViews().OfType<WebView>().Single().Forms.Single();
+            form.Set("username", phone).Set("password", password);
+            Device.Run(() => form.Submit());
+            Device.Settle();
+        }
+
+        public static string Screen => Device.CurrentActivity?.GetType().Name;
+
+        /// <summary>A shown view by its id name in the front window.</summary>
+        public static View Find(string id) => Device.Find(id) ?? throw new InvalidOperationException($"no #{id} on {Screen}:\n{Device.Describe()}");
+
+        public static string Text(string id) => ((TextView)Find(id)).Text;
+
+        public static void Click(string id)
+        {
+            Device.Click(Find(id));
+            Device.Settle();
+        }
+
+        public static void Type(string id, string text)
+        {
+            Device.Type((EditText)Find(id), text, clear: true);
+            Device.Settle();
+        }
+    }
+}
