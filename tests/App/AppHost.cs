@@ -13,6 +13,9 @@ namespace BelteZo.Tests.App
     /// </summary>
     public static class AppHost
     {
+        /// <summary>One phone for the whole run: the device id (android_id) survives reinstalls, so device binding knows it after the first sign-in.</summary>
+        private static readonly string AndroidId = Guid.NewGuid().ToString("N").Substring(0, 16);
+
         /// <summary>A fresh install: new data folder, the application created and the launcher started, settled.</summary>
         public static void Launch()
         {
@@ -21,6 +24,8 @@ namespace BelteZo.Tests.App
             var data = Path.Combine(Path.GetTempPath(), $"beltezo-tests-app-{Environment.ProcessId}-{Guid.NewGuid():N}");
             Environment.SetEnvironmentVariable("BELTEZO_DATA_DIR", data);
             Device.DataDirectory = Path.Combine(data, "device");
+            Directory.CreateDirectory(Device.DataDirectory);
+            File.WriteAllText(Path.Combine(Device.DataDirectory, "android_id"), AndroidId);
             Device.StartApplication<BelteZo.Droid.Application>();
             Device.Launch(Device.LauncherActivity);
             Device.Settle();

@@ -1,8 +1,10 @@
-// Stand-in for the Firebase libraries (Firebase.Messaging, Firebase.Analytics, Firebase.RemoteConfig): no Google servers here.
+// Stand-in for the Firebase libraries (Firebase.Messaging, Firebase.Analytics, Firebase.RemoteConfig): no Google servers here; remote config answers from the project template embedded in this assembly.
 using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
+using System.Text.Json;
+using System.Text.RegularExpressions;
 
 namespace Firebase.Messaging
 {
@@ -97,23 +99,77 @@ namespace Firebase.Analytics
 
 namespace Firebase.RemoteConfig
 {
-    /// <summary>Remote config with no server and no in-app defaults set: fetches bring nothing, so every key reads the library's default (empty, false).</summary>
+    /// <summary>
+    /// Remote config whose server is the Firebase project's template held in this assembly (Firebase/remote_config.json):
+    /// a fetch brings the template's values, Activate makes the fetched values the active ones, and the getters read the
+    /// active values. A key with no active value reads the library's default (empty, false); no in-app defaults are set.
+    /// </summary>
     [Register("com/google/firebase/remoteconfig/FirebaseRemoteConfig", DoNotGenerateAcw = true)]
     public sealed class FirebaseRemoteConfig : Java.Lang.Object
     {
         const string DefaultValueForString = "";
         const bool DefaultValueForBoolean = false;
+        const string Template = "Firebase/remote_config.json";
 
+        // The values Remote Config reads as true; any other value reads as false.
+        static readonly Regex BooleanTrue = new Regex("^(1|true|t|yes|y|on)$", RegexOptions.IgnoreCase);
+        static readonly Lazy<IReadOnlyDictionary<string, string>> _template = new Lazy<IReadOnlyDictionary<string, string>>(ReadTemplate);
         static readonly Lazy<FirebaseRemoteConfig> _instance = new Lazy<FirebaseRemoteConfig>(() => new FirebaseRemoteConfig());
+
+        readonly object _sync = new object();
+        IReadOnlyDictionary<string, string> _fetched;
+        IReadOnlyDictionary<string, string> _active = new Dictionary<string, string>();
+
         FirebaseRemoteConfig() { }
 
         public static FirebaseRemoteConfig Instance => _instance.Value;
 
-        public System.Threading.Tasks.Task FetchAsync() => System.Threading.Tasks.Task.CompletedTask;
+        public System.Threading.Tasks.Task FetchAsync()
+        {
+            lock (_sync)
+                _fetched = _template.Value;
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
 
-        public Android.Gms.Tasks.Task Activate() => Android.Gms.Tasks.Task.FromResult(new Java.Lang.Boolean(false));
+        /// <summary>True when this call activated fetched values; false when nothing was fetched or they were already active.</summary>
+        public Android.Gms.Tasks.Task Activate()
+        {
+            bool activated;
+            lock (_sync)
+            {
+                activated = _fetched != null && !ReferenceEquals(_fetched, _active);
+                if (activated)
+                    _active = _fetched;
+            }
+            return Android.Gms.Tasks.Task.FromResult(new Java.Lang.Boolean(activated));
+        }
 
-        public string GetString(string key) => DefaultValueForString;
-        public bool GetBoolean(string key) => DefaultValueForBoolean;
+        public string GetString(string key) => Active(key) ?? DefaultValueForString;
+
+        public bool GetBoolean(string key)
+        {
+            var value = Active(key);
+            return value == null ? DefaultValueForBoolean : BooleanTrue.IsMatch(value.Trim());
+        }
+
+        string Active(string key)
+        {
+            lock (_sync)
+                return key != null && _active.TryGetValue(key, out var value) ? value : null;
+        }
+
+        /// <summary>Every parameter of every group: a string value as it is, any other JSON value as its JSON text.</summary>
+        static IReadOnlyDictionary<string, string> ReadTemplate()
+        {
+            using var stream = typeof(FirebaseRemoteConfig).Assembly.GetManifestResourceStream(Template);
+            using var document = JsonDocument.Parse(stream);
+            var values = new Dictionary<string, string>();
+            foreach (var group in document.RootElement.GetProperty("parameterGroups").EnumerateObject())
+            {
+                foreach (var parameter in group.Value.GetProperty("parameters").EnumerateObject())
+                    values[parameter.Name] = parameter.Value.ValueKind == JsonValueKind.String ? parameter.Value.GetString() : parameter.Value.GetRawText();
+            }
+            return values;
+        }
     }
 }
