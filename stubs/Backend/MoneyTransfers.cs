@@ -52,7 +52,7 @@ public static class MoneyTransfers
         app.MapGet(Root + "/fields/{methodId:int}", (int methodId) =>
         {
             var method = Methods.FirstOrDefault(m => m.Int("Id") == methodId) ?? throw Fail("CorridorNotFound", 404);
-            return Json(Mt["fieldGroups"][method.Str("MoneyTransferMethodType") == "BANKTRANSFER" ? "BANKTRANSFER" : "CASHPICKUP"].Copy());
+            return Json(Groups(method).Copy());
         });
 
         app.MapGet(Root + "/multimedia", (string type) => Json(new JsonArray(Db.Items("multimedia").Where(m => type == null || m.Str("FeatureName") == type).Select(m => m.Copy()).ToArray())));
@@ -87,7 +87,8 @@ public static class MoneyTransfers
             });
         });
 
-        // Rates: AED to the corridor's currency at the method's rate; the fee is waived on loyalty.
+        // Rates: AED to the corridor's currency at the method's rate, with the method's fee in the debit (the app
+        // takes it off again for a first or loyalty transfer, whose fee is waived).
         app.MapGet(Root + "/fx-rates", (HttpContext ctx, string toCurrency, decimal amount, string transferMethod) =>
         {
             var user = ctx.User();
@@ -100,7 +101,8 @@ public static class MoneyTransfers
                     ["Amount"] = amount,
                     ["FxRate"] = m.Dec("Rate"),
                     ["TotalCreditAmount"] = Math.Round(amount * m.Dec("Rate"), 2),
-                    ["TotalFeeAmount"] = Fee(user, m),
+                    ["TotalFeeAmount"] = m.Dec("fee"),
+                    ["TotalDebitAmount"] = amount + m.Dec("fee"),
                     ["ConversionDate"] = Now(),
                 }).ToArray();
             var result = Loyalty(user);
@@ -258,8 +260,15 @@ public static class MoneyTransfers
         return (method, fields);
     }
 
+    /// <summary>The form of a method: the corridor's own ("IN-BANKTRANSFER") where it has one, else the method type's.</summary>
+    private static JsonNode Groups(JsonObject method)
+    {
+        var type = method.Str("MoneyTransferMethodType") == "BANKTRANSFER" ? "BANKTRANSFER" : "CASHPICKUP";
+        return Mt["fieldGroups"][method.Str("Code2") + "-" + type] ?? Mt["fieldGroups"][type];
+    }
+
     private static IEnumerable<JsonObject> Fields(JsonObject method) =>
-        Mt["fieldGroups"][method.Str("MoneyTransferMethodType") == "BANKTRANSFER" ? "BANKTRANSFER" : "CASHPICKUP"].AsArray().OfType<JsonObject>().SelectMany(g => g.Items("InputFields"));
+        Groups(method).AsArray().OfType<JsonObject>().SelectMany(g => g.Items("InputFields"));
 
     private static string Label(JsonObject method, string code) => Fields(method).FirstOrDefault(f => f.Str("FieldCode") == code)?.Str("Label") ?? code;
 

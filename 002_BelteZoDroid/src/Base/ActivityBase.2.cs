@@ -399,10 +399,15 @@ public abstract class FragmentBase<T> : FragmentBase where T : class, IViewModel
     }
 
     /// <summary>
-    /// Unlike the activity base, this handler runs on whatever thread raised the event.
+    /// Unlike the activity base, this handler runs on whatever thread raised the event. Changes
+    /// raised before the fragment's view exists (the model starts in OnCreate) are left to the
+    /// view's setup, which reads the model.
     /// </summary>
     private void ViewModelPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
     {
+        if (View == null)
+            return;
+
         OnViewModelPropertyChanged(e.PropertyName);
     }
 

@@ -28,6 +28,7 @@ namespace BelteZo.Api.Adapters.MoneyTransfer
             model.ConversionDate = dto.ConversionDate;
             model.TotalCreditAmount = dto.TotalCreditAmount;
             model.TotalFeeAmount = dto.TotalFeeAmount;
+            model.TotalDebitAmount = dto.TotalDebitAmount;
 
             return model;
         }

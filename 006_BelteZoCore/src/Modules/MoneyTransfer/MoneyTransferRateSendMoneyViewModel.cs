@@ -318,6 +318,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 }
 
                 NavigationService.AddParameter("SelectedCountry", Country);
+                NavigationService.AddParameter("NewestRates", await GetRatesAsync(cancellationToken));
 
                 MoneyTransferParameters.Method = _transferType;
                 // Only Western Union transfers carry a live rate forward. Other methods pass an

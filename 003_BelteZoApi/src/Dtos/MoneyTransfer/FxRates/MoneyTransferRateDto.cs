@@ -14,6 +14,7 @@ namespace BelteZo.Api.Dtos.MoneyTransfer.FxRates
         public decimal FxRate { get; set; }
         public decimal TotalCreditAmount { get; set; }
         public decimal TotalFeeAmount { get; set; }
+        public decimal TotalDebitAmount { get; set; }
         public DateTime ConversionDate { get; set; }
     }
 }
