@@ -124,6 +124,30 @@ public static class MoneyTransfers
             });
         });
 
+        // The user's corridor at a reference amount: what its first method delivers and costs here, against what an
+        // exchange house charges (in AED, fee included) to deliver the same amount.
+        app.MapGet(Root + "/rate-comparison", (HttpContext ctx) =>
+        {
+            var user = ctx.User();
+            var comparison = Mt["rateComparison"];
+            var country = Db.Items("countries").FirstOrDefault(c => c.Str("code3") == user.Profile().Str("Nationality"));
+            var corridor = Mt.Items("corridors").FirstOrDefault(c => c.Str("Code2") == country?.Str("Code")) ?? throw Fail("CorridorNotFound", 404);
+            var house = comparison["exchangeHouse"][corridor.Str("Code2")] ?? throw Fail("CorridorNotFound", 404);
+            var method = corridor.Items("methods").OrderBy(m => m.Int("DisplayOrder")).First();
+            var amount = comparison.Dec("amount");
+            var receive = Math.Round(amount * method.Dec("Rate"), 2);
+            JsonObject Side(decimal rate, decimal fee, decimal sent) => new()
+            {
+                ["CountryName"] = country.Str("Name"), ["CountryCurrency"] = method.Str("Currency"), ["ReceiveAmount"] = receive,
+                ["Rate"] = rate, ["TransferFee"] = fee, ["Total"] = sent + fee,
+            };
+            return Json(new JsonObject
+            {
+                ["DraraRixDetails"] = Side(method.Dec("Rate"), Fee(user, method), amount),
+                ["ExchangeHouseDetails"] = Side(house.Dec("rate"), house.Dec("fee"), Math.Round(receive / house.Dec("rate"), 2)),
+            });
+        });
+
         app.MapGet(Root + "/users/{userId}/loyalty", (HttpContext ctx) => Json(Loyalty(ctx.User())));
         app.MapGet(Root + "/guided-walkthrough/eligibility", (HttpContext ctx) => Text(Transfers(ctx.User()).Count == 0 ? "true" : "false"));
         app.MapGet(Root + "/settings/{transferMethod}", (string transferMethod) =>
@@ -250,10 +274,11 @@ public static class MoneyTransfers
     {
         var method = Methods.FirstOrDefault(m => m.Int("Id") == body.Int("MoneyTransferMethodId")) ?? throw Fail("CorridorNotFound", 404);
         var fields = body.Items("SubmittedFields").GroupBy(f => f.Str("FieldCode")).ToDictionary(g => g.Key, g => g.Last().Str("FieldValue")?.Trim());
-        if (fields.TryGetValue("IFSC", out var ifsc) && !fields.ContainsKey("BankId")
+        // The IFSC code names the branch (and its bank) when the branch was not picked in the search.
+        if (fields.TryGetValue("IFSC", out var ifsc) && !fields.ContainsKey("BranchId")
             && Mt.Items("banks").FirstOrDefault(b => b.Items("branches").Any(br => br.Str("Code") == ifsc?.ToUpperInvariant())) is { } bank)
         {
-            fields["BankId"] = bank.Str("Id");
+            fields.TryAdd("BankId", bank.Str("Id"));
             fields["BranchId"] = bank.Items("branches").First(br => br.Str("Code") == ifsc.ToUpperInvariant()).Str("Id");
         }
 

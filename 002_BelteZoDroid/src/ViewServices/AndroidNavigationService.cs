@@ -302,6 +302,9 @@ namespace BelteZo.Droid.ViewServices
                 case "MoneyTransferMain": return typeof(MoneyTransferMainActivity);
                 case "CountrySelection": return typeof(CountrySelectionActivity);
                 case "MoneyTransferRates": return typeof(MoneyTransferRatesActivity);
+                case "MoneyTransferRateComparison": return typeof(MoneyTransferRateComparisonActivity);
+                case "MoneyTransferRateComparisonVideo": return typeof(MoneyTransferRateComparisonVideoActivity);
+                case "MoneyTransferSelectOption": return typeof(MoneyTransferSelectOptionActivity);
                 // Dashboard
                 case "Dashboard": return typeof(DashboardActivity);
                 case "Profile": return typeof(ProfileActivity);
