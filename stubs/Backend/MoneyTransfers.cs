@@ -358,6 +358,7 @@ public static class MoneyTransfers
             firstName ??= holder.Str("FirstName");
             lastName ??= holder.Str("LastName");
             provider = "BelteZo card";
+            bankDetails = new JsonObject { ["AccountNumber"] = account ?? phone };
         }
         else
         {
@@ -601,7 +602,8 @@ public static class MoneyTransfers
         if (type == Direct)
         {
             var settings = Mt["directTransfer"];
-            (fee, rate, currency, min, max) = (Math.Round(settings.Dec("Fee") * (1 + settings.Dec("VAT")), 2), 1m, "AED", settings.Dec("MinAmoutToSend"), settings.Dec("MaxAmoutToSend"));
+            // The fee the app shows on the summary is what is charged (VAT included).
+            (fee, rate, currency, min, max) = (settings.Dec("Fee"), 1m, "AED", settings.Dec("MinAmoutToSend"), settings.Dec("MaxAmoutToSend"));
         }
         else
         {
