@@ -345,7 +345,7 @@ public static class Payments
         });
 
         app.MapGet(root + "/users/{userId}/beneficiaries", (HttpContext ctx, string rechargeType) =>
-            Json(new JsonArray(ctx.User().Items("mrBeneficiaries").Where(b => rechargeType == null || b.Str("RechargeType") == rechargeType).Select(b => b.Copy()).ToArray())));
+            Json(new JsonArray(ctx.User().Items("mrBeneficiaries").Where(b => string.IsNullOrEmpty(rechargeType) || b.Str("RechargeType") == rechargeType).Select(b => b.Copy()).ToArray())));
 
         app.MapGet(root + "/beneficiaries/{beneficiaryId}/products", (HttpContext ctx, string beneficiaryId, string productType) =>
         {

@@ -1,0 +1,265 @@
+using System.Globalization;
+using Android.Content;
+using Android.Host;
+using Android.Views;
+using Android.Widget;
+using BelteZo.Base.Bootstrap;
+using BelteZo.Core.Services.MobileRecharge;
+using BelteZo.Core.Services.MoneyTransfer;
+using BelteZo.Core.Services.Users;
+using BelteZo.Droid.Core.Deeplinking;
+using BelteZo.Models.Api;
+using BelteZo.Models.MoneyTransfer;
+using BelteZo.Models.MoneyTransfer.BankSearch;
+using BelteZo.Tests.Backend;
+
+namespace BelteZo.Tests.App
+{
+    /// <summary>Jobs 9, 10 and 11 (JOBS.md): money transfer, direct transfer, edit beneficiaries; then the rules they rest on.</summary>
+    public class MoneyTransferJobsTests
+    {
+        [Fact]
+        public void Adding_a_bank_beneficiary_and_sending_money_debits_the_card_and_lists_the_transfer()
+        {
+            AppHost.SignedIn();
+            AppHost.Click("sendnow_button");
+            AppHost.Click("add_beneficiary_button");
+            AppHost.Click("ContinueButton");
+            Pick("transfer_method_recyclerview", "Bank transfer");
+            Fill("Priya", null, "Nair", "9876543210");
+            AppHost.Click("ContinueButton");
+            Pick("fieldsContainerRecyclerView", "Search their bank");
+            Pick("banksRecyclerView", "State Bank of India");
+            Pick("mtsbb_Branches_RecyclerView", "Kochi Main");
+            Fill(Digits(12));
+            AppHost.Click("ContinueButton");
+            AppHost.Click("ContinueButton");
+            Assert.Equal("MoneyTransferRateSendMoneyActivity", AppHost.Screen);
+
+            var before = Balance();
+            AppHost.Type("editTextExSendAmount", "100");
+            AppHost.Click("buttonWithSpinnerSendNow");
+            var total = Amount(Rows("activityMoneyTransferSummary_TransferDetailsRecyclerView")["Total"]);
+            AppHost.Click("ContinueButton");
+
+            Assert.Equal("MoneyTransferInfoActivity", AppHost.Screen);
+            Assert.Equal(before - total, Balance());
+            Open("/moneytransfer");
+            AppHost.Click("tabRight");
+            var newest = Device.Texts(((ViewGroup)AppHost.Find("rcvLoadMore")).GetChildAt(0)).ToList();
+            Assert.Contains("Priya Nair", newest);
+            Assert.Contains("100.00 AED", newest);
+        }
+
+        [Fact]
+        public void Rate_comparison_and_the_choice_of_transfer_open_from_their_links()
+        {
+            AppHost.SignedIn();
+
+            Open("/moneytransfer/ratecomparison");
+            var ours = Amount(RateRows("moneyTransfer_rateComparison_drararix_recyclerView").Last());
+            var theirs = Amount(RateRows("moneyTransfer_rateComparison_exchange_houses_recyclerView").Last());
+            Assert.True(theirs > ours);
+            Assert.EndsWith(" " + (theirs - ours), AppHost.Text("moneyTransfer_rateComparison_saving_text"));
+            AppHost.Click("moneyTransfer_rateComparison_sendMoneyButton");
+            Assert.Equal("MoneyTransferMainActivity", AppHost.Screen);
+
+            Open("/moneytransfer/selectoption");
+            AppHost.Click("addBeneficiary_drararix_layout");
+            Assert.Equal("DirectTransferMainActivity", AppHost.Screen);
+        }
+
+        [Fact]
+        public void Sending_to_another_card_holder_debits_the_card_and_lists_the_transfer()
+        {
+            AppHost.SignedIn();
+            ToDirectTransferAmount();
+
+            var before = Balance();
+            Fill("100");
+            AppHost.Click("ContinueButton");
+            var total = Amount(Rows("activityMoneyTransferSummary_TransferDetailsRecyclerView").Last().Value);
+            AppHost.Click("ContinueButton");
+
+            Assert.Equal("MoneyTransferInfoActivity", AppHost.Screen);
+            Assert.Equal(101m, total);
+            Assert.Equal(before - total, Balance());
+            Open("/moneytransfer/c3toc3");
+            AppHost.Click("tabRight");
+            var newest = Device.Texts(((ViewGroup)AppHost.Find("rcvLoadMore")).GetChildAt(0)).ToList();
+            Assert.Contains("Rohan Mehta", newest);
+            Assert.Contains("100.00 AED", newest);
+        }
+
+        [Fact]
+        public void Beneficiaries_deleted_on_the_edit_screen_are_gone_from_money_transfer_and_mobile_recharge()
+        {
+            AppHost.SignedIn();
+            var lastName = "Khan" + new string(Digits(6).Select(d => (char)('a' + d - '0')).ToArray());
+            Service<IMoneyTransferService>().PostMoneyTransferBeneficiaryAsync(new MoneyTransferBeneficiaryRequest
+            {
+                TransferMethod = "BANKTRANSFER",
+                PersonalDetails = new MoneyTransferBeneficiaryPersonalDetails { FirstName = "Zaid", LastName = lastName, CountryCode2 = "PK", PhoneNumber = "923001112233" },
+                BankDetails = new MoneyTransferBeneficiaryRequestBankDetails { BankId = 201, AccountNumber = Digits(14) },
+            }, CancellationToken.None).Wait();
+            var phone = "97152" + Digits(7);
+            Service<IMobileRechargeService>().AddMobileRechargeBeneficiaryAsync(new MobileRechargePostBeneficiaryDetails
+            {
+                FullName = "Sara " + lastName, PhoneNumber = phone, RechargeType = "Local", CountryCode2 = "AE", SelectedProviderCode = "DU",
+            }, CancellationToken.None).Wait();
+
+            BelteZo.Base.Services.Helpers.Globals.IsMTBeneficiariesForceRefreshRequired = true;
+            Open("/profile");
+            Pick("settings_recycler_view", "Profile edit beneficiaries");
+            Assert.Equal("EditBeneficiariesActivity", AppHost.Screen);
+            Delete("beneficiariesV2RecyclerView", "Zaid " + lastName);
+            AppHost.Click("tabRight");
+            Delete("rv_beneficiaries", "Sara " + lastName);
+
+            BelteZo.Base.Services.Helpers.Globals.IsMTBeneficiariesForceRefreshRequired = true;
+            Assert.DoesNotContain(Service<IMoneyTransferService>().GetMoneyTransferBeneficiariesAsync(CancellationToken.None).Result, b => b.LastName == lastName);
+            Assert.DoesNotContain(Service<IMobileRechargeService>().GetMobileRechargeBeneficiariesAsync(string.Empty, CancellationToken.None).Result, b => b.PhoneNumber == phone);
+        }
+
+        [Fact]
+        public void Sending_more_than_the_balance_abroad_is_refused_and_nothing_is_debited()
+        {
+            AppHost.SignedIn();
+            Open("/moneytransfer");
+            Pick("beneficiaries_recycler_view", "Imran Shah");
+            AppHost.Click("ContinueButton");
+            Assert.Equal("MoneyTransferRateSendMoneyActivity", AppHost.Screen);
+
+            var before = Balance();
+            AppHost.Type("editTextExSendAmount", ((int)before + 1).ToString(CultureInfo.InvariantCulture));
+            AppHost.Click("buttonWithSpinnerSendNow");
+
+            Assert.Equal("MoneyTransferRateSendMoneyActivity", AppHost.Screen);
+            Assert.Contains(BelteZo.Localization.LocalizationHelpers.GetError("InsufficientBalance"), Device.Describe());
+            Assert.Equal(before, Balance());
+        }
+
+        [Fact]
+        public void Direct_transfer_amounts_below_the_minimum_or_above_the_maximum_cannot_be_sent()
+        {
+            AppHost.SignedIn();
+            ToDirectTransferAmount();
+
+            foreach (var (amount, error) in new[] { ("5", "DirectTransfer_MinLimit_Format"), ("2001", "DirectTransfer_MaxLimit_Format") })
+            {
+                Fill(amount);
+                Assert.StartsWith(BelteZo.Localization.LocalizationHelpers.GetError(error).Split('{')[0], AppHost.Text("errorMessageTextView"));
+                Assert.False(AppHost.Find("ContinueButton").Enabled);
+            }
+        }
+
+        [Fact]
+        public void Beneficiary_checks_refuse_a_number_without_a_card_and_an_account_of_the_wrong_length()
+        {
+            AppHost.SignedIn();
+            Device.Click(Device.Find("main_layout", AppHost.Find("directTransferCardContainer")));
+            Device.Settle();
+            AppHost.Click("addBeneficiaryButton");
+            Fill("Nobody", "559999999");
+            AppHost.Click("ContinueButton");
+            Assert.Equal("MobileRechargeBeneficiaryDetailsActivity", AppHost.Screen);
+            Assert.Equal(BelteZo.Localization.LocalizationHelpers.GetError("InvalidPhoneNumber"), AppHost.Text("errorText"));
+
+            Open("/moneytransfer");
+            AppHost.Click("add_beneficiary_button");
+            AppHost.Click("ContinueButton");
+            Pick("transfer_method_recyclerview", "Bank transfer");
+            Fill("Anil", null, "Menon", "9876500022");
+            AppHost.Click("ContinueButton");
+            Pick("fieldsContainerRecyclerView", "Search their bank");
+            Pick("banksRecyclerView", "HDFC Bank");
+            Pick("mtsbb_Branches_RecyclerView", "Chennai Anna Salai");
+            Fill(Digits(13));
+            Assert.False(AppHost.Find("ContinueButton").Enabled);
+            Fill(Digits(14));
+            Assert.True(AppHost.Find("ContinueButton").Enabled);
+        }
+
+        /// <summary>From the dashboard's card-to-card card to the amount screen for Rohan Mehta (added with the SMS code when not yet a beneficiary).</summary>
+        private static void ToDirectTransferAmount()
+        {
+            Device.Click(Device.Find("main_layout", AppHost.Find("directTransferCardContainer")));
+            Device.Settle();
+            Assert.Equal("DirectTransferMainActivity", AppHost.Screen);
+            if (Device.Texts(AppHost.Find("beneficiariesRecyclerView")).Contains("Rohan Mehta"))
+            {
+                Pick("beneficiariesRecyclerView", "Rohan Mehta");
+            }
+            else
+            {
+                AppHost.Click("addBeneficiaryButton");
+                Fill("Rohan", "551234568");
+                AppHost.Click("ContinueButton");
+                AppHost.Type("EditText", BackendHost.LastOtp(BackendHost.Phone));
+                AppHost.Click("ContinueButton");
+            }
+
+            Assert.Equal("DirectTransferAmountActivity", AppHost.Screen);
+        }
+
+        private static void Delete(string list, string name)
+        {
+            Device.Click(Device.Find("deleteImageView", Row(list, name)));
+            Device.Settle();
+            Device.Click(Device.VisibleViews().OfType<Button>().Single(b => b.Text == "CTA delete"));
+            Device.Settle();
+            Assert.DoesNotContain(name, Device.Texts(Device.TopView));
+        }
+
+        /// <summary>A link opened on the phone (https://deeplink.example/...), as the app's link activity receives it.</summary>
+        private static void Open(string path)
+        {
+            Device.Launch(typeof(DeepLinkingActivity), new Intent(Intent.ActionView, Android.Net.Uri.Parse("https://deeplink.example" + path)));
+            Device.Settle();
+        }
+
+        private static View Row(string list, string text) =>
+            Children(list).FirstOrDefault(r => Device.Texts(r).Contains(text)) ?? throw new InvalidOperationException($"no \"{text}\" in #{list}:\n{Device.Describe()}");
+
+        private static void Pick(string list, string text)
+        {
+            Device.Click(Row(list, text));
+            Device.Settle();
+        }
+
+        private static IEnumerable<View> Children(string list)
+        {
+            var group = (ViewGroup)AppHost.Find(list);
+            return Enumerable.Range(0, group.ChildCount).Select(group.GetChildAt);
+        }
+
+        /// <summary>Types the values into the shown text fields in order (null skips one).</summary>
+        private static void Fill(params string[] values)
+        {
+            var fields = Device.VisibleViews().OfType<EditText>().Where(e => Device.IdName(e.Id) != "searchEditText").ToList();
+            for (var i = 0; i < values.Length; i++)
+            {
+                if (values[i] != null)
+                    Device.Type(fields[i], values[i], clear: true);
+            }
+
+            Device.Settle();
+        }
+
+        private static Dictionary<string, string> Rows(string list) =>
+            Children(list).ToDictionary(r => ((TextView)Device.Find("nameTextView", r)).Text, r => ((TextView)Device.Find("valueTextView", r)).Text);
+
+        private static IEnumerable<string> RateRows(string list) =>
+            Children(list).Select(r => ((TextView)Device.Find("moneyTransfer_ratesDetails_subTitle", r)).Text);
+
+        private static decimal Amount(string text) =>
+            decimal.Parse(new string(text.Where(c => char.IsDigit(c) || c == '.').ToArray()), CultureInfo.InvariantCulture);
+
+        private static decimal Balance() => Service<IUsersService>().GetCardBalanceDetailsAsync(true, CancellationToken.None).Result.BalanceAmount;
+
+        private static T Service<T>() => Container.Current.Resolve<T>();
+
+        private static string Digits(int count) =>
+            string.Concat(Enumerable.Range(0, count).Select(i => (char)('0' + (i == 0 ? Random.Shared.Next(1, 10) : Random.Shared.Next(10)))));
+    }
+}
