@@ -52,7 +52,7 @@ public static class MoneyTransfers
         app.MapGet(Root + "/fields/{methodId:int}", (int methodId) =>
         {
             var method = Methods.FirstOrDefault(m => m.Int("Id") == methodId) ?? throw Fail("CorridorNotFound", 404);
-            return Json(Mt["fieldGroups"][method.Str("MoneyTransferMethodType") == "BANKTRANSFER" ? "BANKTRANSFER" : "CASHPICKUP"].Copy());
+            return Json(Groups(method).Copy());
         });
 
         app.MapGet(Root + "/multimedia", (string type) => Json(new JsonArray(Db.Items("multimedia").Where(m => type == null || m.Str("FeatureName") == type).Select(m => m.Copy()).ToArray())));
@@ -87,7 +87,8 @@ public static class MoneyTransfers
             });
         });
 
-        // Rates: AED to the corridor's currency at the method's rate; the fee is waived on loyalty.
+        // Rates: AED to the corridor's currency at the method's rate, with the method's fee in the debit (the app
+        // takes it off again for a first or loyalty transfer, whose fee is waived).
         app.MapGet(Root + "/fx-rates", (HttpContext ctx, string toCurrency, decimal amount, string transferMethod) =>
         {
             var user = ctx.User();
@@ -100,7 +101,8 @@ public static class MoneyTransfers
                     ["Amount"] = amount,
                     ["FxRate"] = m.Dec("Rate"),
                     ["TotalCreditAmount"] = Math.Round(amount * m.Dec("Rate"), 2),
-                    ["TotalFeeAmount"] = Fee(user, m),
+                    ["TotalFeeAmount"] = m.Dec("fee"),
+                    ["TotalDebitAmount"] = amount + m.Dec("fee"),
                     ["ConversionDate"] = Now(),
                 }).ToArray();
             var result = Loyalty(user);
@@ -119,6 +121,30 @@ public static class MoneyTransfers
                 ["ConvertedAmount"] = (amount * method.Dec("Rate")).ToString("0.00", CultureInfo.InvariantCulture),
                 ["Rate"] = method.Dec("Rate").ToString(CultureInfo.InvariantCulture),
                 ["Fee"] = Fee(ctx.User(), method).ToString("0.00", CultureInfo.InvariantCulture),
+            });
+        });
+
+        // The user's corridor at a reference amount: what its first method delivers and costs here, against what an
+        // exchange house charges (in AED, fee included) to deliver the same amount.
+        app.MapGet(Root + "/rate-comparison", (HttpContext ctx) =>
+        {
+            var user = ctx.User();
+            var comparison = Mt["rateComparison"];
+            var country = Db.Items("countries").FirstOrDefault(c => c.Str("code3") == user.Profile().Str("Nationality"));
+            var corridor = Mt.Items("corridors").FirstOrDefault(c => c.Str("Code2") == country?.Str("Code")) ?? throw Fail("CorridorNotFound", 404);
+            var house = comparison["exchangeHouse"][corridor.Str("Code2")] ?? throw Fail("CorridorNotFound", 404);
+            var method = corridor.Items("methods").OrderBy(m => m.Int("DisplayOrder")).First();
+            var amount = comparison.Dec("amount");
+            var receive = Math.Round(amount * method.Dec("Rate"), 2);
+            JsonObject Side(decimal rate, decimal fee, decimal sent) => new()
+            {
+                ["CountryName"] = country.Str("Name"), ["CountryCurrency"] = method.Str("Currency"), ["ReceiveAmount"] = receive,
+                ["Rate"] = rate, ["TransferFee"] = fee, ["Total"] = sent + fee,
+            };
+            return Json(new JsonObject
+            {
+                ["DraraRixDetails"] = Side(method.Dec("Rate"), Fee(user, method), amount),
+                ["ExchangeHouseDetails"] = Side(house.Dec("rate"), house.Dec("fee"), Math.Round(receive / house.Dec("rate"), 2)),
             });
         });
 
@@ -248,18 +274,26 @@ public static class MoneyTransfers
     {
         var method = Methods.FirstOrDefault(m => m.Int("Id") == body.Int("MoneyTransferMethodId")) ?? throw Fail("CorridorNotFound", 404);
         var fields = body.Items("SubmittedFields").GroupBy(f => f.Str("FieldCode")).ToDictionary(g => g.Key, g => g.Last().Str("FieldValue")?.Trim());
-        if (fields.TryGetValue("IFSC", out var ifsc) && !fields.ContainsKey("BankId")
+        // The IFSC code names the branch (and its bank) when the branch was not picked in the search.
+        if (fields.TryGetValue("IFSC", out var ifsc) && !fields.ContainsKey("BranchId")
             && Mt.Items("banks").FirstOrDefault(b => b.Items("branches").Any(br => br.Str("Code") == ifsc?.ToUpperInvariant())) is { } bank)
         {
-            fields["BankId"] = bank.Str("Id");
+            fields.TryAdd("BankId", bank.Str("Id"));
             fields["BranchId"] = bank.Items("branches").First(br => br.Str("Code") == ifsc.ToUpperInvariant()).Str("Id");
         }
 
         return (method, fields);
     }
 
+    /// <summary>The form of a method: the corridor's own ("IN-BANKTRANSFER") where it has one, else the method type's.</summary>
+    private static JsonNode Groups(JsonObject method)
+    {
+        var type = method.Str("MoneyTransferMethodType") == "BANKTRANSFER" ? "BANKTRANSFER" : "CASHPICKUP";
+        return Mt["fieldGroups"][method.Str("Code2") + "-" + type] ?? Mt["fieldGroups"][type];
+    }
+
     private static IEnumerable<JsonObject> Fields(JsonObject method) =>
-        Mt["fieldGroups"][method.Str("MoneyTransferMethodType") == "BANKTRANSFER" ? "BANKTRANSFER" : "CASHPICKUP"].AsArray().OfType<JsonObject>().SelectMany(g => g.Items("InputFields"));
+        Groups(method).AsArray().OfType<JsonObject>().SelectMany(g => g.Items("InputFields"));
 
     private static string Label(JsonObject method, string code) => Fields(method).FirstOrDefault(f => f.Str("FieldCode") == code)?.Str("Label") ?? code;
 
@@ -324,6 +358,7 @@ public static class MoneyTransfers
             firstName ??= holder.Str("FirstName");
             lastName ??= holder.Str("LastName");
             provider = "BelteZo card";
+            bankDetails = new JsonObject { ["AccountNumber"] = account ?? phone };
         }
         else
         {
@@ -567,7 +602,8 @@ public static class MoneyTransfers
         if (type == Direct)
         {
             var settings = Mt["directTransfer"];
-            (fee, rate, currency, min, max) = (Math.Round(settings.Dec("Fee") * (1 + settings.Dec("VAT")), 2), 1m, "AED", settings.Dec("MinAmoutToSend"), settings.Dec("MaxAmoutToSend"));
+            // The fee the app shows on the summary is what is charged (VAT included).
+            (fee, rate, currency, min, max) = (settings.Dec("Fee"), 1m, "AED", settings.Dec("MinAmoutToSend"), settings.Dec("MaxAmoutToSend"));
         }
         else
         {
