@@ -52,24 +52,6 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
-        public void Rate_comparison_and_the_choice_of_transfer_open_from_their_links()
-        {
-            AppHost.SignedIn();
-
-            Open("/moneytransfer/ratecomparison");
-            var ours = Amount(RateRows("moneyTransfer_rateComparison_drararix_recyclerView").Last());
-            var theirs = Amount(RateRows("moneyTransfer_rateComparison_exchange_houses_recyclerView").Last());
-            Assert.True(theirs > ours);
-            Assert.EndsWith(" " + (theirs - ours), AppHost.Text("moneyTransfer_rateComparison_saving_text"));
-            AppHost.Click("moneyTransfer_rateComparison_sendMoneyButton");
-            Assert.Equal("MoneyTransferMainActivity", AppHost.Screen);
-
-            Open("/moneytransfer/selectoption");
-            AppHost.Click("addBeneficiary_drararix_layout");
-            Assert.Equal("DirectTransferMainActivity", AppHost.Screen);
-        }
-
-        [Fact]
         public void Sending_to_another_card_holder_debits_the_card_and_lists_the_transfer()
         {
             AppHost.SignedIn();
@@ -248,9 +230,6 @@ namespace BelteZo.Tests.App
 
         private static Dictionary<string, string> Rows(string list) =>
             Children(list).ToDictionary(r => ((TextView)Device.Find("nameTextView", r)).Text, r => ((TextView)Device.Find("valueTextView", r)).Text);
-
-        private static IEnumerable<string> RateRows(string list) =>
-            Children(list).Select(r => ((TextView)Device.Find("moneyTransfer_ratesDetails_subTitle", r)).Text);
 
         private static decimal Amount(string text) =>
             decimal.Parse(new string(text.Where(c => char.IsDigit(c) || c == '.').ToArray()), CultureInfo.InvariantCulture);

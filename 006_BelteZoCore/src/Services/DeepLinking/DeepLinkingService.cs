@@ -345,18 +345,6 @@ namespace BelteZo.Core.Services.DeepLinking
                 {
                     destinationKey = NavigationKeys.ReferralProgramInvite;
                 }
-                else if (module.EqualsCI("/moneytransfer/ratecomparison".TrimStart('/')))
-                {
-                    destinationKey = "MoneyTransferRateComparison";
-                }
-                else if (module.EqualsCI("/moneytransfer/ratecomparison/video".TrimStart('/')))
-                {
-                    destinationKey = "MoneyTransferRateComparisonVideo";
-                }
-                else if (module.EqualsCI("/moneytransfer/selectoption".TrimStart('/')))
-                {
-                    destinationKey = "MoneyTransferSelectOption";
-                }
             }
 
             // The gold incentive check runs only for users who have never made a money transfer,
