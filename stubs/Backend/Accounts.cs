@@ -127,7 +127,7 @@ public static class Accounts
             var expiry = DateTime.Parse(card.Str("expiryDate"), CultureInfo.InvariantCulture);
             if (expiry > DateTime.Now.AddDays(60) || card.Str("replacementNumber") == null)
             {
-                return Json(new JsonObject());
+                return Results.NoContent();
             }
 
             var info = Db["cardRenewal"].Copy().AsObject();
@@ -322,13 +322,13 @@ public static class Accounts
         {
             var user = ctx.User();
             var card = user.Card();
-            var smsAlerts = Subscriptions(user).OfType<JsonObject>().FirstOrDefault(s => s.Bool("IsActive"));
+            var balanceEnquiry = Subscriptions(user).OfType<JsonObject>().FirstOrDefault(s => s.Str("Code") == "BE");
             return Json(new JsonObject
             {
                 ["BalanceAmount"] = card.Dec("balance"),
                 ["CardStatus"] = card.Str("status"),
                 ["HardBlockType"] = card.Str("status") == "Blocked" ? "UserBlocked" : null,
-                ["Subscription"] = smsAlerts?.Copy(),
+                ["Subscription"] = balanceEnquiry?.Copy(),
             });
         });
 
@@ -420,11 +420,11 @@ public static class Accounts
         app.MapGet("/login/v1/forgot-password/video", (HttpContext ctx) => Json(Db["videos"]["createPassword"].Copy()));
     }
 
-    /// <summary>Checks a card against the user's: its number, CVV and (when given) PIN; too many misses block the card.</summary>
+    /// <summary>Checks a card against the user's: its number, CVV and (when given) PIN; too many misses block these checks for a day (the profile's AtmPinBlockEndDate).</summary>
     private static void CheckCard(JsonObject user, string cardNumber, string cvv, string pin)
     {
         var card = user.Card();
-        if (card.Int("failedPinAttempts") >= MaxFailedAttempts)
+        if (user.Profile().Str("AtmPinBlockEndDate") is { } blockedUntil && DateTime.Parse(blockedUntil, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal) > DateTime.UtcNow)
         {
             throw Fail("BlockedTooManyFailedAttempts");
         }
@@ -434,9 +434,16 @@ public static class Accounts
             : pin != null && card.Str("pin") != pin ? "InvalidPin"
             : null;
         card["failedPinAttempts"] = error == null ? 0 : card.Int("failedPinAttempts") + 1;
+        if (error != null && card.Int("failedPinAttempts") >= MaxFailedAttempts)
+        {
+            card["failedPinAttempts"] = 0;
+            user.Profile()["AtmPinBlockEndDate"] = DateTime.UtcNow.AddDays(1).ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture);
+            throw Fail("BlockedTooManyFailedAttempts");
+        }
+
         if (error != null)
         {
-            throw Fail(card.Int("failedPinAttempts") >= MaxFailedAttempts ? "BlockedTooManyFailedAttempts" : error);
+            throw Fail(error);
         }
     }
 

@@ -24,12 +24,12 @@ public static class Benefits
             return Results.Ok();
         });
 
-        // In-app rating: asked again 30 days after the last answer; the store is offered after a good one.
+        // In-app rating: asked again 30 days after the last answer; the store is offered after a good one (Green, the app's best of three).
         app.MapGet("/rating/v1/showrating", (HttpContext ctx) =>
         {
             var last = ctx.User().Items("ratings").LastOrDefault();
             var due = last == null || DateTime.Parse(last.Str("date"), CultureInfo.InvariantCulture) < DateTime.Now.AddDays(-30);
-            return Json(new JsonObject { ["canShowInApp"] = due, ["canShowStore"] = last != null && last.Int("value") >= 4 && !last.Bool("showedStoreRating") });
+            return Json(new JsonObject { ["canShowInApp"] = due, ["canShowStore"] = last != null && last.Int("value") >= 3 && !last.Bool("showedStoreRating") });
         });
 
         app.MapPost("/rating/v1", async (HttpContext ctx) =>

@@ -45,9 +45,9 @@ namespace BelteZo.Core.Services.CardRenewal
 
                 var data = expiringCardRenewalCacheAdapter.Adapt(cardRenewalCachedData);
 
-                // An empty cache is the only trigger for a network fetch. Here it is filled only
-                // by this method and emptied only by ActivateCardAsync.
-                if (data.Any() == false)
+                // An empty (or disabled: null) cache is the only trigger for a network fetch. Here
+                // it is filled only by this method and emptied only by ActivateCardAsync.
+                if (data?.Any() != true)
                 {
 
                     var response = await _cardRenewalApi.GetCardRenewalDashBoardInfoAsync(cancellationToken).ConfigureAwait(false);
