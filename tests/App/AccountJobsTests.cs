@@ -40,19 +40,23 @@ namespace BelteZo.Tests.App
 
             var latest = Users.GetLatestCardTransactionsAsync(true, CancellationToken.None).Result;
             Assert.Equal(latest[0].MerchantName, AppHost.Text("transactionMerchantName"));
-            Assert.Contains(Device.Texts(AppHost.Find("tipsViewPager")), t => t.Length > 0);
-            var quickActions = Device.Views(AppHost.Find("rcvFeature")).Where(v => IdOf(v) == "quickActionDescriptionTextView").Select(v => ((TextView)v).Text).ToList();
-            Assert.NotEmpty(quickActions);
 
-            // Each card (its container, the view a tap lands on) opens its screen; null: a screen of another job.
+            // The tip on securing the card (the fourth) leads to the subscriptions.
+            var tips = (AndroidX.ViewPager.Widget.ViewPager)AppHost.Find("tipsViewPager");
+            Device.Run(() => tips.CurrentItem = 3);
+            Device.Settle();
+            var tip = Enumerable.Range(0, tips.ChildCount).Select(tips.GetChildAt).First(page => Device.Texts(page).Contains(LocalizationHelpers.GetString("Tip4_Title")));
+            Device.Click(Device.Find("parentLinearLayout", tip));
+            Device.Settle();
+            Assert.Equal("SubscriptionsActivity", AppHost.Screen);
+            BackToDashboard();
+            var quickActions = Container.Current.Resolve<BelteZo.Core.Services.MiddleNav.IQuickActionsService>().GetDashboardSectionsAsync(CancellationToken.None, true).Result.QuickActionResponse.QuickActions;
+            Assert.Equal(quickActions.Select(q => q.Description), Device.Views(AppHost.Find("rcvFeature")).Where(v => IdOf(v) == "quickActionDescriptionTextView").Select(v => ((TextView)v).Text));
+
+            // The cards whose jobs the other tests here do not start from the dashboard (the view a
+            // tap lands on in its container) open their screens; null: any screen of another job.
             var cards = new (string Container, string Tap, string Screen)[]
             {
-                ("balanceCardContainer", "viewAllTransactionButton", "TransactionsActivity"),
-                ("expiringCardRenewalContainer", "expiringCardRenewalMainLayout", "CardRenewalFAQActivity"),
-                ("smsServicesCardContainer", "subscribeButton", "SubscriptionDetailsActivity"),
-                ("smsServicesCardContainer", "moreOptionsButton", "SubscriptionsActivity"),
-                ("atmPinCardContainer", "llAtmPinRootLayout", "PinRevealRequirementsActivity"),
-                ("referralProgramCardContainer", "rootLayout", "ReferralProgramInviteActivity"),
                 ("contactUsCardContainer", "contactHelpContainer", "ContactUsActivity"),
                 ("rechargeCardContainer", "rechargeMyNumberLinearLayout", "MobileRechargeMainActivity"),
                 ("billPaymentsCardContainer", "bill_payment_root_layout", "BillPaymentsMainActivity"),
@@ -67,14 +71,26 @@ namespace BelteZo.Tests.App
             {
                 var view = Device.Find(tap, AppHost.Find(container)) ?? throw new InvalidOperationException($"no #{tap} in #{container}");
                 Device.Click(tap == "quickActionDescriptionTextView" ? (View)view.Parent : view);
-                Device.Settle();
+                Assert.True(Device.WaitFor(() => AppHost.Screen != "DashboardActivity", TimeSpan.FromSeconds(10)), $"#{tap} opened nothing");
+                SettleUnlessVideo();
                 Assert.Equal(screen ?? AppHost.Screen, AppHost.Screen);
-                Assert.NotEqual("DashboardActivity", AppHost.Screen);
                 BackToDashboard();
             }
+        }
 
-            AppHost.Click("ivProfileImage");
-            Assert.Equal("ProfileActivity", AppHost.Screen);
+        [Fact]
+        public void Job6_dashboard_shows_the_last_transfers_and_repeats_one_from_its_card()
+        {
+            SignInTo(Priya, "DashboardActivity");
+            var history = Container.Current.Resolve<BelteZo.Core.Services.MoneyTransfer.IMoneyTransferService>()
+                .GetHistoryAsync(true, new MoneyTransferGetHistoryRequest { PageNumber = 1, PageSize = 10 }, CancellationToken.None).Result;
+            Assert.Equal(history[0].BeneficiaryFullName, Device.Find<TextView>("beneficiaryFullNameTextView", AppHost.Find("recentTransferCardContainer")).Text);
+
+            var repeat = AppHost.Find("repeatTransfersContainerFrameLayout");
+            Assert.Equal(history[0].BeneficiaryFullName, Device.Find<TextView>("nameTextView", repeat).Text);
+            Device.Click(Device.Find("continueButton", repeat));
+            Device.Settle();
+            Assert.Equal("MoneyTransferSummaryActivity", AppHost.Screen);
         }
 
         [Fact]
@@ -104,6 +120,8 @@ namespace BelteZo.Tests.App
         {
             AppHost.SignedIn();
             AppHost.Click("ivProfileImage");
+            Assert.Equal(LocalizationHelpers.GetString("EmiratesId_Valid"), AppHost.Text("valid_title_text_view"));
+            Assert.Null(Device.Find("invalid_title_text_view"));
 
             var email = $"amal.{Guid.NewGuid():N}".Substring(0, 13) + "@example.com";
             Setting("Profile_UpdateEmailAddress");
@@ -427,22 +445,28 @@ namespace BelteZo.Tests.App
             Device.Settle();
         }
 
-        /// <summary>Back (or Home in the main menu) until the dashboard is in front.</summary>
+        /// <summary>Home in the main menu, or back, until the dashboard is in front.</summary>
         private static void BackToDashboard()
         {
             for (var i = 0; i < 3 && AppHost.Screen != "DashboardActivity"; i++)
             {
-                Device.Back();
-                Device.Settle();
-            }
-
-            if (AppHost.Screen != "DashboardActivity")
-            {
-                Device.Click(((ViewGroup)AppHost.Find("MainMenu")).GetChildAt(0));
-                Device.Settle();
+                var screen = AppHost.Screen;
+                if (Device.Find("MainMenu") is ViewGroup menu)
+                    Device.Click(menu.GetChildAt(0));
+                else
+                    Device.Back();
+                Device.WaitFor(() => AppHost.Screen != screen, TimeSpan.FromSeconds(5));
+                SettleUnlessVideo();
             }
 
             Assert.Equal("DashboardActivity", AppHost.Screen);
+        }
+
+        /// <summary>Settles, except on a screen playing a video (it never lets the app settle).</summary>
+        private static void SettleUnlessVideo()
+        {
+            if (!AppHost.Screen.Contains("Video") && !AppHost.Screen.Contains("Awareness"))
+                Device.Settle();
         }
 
         /// <summary>
@@ -457,8 +481,7 @@ namespace BelteZo.Tests.App
             form.Set("username", user.Phone).Set("password", user.Password);
             Device.Run(() => form.Submit());
             Assert.True(Device.WaitFor(() => screens.Contains(AppHost.Screen), TimeSpan.FromSeconds(30)), $"sign-in ended on {AppHost.Screen}");
-            if (!AppHost.Screen.Contains("Video") && !AppHost.Screen.Contains("Awareness"))
-                Device.Settle();
+            SettleUnlessVideo();
         }
     }
 }
