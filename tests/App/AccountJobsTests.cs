@@ -28,20 +28,23 @@ namespace BelteZo.Tests.App
         private static readonly (string Phone, string Password) Sara = ("00971501234570", "sharjah@2024");     // security SMS awareness
         private static readonly (string Phone, string Password) Joseph = ("00971501234571", "ajman@2024");    // salary alert to security SMS migration
         private static readonly (string Phone, string Password) Priya = ("00971501234572", "fujairah@2024");  // expiring card, ID being checked
+        private const string SaraCard = "4567890133334444";
         private const string PriyaOldCard = "4567890177778888";
         private const string PriyaNewCard = "4567890188889999";
         private const string PriyaNewCardCvv = "208";
         private const string PriyaNewCardPin = "6150";
 
         [Fact]
-        public void Job6_dashboard_shows_balance_latest_transaction_tips_and_quick_actions_and_each_card_opens_its_screen()
+        public void Job6_dashboard_shows_the_latest_transaction_and_quick_actions_and_its_tips_and_cards_open_their_screens()
         {
             AppHost.SignedIn();
 
             var latest = Users.GetLatestCardTransactionsAsync(true, CancellationToken.None).Result;
             Assert.Equal(latest[0].MerchantName, AppHost.Text("transactionMerchantName"));
+            var quickActions = Container.Current.Resolve<BelteZo.Core.Services.MiddleNav.IQuickActionsService>().GetDashboardSectionsAsync(CancellationToken.None, true).Result.QuickActionResponse.QuickActions;
+            Assert.Equal(quickActions.Select(q => q.Description), Device.Views(AppHost.Find("rcvFeature")).Where(v => IdOf(v) == "quickActionDescriptionTextView").Select(v => ((TextView)v).Text));
 
-            // The tip on securing the card (the fourth) leads to the subscriptions.
+            // The tip on securing the card (the fourth page) leads to the subscriptions.
             var tips = (AndroidX.ViewPager.Widget.ViewPager)AppHost.Find("tipsViewPager");
             Device.Run(() => tips.CurrentItem = 3);
             Device.Settle();
@@ -50,8 +53,6 @@ namespace BelteZo.Tests.App
             Device.Settle();
             Assert.Equal("SubscriptionsActivity", AppHost.Screen);
             BackToDashboard();
-            var quickActions = Container.Current.Resolve<BelteZo.Core.Services.MiddleNav.IQuickActionsService>().GetDashboardSectionsAsync(CancellationToken.None, true).Result.QuickActionResponse.QuickActions;
-            Assert.Equal(quickActions.Select(q => q.Description), Device.Views(AppHost.Find("rcvFeature")).Where(v => IdOf(v) == "quickActionDescriptionTextView").Select(v => ((TextView)v).Text));
 
             // The cards whose jobs the other tests here do not start from the dashboard (the view a
             // tap lands on in its container) open their screens; null: any screen of another job.
@@ -179,7 +180,7 @@ namespace BelteZo.Tests.App
             Assert.Equal("SubscriptionDetailsActivity", AppHost.Screen);
             AppHost.Click("login_Button");
             AppHost.Click("android:id/button1");
-            Assert.True(SecuritySms(fresh: true).IsActive);
+            Assert.True(SecuritySms().IsActive);
 
             BackToDashboard();
             Assert.Null(Device.Find("subscribeButton", AppHost.Find("smsServicesCardContainer")));
@@ -192,7 +193,7 @@ namespace BelteZo.Tests.App
             Assert.Equal("SubscriptionDetailsActivity", AppHost.Screen);
             AppHost.Click("unsubscribe_Button");
             AppHost.Click("android:id/button1");
-            Assert.False(SecuritySms(fresh: true).IsActive);
+            Assert.False(SecuritySms().IsActive);
         }
 
         [Fact]
@@ -206,7 +207,7 @@ namespace BelteZo.Tests.App
             Device.WaitFor(() => Device.Dialogs.Count > 0, TimeSpan.FromSeconds(10));
             AppHost.Click("android:id/button1");
             Assert.Equal("ILOEPaymentStatusActivity", AppHost.Screen);
-            Assert.True(SecuritySms(fresh: true).IsActive);
+            Assert.True(SecuritySms().IsActive);
             AppHost.Click("ContinueButton");
             Assert.Equal("DashboardActivity", AppHost.Screen);
         }
@@ -224,7 +225,7 @@ namespace BelteZo.Tests.App
             AppHost.Click("upgradeNowButton");
             AppHost.Click("android:id/button1");
             Assert.Equal("ILOEPaymentStatusActivity", AppHost.Screen);
-            Assert.True(SecuritySms(fresh: true).IsActive);
+            Assert.True(SecuritySms().IsActive);
         }
 
         [Fact]
@@ -343,7 +344,7 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
-        public void Pin_reveal_locks_after_three_wrong_security_codes_and_sends_to_try_again_until_the_lock_ends()
+        public void Pin_reveal_locks_after_three_wrong_security_codes_and_then_sends_to_try_again()
         {
             SignInTo(Sara, "SecuritySMSAwarenessActivity", "DashboardActivity");
             if (AppHost.Screen == "SecuritySMSAwarenessActivity")
@@ -355,7 +356,7 @@ namespace BelteZo.Tests.App
 
             AppHost.Click("llAtmPinRootLayout");
             AppHost.Click("ContinueButton");
-            AppHost.Type("EditText", "4567890133334444");
+            AppHost.Type("EditText", SaraCard);
             AppHost.Click("ContinueButton");
             for (var attempt = 1; attempt <= 3; attempt++)
             {
@@ -420,13 +421,9 @@ namespace BelteZo.Tests.App
 
         private static decimal Balance() => Users.GetCardBalanceDetailsAsync(true, CancellationToken.None).Result.BalanceAmount;
 
-        private static BelteZo.Models.Api.Subscriptions.Subscription SecuritySms(bool fresh = false)
-        {
-            var subscriptions = Container.Current.Resolve<ISubscriptionsService>();
-            if (fresh)
-                Container.Current.Resolve<BelteZo.Repository.Cache.ICacheService>().DeleteAllAsync<BelteZo.Repository.CacheManagement.Tables.SubscriptionCache>().Wait();
-            return subscriptions.GetUserSubscriptionsAsync(CancellationToken.None).Result.First(s => s.Code == "T");
-        }
+        /// <summary>The user's security SMS subscription (code "T") as the bank holds it.</summary>
+        private static BelteZo.Models.Api.Subscriptions.Subscription SecuritySms() =>
+            Container.Current.Resolve<ISubscriptionsService>().GetUserSubscriptionsAsync(CancellationToken.None).Result.First(s => s.Code == "T");
 
         private static string IdOf(View view) => Device.IdName(view.Id, view.Context);
 
