@@ -60,7 +60,7 @@ public static class Content
 
     private static JsonObject SecuritySms(string kind)
     {
-        var subscription = Db.Items("subscriptions").First(s => s.Str("Code") == "SecuritySMS");
+        var subscription = Db.Items("subscriptions").First(s => s.Str("Code") == "T");
         return new JsonObject
         {
             ["Videos"] = Db["videos"]["securitySms"][kind].Copy(),

@@ -123,6 +123,8 @@ namespace BelteZo.Core.Modules
                     new ValidatorCellViewModel(new NumericCharMinCountValidator(1u))
                 };
             }
+            // The setter is private and does not notify, so the screen is told the rules are ready.
+            RaisePropertyChanged(nameof(PasswordFormatValidatorViewModels));
 
             // This flag is read for every flow, and its result also gates the ChangePassword
             // guidance block below, not only ForgotPassword.

@@ -305,8 +305,14 @@ namespace Android.App
         {
             Main.Post(() =>
             {
+                // The system's permission prompt is an activity of its own: the asking activity pauses while it shows and resumes after the answer.
+                var resumed = activity.State == ActivityState.Resumed;
+                if (resumed)
+                    activity.PerformPause();
                 var results = permissions.Select(p => Android.Host.Device.Request(p) ? Permission.Granted : Permission.Denied).ToArray();
                 activity.DeliverPermissions(requestCode, permissions, results);
+                if (resumed && activity.State == ActivityState.Paused && !activity.IsFinishing)
+                    activity.PerformResume(false);
             });
         }
 

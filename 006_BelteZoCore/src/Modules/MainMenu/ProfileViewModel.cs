@@ -255,9 +255,9 @@ namespace BelteZo.Core.Modules.MainMenu
 		/// </summary>
 		private async Task ExecuteLogoutCommandAsync(CancellationToken cancellationToken)
 		{
-			var message = LocalizationHelpers.GetString(Strings.CTA_Logout_Message);
-			var cancell = LocalizationHelpers.GetString(Strings.CTA_NotNow);
-			var logout = LocalizationHelpers.GetString(Strings.CTA_Logout);
+			var message = LocalizationHelpers.GetString(nameof(Strings.CTA_Logout_Message));
+			var cancell = LocalizationHelpers.GetString(nameof(Strings.CTA_NotNow));
+			var logout = LocalizationHelpers.GetString(nameof(Strings.CTA_Logout));
 			var dialogResponse = await _dialogService.ShowAsync(string.Empty, message, cancell, logout, false, cancellationToken);
 
 			if (dialogResponse == DialogResponse.Ok)
