@@ -393,7 +393,8 @@ public static class Accounts
                 var body = await ctx.Request.Body();
                 CheckCard(user, body.Str("cardNumber"), body.Str("cvC2") ?? body.Str("CVC"), pinRequired ? body.Str("pin") ?? body.Str("PinNumber") : null);
                 user["recoveryProven"] = true;
-                return Text("PinVerified");
+                // An unblock answers with the user's id, for the password step that follows.
+                return Text(path.Contains("auto-unblock") ? user.Id() : "PinVerified");
             });
         }
 

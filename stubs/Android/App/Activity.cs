@@ -99,8 +99,12 @@ namespace Android.App
         {
             if (ev.Action == MotionEventActions.Down)
                 OnUserInteraction();
+            TouchReachedWindow = true;
             return Window.DecorView.DispatchTouchEvent(ev) || OnTouchEvent(ev);
         }
+
+        /// <summary>Set when a touch got past the activity to its window (an override that returns without calling the base uses it up).</summary>
+        internal static bool TouchReachedWindow;
 
         public virtual bool OnTouchEvent(MotionEvent e) => false;
 

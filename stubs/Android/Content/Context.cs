@@ -65,6 +65,7 @@ namespace Android.Content
         public virtual void StartActivity(Intent intent) => ActivityThread.Start(this, intent, null, -1, null);
         public virtual void StartActivity(Intent intent, Bundle options) => ActivityThread.Start(this, intent, options, -1, null);
         public void StartActivity(Type type) => StartActivity(new Intent(this, type));
+        public virtual ComponentName StartService(Intent service) => ServiceRegistry.Start(this, service);
 
 
         public virtual Permission CheckSelfPermission(string permission) => Android.Host.Device.IsGranted(permission) ? Permission.Granted : Permission.Denied;

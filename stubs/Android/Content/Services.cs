@@ -1,4 +1,4 @@
-// Stand-in for the Android platform (Android.Content): broadcast receivers and intent filters.
+// Stand-in for the Android platform (Android.Content): broadcast receivers, intent filters and started services.
 using Android.App;
 using Android.OS;
 using Android.Runtime;
@@ -49,6 +49,48 @@ namespace Android.Content
         {
             lock (_receivers)
                 _receivers.Clear();
+        }
+    }
+
+    /// <summary>Started services: one instance per service class, created on its first start; each start is a command on the main looper.</summary>
+    internal static class ServiceRegistry
+    {
+        static readonly Dictionary<Type, Service> _running = new Dictionary<Type, Service>();
+
+        internal static ComponentName Start(Context context, Intent intent)
+        {
+            var type = intent.Component?.Type ?? throw new Java.Lang.IllegalArgumentException("Service Intent must be explicit: " + intent);
+            new Handler(Looper.MainLooper).Post(() =>
+            {
+                Service service;
+                var created = false;
+                lock (_running)
+                {
+                    if (!_running.TryGetValue(type, out service))
+                    {
+                        service = (Service)Activator.CreateInstance(type, true);
+                        service.Attach(Android.App.Application.Current);
+                        _running[type] = service;
+                        created = true;
+                    }
+                }
+                if (created)
+                    service.OnCreate();
+                service.OnStartCommand(intent, 0, 1);
+            });
+            return intent.Component;
+        }
+
+        internal static void Clear()
+        {
+            List<Service> running;
+            lock (_running)
+            {
+                running = _running.Values.ToList();
+                _running.Clear();
+            }
+            foreach (var service in running)
+                service.OnDestroy();
         }
     }
 }

@@ -357,13 +357,25 @@ namespace Android.Host
 
         // ----- acting -----
 
-        /// <summary>Taps a view: the activity hears a user interaction, then the view's click runs.</summary>
+        /// <summary>
+        /// Taps a view: a view of the activity's window is touched through the activity's DispatchTouchEvent (which
+        /// hears the user interaction and may use the touch up itself), then the view's click runs.
+        /// </summary>
         public static bool Click(View view)
         {
             var handled = false;
             Run(() =>
             {
-                CurrentActivity?.OnUserInteraction();
+                var activity = CurrentActivity;
+                if (activity != null && view.RootView == activity.Window.DecorView)
+                {
+                    Activity.TouchReachedWindow = false;
+                    activity.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 0, 0, MetaKeyStates.None));
+                    if (!Activity.TouchReachedWindow)
+                        return;
+                }
+                else
+                    activity?.OnUserInteraction();
                 handled = view.PerformClick();
             });
             return handled;
@@ -459,6 +471,7 @@ namespace Android.Host
                     if (w is PopupWindow p) p.Dismiss();
                 }
                 BroadcastRegistry.Clear();
+                ServiceRegistry.Clear();
                 Application.Current = null;
                 InBackground = false;
             });

@@ -57,7 +57,7 @@ namespace BelteZo.Api.Api.Users
             // Passes null for headers, so this request carries no extra headers, unlike the later
             // forgot-password calls that take headers from the caller. The response body is
             // returned as the token string.
-            return await PostJsonAsync<string>(url, eligibilityRequest, null, cancellationToken).ConfigureAwait(false);
+            return await PostJsonAsync<string>(url, eligibilityRequest, null, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
 
         /// <summary> Updates the password for a specific user. </summary>
@@ -78,7 +78,7 @@ namespace BelteZo.Api.Api.Users
                 Password = password?.Trim()
             };
 
-            await PutJsonAsync(url, requestDto, headers, cancellationToken).ConfigureAwait(false);
+            await PutJsonAsync(url, requestDto, headers, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -146,7 +146,7 @@ namespace BelteZo.Api.Api.Users
             // The flag picks the endpoint: true (the default) uses the original pin route, false
             // uses the "/v2" route. Callers that skip PIN confirmation must pass false explicitly.
             var url = isPinConfirmationRequired ? UrlBase + "/forgot-password/verification/pin" :  UrlBase + "/forgot-password/verification/pin/v2";
-            return await PostJsonAsync<string>(url, request, headers, cancellationToken).ConfigureAwait(false);
+            return await PostJsonAsync<string>(url, request, headers, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -168,7 +168,7 @@ namespace BelteZo.Api.Api.Users
             // The flag selects the endpoint in the same way: true keeps "/auto-unblock/verify",
             // false appends "/v2".
             var url = isPinConfirmationRequired ? UrlBase + "/auto-unblock/verify" : UrlBase + "/auto-unblock/verify/v2";
-            return await PostJsonAsync<string>(url, request, headers, cancellationToken).ConfigureAwait(false);
+            return await PostJsonAsync<string>(url, request, headers, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace BelteZo.Api.Api.Users
 
             // Sent without headers. The typed response is deserialized from the body, so its
             // fields decide whether the unblock flow may continue.
-            return await PostJsonAsync<VerifyPhoneNumberAutoUnblockResponseDto>(url, eligibilityRequest, null, cancellationToken).ConfigureAwait(false);
+            return await PostJsonAsync<VerifyPhoneNumberAutoUnblockResponseDto>(url, eligibilityRequest, null, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
 
         /// <summary> Updates the password for app unblocking for a specific user. </summary>
@@ -211,7 +211,7 @@ namespace BelteZo.Api.Api.Users
                 Password = password?.Trim()
             };
 
-            await PutJsonAsync(url, requestDto, headers, cancellationToken).ConfigureAwait(false);
+            await PutJsonAsync(url, requestDto, headers, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -226,7 +226,7 @@ namespace BelteZo.Api.Api.Users
 
             // The caller's headers are forwarded unchanged. The list type is read-only, so callers
             // should not expect to modify the result.
-            return await GetAsync<IReadOnlyList<VideoDetailsDto>>(url, headers, cancellationToken).ConfigureAwait(false);
+            return await GetAsync<IReadOnlyList<VideoDetailsDto>>(url, headers, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
         #endregion
     }
