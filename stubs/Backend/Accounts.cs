@@ -297,6 +297,7 @@ public static class Accounts
         {
             var user = ctx.User();
             user["password"] = (await ctx.Request.Body()).Str("Password");
+            user.Profile()["RequiresPasswordReset"] = false;
             return Results.Ok();
         });
 

@@ -167,6 +167,72 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
+        public void Changing_the_mobile_number_takes_the_card_its_PIN_and_the_password_and_moves_the_sign_in_to_the_new_number()
+        {
+            const string newPhone = "00971502229999";
+            SignIn(Phone, Password);
+            Pick("MainMenu", 4);
+            Pick("settings_recycler_view", ProfileSettingsHelpers.GetProfileSettingCaption(ProfileSettings.ChangeMobileNumber));
+            Assert.Equal("SelectCardTypeActivity", AppHost.Screen);
+            Pick("recyclerView", 0);
+            Type("EditText", Card);
+            Continue("CardSecurityCodeActivity");
+            Type("EditText", Cvv);
+            Continue("EnterAtmPinActivity");
+            Type("EditText", Pin);
+            Continue("OldPasswordActivity");
+            Type("page_old_password__password_edittext", "not-my-password1");
+            AppHost.Click("ContinueButton");
+            Answer("CTA_TryAgain");
+            Assert.Equal("OldPasswordActivity", AppHost.Screen);
+            Type("page_old_password__password_edittext", Password);
+            Continue("PhoneNumberActivity");
+            Type("EditText", newPhone[6..]);
+            Continue("OTPCodeActivity");
+            Type("EditText", BackendHost.LastOtp(newPhone));
+            Continue("CongratulationsActivity");
+            Continue("IntroductivePageActivity");
+
+            AppHost.SignIn(newPhone, Password);
+            Assert.Equal("DashboardActivity", AppHost.Screen);
+            Container.Current.Resolve<IUsersService>().UpdatePhoneNumberAsync(Phone, CancellationToken.None).Wait();
+        }
+
+        [Fact]
+        public void An_expired_Emirates_ID_is_updated_with_photos_and_a_selfie_when_the_ATM_PIN_is_asked_for()
+        {
+            SignIn("00971505556677", "alain@2024");
+            Pick("MainMenu", 4);
+            Pick("settings_recycler_view", ProfileSettingsHelpers.GetProfileSettingCaption(ProfileSettings.AtmPin));
+            Assert.Equal("PrepareSignUpActivity", AppHost.Screen);
+            Continue("IdPhotoFrontActivity");
+            TakePicture("CameraXFrontActivity");
+            Continue("IdPhotoBackActivity");
+            TakePicture("CameraXBackActivity");
+            Assert.Equal("CheckUserDataActivity", AppHost.Screen);
+            Continue("SelfieActivity");
+            Continue("CameraXSelfieActivity");
+            AppHost.Click("TakePicture");
+            Continue("PinRevealRequirementsActivity");
+            Assert.Equal("Valid", Container.Current.Resolve<IUsersService>().GetUserProfileFromCacheAsync(CancellationToken.None).Result.EmiratesIdStatus);
+        }
+
+        [Fact]
+        public void A_password_reset_the_bank_asks_for_is_done_at_sign_in_before_the_dashboard()
+        {
+            AppHost.Launch();
+            AppHost.SignIn("00971504445566", "ajman@2024");
+            Assert.Equal("NewPasswordActivity", AppHost.Screen);
+            Type("password_edit_text", "omar2025");
+            Continue("CongratulationsActivity");
+            Continue("DashboardActivity");
+
+            AppHost.Launch();
+            AppHost.SignIn("00971504445566", "omar2025");
+            Assert.Equal("DashboardActivity", AppHost.Screen);
+        }
+
+        [Fact]
         public void A_deep_link_waits_for_the_sign_in_when_signed_out_and_opens_its_screen_at_once_when_signed_in()
         {
             AppHost.Launch();
@@ -287,13 +353,17 @@ namespace BelteZo.Tests.App
             Device.Settle();
         }
 
-        /// <summary>Continue on an ID photo step: the options sheet, "take photo", the camera's shutter.</summary>
+        /// <summary>Continue on an ID photo step: the options sheet ("take photo") where there is one, the camera's shutter.</summary>
         private static void TakePicture(string camera)
         {
             AppHost.Click("ContinueButton");
             var option = LocalizationHelpers.GetString("CTA_TakePhoto");
-            Device.Click(Device.VisibleViews().OfType<TextView>().First(t => t.Text == option));
-            Device.Settle();
+            if (AppHost.Screen != camera)
+            {
+                Device.Click(Device.VisibleViews().OfType<TextView>().First(t => t.Text == option));
+                Device.Settle();
+            }
+
             Assert.Equal(camera, AppHost.Screen);
             AppHost.Click("TakePicture");
         }
