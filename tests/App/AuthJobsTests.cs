@@ -79,7 +79,12 @@ namespace BelteZo.Tests.App
         [Fact]
         public void Signing_up_with_an_issued_card_creates_the_account_and_leads_back_to_sign_in()
         {
-            AppHost.Launch();
+            // A phone used before: the session kept after it went idle lets the e-mail step read the security SMS
+            // offer (on a fresh install the step goes on to onboarding without it).
+            AppHost.SignedIn();
+            BelteZo.Droid.Application.LastUserInteraction = DateTime.UtcNow.AddMinutes(-6);
+            AppHost.Click("viewAllTransactionButton");
+            Answer("CTA_OkGotIt");
             AppHost.Click("signupButton");
             Continue("SelectCardTypeActivity");
             Pick("recyclerView", 1);
@@ -106,7 +111,10 @@ namespace BelteZo.Tests.App
             Continue("CongratulationsActivity");
             Continue("EmailActivity");
             Type("emailEditText", "rohan.mehta@example.com");
-            Continue("OnboardingActivity");
+            Continue("SecurityAlertSubscriptionActivity");
+            AppHost.Click("subscribeButton");
+            Answer("CTA_Subscribe");
+            Assert.Equal("OnboardingActivity", AppHost.Screen);
             while (AppHost.Screen == "OnboardingActivity")
                 AppHost.Click("ContinueButton");
             Assert.Equal("IntroductivePageActivity", AppHost.Screen);
