@@ -313,6 +313,8 @@ namespace BelteZo.Tests.App
 
             Type("EditText", "0000");
             Continue("AppUnblockMaxAttemptsActivity");
+            AppHost.Click("close_button");
+            Assert.Equal("IntroductivePageActivity", AppHost.Screen);
         }
 
         [Fact]
