@@ -297,6 +297,7 @@ public static class Accounts
         {
             var user = ctx.User();
             user["password"] = (await ctx.Request.Body()).Str("Password");
+            user.Profile()["RequiresPasswordReset"] = false;
             return Results.Ok();
         });
 
@@ -393,7 +394,8 @@ public static class Accounts
                 var body = await ctx.Request.Body();
                 CheckCard(user, body.Str("cardNumber"), body.Str("cvC2") ?? body.Str("CVC"), pinRequired ? body.Str("pin") ?? body.Str("PinNumber") : null);
                 user["recoveryProven"] = true;
-                return Text("PinVerified");
+                // An unblock answers with the user's id, for the password step that follows.
+                return Text(path.Contains("auto-unblock") ? user.Id() : "PinVerified");
             });
         }
 
