@@ -40,7 +40,7 @@ while ((line = Console.ReadLine()) != null)
                 Print();
                 continue;
             case "type":
-                Device.Type(Find<EditText>(words[1]), words.Length > 2 ? words[2] : string.Empty, clear: true);
+                Device.Type(Device.Find<Google.Android.Material.TextField.TextInputLayout>(words[1])?.EditText ?? Find<EditText>(words[1]), words.Length > 2 ? words[2] : string.Empty, clear: true);
                 break;
             case "click":
                 Device.Click(Find<View>(line.Trim()[6..]));

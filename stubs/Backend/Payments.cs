@@ -70,7 +70,7 @@ public static class Payments
         });
 
         app.MapGet("/billpayment/v1/user/billers", (HttpContext ctx, string providerCode) =>
-            Json(new JsonArray(ctx.User().Items("billers").Where(b => providerCode == null || b.Str("ProviderCode") == providerCode).Select(b => b.Copy()).ToArray())));
+            Json(new JsonArray(ctx.User().Items("billers").Where(b => string.IsNullOrEmpty(providerCode) || b.Str("ProviderCode") == providerCode).Select(b => b.Copy()).ToArray())));
 
         app.MapPost("/billpayment/v1/user/biller", async (HttpContext ctx) =>
         {
@@ -158,7 +158,7 @@ public static class Payments
         app.MapPost("/billpayment/v1/user/nol-payment", async Task<IResult> (HttpContext ctx) => Pay(ctx.User(), await ctx.Request.Body(), nol: true));
 
         app.MapGet("/billpayment/v1/transactions", (HttpContext ctx, string providerCode, int? pageSize, int? pageNumber) =>
-            Json(new JsonArray(Page(ctx.User().Items("billPayments").Where(t => providerCode == null || t.Str("providerCode") == providerCode), pageNumber ?? 1, pageSize ?? 10)
+            Json(new JsonArray(Page(ctx.User().Items("billPayments").Where(t => string.IsNullOrEmpty(providerCode) || t.Str("providerCode") == providerCode), pageNumber ?? 1, pageSize ?? 10)
                 .Select(t => (JsonNode)new JsonObject
                 {
                     ["transactionId"] = t.Str("transactionId"),
@@ -345,13 +345,13 @@ public static class Payments
         });
 
         app.MapGet(root + "/users/{userId}/beneficiaries", (HttpContext ctx, string rechargeType) =>
-            Json(new JsonArray(ctx.User().Items("mrBeneficiaries").Where(b => rechargeType == null || b.Str("RechargeType") == rechargeType).Select(b => b.Copy()).ToArray())));
+            Json(new JsonArray(ctx.User().Items("mrBeneficiaries").Where(b => string.IsNullOrEmpty(rechargeType) || b.Str("RechargeType") == rechargeType).Select(b => b.Copy()).ToArray())));
 
         app.MapGet(root + "/beneficiaries/{beneficiaryId}/products", (HttpContext ctx, string beneficiaryId, string productType) =>
         {
             var user = ctx.User();
             var beneficiary = RechargeBeneficiary(user, beneficiaryId);
-            return Json(Products(Mr.Items("products").Where(p => p.Str("ProviderCode") == beneficiary.Str("providerCode") && (productType == null || p.Str("ProductType") == productType)), user, beneficiaryId));
+            return Json(Products(Mr.Items("products").Where(p => p.Str("ProviderCode") == beneficiary.Str("providerCode") && (string.IsNullOrEmpty(productType) || p.Str("ProductType") == productType)), user, beneficiaryId));
         });
 
         app.MapGet("/mobilerecharge/v2/beneficiaries/{beneficiaryId}/products", (HttpContext ctx, string beneficiaryId, int? pageNumber) =>
@@ -362,7 +362,7 @@ public static class Payments
         });
 
         app.MapGet(root + "/calling-cards/products", (string operatorName) =>
-            Json(Products(Mr.Items("products").Where(p => p.Str("ProductType") == "CallingCard" && p.Str("Region") != "Local" && (operatorName == null || p.Str("OperatorName") == operatorName)))));
+            Json(Products(Mr.Items("products").Where(p => p.Str("ProductType") == "CallingCard" && p.Str("Region") != "Local" && (string.IsNullOrEmpty(operatorName) || p.Str("OperatorName") == operatorName)))));
         app.MapGet(root + "/calling-cards/local/products", () =>
             Json(Products(Mr.Items("products").Where(p => p.Str("ProductType") == "CallingCard" && p.Str("Region") == "Local"))));
 
@@ -494,7 +494,9 @@ public static class Payments
     private static JsonObject CheckRechargeNumber(JsonObject user, string country, string phone, string providerCode)
     {
         var op = OperatorOf(country?.ToUpperInvariant(), phone, providerCode);
-        if (op == null || (op.Str("ValidationRegex") is { } regex && !System.Text.RegularExpressions.Regex.IsMatch(Digits(phone, op.Str("country")), regex)))
+        // The operator's pattern covers the country's ISD code and the national number, as the app matches it.
+        var isd = Db.Items("countries").FirstOrDefault(c => c.Str("Code") == op?.Str("country"))?.Str("IsdCode");
+        if (op == null || (op.Str("ValidationRegex") is { } regex && !System.Text.RegularExpressions.Regex.IsMatch(isd + Digits(phone, op.Str("country")), regex)))
         {
             throw Fail("InvalidPhoneNumber");
         }

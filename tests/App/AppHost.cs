@@ -67,7 +67,7 @@ namespace BelteZo.Tests.App
 
         public static void Type(string id, string text)
         {
-            Device.Type((EditText)Find(id), text, clear: true);
+            Device.Type(Find(id) as EditText ?? ((Google.Android.Material.TextField.TextInputLayout)Find(id)).EditText, text, clear: true);
             Device.Settle();
         }
     }

@@ -364,7 +364,10 @@ namespace Android.Host
             Run(() =>
             {
                 CurrentActivity?.OnUserInteraction();
+                // A tap holds the view pressed while its click runs, as the touch up does.
+                view.Pressed = true;
                 handled = view.PerformClick();
+                view.Pressed = false;
             });
             return handled;
         }
