@@ -116,7 +116,7 @@ public static class Payments
             if (provider.Bool("IsInquiryAvailable"))
             {
                 biller["AmountDue"] = Money(DueOn(account));
-                biller["AmountDueStatus"] = "Due";
+                biller["AmountDueStatus"] = "READY";
             }
 
             if (provider.Str("ProviderCode") == NolProviderCode)
@@ -178,6 +178,16 @@ public static class Payments
     {
         var product = biller.Items("Products").FirstOrDefault(p => p.Int("ProductId") == body.Int("productId") && body.Int("productId") != 0);
         var amount = product?["ProductAmount"].Dec("Amount") ?? body["toBePaidAmount"].Dec("Amount");
+        if (amount <= 0 && biller.Bool("IsInquiryAvailable"))
+        {
+            // A biller with an inquiry is paid what the provider says is due, unless an amount is named.
+            amount = biller["AmountDue"].Dec("Amount");
+            if (amount <= 0)
+            {
+                throw Fail("NoAmountDue");
+            }
+        }
+
         if (amount <= 0 || amount < biller.Dec("ProviderMinAmount"))
         {
             throw Fail("InvalidAmount");
@@ -221,7 +231,7 @@ public static class Payments
         {
             var due = Math.Max(biller["AmountDue"].Dec("Amount") - amount, 0m);
             biller["AmountDue"] = Money(due);
-            biller["AmountDueStatus"] = due == 0 ? "Paid" : "PartiallyPaid";
+            biller["AmountDueStatus"] = due == 0 ? "NOBILL" : "READY";
         }
 
         if (nol)
@@ -229,7 +239,7 @@ public static class Payments
             biller["ProviderBalanceAmount"] = Money(biller["ProviderBalanceAmount"].Dec("Amount") + amount);
         }
 
-        biller["LastTransactionTime"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        biller["LastTransactionTime"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         user.List("billPayments").Insert(0, new JsonObject
         {
             ["transactionId"] = NewId(),
