@@ -47,6 +47,36 @@ namespace BelteZo.Tests.App
             Assert.Equal("Success", AppHost.Text("StatusTextView"));
         }
 
+        [Fact]
+        public void A_nol_card_added_with_the_one_time_code_is_topped_up_from_the_card_and_the_top_up_is_in_its_history()
+        {
+            AppHost.SignedIn();
+            var balance = Balance();
+
+            AppHost.Click("nol_card_root_layout");
+            var card = AccountNumber();
+            if (AppHost.Screen != "EnterNewNolCardDetailsActivity")
+                Pick("recycler_view_nol_card_options", 0);
+            AppHost.Type("BillerValueEditText", card);
+            AppHost.Click("ContinueButton");
+            EnterOtp();
+            Assert.Equal("NolRechargeMainActivity", AppHost.Screen);
+
+            PickItemWith("recycler_view_nol_card_beneficiaries", card);
+            Assert.Equal("NolRechargeAmountSelectionActivity", AppHost.Screen);
+            Pick("recycler_view_credits", 1);
+            Assert.Equal("NolRechargeSummaryActivity", AppHost.Screen);
+            var total = Amount(Rows("nolSummaryRecyclerView")["Bill payments details total"]);
+            ClickInto("payNowButton", "NolVideoTipsActivity");
+            Assert.Equal(balance - total, Balance());
+            ClickInto("ContinueButton", "DashboardActivity");
+
+            AppHost.Click("nol_card_root_layout");
+            Assert.Equal("NolRechargeMainActivity", AppHost.Screen);
+            AppHost.Click("tabRight");
+            Assert.Equal(total, Amount(Device.Find<TextView>("SendAmountTextView", AppHost.Find("NolCardHistoryRecyclerView")).Text));
+        }
+
         private static void Dump(string title) => File.AppendAllText("/tmp/pay-debug.txt", $"==== {title}: {AppHost.Screen}\n{Device.Describe()}\n");
 
         /// <summary>The name/value rows of a shown list.</summary>
@@ -69,6 +99,21 @@ namespace BelteZo.Tests.App
         {
             Device.Click(((ViewGroup)AppHost.Find(list)).GetChildAt(n));
             Device.Settle();
+        }
+
+        /// <summary>Taps the item of a shown list that shows <paramref name="text"/>.</summary>
+        private static void PickItemWith(string list, string text)
+        {
+            var items = (ViewGroup)AppHost.Find(list);
+            Device.Click(Enumerable.Range(0, items.ChildCount).Select(items.GetChildAt).First(i => Device.Texts(i).Contains(text)));
+            Device.Settle();
+        }
+
+        /// <summary>A tap that leads to or from a screen whose video plays on (it loops; the app does not settle there): waits for <paramref name="screen"/>.</summary>
+        private static void ClickInto(string id, string screen)
+        {
+            Device.Click(AppHost.Find(id));
+            Assert.True(Device.WaitFor(() => AppHost.Screen == screen), $"{screen} expected, {AppHost.Screen} shown");
         }
 
         /// <summary>The text fields of a shown list, in order.</summary>
