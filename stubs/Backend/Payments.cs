@@ -561,7 +561,7 @@ public static class Payments
                 ["orderId"] = NewId(),
                 ["orderNumber"] = number,
                 ["deliveryDate"] = Now(product.Int("deliveryDays")),
-                ["installmentAmount"] = string.Format(CultureInfo.InvariantCulture, "AED {0:0.00}", installment),
+                ["installmentAmount"] = string.Format(CultureInfo.InvariantCulture, "{0:0.00}", installment),
                 ["product"] = new JsonObject { ["description"] = product.Str("name"), ["price"] = string.Format(CultureInfo.InvariantCulture, "AED {0:0.00}", product.Dec("price")), ["imageUrl"] = product.Str("imageUrl") },
             };
             return Json(new JsonObject { ["OrderId"] = user["bnplOrder"].Str("orderId"), ["OrderNumber"] = number });
