@@ -199,20 +199,7 @@ namespace BelteZo.Tests.App
             AppHost.SignedIn();
             var balance = Balance();
 
-            AppHost.Click("bill_payment_root_layout");
-            Pick("BeneficiaryOptionsRecyclerView", 0);
-            Pick("rv_popular_countries", 0);
-            Pick("recyclerView_categories", 0);
-            Pick("bill_payments_select_provider_recyclerView", 1);
-            var fields = Fields("billerDetails_recyclerView");
-            TypeInto(fields[0], "Cooling");
-            var account = AccountNumber(8);
-            TypeInto(fields[1], account[..7]);
-            Assert.False(AppHost.Find("ContinueButton").Enabled);
-            TypeInto(fields[1], account);
-            AppHost.Click("ContinueButton");
-            AppHost.Click("ContinueButton");
-            EnterOtp();
+            var account = AddBiller(1, "Cooling", AccountNumber(8));
             PickItemWith("BillersRecyclerView", account);
             Assert.Equal("BillPaymentsInputAmountActivity", AppHost.Screen);
             AppHost.Type("amount_text_layout", "9");
@@ -268,7 +255,7 @@ namespace BelteZo.Tests.App
             EnterOtp();
         }
 
-        /// <summary>From the dashboard: a UAE biller of the first category (provider <paramref name="provider"/>) with a nickname and account number, confirmed with the one-time code.</summary>
+        /// <summary>From the dashboard: a UAE biller of the first category (provider <paramref name="provider"/>) with a nickname and account number (one digit short, it cannot go on), confirmed with the one-time code.</summary>
         private static string AddBiller(int provider, string nickname, string account)
         {
             AppHost.Click("bill_payment_root_layout");
@@ -280,6 +267,8 @@ namespace BelteZo.Tests.App
             Assert.Equal("BillerDetailActivity", AppHost.Screen);
             var fields = Fields("billerDetails_recyclerView");
             TypeInto(fields[0], nickname);
+            TypeInto(fields[1], account[..^1]);
+            Assert.False(AppHost.Find("ContinueButton").Enabled);
             TypeInto(fields[1], account);
             AppHost.Click("ContinueButton");
             Assert.Equal("BillerReviewActivity", AppHost.Screen);
