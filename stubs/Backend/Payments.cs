@@ -70,7 +70,7 @@ public static class Payments
         });
 
         app.MapGet("/billpayment/v1/user/billers", (HttpContext ctx, string providerCode) =>
-            Json(new JsonArray(ctx.User().Items("billers").Where(b => providerCode == null || b.Str("ProviderCode") == providerCode).Select(b => b.Copy()).ToArray())));
+            Json(new JsonArray(ctx.User().Items("billers").Where(b => string.IsNullOrEmpty(providerCode) || b.Str("ProviderCode") == providerCode).Select(b => b.Copy()).ToArray())));
 
         app.MapPost("/billpayment/v1/user/biller", async (HttpContext ctx) =>
         {
@@ -116,7 +116,7 @@ public static class Payments
             if (provider.Bool("IsInquiryAvailable"))
             {
                 biller["AmountDue"] = Money(DueOn(account));
-                biller["AmountDueStatus"] = "Due";
+                biller["AmountDueStatus"] = "READY";
             }
 
             if (provider.Str("ProviderCode") == NolProviderCode)
@@ -158,7 +158,7 @@ public static class Payments
         app.MapPost("/billpayment/v1/user/nol-payment", async Task<IResult> (HttpContext ctx) => Pay(ctx.User(), await ctx.Request.Body(), nol: true));
 
         app.MapGet("/billpayment/v1/transactions", (HttpContext ctx, string providerCode, int? pageSize, int? pageNumber) =>
-            Json(new JsonArray(Page(ctx.User().Items("billPayments").Where(t => providerCode == null || t.Str("providerCode") == providerCode), pageNumber ?? 1, pageSize ?? 10)
+            Json(new JsonArray(Page(ctx.User().Items("billPayments").Where(t => string.IsNullOrEmpty(providerCode) || t.Str("providerCode") == providerCode), pageNumber ?? 1, pageSize ?? 10)
                 .Select(t => (JsonNode)new JsonObject
                 {
                     ["transactionId"] = t.Str("transactionId"),
@@ -178,6 +178,16 @@ public static class Payments
     {
         var product = biller.Items("Products").FirstOrDefault(p => p.Int("ProductId") == body.Int("productId") && body.Int("productId") != 0);
         var amount = product?["ProductAmount"].Dec("Amount") ?? body["toBePaidAmount"].Dec("Amount");
+        if (amount <= 0 && biller.Bool("IsInquiryAvailable"))
+        {
+            // A biller with an inquiry is paid what the provider says is due, unless an amount is named.
+            amount = biller["AmountDue"].Dec("Amount");
+            if (amount <= 0)
+            {
+                throw Fail("NoAmountDue");
+            }
+        }
+
         if (amount <= 0 || amount < biller.Dec("ProviderMinAmount"))
         {
             throw Fail("InvalidAmount");
@@ -221,7 +231,7 @@ public static class Payments
         {
             var due = Math.Max(biller["AmountDue"].Dec("Amount") - amount, 0m);
             biller["AmountDue"] = Money(due);
-            biller["AmountDueStatus"] = due == 0 ? "Paid" : "PartiallyPaid";
+            biller["AmountDueStatus"] = due == 0 ? "NOBILL" : "READY";
         }
 
         if (nol)
@@ -229,7 +239,7 @@ public static class Payments
             biller["ProviderBalanceAmount"] = Money(biller["ProviderBalanceAmount"].Dec("Amount") + amount);
         }
 
-        biller["LastTransactionTime"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        biller["LastTransactionTime"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         user.List("billPayments").Insert(0, new JsonObject
         {
             ["transactionId"] = NewId(),
@@ -351,7 +361,7 @@ public static class Payments
         {
             var user = ctx.User();
             var beneficiary = RechargeBeneficiary(user, beneficiaryId);
-            return Json(Products(Mr.Items("products").Where(p => p.Str("ProviderCode") == beneficiary.Str("providerCode") && (productType == null || p.Str("ProductType") == productType)), user, beneficiaryId));
+            return Json(Products(Mr.Items("products").Where(p => p.Str("ProviderCode") == beneficiary.Str("providerCode") && (string.IsNullOrEmpty(productType) || p.Str("ProductType") == productType)), user, beneficiaryId));
         });
 
         app.MapGet("/mobilerecharge/v2/beneficiaries/{beneficiaryId}/products", (HttpContext ctx, string beneficiaryId, int? pageNumber) =>
@@ -362,7 +372,7 @@ public static class Payments
         });
 
         app.MapGet(root + "/calling-cards/products", (string operatorName) =>
-            Json(Products(Mr.Items("products").Where(p => p.Str("ProductType") == "CallingCard" && p.Str("Region") != "Local" && (operatorName == null || p.Str("OperatorName") == operatorName)))));
+            Json(Products(Mr.Items("products").Where(p => p.Str("ProductType") == "CallingCard" && p.Str("Region") != "Local" && (string.IsNullOrEmpty(operatorName) || p.Str("OperatorName") == operatorName)))));
         app.MapGet(root + "/calling-cards/local/products", () =>
             Json(Products(Mr.Items("products").Where(p => p.Str("ProductType") == "CallingCard" && p.Str("Region") == "Local"))));
 
@@ -494,7 +504,9 @@ public static class Payments
     private static JsonObject CheckRechargeNumber(JsonObject user, string country, string phone, string providerCode)
     {
         var op = OperatorOf(country?.ToUpperInvariant(), phone, providerCode);
-        if (op == null || (op.Str("ValidationRegex") is { } regex && !System.Text.RegularExpressions.Regex.IsMatch(Digits(phone, op.Str("country")), regex)))
+        // The operator's pattern covers the country's ISD code and the national number, as the app matches it.
+        var isd = Db.Items("countries").FirstOrDefault(c => c.Str("Code") == op?.Str("country"))?.Str("IsdCode");
+        if (op == null || (op.Str("ValidationRegex") is { } regex && !System.Text.RegularExpressions.Regex.IsMatch(isd + Digits(phone, op.Str("country")), regex)))
         {
             throw Fail("InvalidPhoneNumber");
         }
@@ -549,7 +561,7 @@ public static class Payments
                 ["orderId"] = NewId(),
                 ["orderNumber"] = number,
                 ["deliveryDate"] = Now(product.Int("deliveryDays")),
-                ["installmentAmount"] = string.Format(CultureInfo.InvariantCulture, "AED {0:0.00}", installment),
+                ["installmentAmount"] = string.Format(CultureInfo.InvariantCulture, "{0:0.00}", installment),
                 ["product"] = new JsonObject { ["description"] = product.Str("name"), ["price"] = string.Format(CultureInfo.InvariantCulture, "AED {0:0.00}", product.Dec("price")), ["imageUrl"] = product.Str("imageUrl") },
             };
             return Json(new JsonObject { ["OrderId"] = user["bnplOrder"].Str("orderId"), ["OrderNumber"] = number });
