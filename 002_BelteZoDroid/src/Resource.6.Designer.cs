@@ -2548,6 +2548,7 @@ namespace BelteZo.Droid {
 			public const int charactersCountTextView = 2131364331;
 			public const int chatImageView = 2131364332;
 			public const int checkGoldDateTextView = 2131364333;
+			public const int check_balance_textview = 2131365871;
 			public const int checkGoldTextView = 2131364334;
 			public const int checkingBeneficiaryTextView = 2131364335;
 			public const int chooseOptionTextView = 2131364336;

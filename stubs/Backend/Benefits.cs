@@ -1,6 +1,7 @@
 // Stands in for the bank's employee-benefit services: salary advance, earned wage access (EWA), HR leaves and payslips, unemployment insurance (ILOE), QuavoZo membership, online purchase limits and in-app rating; and the documents (receipts, payslips, certificates) the app opens by URL.
 using System.Globalization;
 using System.Net;
+using System.Text;
 using System.Text.Json.Nodes;
 using static Backend.Store;
 
@@ -500,6 +501,40 @@ public static class Benefits
                 throw Fail("NotFound", 404);
         }
 
+        // Receipts, payslips and certificates are PDF files (the app renders their pages); the terms are a web page.
+        if (kind != "terms")
+        {
+            return Results.File(Pdf(title, body), "application/pdf", kind + ".pdf");
+        }
+
         return Results.Content($"<!DOCTYPE html>\n<html><head><meta charset=\"utf-8\"><title>{WebUtility.HtmlEncode(title)}</title></head><body><h1>{WebUtility.HtmlEncode(title)}</h1><p>{WebUtility.HtmlEncode(body)}</p></body></html>\n", "text/html; charset=utf-8");
+    }
+
+    /// <summary>A one-page PDF holding the title and the text (Helvetica, A4).</summary>
+    private static byte[] Pdf(string title, string body)
+    {
+        static string Escape(string text) => text.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)");
+        var content = $"BT /F1 18 Tf 50 780 Td ({Escape(title)}) Tj /F1 11 Tf 0 -30 Td ({Escape(body)}) Tj ET";
+        var objects = new[]
+        {
+            "<< /Type /Catalog /Pages 2 0 R >>",
+            "<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
+            "<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Contents 4 0 R /Resources << /Font << /F1 5 0 R >> >> >>",
+            $"<< /Length {content.Length} >>\nstream\n{content}\nendstream",
+            "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>",
+        };
+        var pdf = new StringBuilder("%PDF-1.4\n");
+        var offsets = new List<int>();
+        for (var i = 0; i < objects.Length; i++)
+        {
+            offsets.Add(pdf.Length);
+            pdf.Append($"{i + 1} 0 obj\n{objects[i]}\nendobj\n");
+        }
+
+        var xref = pdf.Length;
+        pdf.Append($"xref\n0 {objects.Length + 1}\n0000000000 65535 f \n");
+        offsets.ForEach(offset => pdf.Append($"{offset:D10} 00000 n \n"));
+        pdf.Append($"trailer\n<< /Size {objects.Length + 1} /Root 1 0 R >>\nstartxref\n{xref}\n%%EOF\n");
+        return Encoding.Latin1.GetBytes(pdf.ToString());
     }
 }

@@ -16,7 +16,8 @@ namespace Android.Media
 
     /// <summary>
     /// A player of one data source. Preparing succeeds (OnPrepared is posted); Start/Pause/SeekTo keep the state; the
-    /// duration is unknown (-1) as for a stream. Playback ends when the host calls Device.FinishMedia().
+    /// duration is unknown (-1) as for a stream; the position moves on with the clock while playing. Playback ends when the
+    /// host calls Device.FinishMedia().
     /// </summary>
     [Register("android/media/MediaPlayer", DoNotGenerateAcw = true)]
     public class MediaPlayer : Java.Lang.Object
@@ -28,6 +29,8 @@ namespace Android.Media
         IOnErrorListener _onError;
         IOnInfoListener _onInfo;
         bool _prepared;
+        int _position;
+        readonly System.Diagnostics.Stopwatch _playing = new System.Diagnostics.Stopwatch();
 
         public MediaPlayer()
         {
@@ -39,7 +42,7 @@ namespace Android.Media
 
         internal string Source { get; private set; }
         public bool IsPlaying { get; private set; }
-        public virtual int CurrentPosition { get; private set; }
+        public virtual int CurrentPosition => _position + (int)_playing.ElapsedMilliseconds;
         public virtual int Duration => _prepared ? -1 : 0;
         public int VideoWidth => 0;
         public int VideoHeight => 0;
@@ -78,17 +81,23 @@ namespace Android.Media
             });
         }
 
-        public virtual void Start() => IsPlaying = true;
-        public virtual void Pause() => IsPlaying = false;
-        public virtual void Stop() { IsPlaying = false; _prepared = false; }
-        public virtual void SeekTo(int msec) => CurrentPosition = Math.Max(0, msec);
+        public virtual void Start() { IsPlaying = true; _playing.Start(); }
+        public virtual void Pause() { IsPlaying = false; Hold(); }
+        public virtual void Stop() { IsPlaying = false; _prepared = false; Hold(); }
+        public virtual void SeekTo(int msec) { _position = Math.Max(0, msec); _playing.Reset(); if (IsPlaying) _playing.Start(); }
+
+        void Hold()
+        {
+            _position += (int)_playing.ElapsedMilliseconds;
+            _playing.Reset();
+        }
 
         public virtual void Reset()
         {
             IsPlaying = false;
             _prepared = false;
             Source = null;
-            CurrentPosition = 0;
+            SeekTo(0);
         }
 
         public virtual void Release()
@@ -105,7 +114,7 @@ namespace Android.Media
                 return;
             if (Looping)
             {
-                CurrentPosition = 0;
+                SeekTo(0);
                 return;
             }
             IsPlaying = false;

@@ -31,14 +31,13 @@ namespace BelteZo.Droid.Core.EWA
 
             _congratulationsImageView = FindViewById<AppCompatImageView>(Resource.Id.ewa_congratulations_background);
             _congratulationsTextView = FindViewById<Android.Widget.TextView>(Resource.Id.ewa_congratulations_title);
+            _checkBalanceTextView = FindViewById<Android.Widget.TextView>(Resource.Id.check_balance_textview);
         }
 
         protected override void SetupControls()
         {
             base.SetupControls();
             ContinueButton.SetText(LocalizationHelpers.GetString("SalaryAdvance_SendMoneyHome"));
-            // _checkBalanceTextView is never looked up in FindControls, so these calls depend on
-            // it being assigned elsewhere.
             _checkBalanceTextView.SetText(LocalizationHelpers.GetString("SalaryAdvance_CheckBalance"));
             _checkBalanceTextView.SetVisible(true, false);
             ImageHelpers.LoadGIF(_congratulationsImageView, this, Resource.Drawable.ewa_congratulations_bg, 1);

@@ -49,6 +49,7 @@ namespace BelteZo.Droid.Core.SalaryAdvance
             _congratulationsImageView = FindViewById<AppCompatImageView>(Resource.Id.result_imageview);
             _congratulationsTextView = FindViewById<TextView>(Resource.Id.result_message_title);
             _downloadReceiptTextView = FindViewById<TextView>(Resource.Id.download_receipt_textview);
+            _checkBalanceTextView = FindViewById<TextView>(Resource.Id.check_balance_textview);
             _downloadReceiptLinearLayout = FindViewById<LinearLayout>(Resource.Id.download_receipt_linearlayout);
         }
 

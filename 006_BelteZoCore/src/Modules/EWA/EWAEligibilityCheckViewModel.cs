@@ -165,7 +165,7 @@ namespace BelteZo.Core.Modules.EWA
                     // becomes 0.
                     NavigationServiceParameters.EWA.MinLoanAmount = (int)(eligibility?.MinLoanAmount ?? decimal.Zero);
                     NavigationServiceParameters.EWA.MaxLoanAmount = (int)(eligibility?.MaxLoanAmount ?? decimal.Zero);
-                    NavigationService.AddParameter("SalaryAdvanceEligibilityCheckResult", eligibility);
+                    NavigationService.AddParameter("EligibilityCheckResult", eligibility);
                     await NavigateToAsync("EWAVideo");
                 }
                 else if (eligibility is not null && eligibility.ResponseCode.EqualsCI("EREWAERR99"))
