@@ -159,8 +159,8 @@ public static class Benefits
             leaves.List("requests").Insert(0, new JsonObject
             {
                 ["typeName"] = balance["type"].Str("Name"),
-                ["startDate"] = start.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
-                ["endDate"] = end.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
+                ["startDate"] = start.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture),
+                ["endDate"] = end.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture),
                 ["Duration"] = days,
                 ["Status"] = "Pending",
                 ["note"] = form["Note"].ToString(),

@@ -10,7 +10,9 @@ namespace AndroidX.RecyclerView.Widget
     /// <summary>
     /// Lays out every item of its adapter (no screen to fill, so nothing is left out): each item gets a view
     /// holder created and bound by the adapter, and its item view becomes a child, where a host can find and click it.
-    /// Layout happens once both an adapter and a layout manager are set, and again on each adapter notification.
+    /// Layout happens once both an adapter and a layout manager are set, and again on each adapter notification;
+    /// a layout pass (posted on RequestLayout, as setting the adapter, notifying, removing the views or attaching
+    /// to a window asks for one) binds the items the adapter holds by then without rebinding the bound ones.
     /// </summary>
     [Register("androidx/recyclerview/widget/RecyclerView", DoNotGenerateAcw = true)]
     public partial class RecyclerView : ViewGroup
@@ -23,6 +25,7 @@ namespace AndroidX.RecyclerView.Widget
         Adapter _adapter;
         LayoutManager _layoutManager;
         OnFlingListener _onFlingListener;
+        bool _layoutRequested;
 
         public RecyclerView(Context context) : base(context) { }
         public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -43,6 +46,7 @@ namespace AndroidX.RecyclerView.Widget
             _adapter = adapter;
             adapter?.Observers.Add(this);
             LayoutItems();
+            RequestLayout();
         }
 
         public virtual LayoutManager GetLayoutManager() => _layoutManager;
@@ -55,6 +59,33 @@ namespace AndroidX.RecyclerView.Widget
             if (layout != null)
                 layout.RecyclerView = this;
             LayoutItems();
+            RequestLayout();
+        }
+
+        /// <summary>The layout pass runs after the current message, as the next frame would.</summary>
+        public override void RequestLayout()
+        {
+            base.RequestLayout();
+            if (_layoutRequested)
+                return;
+            _layoutRequested = true;
+            Post(() =>
+            {
+                _layoutRequested = false;
+                LayoutItems(rebind: false);
+            });
+        }
+
+        public override void RemoveAllViews()
+        {
+            base.RemoveAllViews();
+            RequestLayout();
+        }
+
+        protected override void OnAttachedToWindow()
+        {
+            base.OnAttachedToWindow();
+            RequestLayout();
         }
 
         public virtual void AddItemDecoration(ItemDecoration decor) => _decorations.Add(decor);
@@ -71,8 +102,11 @@ namespace AndroidX.RecyclerView.Widget
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
 
-        /// <summary>Binds the adapter's items: holders already shown are bound again when their view type still fits.</summary>
-        internal void LayoutItems()
+        /// <summary>
+        /// Binds the adapter's items: holders already shown are bound again when their view type still fits (on a
+        /// layout pass, <paramref name="rebind"/> false, only new items are bound); views taken out are put back.
+        /// </summary>
+        internal void LayoutItems(bool rebind = true)
         {
             if (_adapter == null || _layoutManager == null)
                 return;
@@ -82,7 +116,8 @@ namespace AndroidX.RecyclerView.Widget
             {
                 var viewType = _adapter.GetItemViewType(position);
                 var holder = position < _holders.Count ? _holders[position] : null;
-                if (holder == null || holder.ItemViewType != viewType)
+                var isNew = holder == null || holder.ItemViewType != viewType;
+                if (isNew)
                 {
                     if (holder != null)
                         Recycle(holder);
@@ -100,7 +135,13 @@ namespace AndroidX.RecyclerView.Widget
                         : (LayoutParams)GenerateDefaultLayoutParams();
                     AddView(itemView, position, layoutParams);
                 }
-                _adapter.BindViewHolder(holder, position);
+                else if (holder.ItemView.Parent != this)
+                {
+                    (holder.ItemView.Parent as ViewGroup)?.RemoveView(holder.ItemView);
+                    AddView(holder.ItemView, Math.Min(position, ChildCount), holder.ItemView.LayoutParameters);
+                }
+                if (isNew || rebind)
+                    _adapter.BindViewHolder(holder, position);
                 var offsets = new Rect();
                 foreach (var decoration in _decorations.ToList())
                     decoration.GetItemOffsets(offsets, holder.ItemView, this, state);
