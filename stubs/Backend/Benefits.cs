@@ -304,10 +304,10 @@ public static class Benefits
                 ["priority"] = unpaid.Count == 0 ? "Low" : "High",
                 ["renewalInfo"] = new JsonObject
                 {
-                    ["showCTA"] = unpaid.Count > 0,
-                    ["ctaAction"] = "PayNow",
-                    ["ctaText"] = "Pay now",
-                    ["totalAmount"] = new JsonObject { ["amount"] = unpaid.Sum(i => i["dueAmount"].Dec("amount")), ["currency"] = "AED" },
+                    ["showCTA"] = unpaid.Count == 0,
+                    ["ctaAction"] = "Renew",
+                    ["ctaText"] = "Renew now",
+                    ["totalAmount"] = new JsonObject { ["amount"] = policy.Items("installments").Sum(i => i["dueAmount"].Dec("amount")), ["currency"] = "AED" },
                 },
             };
         }

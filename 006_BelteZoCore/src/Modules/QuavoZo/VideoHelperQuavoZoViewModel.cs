@@ -281,6 +281,9 @@ namespace BelteZo.Core.Modules.QuavoZo
 
         private async Task ExecuteNextAsyncCommandAsync()
         {
+            // Leaving for the value props stops the wait for the video, which would otherwise
+            // move on to them a second time.
+            StopTimer();
             EventTracker.Log("quavozo_landing_next");
             await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey,
                 "ValuePropsQuavoZo",
