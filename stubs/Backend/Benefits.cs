@@ -63,7 +63,7 @@ public static class Benefits
             var owed = user.Items(key).Where(a => a.Bool("active")).Sum(a => a.Dec("Amount") + a.Dec("Fee"));
             var earnedDays = key == "ewa" ? DateTime.Now.Day : 30;
             var max = Math.Floor(employer.Dec("salary") * earnedDays / 30m * rules.Dec("share") - owed);
-            var eligible = employer.Bool(key) && max >= rules.Dec("minimum");
+            var eligible = employer.Bool(key) && owed == 0 && max >= rules.Dec("minimum");
             return new JsonObject
             {
                 ["responseCode"] = !employer.Bool(key) ? code + "CL00" : owed > 0 ? code + "ACT10" : eligible ? code + "SUC00" : code + "RNG09",

@@ -361,7 +361,7 @@ namespace BelteZo.Droid.Core.Recharge
             // The relationship field starts with the placeholder text, which the picker result
             // later replaces through UpdateSelectedRelationshipName.
             _relationshipEditText.SetText(LocalizationHelpers.GetString($"QuavoZo_Select_Relationship_Title"));
-            _nomineeMobileNumberEditText.SetDigitType(InputFieldDigitType.Alpha, false);
+            _relationshipEditText.SetDigitType(InputFieldDigitType.Alpha, false);
         }
         
         void UpdateName()

@@ -1,0 +1,248 @@
+using System.Globalization;
+using Android.App;
+using Android.Host;
+using Android.Views;
+using Android.Widget;
+using BelteZo.Core.Services.HR;
+using BelteZo.Core.Services.QuavoZo;
+using BelteZo.Core.Services.SpendPolicies;
+using BelteZo.Core.Services.Users;
+using Google.Android.Material.TextField;
+using BelteZo.Tests.Backend;
+
+namespace BelteZo.Tests.App
+{
+    /// <summary>Jobs 17–20, 23 and 26 (JOBS.md): salary advance, EWA, online purchase limits, HR, unemployment insurance, QuavoZo.</summary>
+    public class BenefitsJobsTests
+    {
+        [Fact]
+        public void A_salary_advance_is_credited_to_the_balance_and_a_second_one_waits_until_it_is_repaid()
+        {
+            AppHost.SignedIn();
+            var before = Balance();
+
+            Tap(QuickAction("Salary advance"));
+            Assert.Equal("SalaryAdvanceEligibilityCheckResultActivity", AppHost.Screen);
+            AppHost.Click("ContinueButton");
+            Assert.Equal("SelectLanguageActivity", AppHost.Screen);
+            Pick("selectLanguageRecyclerView", 0);
+            WatchVideo(AppHost.Find("ContinueButton"), "SalaryAdvanceVideoActivity");
+            AppHost.Click("ContinueButton");
+            AppHost.Click("ContinueButton");
+            Assert.Equal("SalaryAdvanceTermsAndConditionsActivity", AppHost.Screen);
+            AppHost.Click("ContinueButton");
+            AppHost.Click("ContinueButton");
+            Assert.Equal("SalaryAdvanceAmountActivity", AppHost.Screen);
+            var amount = decimal.Parse(((EditText)AppHost.Find("sa_amountEditText")).Text);
+            AppHost.Click("ContinueButton");
+            AppHost.Click("ContinueButton");
+            Assert.Equal("SalaryAdvanceSummaryActivity", AppHost.Screen);
+            AppHost.Click("ContinueButton");
+            ConfirmOtp();
+
+            Assert.Equal("SalaryAdvanceCongratulationsActivity", AppHost.Screen);
+            Assert.Equal(before + amount, Balance());
+
+            // While it is owed, asking again leads to the requirements instead of an amount.
+            Tab("Home");
+            Tap(QuickAction("Salary advance"));
+            Assert.Equal("SalaryAdvanceEligibilityCheckResultActivity", AppHost.Screen);
+            AppHost.Click("ContinueButton");
+            Assert.Equal("SalaryAdvanceRequirementsActivity", AppHost.Screen);
+        }
+
+        [Fact]
+        public void Earned_wage_access_from_its_quick_action_is_credited_to_the_balance()
+        {
+            AppHost.SignedIn();
+            var before = Balance();
+
+            WatchVideo(QuickAction("Earned wage access"), "EWAVideoActivity");
+            AppHost.Click("ContinueButton");
+            Assert.Equal("EWAAmountActivity", AppHost.Screen);
+            var amount = decimal.Parse(((EditText)AppHost.Find("ewa_amount_input")).Text);
+            AppHost.Click("ContinueButton");
+            Assert.Equal("EWASummaryActivity", AppHost.Screen);
+            AppHost.Click("ContinueButton");
+            ConfirmOtp();
+
+            Assert.Equal("EWACongratulationsActivity", AppHost.Screen);
+            Assert.Equal(before + amount, Balance());
+        }
+
+        [Fact]
+        public void Online_purchases_are_allowed_after_the_warning_and_limited_again()
+        {
+            AppHost.SignedIn();
+            OpenProfileSetting("SP online purchases");
+            Assert.Equal("OnlinePurchaseLimitsActivity", AppHost.Screen);
+
+            AppHost.Click("disableLimitsLayout");
+            AppHost.Click("android:id/button1");
+            Assert.False(Service<IOnlinePurchaseLimitsService>().GetPolicyAsync(CancellationToken.None).Result.IsActive);
+
+            AppHost.Click("enableLimitsLayout");
+            Assert.True(Service<IOnlinePurchaseLimitsService>().GetPolicyAsync(CancellationToken.None).Result.IsActive);
+        }
+
+        [Fact]
+        public void A_new_leave_request_appears_in_the_history()
+        {
+            AppHost.SignedIn();
+            var day = Service<IHRService>().GetLeaveRequestsAsync(10, 1, CancellationToken.None).Result
+                .Select(l => DateTime.Parse(l.EndDate, CultureInfo.InvariantCulture).Date.AddDays(1)).Append(DateTime.Today).Max();
+
+            OpenProfileSetting("Leave requests request title");
+            Assert.Equal("LeaveRequestsMainActivity", AppHost.Screen);
+            AppHost.Click("continueButton");
+            PickDate("startDateLayoutButton", day);
+            PickDate("endDateLayoutButton", day);
+            AppHost.Click("submitRequestButton");
+            Assert.Equal("CongratulationsActivity", AppHost.Screen);
+            AppHost.Click("ContinueButton");
+
+            Assert.Equal("LeaveRequestsMainActivity", AppHost.Screen);
+            var latest = ((ViewGroup)AppHost.Find("leaveRequestRecyclerView")).GetChildAt(0);
+            Assert.Equal("Pending", ((TextView)Device.Find("leaverequests_listitem_history_status_textview", latest)).Text);
+            Assert.StartsWith(day.ToString("MMM dd", CultureInfo.InvariantCulture), ((TextView)Device.Find("leaverequests_listitem_history_period", latest)).Text);
+        }
+
+        [Fact]
+        public void A_payslip_opens_as_a_document()
+        {
+            AppHost.SignedIn();
+            OpenProfileSetting("Profile get payslips title");
+            Assert.Equal("AllPayslipsActivity", AppHost.Screen);
+
+            Pick("AllPayslipsRecyclerView", 0);
+
+            Assert.Equal("DocumentPreviewActivity", AppHost.Screen);
+            Assert.Equal(1, ((ViewGroup)AppHost.Find("PdfPagesRecyclerView")).ChildCount);
+        }
+
+        [Fact]
+        public void An_unemployment_insurance_premium_is_paid_off_the_balance()
+        {
+            AppHost.SignedIn();
+            var before = Balance();
+
+            WatchVideo(Device.Find("mainLayout", AppHost.Find("iloeCardContainerFrameLayout")), "ILOEVideoActivity");
+            AppHost.Click("ContinueButton");
+            Assert.Equal("ILOESelectPremiumActivity", AppHost.Screen);
+            Pick("premiumRecyclerView", 0);
+            AppHost.Click("ContinueButton");
+            Assert.Equal("ILOETermsAndConditionsActivity", AppHost.Screen);
+            AppHost.Click("ContinueButton");
+            Assert.Equal("ILOESummaryActivity", AppHost.Screen);
+            var total = decimal.Parse(AppHost.Text("totalAmountTextView").Replace("AED", string.Empty), CultureInfo.InvariantCulture);
+            AppHost.Click("ContinueButton");
+
+            Assert.Equal("ILOEPolicyStatusActivity", AppHost.Screen);
+            Assert.Equal(before - total, Balance());
+        }
+
+        [Fact]
+        public void A_QuavoZo_member_subscribes_from_the_sign_in_offer_and_names_a_nominee()
+        {
+            AppHost.Launch();
+            AppHost.SignIn(QuavoZoMember.Phone, QuavoZoMember.Password);
+            Assert.Equal("ValuePropsQuavoZoActivity", AppHost.Screen);
+            var before = Balance();
+
+            AppHost.Click("ValuePropsQuavoZo_CTAButton");
+            AppHost.Click("android:id/button1");
+            Assert.Equal("CongratulationQuavoZoActivity", AppHost.Screen);
+            Assert.True(Balance() < before);
+
+            Device.Back();
+            Device.Settle();
+            Tap(QuickAction("QuavoZo"));
+            Assert.Equal("OnboardingQuavoZoActivity", AppHost.Screen);
+            AppHost.Click("lifeInsuranceQuavoZoFragment_buttonAddNominee");
+            Assert.Equal("LifeInsuranceAddNomineeQuavoZoActivity", AppHost.Screen);
+            TypeIn("nomineeNameEditText", "Omar Hassan");
+            AppHost.Click("relationshipPickerView");
+            Pick("relationshipPickerRecyclerView", 0);
+            AppHost.Click("ContinueButton");
+            TypeIn("nomineeMobileNumberEditText", "501112233");
+            AppHost.Click("ContinueButton");
+
+            Assert.Equal("LifeInsuranceResultStatusQuavoZoActivity", AppHost.Screen);
+            BelteZo.Base.Services.Helpers.Globals.QuavoZoGlobals.IsGetQuavoZoDetailsCacheEnabled = false;
+            var membership = Service<IQuavoZoService>().GetQuavoZoDetails(CancellationToken.None).Result.Data;
+            Assert.True(membership.IsActive);
+            Assert.Equal("Omar Hassan", membership.LifeInsurancePolicyDetails.NomineeDetails.Name);
+        }
+
+        /// <summary>The seed user in the QuavoZo experiment (stubs/Backend/seed.json).</summary>
+        private static readonly (string Phone, string Password) QuavoZoMember = ("00971501234580", "alain@2024");
+
+        private static T Service<T>() => BelteZo.Base.Bootstrap.Container.Current.Resolve<T>();
+
+        private static decimal Balance() => Service<IUsersService>().GetCardBalanceDetailsAsync(true, CancellationToken.None).Result.BalanceAmount;
+
+        private static void Tap(View view)
+        {
+            Device.Click(view);
+            Device.Settle();
+        }
+
+        /// <summary>The dashboard's quick action (middle nav) with this description.</summary>
+        private static View QuickAction(string description)
+        {
+            var list = (ViewGroup)AppHost.Find("rcvFeature");
+            return Enumerable.Range(0, list.ChildCount).Select(list.GetChildAt)
+                .Single(v => ((TextView)Device.Find("quickActionDescriptionTextView", v)).Text == description);
+        }
+
+        private static void Pick(string listId, int n) => Tap(((ViewGroup)AppHost.Find(listId)).GetChildAt(n));
+
+        /// <summary>Taps the main menu (bottom navigation) tab with this title.</summary>
+        private static void Tab(string title) =>
+            Tap((View)Device.VisibleViews(AppHost.Find("MainMenu")).OfType<TextView>().Single(t => t.Text == title).Parent);
+
+        /// <summary>From the dashboard: the Profile tab, then the setting with this title.</summary>
+        private static void OpenProfileSetting(string title)
+        {
+            Tab("Profile");
+            var list = (ViewGroup)AppHost.Find("settings_recycler_view");
+            Tap(Enumerable.Range(0, list.ChildCount).Select(list.GetChildAt).Single(v => Device.Texts(v).Contains(title)));
+        }
+
+        /// <summary>Opens the date picker with this button and sets the day.</summary>
+        private static void PickDate(string buttonId, DateTime day)
+        {
+            AppHost.Click(buttonId);
+            var dialog = Device.Dialogs.OfType<DatePickerDialog>().Single();
+            Device.Run(() => dialog.DatePicker.UpdateDate(day.Year, day.Month - 1, day.Day));
+            AppHost.Click("android:id/button1");
+        }
+
+        /// <summary>Types into the text field a TextInputLayout holds.</summary>
+        private static void TypeIn(string layoutId, string text)
+        {
+            Device.Type(((TextInputLayout)AppHost.Find(layoutId)).EditText, text, clear: true);
+            Device.Settle();
+        }
+
+        /// <summary>
+        /// Taps a view that opens a video screen and watches the video to its end (a playing video
+        /// keeps the app busy, so the screen is waited for rather than settled).
+        /// </summary>
+        private static void WatchVideo(View view, string screen)
+        {
+            Device.Click(view);
+            Assert.True(Device.WaitFor(() => AppHost.Screen == screen && Device.VisibleViews().OfType<VideoView>().Any(v => v.IsPlaying), TimeSpan.FromSeconds(20)), Device.Describe());
+            Device.FinishMedia();
+            Device.Settle();
+        }
+
+        /// <summary>Types the one-time password the backend sent and continues.</summary>
+        private static void ConfirmOtp()
+        {
+            Assert.Equal("OTPCodeActivity", AppHost.Screen);
+            AppHost.Type("EditText", BackendHost.LastOtp(BackendHost.Phone));
+            AppHost.Click("ContinueButton");
+        }
+    }
+}
