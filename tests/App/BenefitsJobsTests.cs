@@ -3,10 +3,14 @@ using Android.App;
 using Android.Host;
 using Android.Views;
 using Android.Widget;
+using BelteZo.Base.ViewServices.Navigation;
+using BelteZo.Core.Helpers;
 using BelteZo.Core.Services.HR;
 using BelteZo.Core.Services.QuavoZo;
 using BelteZo.Core.Services.SpendPolicies;
 using BelteZo.Core.Services.Users;
+using BelteZo.Models;
+using BelteZo.Models.Api;
 using Google.Android.Material.TextField;
 using BelteZo.Tests.Backend;
 
@@ -52,7 +56,7 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
-        public void Earned_wage_access_from_its_quick_action_is_credited_to_the_balance()
+        public void Earned_wage_access_from_its_quick_action_is_credited_to_the_balance_and_a_second_one_waits_until_it_is_repaid()
         {
             AppHost.SignedIn();
             var before = Balance();
@@ -68,14 +72,25 @@ namespace BelteZo.Tests.App
 
             Assert.Equal("EWACongratulationsActivity", AppHost.Screen);
             Assert.Equal(before + amount, Balance());
+
+            // While it is owed, asking again leads to the requirements.
+            Tab("Home");
+            Tap(QuickAction("Earned wage access"));
+            Assert.Equal("EWAEligibilityCheckResultActivity", AppHost.Screen);
+            AppHost.Click("ContinueButton");
+            Assert.Equal("EWARequirementsActivity", AppHost.Screen);
         }
 
         [Fact]
-        public void Online_purchases_are_allowed_after_the_warning_and_limited_again()
+        public void Online_purchases_are_allowed_only_once_the_warning_is_accepted_and_limited_again()
         {
             AppHost.SignedIn();
             OpenProfileSetting("SP online purchases");
             Assert.Equal("OnlinePurchaseLimitsActivity", AppHost.Screen);
+
+            AppHost.Click("disableLimitsLayout");
+            AppHost.Click("android:id/button2");
+            Assert.True(Service<IOnlinePurchaseLimitsService>().GetPolicyAsync(CancellationToken.None).Result.IsActive);
 
             AppHost.Click("disableLimitsLayout");
             AppHost.Click("android:id/button1");
@@ -172,6 +187,67 @@ namespace BelteZo.Tests.App
             var membership = Service<IQuavoZoService>().GetQuavoZoDetails(CancellationToken.None).Result.Data;
             Assert.True(membership.IsActive);
             Assert.Equal("Omar Hassan", membership.LifeInsurancePolicyDetails.NomineeDetails.Name);
+        }
+
+        [Fact]
+        public void An_advance_amount_rounds_to_tens_and_stays_within_the_limits()
+        {
+            var (min, max) = (NavigationServiceParameters.SalaryAdvance.MinLoanAmount, NavigationServiceParameters.SalaryAdvance.MaxLoanAmount);
+            try
+            {
+                (NavigationServiceParameters.SalaryAdvance.MinLoanAmount, NavigationServiceParameters.SalaryAdvance.MaxLoanAmount) = (100, 995);
+
+                Assert.Equal(120, SalaryAdvanceHelpers.RoundAmount(125)); // exactly 5 rounds down
+                Assert.Equal(130, SalaryAdvanceHelpers.RoundAmount(126));
+                Assert.Equal(995, SalaryAdvanceHelpers.RoundAmount(1200)); // above the limit
+                Assert.Equal(995, SalaryAdvanceHelpers.RoundAmount(990)); // less than 10 below it
+                Assert.Equal(100, SalaryAdvanceHelpers.RoundAmount(40));
+            }
+            finally
+            {
+                (NavigationServiceParameters.SalaryAdvance.MinLoanAmount, NavigationServiceParameters.SalaryAdvance.MaxLoanAmount) = (min, max);
+            }
+        }
+
+        [Fact]
+        public void An_unfinished_profile_or_an_expired_ID_gets_a_dialog_instead_of_the_salary_advance_eligibility_check()
+        {
+            AppHost.SignedIn();
+
+            foreach (var (profileStatus, idStatus) in new[] { ("Pending", "Valid"), ("Created", "Expired") })
+            {
+                var profile = new UserProfile { RmtProfileStatus = profileStatus, EmiratesIdStatus = idStatus };
+                Device.Run(() => _ = SalaryAdvanceHelpers.CheckForSalaryAdvanceEligibilityAsync(profile, "Dashboard", Service<INavigationService>()));
+                Device.Settle();
+
+                Assert.Single(Device.Dialogs);
+                Assert.Equal("DashboardActivity", AppHost.Screen);
+                Device.Back();
+                Device.Settle();
+            }
+        }
+
+        [Fact]
+        public void A_leave_request_ending_before_it_starts_or_on_days_already_requested_is_refused()
+        {
+            AppHost.SignedIn();
+            var requests = Service<IHRService>().GetLeaveRequestsAsync(10, 1, CancellationToken.None).Result;
+            var taken = requests.First(l => l.Status != "Rejected");
+            OpenProfileSetting("Leave requests request title");
+            AppHost.Click("continueButton");
+
+            var start = DateTime.Parse(taken.StartDate, CultureInfo.InvariantCulture);
+            PickDate("startDateLayoutButton", start);
+            PickDate("endDateLayoutButton", start.AddDays(-1));
+            Assert.Single(Device.Dialogs);
+            AppHost.Click("android:id/button1");
+            Assert.Equal(string.Empty, ((TextInputLayout)AppHost.Find("endDateTextView")).EditText.Text);
+
+            PickDate("endDateLayoutButton", DateTime.Parse(taken.EndDate, CultureInfo.InvariantCulture));
+            AppHost.Click("submitRequestButton");
+            Assert.Single(Device.Dialogs);
+            Assert.Equal("LeaveRequestsNewRequestActivity", AppHost.Screen);
+            Assert.Equal(requests.Count, Service<IHRService>().GetLeaveRequestsAsync(10, 1, CancellationToken.None).Result.Count);
         }
 
         /// <summary>The seed user in the QuavoZo experiment (stubs/Backend/seed.json).</summary>
