@@ -4,10 +4,12 @@ using Android.Host;
 using Android.Views;
 using Android.Widget;
 using BelteZo.Base.Bootstrap;
+using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Core.Services.MobileRecharge;
 using BelteZo.Core.Services.MoneyTransfer;
 using BelteZo.Core.Services.Users;
 using BelteZo.Droid.Core.Deeplinking;
+using BelteZo.Models;
 using BelteZo.Models.Api;
 using BelteZo.Models.MoneyTransfer;
 using BelteZo.Models.MoneyTransfer.BankSearch;
@@ -49,6 +51,22 @@ namespace BelteZo.Tests.App
             var newest = Device.Texts(((ViewGroup)AppHost.Find("rcvLoadMore")).GetChildAt(0)).ToList();
             Assert.Contains("Priya Nair", newest);
             Assert.Contains("100.00 AED", newest);
+        }
+
+        [Fact]
+        public void Rate_comparison_shows_the_saving_against_an_exchange_house_and_leads_to_transfers()
+        {
+            // No screen of the app leads here: it opens by its navigation key, as the app maps it.
+            AppHost.SignedIn();
+            Device.Run(() => Service<INavigationService>().NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, "MoneyTransferRateComparison"));
+            Device.Settle();
+
+            var ours = Amount(RateRows("moneyTransfer_rateComparison_drararix_recyclerView").Last());
+            var theirs = Amount(RateRows("moneyTransfer_rateComparison_exchange_houses_recyclerView").Last());
+            Assert.True(theirs > ours);
+            Assert.EndsWith(" " + (theirs - ours), AppHost.Text("moneyTransfer_rateComparison_saving_text"));
+            AppHost.Click("moneyTransfer_rateComparison_sendMoneyButton");
+            Assert.Equal("MoneyTransferMainActivity", AppHost.Screen);
         }
 
         [Fact]
@@ -230,6 +248,9 @@ namespace BelteZo.Tests.App
 
         private static Dictionary<string, string> Rows(string list) =>
             Children(list).ToDictionary(r => ((TextView)Device.Find("nameTextView", r)).Text, r => ((TextView)Device.Find("valueTextView", r)).Text);
+
+        private static IEnumerable<string> RateRows(string list) =>
+            Children(list).Select(r => ((TextView)Device.Find("moneyTransfer_ratesDetails_subTitle", r)).Text);
 
         private static decimal Amount(string text) =>
             decimal.Parse(new string(text.Where(c => char.IsDigit(c) || c == '.').ToArray()), CultureInfo.InvariantCulture);

@@ -125,7 +125,10 @@ namespace BelteZo.Tests.App
         [Fact]
         public void A_phone_bought_now_is_ordered_with_its_first_installment_and_delivered_to_the_address_given()
         {
-            AppHost.SignedIn();
+            // A user of the seed with no earned wage access to repay (the EWA test leaves the default user one).
+            AppHost.Launch();
+            AppHost.SignIn("00971501234573", "dubai@2024");
+            Assert.Equal("DashboardActivity", AppHost.Screen);
             var balance = Balance();
 
             AppHost.Click("buyNowButton");
