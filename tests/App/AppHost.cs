@@ -16,8 +16,8 @@ namespace BelteZo.Tests.App
         /// <summary>One phone for the whole run: the device id (android_id) survives reinstalls, so device binding knows it after the first sign-in.</summary>
         private static readonly string AndroidId = Guid.NewGuid().ToString("N").Substring(0, 16);
 
-        /// <summary>A fresh install: new data folder, the application created and the launcher started, settled.</summary>
-        public static void Launch()
+        /// <summary>A fresh install: new data folder, the application created and the launcher started, the <paramref name="language"/>th language chosen at the first start: the introductive page is in front.</summary>
+        public static void Launch(int language = 0)
         {
             BackendHost.EnsureStarted();
             Device.Reset();
@@ -29,6 +29,10 @@ namespace BelteZo.Tests.App
             Device.StartApplication<BelteZo.Droid.Application>();
             Device.Launch(Device.LauncherActivity);
             Device.Settle();
+            Assert.Equal("SelectLanguageActivity", Screen);
+            Device.Click(((ViewGroup)Find("selectLanguageRecyclerView")).GetChildAt(language));
+            Device.Settle();
+            Click("ContinueButton");
         }
 
         /// <summary>Launches, signs in as the seed user on the sign-in page and answers the ATM PIN prompt: the dashboard is in front.</summary>

@@ -21,22 +21,15 @@ namespace BelteZo.Tests.App
         private const string Phone = "00971502223344", Password = "sharjah@2024", Card = "4567890177773333", Cvv = "246", Pin = "9753";
 
         [Fact]
-        public void A_language_is_chosen_on_the_introductive_page_after_an_idle_session_ended_and_is_used_from_the_next_start()
+        public void A_language_is_chosen_at_the_first_start_and_changed_on_the_introductive_page_and_is_used_from_the_next_start()
         {
             var (resources, errors, culture) = (LocalizationHelpers.StringResources, LocalizationHelpers.ErrorResources, LocalizationHelpers.CurrentCulture);
             try
             {
-                // A fresh install has no session to read the languages with: the introductive page comes, in English.
-                AppHost.Launch();
+                AppHost.Launch(language: 2);
                 Assert.Equal("IntroductivePageActivity", AppHost.Screen);
-                Assert.Equal("English", AppHost.Text("changeLanguageTextView"));
-
-                AppHost.SignedIn();
-                BelteZo.Droid.Application.LastUserInteraction = DateTime.UtcNow.AddMinutes(-6);
-                AppHost.Click("viewAllTransactionButton");
-                Assert.Equal("DashboardActivity", AppHost.Screen);
-                Answer("CTA_OkGotIt");
-                Assert.Equal("IntroductivePageActivity", AppHost.Screen);
+                Assert.Equal("हिन्दी (Hindi)", AppHost.Text("changeLanguageTextView"));
+                Assert.True(Device.WaitFor(() => LocalizationHelpers.GetString("ML_Language") == "भाषा"));
 
                 AppHost.Click("changeLanguageTextView");
                 Assert.Equal("SelectLanguageActivity", AppHost.Screen);

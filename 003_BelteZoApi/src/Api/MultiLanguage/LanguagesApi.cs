@@ -32,7 +32,7 @@ namespace BelteZo.Api.Api.MultiLanguage
         {
             string url = UrlBase + "/supported-languages";
 
-            return await GetAsync<IReadOnlyList<LanguageDto>>(url, cancellationToken).ConfigureAwait(false);
+            return await GetAsync<IReadOnlyList<LanguageDto>>(url, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
 
         /// <summary>
