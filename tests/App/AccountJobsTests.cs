@@ -103,7 +103,7 @@ namespace BelteZo.Tests.App
             var history = Users.GetCardTransactionsAsync(1, CancellationToken.None).Result.Select(t => t.MerchantName).ToList();
             Assert.Equal(history, Device.Views(AppHost.Find("transactions_recycler_view")).Where(v => IdOf(v) == "transactionMerchantName").Select(v => ((TextView)v).Text));
 
-            var balance = Balance();
+            var balance = AppHost.Balance();
             AppHost.Click("transactions_statements_container");
             Assert.Equal("StatementsActivity", AppHost.Screen);
             AppHost.Click("statements_soft_copy_container");
@@ -113,7 +113,7 @@ namespace BelteZo.Tests.App
             Assert.Equal("StatementPurchasedActivity", AppHost.Screen);
 
             var fee = NavigationServiceParameters.SoftCopyStatementFee;
-            Assert.Equal(balance - fee.Fee.Amount * (1 + fee.VatPercentage / 100m), Balance());
+            Assert.Equal(balance - fee.Fee.Amount * (1 + fee.VatPercentage / 100m), AppHost.Balance());
         }
 
         [Fact]
@@ -309,7 +309,7 @@ namespace BelteZo.Tests.App
         public void Job25_an_expiring_card_is_replaced_by_activating_the_new_card_refusing_the_old_number()
         {
             SignInTo(Priya, "DashboardActivity");
-            var balance = Balance();
+            var balance = AppHost.Balance();
             AppHost.Click("expiringCardRenewalMainLayout");
             Assert.Equal("CardRenewalFAQActivity", AppHost.Screen);
             Assert.False(string.IsNullOrEmpty(AppHost.Text("estimatedDeliveryDescriptionTextView")));
@@ -331,7 +331,7 @@ namespace BelteZo.Tests.App
             Assert.True(Device.WaitFor(() => AppHost.Screen == "CongratulationsActivity", TimeSpan.FromSeconds(20)));
             Device.Settle();
 
-            Assert.Equal(balance, Balance());
+            Assert.Equal(balance, AppHost.Balance());
 
             // The new card's PIN is shown next.
             AppHost.Click("ContinueButton");
@@ -412,14 +412,12 @@ namespace BelteZo.Tests.App
             }
 
             Assert.Equal("DashboardActivity", AppHost.Screen);
-            Assert.Equal($"{Balance():N2} AED", AppHost.Text("balanceAvailableCollapsedValueTextView"));
+            Assert.Equal($"{AppHost.Balance():N2} AED", AppHost.Text("balanceAvailableCollapsedValueTextView"));
         }
 
         // ----- helpers -----
 
         private static IUsersService Users => Container.Current.Resolve<IUsersService>();
-
-        private static decimal Balance() => Users.GetCardBalanceDetailsAsync(true, CancellationToken.None).Result.BalanceAmount;
 
         /// <summary>The user's security SMS subscription (code "T") as the bank holds it.</summary>
         private static BelteZo.Models.Api.Subscriptions.Subscription SecuritySms() =>

@@ -63,6 +63,29 @@ namespace BelteZo.Tests.App
 
         public static string Text(string id) => ((TextView)Find(id)).Text;
 
+        /// <summary>The signed-in user's card balance as the bank holds it.</summary>
+        public static decimal Balance() =>
+            BelteZo.Base.Bootstrap.Container.Current.Resolve<BelteZo.Core.Services.Users.IUsersService>().GetCardBalanceDetailsAsync(true, CancellationToken.None).Result.BalanceAmount;
+
+        /// <summary>The number a shown amount holds ("AED 1,234.50" → 1234.50).</summary>
+        public static decimal Amount(string text) =>
+            decimal.Parse(new string(text.Where(c => char.IsDigit(c) || c == '.').ToArray()), System.Globalization.CultureInfo.InvariantCulture);
+
+        /// <summary>The item (child view) of a shown list that shows <paramref name="text"/>.</summary>
+        public static View Item(string list, string text)
+        {
+            var group = (ViewGroup)Find(list);
+            return Enumerable.Range(0, group.ChildCount).Select(group.GetChildAt).FirstOrDefault(v => Device.Texts(v).Contains(text))
+                ?? throw new InvalidOperationException($"no \"{text}\" in #{list}:\n{Device.Describe()}");
+        }
+
+        /// <summary>Taps the item of a shown list that shows <paramref name="text"/>.</summary>
+        public static void Pick(string list, string text)
+        {
+            Device.Click(Item(list, text));
+            Device.Settle();
+        }
+
         public static void Click(string id)
         {
             Device.Click(Find(id));

@@ -126,21 +126,7 @@ namespace BelteZo.Tests.App
 
             SignInLink("forgot-password");
             Assert.Equal("PhoneNumberActivity", AppHost.Screen);
-            Type("EditText", Phone[6..]);
-            Continue("OTPCodeActivity");
-            Type("EditText", BackendHost.LastOtp(Phone));
-            Continue("CardNumberV2Activity");
-            Type("EditText", Card);
-            Continue("CardSecurityCodeActivity");
-            Type("EditText", Cvv);
-            Continue("EnterAtmPinActivity");
-            Type("EditText", Pin);
-            Continue("NewPasswordActivity");
-            Type("password_edit_text", "unblocked2025");
-            Continue("CongratulationsActivity");
-            Continue("IntroductivePageActivity");
-
-            SignInAndRestorePassword("unblocked2025");
+            SetPasswordAfterProvingIdentity("unblocked2025");
         }
 
         [Fact]
@@ -148,23 +134,9 @@ namespace BelteZo.Tests.App
         {
             SignIn(Phone, Password);
             Pick("MainMenu", 4);
-            Pick("settings_recycler_view", ProfileSettingsHelpers.GetProfileSettingCaption(ProfileSettings.ChangePassword));
+            AppHost.Pick("settings_recycler_view", ProfileSettingsHelpers.GetProfileSettingCaption(ProfileSettings.ChangePassword));
             Assert.Equal("PhoneNumberActivity", AppHost.Screen);
-            Type("EditText", Phone[6..]);
-            Continue("OTPCodeActivity");
-            Type("EditText", BackendHost.LastOtp(Phone));
-            Continue("CardNumberV2Activity");
-            Type("EditText", Card);
-            Continue("CardSecurityCodeActivity");
-            Type("EditText", Cvv);
-            Continue("EnterAtmPinActivity");
-            Type("EditText", Pin);
-            Continue("NewPasswordActivity");
-            Type("password_edit_text", "changed2025");
-            Continue("CongratulationsActivity");
-            Continue("IntroductivePageActivity");
-
-            SignInAndRestorePassword("changed2025");
+            SetPasswordAfterProvingIdentity("changed2025");
         }
 
         [Fact]
@@ -173,7 +145,7 @@ namespace BelteZo.Tests.App
             const string newPhone = "00971502229999";
             SignIn(Phone, Password);
             Pick("MainMenu", 4);
-            Pick("settings_recycler_view", ProfileSettingsHelpers.GetProfileSettingCaption(ProfileSettings.ChangeMobileNumber));
+            AppHost.Pick("settings_recycler_view", ProfileSettingsHelpers.GetProfileSettingCaption(ProfileSettings.ChangeMobileNumber));
             Assert.Equal("SelectCardTypeActivity", AppHost.Screen);
             Pick("recyclerView", 0);
             Type("EditText", Card);
@@ -204,7 +176,7 @@ namespace BelteZo.Tests.App
         {
             SignIn("00971505556677", "alain@2024");
             Pick("MainMenu", 4);
-            Pick("settings_recycler_view", ProfileSettingsHelpers.GetProfileSettingCaption(ProfileSettings.AtmPin));
+            AppHost.Pick("settings_recycler_view", ProfileSettingsHelpers.GetProfileSettingCaption(ProfileSettings.AtmPin));
             Assert.Equal("PrepareSignUpActivity", AppHost.Screen);
             Continue("IdPhotoFrontActivity");
             TakePicture("CameraXFrontActivity");
@@ -288,14 +260,7 @@ namespace BelteZo.Tests.App
             const string phone = "00971503334455";
             AppHost.Launch();
             SignInLink("forgot-password");
-            Type("EditText", phone[6..]);
-            Continue("OTPCodeActivity");
-            Type("EditText", BackendHost.LastOtp(phone));
-            Continue("CardNumberV2Activity");
-            Type("EditText", "4567890188884444");
-            Continue("CardSecurityCodeActivity");
-            Type("EditText", "357");
-            Continue("EnterAtmPinActivity");
+            ProveToAtmPin(phone, "4567890188884444", "357");
             for (var i = 0; i < 2; i++)
             {
                 Type("EditText", "0000");
@@ -335,16 +300,6 @@ namespace BelteZo.Tests.App
         private static void Pick(string list, int n)
         {
             Device.Click(((ViewGroup)AppHost.Find(list)).GetChildAt(n));
-            Device.Settle();
-        }
-
-        /// <summary>Taps the item of a list that shows <paramref name="text"/>.</summary>
-        private static void Pick(string list, string text)
-        {
-            var item = Device.Run(() => Enumerable.Range(0, ((ViewGroup)AppHost.Find(list)).ChildCount)
-                .Select(((ViewGroup)AppHost.Find(list)).GetChildAt)
-                .First(v => Device.Texts(v).Contains(text)));
-            Device.Click(item);
             Device.Settle();
         }
 
@@ -403,8 +358,29 @@ namespace BelteZo.Tests.App
         }
 
         /// <summary>Signs in with the new password (the proof it was set), then puts the old one back for the other tests.</summary>
-        private static void SignInAndRestorePassword(string newPassword)
+        /// <summary>From the phone number step of a recovery: the phone, its one-time password, the card and its CVV, up to the ATM PIN step.</summary>
+        private static void ProveToAtmPin(string phone, string card, string cvv)
         {
+            Type("EditText", phone[6..]);
+            Continue("OTPCodeActivity");
+            Type("EditText", BackendHost.LastOtp(phone));
+            Continue("CardNumberV2Activity");
+            Type("EditText", card);
+            Continue("CardSecurityCodeActivity");
+            Type("EditText", cvv);
+            Continue("EnterAtmPinActivity");
+        }
+
+        /// <summary>From the phone number step: proves the tests' user, sets <paramref name="newPassword"/>, signs in with it and restores the password.</summary>
+        private static void SetPasswordAfterProvingIdentity(string newPassword)
+        {
+            ProveToAtmPin(Phone, Card, Cvv);
+            Type("EditText", Pin);
+            Continue("NewPasswordActivity");
+            Type("password_edit_text", newPassword);
+            Continue("CongratulationsActivity");
+            Continue("IntroductivePageActivity");
+
             AppHost.SignIn(Phone, newPassword);
             Assert.Equal("DashboardActivity", AppHost.Screen);
             Container.Current.Resolve<IUsersService>().UpdatePasswordAsync(Password, CancellationToken.None).Wait();

@@ -23,7 +23,7 @@ namespace BelteZo.Tests.App
         public void A_salary_advance_is_credited_to_the_balance_and_a_second_one_waits_until_it_is_repaid()
         {
             AppHost.SignedIn();
-            var before = Balance();
+            var before = AppHost.Balance();
 
             Tap(QuickAction("Salary advance"));
             Assert.Equal("SalaryAdvanceEligibilityCheckResultActivity", AppHost.Screen);
@@ -45,7 +45,7 @@ namespace BelteZo.Tests.App
             ConfirmOtp();
 
             Assert.Equal("SalaryAdvanceCongratulationsActivity", AppHost.Screen);
-            Assert.Equal(before + amount, Balance());
+            Assert.Equal(before + amount, AppHost.Balance());
 
             // While it is owed, asking again leads to the requirements instead of an amount.
             Tab("Home");
@@ -59,7 +59,7 @@ namespace BelteZo.Tests.App
         public void Earned_wage_access_from_its_quick_action_is_credited_to_the_balance_and_a_second_one_waits_until_it_is_repaid()
         {
             AppHost.SignedIn();
-            var before = Balance();
+            var before = AppHost.Balance();
 
             WatchVideo(QuickAction("Earned wage access"), "EWAVideoActivity");
             AppHost.Click("ContinueButton");
@@ -71,7 +71,7 @@ namespace BelteZo.Tests.App
             ConfirmOtp();
 
             Assert.Equal("EWACongratulationsActivity", AppHost.Screen);
-            Assert.Equal(before + amount, Balance());
+            Assert.Equal(before + amount, AppHost.Balance());
 
             // While it is owed, asking again leads to the requirements.
             Tab("Home");
@@ -139,7 +139,7 @@ namespace BelteZo.Tests.App
         public void An_unemployment_insurance_premium_is_paid_off_the_balance()
         {
             AppHost.SignedIn();
-            var before = Balance();
+            var before = AppHost.Balance();
 
             WatchVideo(Device.Find("mainLayout", AppHost.Find("iloeCardContainerFrameLayout")), "ILOEVideoActivity");
             AppHost.Click("ContinueButton");
@@ -153,7 +153,7 @@ namespace BelteZo.Tests.App
             AppHost.Click("ContinueButton");
 
             Assert.Equal("ILOEPolicyStatusActivity", AppHost.Screen);
-            Assert.Equal(before - total, Balance());
+            Assert.Equal(before - total, AppHost.Balance());
         }
 
         [Fact]
@@ -162,12 +162,12 @@ namespace BelteZo.Tests.App
             AppHost.Launch();
             AppHost.SignIn(QuavoZoMember.Phone, QuavoZoMember.Password);
             Assert.Equal("ValuePropsQuavoZoActivity", AppHost.Screen);
-            var before = Balance();
+            var before = AppHost.Balance();
 
             AppHost.Click("ValuePropsQuavoZo_CTAButton");
             AppHost.Click("android:id/button1");
             Assert.Equal("CongratulationQuavoZoActivity", AppHost.Screen);
-            Assert.True(Balance() < before);
+            Assert.True(AppHost.Balance() < before);
 
             Device.Back();
             Device.Settle();
@@ -254,8 +254,6 @@ namespace BelteZo.Tests.App
         private static readonly (string Phone, string Password) QuavoZoMember = ("00971501234580", "alain@2024");
 
         private static T Service<T>() => BelteZo.Base.Bootstrap.Container.Current.Resolve<T>();
-
-        private static decimal Balance() => Service<IUsersService>().GetCardBalanceDetailsAsync(true, CancellationToken.None).Result.BalanceAmount;
 
         private static void Tap(View view)
         {

@@ -27,25 +27,25 @@ namespace BelteZo.Tests.App
             AppHost.Click("sendnow_button");
             AppHost.Click("add_beneficiary_button");
             AppHost.Click("ContinueButton");
-            Pick("transfer_method_recyclerview", "Bank transfer");
+            AppHost.Pick("transfer_method_recyclerview", "Bank transfer");
             Fill("Priya", null, "Nair", "9876543210");
             AppHost.Click("ContinueButton");
-            Pick("fieldsContainerRecyclerView", "Search their bank");
-            Pick("banksRecyclerView", "State Bank of India");
-            Pick("mtsbb_Branches_RecyclerView", "Kochi Main");
+            AppHost.Pick("fieldsContainerRecyclerView", "Search their bank");
+            AppHost.Pick("banksRecyclerView", "State Bank of India");
+            AppHost.Pick("mtsbb_Branches_RecyclerView", "Kochi Main");
             Fill(Digits(12));
             AppHost.Click("ContinueButton");
             AppHost.Click("ContinueButton");
             Assert.Equal("MoneyTransferRateSendMoneyActivity", AppHost.Screen);
 
-            var before = Balance();
+            var before = AppHost.Balance();
             AppHost.Type("editTextExSendAmount", "100");
             AppHost.Click("buttonWithSpinnerSendNow");
-            var total = Amount(Rows("activityMoneyTransferSummary_TransferDetailsRecyclerView")["Total"]);
+            var total = AppHost.Amount(Rows("activityMoneyTransferSummary_TransferDetailsRecyclerView")["Total"]);
             AppHost.Click("ContinueButton");
 
             Assert.Equal("MoneyTransferInfoActivity", AppHost.Screen);
-            Assert.Equal(before - total, Balance());
+            Assert.Equal(before - total, AppHost.Balance());
             Open("/moneytransfer");
             AppHost.Click("tabRight");
             var newest = Device.Texts(((ViewGroup)AppHost.Find("rcvLoadMore")).GetChildAt(0)).ToList();
@@ -61,8 +61,8 @@ namespace BelteZo.Tests.App
             Device.Run(() => Service<INavigationService>().NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, "MoneyTransferRateComparison"));
             Device.Settle();
 
-            var ours = Amount(RateRows("moneyTransfer_rateComparison_drararix_recyclerView").Last());
-            var theirs = Amount(RateRows("moneyTransfer_rateComparison_exchange_houses_recyclerView").Last());
+            var ours = AppHost.Amount(RateRows("moneyTransfer_rateComparison_drararix_recyclerView").Last());
+            var theirs = AppHost.Amount(RateRows("moneyTransfer_rateComparison_exchange_houses_recyclerView").Last());
             Assert.True(theirs > ours);
             Assert.EndsWith(" " + (theirs - ours), AppHost.Text("moneyTransfer_rateComparison_saving_text"));
             AppHost.Click("moneyTransfer_rateComparison_sendMoneyButton");
@@ -75,15 +75,15 @@ namespace BelteZo.Tests.App
             AppHost.SignedIn();
             ToDirectTransferAmount();
 
-            var before = Balance();
+            var before = AppHost.Balance();
             Fill("100");
             AppHost.Click("ContinueButton");
-            var total = Amount(Rows("activityMoneyTransferSummary_TransferDetailsRecyclerView").Last().Value);
+            var total = AppHost.Amount(Rows("activityMoneyTransferSummary_TransferDetailsRecyclerView").Last().Value);
             AppHost.Click("ContinueButton");
 
             Assert.Equal("MoneyTransferInfoActivity", AppHost.Screen);
             Assert.Equal(101m, total);
-            Assert.Equal(before - total, Balance());
+            Assert.Equal(before - total, AppHost.Balance());
             Open("/moneytransfer/c3toc3");
             AppHost.Click("tabRight");
             var newest = Device.Texts(((ViewGroup)AppHost.Find("rcvLoadMore")).GetChildAt(0)).ToList();
@@ -110,7 +110,7 @@ namespace BelteZo.Tests.App
 
             BelteZo.Base.Services.Helpers.Globals.IsMTBeneficiariesForceRefreshRequired = true;
             Open("/profile");
-            Pick("settings_recycler_view", "Profile edit beneficiaries");
+            AppHost.Pick("settings_recycler_view", "Profile edit beneficiaries");
             Assert.Equal("EditBeneficiariesActivity", AppHost.Screen);
             Delete("beneficiariesV2RecyclerView", "Zaid " + lastName);
             AppHost.Click("tabRight");
@@ -126,17 +126,17 @@ namespace BelteZo.Tests.App
         {
             AppHost.SignedIn();
             Open("/moneytransfer");
-            Pick("beneficiaries_recycler_view", "Imran Shah");
+            AppHost.Pick("beneficiaries_recycler_view", "Imran Shah");
             AppHost.Click("ContinueButton");
             Assert.Equal("MoneyTransferRateSendMoneyActivity", AppHost.Screen);
 
-            var before = Balance();
+            var before = AppHost.Balance();
             AppHost.Type("editTextExSendAmount", ((int)before + 1).ToString(CultureInfo.InvariantCulture));
             AppHost.Click("buttonWithSpinnerSendNow");
 
             Assert.Equal("MoneyTransferRateSendMoneyActivity", AppHost.Screen);
             Assert.Contains(BelteZo.Localization.LocalizationHelpers.GetError("InsufficientBalance"), Device.Describe());
-            Assert.Equal(before, Balance());
+            Assert.Equal(before, AppHost.Balance());
         }
 
         [Fact]
@@ -168,12 +168,12 @@ namespace BelteZo.Tests.App
             Open("/moneytransfer");
             AppHost.Click("add_beneficiary_button");
             AppHost.Click("ContinueButton");
-            Pick("transfer_method_recyclerview", "Bank transfer");
+            AppHost.Pick("transfer_method_recyclerview", "Bank transfer");
             Fill("Anil", null, "Menon", "9876500022");
             AppHost.Click("ContinueButton");
-            Pick("fieldsContainerRecyclerView", "Search their bank");
-            Pick("banksRecyclerView", "HDFC Bank");
-            Pick("mtsbb_Branches_RecyclerView", "Chennai Anna Salai");
+            AppHost.Pick("fieldsContainerRecyclerView", "Search their bank");
+            AppHost.Pick("banksRecyclerView", "HDFC Bank");
+            AppHost.Pick("mtsbb_Branches_RecyclerView", "Chennai Anna Salai");
             Fill(Digits(13));
             Assert.False(AppHost.Find("ContinueButton").Enabled);
             Fill(Digits(14));
@@ -188,7 +188,7 @@ namespace BelteZo.Tests.App
             Assert.Equal("DirectTransferMainActivity", AppHost.Screen);
             if (Device.Texts(AppHost.Find("beneficiariesRecyclerView")).Contains("Rohan Mehta"))
             {
-                Pick("beneficiariesRecyclerView", "Rohan Mehta");
+                AppHost.Pick("beneficiariesRecyclerView", "Rohan Mehta");
             }
             else
             {
@@ -204,7 +204,7 @@ namespace BelteZo.Tests.App
 
         private static void Delete(string list, string name)
         {
-            Device.Click(Device.Find("deleteImageView", Row(list, name)));
+            Device.Click(Device.Find("deleteImageView", AppHost.Item(list, name)));
             Device.Settle();
             Device.Click(Device.VisibleViews().OfType<Button>().Single(b => b.Text == "CTA delete"));
             Device.Settle();
@@ -215,15 +215,6 @@ namespace BelteZo.Tests.App
         private static void Open(string path)
         {
             Device.Launch(typeof(DeepLinkingActivity), new Intent(Intent.ActionView, Android.Net.Uri.Parse("https://deeplink.example" + path)));
-            Device.Settle();
-        }
-
-        private static View Row(string list, string text) =>
-            Children(list).FirstOrDefault(r => Device.Texts(r).Contains(text)) ?? throw new InvalidOperationException($"no \"{text}\" in #{list}:\n{Device.Describe()}");
-
-        private static void Pick(string list, string text)
-        {
-            Device.Click(Row(list, text));
             Device.Settle();
         }
 
@@ -251,11 +242,6 @@ namespace BelteZo.Tests.App
 
         private static IEnumerable<string> RateRows(string list) =>
             Children(list).Select(r => ((TextView)Device.Find("moneyTransfer_ratesDetails_subTitle", r)).Text);
-
-        private static decimal Amount(string text) =>
-            decimal.Parse(new string(text.Where(c => char.IsDigit(c) || c == '.').ToArray()), CultureInfo.InvariantCulture);
-
-        private static decimal Balance() => Service<IUsersService>().GetCardBalanceDetailsAsync(true, CancellationToken.None).Result.BalanceAmount;
 
         private static T Service<T>() => Container.Current.Resolve<T>();
 

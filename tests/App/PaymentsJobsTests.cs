@@ -13,7 +13,7 @@ namespace BelteZo.Tests.App
         public void A_local_bundle_recharged_with_automatic_renewal_is_paid_from_the_card_shows_in_the_history_and_its_renewal_can_be_deactivated()
         {
             AppHost.SignedIn();
-            var balance = Balance();
+            var balance = AppHost.Balance();
 
             AppHost.Click("localRechargeLayout");
             Pick("recyclerview_recharge_methods", 0);
@@ -26,10 +26,10 @@ namespace BelteZo.Tests.App
             AppHost.Click("autoRenewalSwitch");
             Device.Click(Device.Dialogs.Single().FindViewById(Android.Resource.Id.Button1));
             Device.Settle();
-            var total = Amount(Rows("rvList")["Mobile recharge details total"]);
+            var total = AppHost.Amount(Rows("rvList")["Mobile recharge details total"]);
             AppHost.Click("ContinueButton");
             Assert.Equal("MobileRechargeCongratulationsActivity", AppHost.Screen);
-            Assert.Equal(balance - total, Balance());
+            Assert.Equal(balance - total, AppHost.Balance());
 
             AppHost.Click("ContinueButton");
             if (AppHost.Screen == "InAppRatingActivity")
@@ -60,15 +60,15 @@ namespace BelteZo.Tests.App
         public void A_biller_added_with_the_one_time_code_is_paid_from_the_card_and_the_payment_is_in_the_bill_status()
         {
             AppHost.SignedIn();
-            var balance = Balance();
+            var balance = AppHost.Balance();
 
             var account = AddBiller(0, "Home", AccountNumber(10));
-            PickItemWith("BillersRecyclerView", account);
+            AppHost.Pick("BillersRecyclerView", account);
             Assert.Equal("BillSummaryActivity", AppHost.Screen);
-            var total = Amount(Rows("summaryRecyclerView")["Bill payments details total"]);
+            var total = AppHost.Amount(Rows("summaryRecyclerView")["Bill payments details total"]);
             AppHost.Click("pay_now_button");
             Assert.Equal("CongratulationsActivity", AppHost.Screen);
-            Assert.Equal(balance - total, Balance());
+            Assert.Equal(balance - total, AppHost.Balance());
 
             AppHost.Click("ContinueButton");
             if (AppHost.Screen == "InAppRatingActivity")
@@ -90,7 +90,7 @@ namespace BelteZo.Tests.App
         public void A_nol_card_added_with_the_one_time_code_is_topped_up_from_the_card_and_the_top_up_is_in_its_history()
         {
             AppHost.SignedIn();
-            var balance = Balance();
+            var balance = AppHost.Balance();
 
             AppHost.Click("nol_card_root_layout");
             if (AppHost.Screen != "EnterNewNolCardDetailsActivity")
@@ -101,24 +101,24 @@ namespace BelteZo.Tests.App
             EnterOtp();
             Assert.Equal("NolRechargeMainActivity", AppHost.Screen);
 
-            PickItemWith("recycler_view_nol_card_beneficiaries", card);
+            AppHost.Pick("recycler_view_nol_card_beneficiaries", card);
             Assert.Equal("NolRechargeAmountSelectionActivity", AppHost.Screen);
             Pick("recycler_view_credits", 1);
             Assert.Equal("NolRechargeSummaryActivity", AppHost.Screen);
-            var total = Amount(Rows("nolSummaryRecyclerView")["Bill payments details total"]);
+            var total = AppHost.Amount(Rows("nolSummaryRecyclerView")["Bill payments details total"]);
             ClickInto(AppHost.Find("payNowButton"), "NolVideoTipsActivity");
-            Assert.Equal(balance - total, Balance());
+            Assert.Equal(balance - total, AppHost.Balance());
             ClickInto(AppHost.Find("ContinueButton"), "DashboardActivity");
             Device.Settle();
 
             AppHost.Click("nol_card_root_layout");
             Assert.Equal("NolRechargeMainActivity", AppHost.Screen);
             AppHost.Click("tabRight");
-            Assert.Equal(total, Amount(Device.Find<TextView>("SendAmountTextView", AppHost.Find("NolCardHistoryRecyclerView")).Text));
+            Assert.Equal(total, AppHost.Amount(Device.Find<TextView>("SendAmountTextView", AppHost.Find("NolCardHistoryRecyclerView")).Text));
 
             // The card cannot be topped up again within ten minutes.
             AppHost.Click("tabLeft");
-            PickItemWith("recycler_view_nol_card_beneficiaries", card);
+            AppHost.Pick("recycler_view_nol_card_beneficiaries", card);
             Assert.Contains(BelteZo.Localization.Errors.BillPayments_WaitFewMinsForNextTransaction, Device.Texts(Device.Dialogs.Single().Window.DecorView));
         }
 
@@ -129,16 +129,16 @@ namespace BelteZo.Tests.App
             AppHost.Launch();
             AppHost.SignIn("00971501234573", "dubai@2024");
             Assert.Equal("DashboardActivity", AppHost.Screen);
-            var balance = Balance();
+            var balance = AppHost.Balance();
 
             AppHost.Click("buyNowButton");
             Assert.Equal("BNPLProductListActivity", AppHost.Screen);
             AppHost.Click("SelectProductButton");
             Assert.Equal("BNPLOrderSummaryActivity", AppHost.Screen);
-            var installment = Amount(Device.Find<TextView>("PriceTextView", AppHost.Find("orderDetailsRecyclerView")).Text);
+            var installment = AppHost.Amount(Device.Find<TextView>("PriceTextView", AppHost.Find("orderDetailsRecyclerView")).Text);
             AppHost.Click("ContinueButton");
             Assert.Equal("BNPLDeliveryFormActivity", AppHost.Screen);
-            Assert.Equal(balance - installment, Balance());
+            Assert.Equal(balance - installment, AppHost.Balance());
 
             var fields = Fields("DeliveryDetailsRecyclerView");
             TypeInto(fields[0], "Tower 3");
@@ -153,7 +153,7 @@ namespace BelteZo.Tests.App
         public void A_donation_to_a_cause_is_paid_from_the_card()
         {
             AppHost.SignedIn();
-            var balance = Balance();
+            var balance = AppHost.Balance();
 
             OpenDonation();
             Pick("donation_amounts_recycler_view", 2);
@@ -163,7 +163,7 @@ namespace BelteZo.Tests.App
             Device.Settle();
             Assert.Equal("ILOEPaymentStatusActivity", AppHost.Screen);
             Assert.Equal("Thank you", AppHost.Text("textViewTitle"));
-            Assert.Equal(balance - amount, Balance());
+            Assert.Equal(balance - amount, AppHost.Balance());
         }
 
         [Fact]
@@ -200,10 +200,10 @@ namespace BelteZo.Tests.App
         public void A_bill_is_held_to_the_provider_account_length_and_amount_limits_and_one_above_the_balance_is_not_paid()
         {
             AppHost.SignedIn();
-            var balance = Balance();
+            var balance = AppHost.Balance();
 
             var account = AddBiller(1, "Cooling", AccountNumber(8));
-            PickItemWith("BillersRecyclerView", account);
+            AppHost.Pick("BillersRecyclerView", account);
             Assert.Equal("BillPaymentsInputAmountActivity", AppHost.Screen);
             AppHost.Type("amount_text_layout", "9");
             Assert.False(AppHost.Find("ContinueButton").Enabled);
@@ -216,14 +216,14 @@ namespace BelteZo.Tests.App
             AppHost.Click("pay_now_button");
             Assert.Equal("BillSummaryActivity", AppHost.Screen);
             Assert.Contains(BelteZo.Localization.LocalizationHelpers.GetError("InsufficientBalance"), Device.Texts(Device.Dialogs.Single().Window.DecorView));
-            Assert.Equal(balance, Balance());
+            Assert.Equal(balance, AppHost.Balance());
         }
 
         [Fact]
         public void A_donation_of_nothing_or_above_the_limit_is_refused_without_a_debit()
         {
             AppHost.SignedIn();
-            var balance = Balance();
+            var balance = AppHost.Balance();
 
             OpenDonation();
             foreach (var (amount, message) in new[] { ("0", "Donations_Amount_Validation_Message_Zero_Amount"), ("1001", "Donations_Amount_Validation_Message_LimitReached") })
@@ -237,12 +237,12 @@ namespace BelteZo.Tests.App
             }
 
             Assert.Equal("EnterDonationAmountActivity", AppHost.Screen);
-            Assert.Equal(balance, Balance());
+            Assert.Equal(balance, AppHost.Balance());
         }
 
         private static void OpenDonation()
         {
-            PickItemWith("rcvFeature", "Donate");
+            AppHost.Pick("rcvFeature", "Donate");
             Assert.Equal("DonationCampaignsActivity", AppHost.Screen);
             Pick("campaignsRecyclerView", 0);
             Assert.Equal("EnterDonationAmountActivity", AppHost.Screen);
@@ -292,27 +292,10 @@ namespace BelteZo.Tests.App
         /// <summary>A UAE mobile number (9 digits, without the +971) with the operator prefix given.</summary>
         private static string LocalNumber(string prefix) => prefix + AccountNumber(7);
 
-        private static decimal Balance()
-        {
-            var users = BelteZo.Base.Bootstrap.Container.Current.Resolve<BelteZo.Core.Services.Users.IUsersService>();
-            return users.GetCardBalanceDetailsAsync(true, CancellationToken.None).Result.BalanceAmount;
-        }
-
-        private static decimal Amount(string text) =>
-            decimal.Parse(new string(text.Where(c => char.IsDigit(c) || c == '.').ToArray()), System.Globalization.CultureInfo.InvariantCulture);
-
         /// <summary>Taps item <paramref name="n"/> of a shown list.</summary>
         private static void Pick(string list, int n)
         {
             Device.Click(((ViewGroup)AppHost.Find(list)).GetChildAt(n));
-            Device.Settle();
-        }
-
-        /// <summary>Taps the item of a shown list that shows <paramref name="text"/>.</summary>
-        private static void PickItemWith(string list, string text)
-        {
-            var items = (ViewGroup)AppHost.Find(list);
-            Device.Click(Enumerable.Range(0, items.ChildCount).Select(items.GetChildAt).First(i => Device.Texts(i).Contains(text)));
             Device.Settle();
         }
 

@@ -20,9 +20,7 @@ namespace BelteZo.Tests.App
         {
             AppHost.SignedIn();
 
-            var users = BelteZo.Base.Bootstrap.Container.Current.Resolve<BelteZo.Core.Services.Users.IUsersService>();
-            var balance = users.GetCardBalanceDetailsAsync(true, CancellationToken.None).Result.BalanceAmount;
-            Assert.Equal($"{balance:N2} AED", AppHost.Text("balanceAvailableCollapsedValueTextView"));
+            Assert.Equal($"{AppHost.Balance():N2} AED", AppHost.Text("balanceAvailableCollapsedValueTextView"));
         }
     }
 }
