@@ -327,7 +327,7 @@ namespace Android.Host
         /// <summary>Texts of the shown text views in a tree.</summary>
         public static IEnumerable<string> Texts(View root) => Views(root).Where(v => v.IsShown).OfType<TextView>().Select(t => t.Text).Where(t => !string.IsNullOrEmpty(t));
 
-        /// <summary>One line per shown view: indentation, type, id name, text/state.</summary>
+        /// <summary>One line per shown view: indentation, type, id name, text/state (a web view: its page's title).</summary>
         public static string Describe(View root = null)
         {
             var lines = new List<string>();
@@ -342,6 +342,8 @@ namespace Android.Host
                     line += " [" + edit.Text + "]" + (string.IsNullOrEmpty(edit.Hint) ? "" : " hint=\"" + edit.Hint + "\"");
                 else if (v is TextView text && !string.IsNullOrEmpty(text.Text))
                     line += " \"" + text.Text + "\"";
+                else if (v is Android.Webkit.WebView web && !string.IsNullOrEmpty(web.Title))
+                    line += " \"" + web.Title + "\"";
                 if (v is ICheckable checkable)
                     line += checkable.Checked ? " (on)" : " (off)";
                 if (!v.Enabled)
