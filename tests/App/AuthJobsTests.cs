@@ -72,12 +72,7 @@ namespace BelteZo.Tests.App
         [Fact]
         public void Signing_up_with_an_issued_card_creates_the_account_and_leads_back_to_sign_in()
         {
-            // A phone used before: the session kept after it went idle lets the e-mail step read the security SMS
-            // offer (on a fresh install the step goes on to onboarding without it).
-            AppHost.SignedIn();
-            BelteZo.Droid.Application.LastUserInteraction = DateTime.UtcNow.AddMinutes(-6);
-            AppHost.Click("viewAllTransactionButton");
-            Answer("CTA_OkGotIt");
+            AppHost.Launch();
             AppHost.Click("signupButton");
             Continue("SelectCardTypeActivity");
             Pick("recyclerView", 1);

@@ -46,7 +46,7 @@ namespace BelteZo.Api.Api.Lookup
             var url = UrlBase + "/subscriptions?corporateId=" + corporateId;
 
             // This overload takes no headers, unlike most of the login calls.
-            return await GetAsync<IReadOnlyList<SubscriptionDto>>(url, cancellationToken).ConfigureAwait(false);
+            return await GetAsync<IReadOnlyList<SubscriptionDto>>(url, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
 
         /// <summary> Gets a list of <see cref="BNPLProductDto" />s. </summary>
