@@ -54,6 +54,29 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
+        public void After_a_transfer_the_retention_experiment_shows_spin_the_wheel_to_group_A_and_the_gold_ticket_to_group_B()
+        {
+            foreach (var (phone, password, beneficiary, screen) in new[]
+            {
+                ("00971501234574", "ajman@2024", "Bilal Ahmed", "MoneyTransferSpinWheelActivity"),
+                ("00971501234575", "sharjah@2024", "Ayesha Malik", "MoneyTransferGoldTicketActivity"),
+            })
+            {
+                AppHost.Launch();
+                AppHost.SignIn(phone, password);
+                AppHost.Click("sendnow_button");
+                AppHost.Pick("beneficiaries_recycler_view", beneficiary);
+                AppHost.Click("ContinueButton");
+                AppHost.Type("editTextExSendAmount", "100");
+                AppHost.Click("buttonWithSpinnerSendNow");
+                AppHost.Click("ContinueButton");
+                Assert.Equal("MoneyTransferInfoActivity", AppHost.Screen);
+                AppHost.Click("ContinueButton");
+                Assert.Equal(screen, AppHost.Screen);
+            }
+        }
+
+        [Fact]
         public void Rate_comparison_shows_the_saving_against_an_exchange_house_and_leads_to_transfers()
         {
             // No screen of the app leads here: it opens by its navigation key, as the app maps it.
