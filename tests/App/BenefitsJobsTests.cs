@@ -90,6 +90,7 @@ namespace BelteZo.Tests.App
             Assert.Equal("OnlinePurchaseLimitsActivity", AppHost.Screen);
 
             AppHost.Click("disableLimitsLayout");
+            Assert.Equal("CTA cancel", AppHost.Text("android:id/button2"));
             AppHost.Click("android:id/button2");
             Assert.True(Service<IOnlinePurchaseLimitsService>().GetPolicyAsync(CancellationToken.None).Result.IsActive);
 
