@@ -34,6 +34,7 @@ namespace BelteZo.Tests.App
             AppHost.Click("ContinueButton");
             AppHost.Click("ContinueButton");
             Assert.Equal("SalaryAdvanceTermsAndConditionsActivity", AppHost.Screen);
+            Assert.Contains("cardholder agreement", Device.VisibleViews().OfType<Android.Webkit.WebView>().Single().Html);
             AppHost.Click("ContinueButton");
             AppHost.Click("ContinueButton");
             Assert.Equal("SalaryAdvanceAmountActivity", AppHost.Screen);
@@ -89,6 +90,7 @@ namespace BelteZo.Tests.App
             Assert.Equal("OnlinePurchaseLimitsActivity", AppHost.Screen);
 
             AppHost.Click("disableLimitsLayout");
+            Assert.Equal("CTA cancel", AppHost.Text("android:id/button2"));
             AppHost.Click("android:id/button2");
             Assert.True(Service<IOnlinePurchaseLimitsService>().GetPolicyAsync(CancellationToken.None).Result.IsActive);
 
