@@ -17,6 +17,8 @@ const string Help = "commands: screen | type <id> <text> | click <id or text> | 
 var trace = Environment.GetEnvironmentVariable("BELTEZO_TRACE") == "1";
 if (trace)
     Trace.Listeners.Add(new ConsoleTraceListener());
+// BELTEZO_FINGERPRINT=1 makes the phone one with an enrolled fingerprint whose prompt is accepted.
+Device.Fingerprint = Environment.GetEnvironmentVariable("BELTEZO_FINGERPRINT") == "1";
 StartBackendIfNeeded(ApiConfigurationManager.Environment["Host"]);
 Device.StartApplication<BelteZo.Droid.Application>();
 Device.Launch(Device.LauncherActivity);

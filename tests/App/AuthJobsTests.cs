@@ -70,6 +70,40 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
+        public void On_a_phone_with_a_fingerprint_biometric_sign_in_is_enabled_at_sign_in_and_used_at_a_start_once_the_phone_is_the_users()
+        {
+            Device.Fingerprint = true;
+            try
+            {
+                AppHost.Launch();
+                AppHost.SignIn(BackendHost.Phone, BackendHost.Password);
+                Assert.Equal("BiometricLoginPermissionActivity", AppHost.Screen);
+                AppHost.Click("enabledButton");
+                ToDashboard();
+
+                // The next sign-in by password on this phone, by the user who signed in last, marks the phone as theirs.
+                Relaunch();
+                AppHost.SignIn(BackendHost.Phone, BackendHost.Password);
+                ToDashboard();
+
+                Relaunch();
+                AppHost.Click("ContinueButton");
+                ToDashboard();
+            }
+            finally
+            {
+                Device.Fingerprint = false;
+            }
+
+            static void ToDashboard()
+            {
+                if (AppHost.Screen == "SeeAtmPinNowActivity")
+                    AppHost.Click("knowAtmPinButton");
+                Assert.Equal("DashboardActivity", AppHost.Screen);
+            }
+        }
+
+        [Fact]
         public void Signing_up_with_an_issued_card_creates_the_account_and_leads_back_to_sign_in()
         {
             // A phone used before: the session kept after it went idle lets the e-mail step read the security SMS
@@ -255,19 +289,25 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
-        public void Three_wrong_ATM_PINs_end_the_app_unblock_on_the_max_attempts_screen()
+        public void A_wrong_ATM_PIN_tried_again_ends_the_app_unblock_and_three_end_it_on_the_max_attempts_screen()
         {
             const string phone = "00971503334455";
             AppHost.Launch();
             SignInLink("forgot-password");
             ProveToAtmPin(phone, "4567890188884444", "357");
-            for (var i = 0; i < 2; i++)
-            {
-                Type("EditText", "0000");
-                AppHost.Click("ContinueButton");
-                Answer("CTA_Ok");
-                Assert.Equal("EnterAtmPinActivity", AppHost.Screen);
-            }
+            Type("EditText", "0000");
+            AppHost.Click("ContinueButton");
+            Answer("CTA_TryAgain");
+            Assert.Null(AppHost.Screen);
+            Assert.Equal("(no screen)", Device.Describe());
+
+            Relaunch();
+            SignInLink("forgot-password");
+            ProveToAtmPin(phone, "4567890188884444", "357");
+            Type("EditText", "0000");
+            AppHost.Click("ContinueButton");
+            Answer("CTA_Ok");
+            Assert.Equal("EnterAtmPinActivity", AppHost.Screen);
 
             Type("EditText", "0000");
             Continue("AppUnblockMaxAttemptsActivity");

@@ -176,6 +176,9 @@ namespace BelteZo.Tests.App
             AppHost.Pick("mtsbb_Branches_RecyclerView", "Chennai Anna Salai");
             Fill(Digits(13));
             Assert.False(AppHost.Find("ContinueButton").Enabled);
+            AppHost.Click("ContinueButton");
+            Assert.Equal("BeneficiaryDetailsActivity", AppHost.Screen);
+            Assert.Empty(Device.Windows);
             Fill(Digits(14));
             Assert.True(AppHost.Find("ContinueButton").Enabled);
         }

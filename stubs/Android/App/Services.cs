@@ -143,11 +143,11 @@ namespace Android.OS
 
 namespace Android.Hardware.Fingerprints
 {
-    /// <summary>The stand-in device has no fingerprint hardware.</summary>
+    /// <summary>The stand-in device has no fingerprint hardware, unless the host gave it a fingerprint (Device.Fingerprint).</summary>
     [Register("android/hardware/fingerprint/FingerprintManager", DoNotGenerateAcw = true)]
     public class FingerprintManager : Java.Lang.Object
     {
-        public bool IsHardwareDetected => false;
-        public bool HasEnrolledFingerprints => false;
+        public bool IsHardwareDetected => Android.Host.Device.Fingerprint;
+        public bool HasEnrolledFingerprints => Android.Host.Device.Fingerprint;
     }
 }

@@ -12,7 +12,7 @@ namespace Android.Content.PM
 
         internal static readonly PackageManager Instance = new PackageManager();
 
-        public virtual bool HasSystemFeature(string name) => false;
+        public virtual bool HasSystemFeature(string name) => name == FeatureFingerprint && Android.Host.Device.Fingerprint;
 
         public virtual ApplicationInfo GetApplicationInfo(string packageName, PackageInfoFlags flags)
         {
@@ -138,6 +138,7 @@ namespace Android.Content
             Context.NotificationService => new NotificationManager(),
             Context.VibratorService => new Android.OS.Vibrator(),
             Context.FingerprintService => new Android.Hardware.Fingerprints.FingerprintManager(),
+            Context.BiometricService => new Android.Hardware.Biometrics.BiometricManager(),
             _ => null
         };
     }

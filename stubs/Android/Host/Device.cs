@@ -54,6 +54,9 @@ namespace Android.Host
 
         public static bool InBackground { get; internal set; }
 
+        /// <summary>The phone has a fingerprint enrolled and its prompt is accepted (a finger on the sensor); off (the default), it has no biometric hardware.</summary>
+        public static bool Fingerprint { get; set; }
+
         // ----- starting -----
 
         /// <summary>Creates the Application of type <paramref name="applicationType"/> and runs its OnCreate on the UI thread.</summary>
@@ -327,7 +330,7 @@ namespace Android.Host
         /// <summary>Texts of the shown text views in a tree.</summary>
         public static IEnumerable<string> Texts(View root) => Views(root).Where(v => v.IsShown).OfType<TextView>().Select(t => t.Text).Where(t => !string.IsNullOrEmpty(t));
 
-        /// <summary>One line per shown view: indentation, type, id name, text/state.</summary>
+        /// <summary>One line per shown view: indentation, type, id name, text/state; "(no screen)" when the app has no activity or window left.</summary>
         public static string Describe(View root = null)
         {
             var lines = new List<string>();
@@ -351,7 +354,13 @@ namespace Android.Host
                     foreach (var c in g.Children.ToList())
                         Walk(c, depth + 1);
             }
-            Run(() => Walk(root ?? TopView, 0));
+            Run(() =>
+            {
+                if ((root ?? TopView) is View top)
+                    Walk(top, 0);
+                else
+                    lines.Add("(no screen)");
+            });
             return string.Join(System.Environment.NewLine, lines);
         }
 
@@ -359,7 +368,7 @@ namespace Android.Host
 
         /// <summary>
         /// Taps a view: a view of the activity's window is touched through the activity's DispatchTouchEvent (which
-        /// hears the user interaction and may use the touch up itself), then the view's click runs.
+        /// hears the user interaction and may use the touch up itself), then the view's click runs if the view is enabled.
         /// </summary>
         public static bool Click(View view)
         {
@@ -376,6 +385,9 @@ namespace Android.Host
                 }
                 else
                     activity?.OnUserInteraction();
+                // A disabled view takes the touch and does nothing with it.
+                if (!view.Enabled)
+                    return;
                 // A tap holds the view pressed while its click runs, as the touch up does.
                 view.Pressed = true;
                 handled = view.PerformClick();
@@ -443,7 +455,15 @@ namespace Android.Host
             }
         }
 
-        internal static bool IsGranted(string permission) { lock (_lock) return _granted.Contains(permission); }
+        /// <summary>Permissions of protection level normal: those the manifest asks for are granted at install, without a prompt.</summary>
+        static readonly string[] NormalPermissions = { "android.permission.INTERNET", "android.permission.USE_BIOMETRIC", "android.permission.USE_FINGERPRINT" };
+
+        internal static bool IsGranted(string permission)
+        {
+            if (NormalPermissions.Contains(permission) && Manifest.Elements("uses-permission").Any(p => (string)p.Attribute(XName.Get("name", LayoutXml.AndroidNs)) == permission))
+                return true;
+            lock (_lock) return _granted.Contains(permission);
+        }
 
         // ----- records kept by the platform parts -----
 

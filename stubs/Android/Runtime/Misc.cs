@@ -372,12 +372,12 @@ namespace Android.Hardware.Biometrics
         ErrorSecurityUpdateRequired = 15
     }
 
-    /// <summary>The stand-in device has no biometric hardware.</summary>
+    /// <summary>The stand-in device has no biometric hardware, unless the host gave it a fingerprint (Device.Fingerprint).</summary>
     [Register("android/hardware/biometrics/BiometricManager", DoNotGenerateAcw = true)]
     public class BiometricManager : Java.Lang.Object
     {
-        public BiometricCode CanAuthenticate() => BiometricCode.ErrorNoHardware;
-        public BiometricCode CanAuthenticate(int authenticators) => BiometricCode.ErrorNoHardware;
+        public BiometricCode CanAuthenticate() => Android.Host.Device.Fingerprint ? BiometricCode.Success : BiometricCode.ErrorNoHardware;
+        public BiometricCode CanAuthenticate(int authenticators) => CanAuthenticate();
     }
 }
 

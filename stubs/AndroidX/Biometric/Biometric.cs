@@ -1,4 +1,4 @@
-// Stand-in for the AndroidX Biometric library (AndroidX.Biometric): there is no biometric hardware here, so every prompt ends in "hardware not present".
+// Stand-in for the AndroidX Biometric library (AndroidX.Biometric): with no biometric hardware every prompt ends in "hardware not present"; on a phone with a fingerprint (Device.Fingerprint) every prompt is accepted.
 using Android.OS;
 using Android.Runtime;
 using AndroidX.Fragment.App;
@@ -41,9 +41,15 @@ namespace AndroidX.Biometric
             _callback = callback;
         }
 
-        /// <summary>The callback hears, on the main looper, that no biometric hardware is present.</summary>
+        /// <summary>The callback hears, on the main looper, that the finger on the sensor is accepted, or without a fingerprint that no biometric hardware is present.</summary>
         public void Authenticate(PromptInfo info)
-            => new Handler(Looper.MainLooper).Post(() => _callback.OnAuthenticationError(ErrorHwNotPresent, new Java.Lang.String("No biometric hardware is present on this device.")));
+            => new Handler(Looper.MainLooper).Post(() =>
+            {
+                if (Android.Host.Device.Fingerprint)
+                    _callback.OnAuthenticationSucceeded(new AuthenticationResult());
+                else
+                    _callback.OnAuthenticationError(ErrorHwNotPresent, new Java.Lang.String("No biometric hardware is present on this device."));
+            });
 
         [Register("androidx/biometric/BiometricPrompt$AuthenticationCallback", DoNotGenerateAcw = true)]
         public abstract class AuthenticationCallback : Java.Lang.Object
