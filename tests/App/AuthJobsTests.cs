@@ -97,6 +97,9 @@ namespace BelteZo.Tests.App
 
             static void ToDashboard()
             {
+                // Signing in goes on off the UI thread after the start page looks quiet again.
+                Device.WaitFor(() => AppHost.Screen is "SeeAtmPinNowActivity" or "DashboardActivity", TimeSpan.FromSeconds(30));
+                Device.Settle();
                 if (AppHost.Screen == "SeeAtmPinNowActivity")
                     AppHost.Click("knowAtmPinButton");
                 Assert.Equal("DashboardActivity", AppHost.Screen);
