@@ -21,6 +21,8 @@ const string Help = "commands: screen | type <id> <text> | otp <id> | click <id 
 var trace = Environment.GetEnvironmentVariable("BELTEZO_TRACE") == "1";
 if (trace)
     Trace.Listeners.Add(new ConsoleTraceListener());
+// BELTEZO_FINGERPRINT=1 makes the phone one with an enrolled fingerprint whose prompt is accepted.
+Device.Fingerprint = Environment.GetEnvironmentVariable("BELTEZO_FINGERPRINT") == "1";
 // The code of the last SMS the backend stand-in sent, which the phone's keyboard offers to fill in.
 string smsCode = null;
 StartBackendIfNeeded(ApiConfigurationManager.Environment["Host"]);
