@@ -108,9 +108,12 @@ namespace BelteZo.Tests.App
             Assert.Equal("StatementsActivity", AppHost.Screen);
             AppHost.Click("statements_soft_copy_container");
             Assert.Equal("SoftCopyActivity", AppHost.Screen);
+            var email = $"amal.{Guid.NewGuid():N}".Substring(0, 13) + "@example.com";
+            AppHost.Type("soft_copy_email_edit_text", email);
             AppHost.Click("ContinueButton");
             AppHost.Click("android:id/button1");
             Assert.Equal("StatementPurchasedActivity", AppHost.Screen);
+            Assert.NotNull(BackendHost.LastEmail(email));
 
             var fee = NavigationServiceParameters.SoftCopyStatementFee;
             Assert.Equal(balance - fee.Fee.Amount * (1 + fee.VatPercentage / 100m), AppHost.Balance());
@@ -188,7 +191,10 @@ namespace BelteZo.Tests.App
             AppHost.Click("ivProfileImage");
             Setting("Profile_ManageSubscriptions");
             Assert.Equal("SubscriptionsActivity", AppHost.Screen);
-            Device.Click((View)Device.VisibleViews(AppHost.Find("subscriptionsRecyclerView")).OfType<TextView>().First(t => t.Text == SecuritySms().Title).Parent);
+            var row = AppHost.Item("subscriptionsRecyclerView", SecuritySms().Title);
+            Assert.Contains(LocalizationHelpers.GetString("Subscription_Active"), Device.Texts(row));
+            Assert.DoesNotContain(LocalizationHelpers.GetString("CTA_Subscribe"), Device.Texts(row));
+            Device.Click(row);
             Device.Settle();
             Assert.Equal("SubscriptionDetailsActivity", AppHost.Screen);
             AppHost.Click("unsubscribe_Button");

@@ -179,7 +179,10 @@ namespace BelteZo.Tests.App
             AppHost.Click("relationshipPickerView");
             Pick("relationshipPickerRecyclerView", 0);
             AppHost.Click("ContinueButton");
-            TypeIn("nomineeMobileNumberEditText", "501112233");
+            AppHost.Click("changeCountryLinearLayout");
+            AppHost.Pick("CountryListRecyclerView", "India - +91");
+            Assert.Equal("+91", AppHost.Text("changeCountryPrefixTextView"));
+            TypeIn("nomineeMobileNumberEditText", "9876501234");
             AppHost.Click("ContinueButton");
 
             Assert.Equal("LifeInsuranceResultStatusQuavoZoActivity", AppHost.Screen);
@@ -187,6 +190,7 @@ namespace BelteZo.Tests.App
             var membership = Service<IQuavoZoService>().GetQuavoZoDetails(CancellationToken.None).Result.Data;
             Assert.True(membership.IsActive);
             Assert.Equal("Omar Hassan", membership.LifeInsurancePolicyDetails.NomineeDetails.Name);
+            Assert.Equal("+91", membership.LifeInsurancePolicyDetails.NomineeDetails.CountryCode);
         }
 
         [Fact]

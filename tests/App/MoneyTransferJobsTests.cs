@@ -42,6 +42,7 @@ namespace BelteZo.Tests.App
             AppHost.Type("editTextExSendAmount", "100");
             AppHost.Click("buttonWithSpinnerSendNow");
             var total = AppHost.Amount(Rows("activityMoneyTransferSummary_TransferDetailsRecyclerView")["Total"]);
+            Assert.Null(Device.Find("activityMoneyTransferSummary_FirstStep"));
             AppHost.Click("ContinueButton");
 
             Assert.Equal("MoneyTransferInfoActivity", AppHost.Screen);

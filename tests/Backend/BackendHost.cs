@@ -48,6 +48,15 @@ namespace BelteZo.Tests.Backend
             }
         }
 
+        /// <summary>The last e-mail the backend sent to the address, as its console shows it (only when <see cref="StartedHere"/>).</summary>
+        public static string LastEmail(string address)
+        {
+            lock (ConsoleLines)
+            {
+                return ConsoleLines.LastOrDefault(line => line.StartsWith($"E-mail to {address}: "));
+            }
+        }
+
         /// <summary>
         /// Opens the sign-in page at the app's login URL, fills in the form and posts it, as the
         /// app's web view does. Returns where the page redirects to (the app's redirect URI with
