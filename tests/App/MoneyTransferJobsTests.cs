@@ -187,7 +187,7 @@ namespace BelteZo.Tests.App
             Device.Click(Device.Find("main_layout", AppHost.Find("directTransferCardContainer")));
             Device.Settle();
             Assert.Equal("DirectTransferMainActivity", AppHost.Screen);
-            if (Device.Texts(AppHost.Find("beneficiariesRecyclerView")).Contains("Rohan Mehta"))
+            if (Device.Find("beneficiariesRecyclerView") is View list && Device.Texts(list).Contains("Rohan Mehta"))
             {
                 AppHost.Pick("beneficiariesRecyclerView", "Rohan Mehta");
             }
