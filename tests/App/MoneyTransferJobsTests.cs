@@ -42,6 +42,7 @@ namespace BelteZo.Tests.App
             AppHost.Type("editTextExSendAmount", "100");
             AppHost.Click("buttonWithSpinnerSendNow");
             var total = AppHost.Amount(Rows("activityMoneyTransferSummary_TransferDetailsRecyclerView")["Total"]);
+            Assert.Null(Device.Find("activityMoneyTransferSummary_FirstStep"));
             AppHost.Click("ContinueButton");
 
             Assert.Equal("MoneyTransferInfoActivity", AppHost.Screen);
@@ -212,7 +213,7 @@ namespace BelteZo.Tests.App
             Device.Click(Device.Find("main_layout", AppHost.Find("directTransferCardContainer")));
             Device.Settle();
             Assert.Equal("DirectTransferMainActivity", AppHost.Screen);
-            if (Device.Texts(AppHost.Find("beneficiariesRecyclerView")).Contains("Rohan Mehta"))
+            if (Device.Find("beneficiariesRecyclerView") is View list && Device.Texts(list).Contains("Rohan Mehta"))
             {
                 AppHost.Pick("beneficiariesRecyclerView", "Rohan Mehta");
             }
