@@ -89,9 +89,14 @@ namespace BelteZo.Tests.App
 
             var repeat = AppHost.Find("repeatTransfersContainerFrameLayout");
             Assert.Equal(history[0].BeneficiaryFullName, Device.Find<TextView>("nameTextView", repeat).Text);
+            var before = AppHost.Balance();
             Device.Click(Device.Find("continueButton", repeat));
             Device.Settle();
             Assert.Equal("MoneyTransferSummaryActivity", AppHost.Screen);
+            var total = AppHost.Amount(Device.Find<TextView>("valueTextView", AppHost.Item("activityMoneyTransferSummary_TransferDetailsRecyclerView", "Total")).Text);
+            AppHost.Click("ContinueButton");
+            Assert.Equal("MoneyTransferInfoActivity", AppHost.Screen);
+            Assert.Equal(before - total, AppHost.Balance());
         }
 
         [Fact]

@@ -161,6 +161,11 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 
                 BelteZo.Models.NavigationServiceParameters.MoneyTransfer.Method = repeatTransfer?.TransferType;
                 
+                if (!await MoneyTransferHelpers.AssertTransferAmountIsUnderMaxLimitAsync(repeatTransfer.SendAmount, repeatTransfer.Country, cancellationToken))
+                {
+                    return;
+                }
+
                 // When stories are shown the method returns early, so the summary screen is not
                 // opened from here; the finally block still clears the flag and logs success.
                 var showStories = await MoneyTransferHelpers.LoadMTStoriesIfEligible("MoneyTransfer_Summary", true);
