@@ -154,8 +154,8 @@ public static class Payments
             return Json(Summary(biller, Amount(biller, body)));
         });
 
-        app.MapPost("/billpayment/v1/user/biller/process-payment", async Task<IResult> (HttpContext ctx) => Pay(ctx.User(), await ctx.Request.Body(), nol: false));
-        app.MapPost("/billpayment/v1/user/nol-payment", async Task<IResult> (HttpContext ctx) => Pay(ctx.User(), await ctx.Request.Body(), nol: true));
+        app.MapPost("/billpayment/v1/user/biller/process-payment", async Task<IResult> (HttpContext ctx) => Pay(ctx.User(), await ctx.Request.Body(), nolRoute: false));
+        app.MapPost("/billpayment/v1/user/nol-payment", async Task<IResult> (HttpContext ctx) => Pay(ctx.User(), await ctx.Request.Body(), nolRoute: true));
 
         app.MapGet("/billpayment/v1/transactions", (HttpContext ctx, string providerCode, int? pageSize, int? pageNumber) =>
             Json(new JsonArray(Page(ctx.User().Items("billPayments").Where(t => string.IsNullOrEmpty(providerCode) || t.Str("providerCode") == providerCode), pageNumber ?? 1, pageSize ?? 10)
@@ -217,10 +217,12 @@ public static class Payments
         ["fields"] = biller["fields"].Copy(),
     };
 
-    private static IResult Pay(JsonObject user, JsonObject body, bool nol)
+    /// <summary>Pays a biller; a NOL card is topped up on either route: the NOL screens use nol-payment, "All bills" lists NOL cards with the other billers and pays them through process-payment.</summary>
+    private static IResult Pay(JsonObject user, JsonObject body, bool nolRoute)
     {
         var biller = Biller(user, body.Str("billerId"));
-        if (nol != (biller.Str("ProviderCode") == NolProviderCode))
+        var nol = biller.Str("ProviderCode") == NolProviderCode;
+        if (nolRoute && !nol)
         {
             throw Fail("InvalidFieldValue");
         }

@@ -92,15 +92,7 @@ namespace BelteZo.Tests.App
             AppHost.SignedIn();
             var balance = AppHost.Balance();
 
-            AppHost.Click("nol_card_root_layout");
-            if (AppHost.Screen != "EnterNewNolCardDetailsActivity")
-                Pick("recycler_view_nol_card_options", 0);
-            var card = AccountNumber(10);
-            AppHost.Type("BillerValueEditText", card);
-            AppHost.Click("ContinueButton");
-            EnterOtp();
-            Assert.Equal("NolRechargeMainActivity", AppHost.Screen);
-
+            var card = AddNolCard();
             AppHost.Pick("recycler_view_nol_card_beneficiaries", card);
             Assert.Equal("NolRechargeAmountSelectionActivity", AppHost.Screen);
             Pick("recycler_view_credits", 1);
@@ -120,6 +112,31 @@ namespace BelteZo.Tests.App
             AppHost.Click("tabLeft");
             AppHost.Pick("recycler_view_nol_card_beneficiaries", card);
             Assert.Contains(BelteZo.Localization.Errors.BillPayments_WaitFewMinsForNextTransaction, Device.Texts(Device.Dialogs.Single().Window.DecorView));
+        }
+
+        [Fact]
+        public void A_nol_card_listed_under_all_bills_is_topped_up_there_from_the_card_and_the_top_up_is_in_its_history()
+        {
+            AppHost.SignedIn();
+            var card = AddNolCard();
+            AppHost.Pick("MainMenu", "Home");
+            var balance = AppHost.Balance();
+
+            AppHost.Click("bill_payment_root_layout");
+            AppHost.Pick("BillersRecyclerView", card);
+            Assert.Equal("BillPaymentsPackagesActivity", AppHost.Screen);
+            Pick("creditsRecyclerView", 1);
+            var total = AppHost.Amount(Rows("summaryRecyclerView")["Bill payments details total"]);
+            AppHost.Click("pay_now_button");
+            Assert.Equal("CongratulationsActivity", AppHost.Screen);
+            Assert.Equal(balance - total, AppHost.Balance());
+
+            AppHost.Click("ContinueButton");
+            if (AppHost.Screen == "InAppRatingActivity")
+                AppHost.Click("closeButton");
+            AppHost.Pick("MainMenu", "Nol");
+            AppHost.Click("tabRight");
+            Assert.Equal(total, AppHost.Amount(Device.Find<TextView>("SendAmountTextView", AppHost.Find("NolCardHistoryRecyclerView")).Text));
         }
 
         [Fact]
@@ -278,6 +295,20 @@ namespace BelteZo.Tests.App
             AppHost.Click("ContinueButton");
             EnterOtp();
             return account;
+        }
+
+        /// <summary>From the dashboard: a new NOL card confirmed with the one-time code; the NOL screen is in front.</summary>
+        private static string AddNolCard()
+        {
+            AppHost.Click("nol_card_root_layout");
+            if (AppHost.Screen != "EnterNewNolCardDetailsActivity")
+                Pick("recycler_view_nol_card_options", 0);
+            var card = AccountNumber(10);
+            AppHost.Type("BillerValueEditText", card);
+            AppHost.Click("ContinueButton");
+            EnterOtp();
+            Assert.Equal("NolRechargeMainActivity", AppHost.Screen);
+            return card;
         }
 
         private static void EnterOtp()
