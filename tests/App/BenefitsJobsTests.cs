@@ -101,7 +101,7 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
-        public void A_new_leave_request_appears_in_the_history()
+        public void A_new_leave_request_appears_in_the_history_and_takes_its_days_from_the_balance()
         {
             AppHost.SignedIn();
             var day = Service<IHRService>().GetLeaveRequestsAsync(10, 1, CancellationToken.None).Result
@@ -109,6 +109,16 @@ namespace BelteZo.Tests.App
 
             OpenProfileSetting("Leave requests request title");
             Assert.Equal("LeaveRequestsMainActivity", AppHost.Screen);
+            var history = ((ViewGroup)AppHost.Find("leaveRequestRecyclerView")).ChildCount;
+            var balance = AppHost.Amount(Device.Find<TextView>("leaverequests_listitem_balance_remaingdays_textview", AppHost.Find("balanceRecycleView")).Text);
+
+            // Back from the new request, the history is still listed.
+            AppHost.Click("tabRight");
+            AppHost.Click("requestLeaveButton");
+            Device.Back();
+            Device.Settle();
+            Assert.Equal(history, ((ViewGroup)AppHost.Find("leaveRequestRecyclerView")).ChildCount);
+
             AppHost.Click("continueButton");
             PickDate("startDateLayoutButton", day);
             PickDate("endDateLayoutButton", day);
@@ -120,6 +130,7 @@ namespace BelteZo.Tests.App
             var latest = ((ViewGroup)AppHost.Find("leaveRequestRecyclerView")).GetChildAt(0);
             Assert.Equal("Pending", ((TextView)Device.Find("leaverequests_listitem_history_status_textview", latest)).Text);
             Assert.StartsWith(day.ToString("MMM dd", CultureInfo.InvariantCulture), ((TextView)Device.Find("leaverequests_listitem_history_period", latest)).Text);
+            Assert.Equal(balance - 1, AppHost.Amount(Device.Find<TextView>("leaverequests_listitem_balance_remaingdays_textview", AppHost.Find("balanceRecycleView")).Text));
         }
 
         [Fact]

@@ -369,7 +369,8 @@ namespace AndroidX.Fragment.App
         protected override void OnStop()
         {
             Lifecycle.MarkStarted(false);
-            SupportFragmentManager.DispatchState(FragmentState.Created);
+            // Stopped fragments keep their views, as on a device: only the activity's destruction drops them.
+            SupportFragmentManager.DispatchState(FragmentState.ViewCreated);
             base.OnStop();
         }
 

@@ -151,6 +151,8 @@ namespace BelteZo.Core.Modules.HR.LeaveManagement
                 // Navigation only happens after a successful post; a failure goes to the error
                 // handler and the user stays on this screen.
                 await _leaveRequestsService.PostLeaveRequestAsync(LeaveRequest, cancellationToken);
+                // The leave screen shows the balances passed to it, so they are passed again as the request left them.
+                NavigationService.AddParameter("LeavesBalance", await _leaveRequestsService.GetLeavesBalanceAsync(cancellationToken));
 
                 NavigationServiceParameters.WizardFlow = "LeaveManagement";
                 // Dismissing the form stops Back from returning to it; Congratulations opens in its place.
