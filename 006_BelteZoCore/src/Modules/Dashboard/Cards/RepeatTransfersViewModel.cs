@@ -140,6 +140,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                 // summary screen can read them.
                 NavigationService.AddParameter("SelectedCountry", repeatTransfer.Country);
                 NavigationService.AddParameter("SelectedBeneficiary", repeatTransfer.MoneyTransferBeneficiary);
+                NavigationService.AddParameter("NewestRates", await GetRatesAsync(cancellationToken, repeatTransfer));
 
                 var defaultResponse = new MoneyTransferSmartDefaultResponse
                 {
