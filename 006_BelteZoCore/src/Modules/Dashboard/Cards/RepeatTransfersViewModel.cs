@@ -140,6 +140,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                 // summary screen can read them.
                 NavigationService.AddParameter("SelectedCountry", repeatTransfer.Country);
                 NavigationService.AddParameter("SelectedBeneficiary", repeatTransfer.MoneyTransferBeneficiary);
+                NavigationService.AddParameter("NewestRates", await GetRatesAsync(cancellationToken, repeatTransfer));
 
                 var defaultResponse = new MoneyTransferSmartDefaultResponse
                 {
@@ -161,6 +162,11 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 
                 BelteZo.Models.NavigationServiceParameters.MoneyTransfer.Method = repeatTransfer?.TransferType;
                 
+                if (!await MoneyTransferHelpers.AssertTransferAmountIsUnderMaxLimitAsync(repeatTransfer.SendAmount, repeatTransfer.Country, cancellationToken))
+                {
+                    return;
+                }
+
                 // When stories are shown the method returns early, so the summary screen is not
                 // opened from here; the finally block still clears the flag and logs success.
                 var showStories = await MoneyTransferHelpers.LoadMTStoriesIfEligible("MoneyTransfer_Summary", true);
