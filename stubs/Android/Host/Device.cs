@@ -330,7 +330,7 @@ namespace Android.Host
         /// <summary>Texts of the shown text views in a tree.</summary>
         public static IEnumerable<string> Texts(View root) => Views(root).Where(v => v.IsShown).OfType<TextView>().Select(t => t.Text).Where(t => !string.IsNullOrEmpty(t));
 
-        /// <summary>One line per shown view: indentation, type, id name, text/state (a web view: its page's title); "(no screen)" when the app has no activity or window left.</summary>
+        /// <summary>One line per shown view: indentation, type, id name, text/state (a web view: its page's title; a text field's layout: its hint); "(no screen)" when the app has no activity or window left.</summary>
         public static string Describe(View root = null)
         {
             var lines = new List<string>();
@@ -347,6 +347,9 @@ namespace Android.Host
                     line += " \"" + text.Text + "\"";
                 else if (v is Android.Webkit.WebView web && !string.IsNullOrEmpty(web.Title))
                     line += " \"" + web.Title + "\"";
+                // A text field's layout (Material's TextInputLayout) shows its hint as the field's label.
+                else if (v is ViewGroup && v.GetType().GetProperty("Hint")?.GetValue(v) is string label && label.Length > 0)
+                    line += " hint=\"" + label + "\"";
                 if (v is ICheckable checkable)
                     line += checkable.Checked ? " (on)" : " (off)";
                 if (!v.Enabled)
