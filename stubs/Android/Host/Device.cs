@@ -186,8 +186,7 @@ namespace Android.Host
 
         /// <summary>
         /// Waits until the app is quiet: the UI thread idle (posts due within half a second
-        /// included) and the shown windows and views unchanged over a few polls, as work the app
-        /// runs off the UI thread (calls to its servers) ends. False when <paramref name="timeout"/> (30 s) passed first.
+        /// included), no call to a server running or begun, and the shown windows and views unchanged over a few polls. False when <paramref name="timeout"/> (30 s) passed first.
         /// </summary>
         public static bool Settle(TimeSpan? timeout = null)
         {
@@ -197,7 +196,7 @@ namespace Android.Host
             {
                 WaitIdle(deadline - DateTime.UtcNow, TimeSpan.FromMilliseconds(500));
                 System.Threading.Thread.Sleep(200);
-                var now = Windows.Count + ":" + CurrentActivity?.GetType().Name + Describe();
+                var now = Windows.Count + ":" + Volatile.Read(ref _calls) + ":" + CurrentActivity?.GetType().Name + Describe();
                 still = now == last ? still + 1 : 0;
                 if (still == 3)
                     return true;
@@ -219,11 +218,37 @@ namespace Android.Host
             return Run(condition);
         }
 
-        static int _work;
+        static int _work, _calls;
 
-        /// <summary>Platform work running off the UI thread (WebView page loads); WaitIdle waits for it.</summary>
+        /// <summary>Platform work running off the UI thread (WebView page loads, the app's HTTP calls); WaitIdle waits for it.</summary>
         internal static void BeginWork() => Interlocked.Increment(ref _work);
         internal static void EndWork() => Interlocked.Decrement(ref _work);
+
+        // The app's calls to its servers (HttpClient) are work while they run; .NET reports each one's start and stop.
+        static Device() => System.Diagnostics.DiagnosticListener.AllListeners.Subscribe(new HttpCalls());
+
+        sealed class HttpCalls : IObserver<System.Diagnostics.DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+        {
+            public void OnNext(System.Diagnostics.DiagnosticListener listener)
+            {
+                if (listener.Name == "HttpHandlerDiagnosticListener")
+                    listener.Subscribe(this, name => name.StartsWith("System.Net.Http.HttpRequestOut"));
+            }
+
+            public void OnNext(KeyValuePair<string, object> e)
+            {
+                if (e.Key.EndsWith(".Start"))
+                {
+                    Interlocked.Increment(ref _calls);
+                    BeginWork();
+                }
+                else if (e.Key.EndsWith(".Stop"))
+                    EndWork();
+            }
+
+            public void OnCompleted() { }
+            public void OnError(Exception error) { }
+        }
 
         /// <summary>Ends the playback of every playing MediaPlayer/VideoView, as the end of the media does.</summary>
         public static void FinishMedia()
@@ -330,7 +355,7 @@ namespace Android.Host
         /// <summary>Texts of the shown text views in a tree.</summary>
         public static IEnumerable<string> Texts(View root) => Views(root).Where(v => v.IsShown).OfType<TextView>().Select(t => t.Text).Where(t => !string.IsNullOrEmpty(t));
 
-        /// <summary>One line per shown view: indentation, type, id name, text/state (a web view: its page's title); "(no screen)" when the app has no activity or window left.</summary>
+        /// <summary>One line per shown view: indentation, type, id name, text/state (a web view: its page's title; a text field's layout: its hint); "(no screen)" when the app has no activity or window left.</summary>
         public static string Describe(View root = null)
         {
             var lines = new List<string>();
@@ -347,6 +372,9 @@ namespace Android.Host
                     line += " \"" + text.Text + "\"";
                 else if (v is Android.Webkit.WebView web && !string.IsNullOrEmpty(web.Title))
                     line += " \"" + web.Title + "\"";
+                // A text field's layout (Material's TextInputLayout) shows its hint as the field's label.
+                else if (v is ViewGroup && v.GetType().GetProperty("Hint")?.GetValue(v) is string label && label.Length > 0)
+                    line += " hint=\"" + label + "\"";
                 if (v is ICheckable checkable)
                     line += checkable.Checked ? " (on)" : " (off)";
                 if (!v.Enabled)
