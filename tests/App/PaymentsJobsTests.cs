@@ -31,9 +31,7 @@ namespace BelteZo.Tests.App
             Assert.Equal("MobileRechargeCongratulationsActivity", AppHost.Screen);
             Assert.Equal(balance - total, AppHost.Balance());
 
-            AppHost.Click("ContinueButton");
-            if (AppHost.Screen == "InAppRatingActivity")
-                AppHost.Click("closeButton");
+            ContinuePastRating();
             Assert.Equal("MobileRechargeMainActivity", AppHost.Screen);
             Pick("recyclerview_mobile_recharge_history", 0);
             Assert.Equal("MobileRechargeDetailsActivity", AppHost.Screen);
@@ -70,9 +68,7 @@ namespace BelteZo.Tests.App
             Assert.Equal("CongratulationsActivity", AppHost.Screen);
             Assert.Equal(balance - total, AppHost.Balance());
 
-            AppHost.Click("ContinueButton");
-            if (AppHost.Screen == "InAppRatingActivity")
-                AppHost.Click("closeButton");
+            ContinuePastRating();
             Assert.Equal("BillPaymentsMainActivity", AppHost.Screen);
             Pick("bill_payments_history_recyclerView", 0);
             Assert.Equal("BillPaymentDetailsActivity", AppHost.Screen);
@@ -131,9 +127,7 @@ namespace BelteZo.Tests.App
             Assert.Equal("CongratulationsActivity", AppHost.Screen);
             Assert.Equal(balance - total, AppHost.Balance());
 
-            AppHost.Click("ContinueButton");
-            if (AppHost.Screen == "InAppRatingActivity")
-                AppHost.Click("closeButton");
+            ContinuePastRating();
             AppHost.Pick("MainMenu", "Nol");
             AppHost.Click("tabRight");
             Assert.Equal(total, AppHost.Amount(Device.Find<TextView>("SendAmountTextView", AppHost.Find("NolCardHistoryRecyclerView")).Text));
@@ -309,6 +303,14 @@ namespace BelteZo.Tests.App
             EnterOtp();
             Assert.Equal("NolRechargeMainActivity", AppHost.Screen);
             return card;
+        }
+
+        /// <summary>Continue on a payment's last screen, closing the in-app rating when the app asks for it.</summary>
+        private static void ContinuePastRating()
+        {
+            AppHost.Click("ContinueButton");
+            if (AppHost.Screen == "InAppRatingActivity")
+                AppHost.Click("closeButton");
         }
 
         private static void EnterOtp()
