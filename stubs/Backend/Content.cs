@@ -1,4 +1,4 @@
-// Stands in for the bank's content services and CDN: supported languages and their translation files, dashboard sections and quick actions, security-SMS content and feature videos.
+// Stands in for the bank's content services and CDN: supported languages and their translation files, dashboard sections and quick actions, security-SMS content, feature videos and the spin-the-wheel animation.
 using System.Text.Json.Nodes;
 using System.Xml.Linq;
 using static Backend.Store;
@@ -56,6 +56,27 @@ public static class Content
 
         app.MapGet("/lookup/v1/multimedia", (string feature) =>
             Json(new JsonArray(Db.Items("multimedia").Where(m => feature == null || m.Str("FeatureId") == feature || m.Str("FeatureName") == feature).Select(m => m.Copy()).ToArray())));
+
+        // The spin-the-wheel animation, whose art is missing: a blank placeholder GIF.
+        app.MapGet("/cdn/promo/spin.gif", () => Results.Bytes(BlankGif(), "image/gif"));
+    }
+
+    /// <summary>A blank 1x1 animated GIF: two white frames of 0.25 s each, looping forever (NETSCAPE2.0 count 0).</summary>
+    private static byte[] BlankGif()
+    {
+        var gif = new List<byte>();
+        gif.AddRange("GIF89a"u8.ToArray());
+        gif.AddRange(new byte[] { 1, 0, 1, 0, 0x80, 0, 0, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF });
+        gif.AddRange(new byte[] { 0x21, 0xFF, 11 }.Concat("NETSCAPE2.0"u8.ToArray()).Concat(new byte[] { 3, 1, 0, 0, 0 }));
+        for (var frame = 0; frame < 2; frame++)
+        {
+            // Graphic control (delay 25/100 s), image descriptor, then the LZW data of the one pixel: clear, 0, end.
+            gif.AddRange(new byte[] { 0x21, 0xF9, 4, 0, 25, 0, 0, 0 });
+            gif.AddRange(new byte[] { 0x2C, 0, 0, 0, 0, 1, 0, 1, 0, 0 });
+            gif.AddRange(new byte[] { 2, 2, 0x44, 1, 0 });
+        }
+        gif.Add(0x3B);
+        return gif.ToArray();
     }
 
     private static JsonObject SecuritySms(string kind)
