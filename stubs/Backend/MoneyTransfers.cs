@@ -645,6 +645,8 @@ public static class MoneyTransfers
                 ? "GT" + t.Str("Id")[..8].ToUpperInvariant() : null;
 
         var gold = Mt["goldIncentive"];
+        // The app shows the raffle date as it comes: the day as the transfer details show a date.
+        var raffleDate = DateTime.Parse(gold.Str("raffleDate"), CultureInfo.InvariantCulture).ToString("dd MMMM yyyy", CultureInfo.InvariantCulture);
         app.MapGet(Root + "/gold-incentive/ticket", (HttpContext ctx) => Json(new JsonObject { ["TicketNumber"] = Ticket(ctx.User()) }));
         app.MapGet(Root + "/gold-incentive", (HttpContext ctx) =>
         {
@@ -653,7 +655,7 @@ public static class MoneyTransfers
             return Json(new JsonObject
             {
                 ["Ticket"] = ticket == null ? null : new JsonObject { ["Number"] = ticket, ["Name"] = $"{user.Profile().Str("FirstName")} {user.Profile().Str("LastName")}", ["PhoneNumber"] = user.Profile().Str("PhoneNumber") },
-                ["RaffleDate"] = gold.Str("raffleDate"),
+                ["RaffleDate"] = raffleDate,
                 ["LastWinner"] = gold["lastWinner"].Copy(),
             });
         });
@@ -661,7 +663,7 @@ public static class MoneyTransfers
         app.MapGet(Root + "/fake-doors/win-gold", (HttpContext ctx) => Json(new JsonObject
         {
             ["TicketNumber"] = Ticket(ctx.User()),
-            ["RaffleDate"] = gold.Str("raffleDate"),
+            ["RaffleDate"] = raffleDate,
             ["LastWinnerName"] = gold["lastWinner"].Str("name"),
             ["LastWinnerTicketNumber"] = gold["lastWinner"].Str("ticket"),
         }));
