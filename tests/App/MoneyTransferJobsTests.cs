@@ -74,7 +74,16 @@ namespace BelteZo.Tests.App
                 Assert.Equal("MoneyTransferInfoActivity", AppHost.Screen);
                 AppHost.Click("ContinueButton");
                 Assert.Equal(screen, AppHost.Screen);
+                if (screen == "MoneyTransferSpinWheelActivity")
+                {
+                    // The wheel plays once, then the reward shows; its Close leads to money transfer.
+                    AppHost.Click("ContinueButton");
+                    Assert.Equal("Spin the wheel", AppHost.Text("android:id/title"));
+                    AppHost.Click("android:id/button1");
+                    Assert.Equal("MoneyTransferMainActivity", AppHost.Screen);
+                }
             }
+            Assert.Matches(@"^\d{2} [A-Z][a-z]+ \d{4}$", AppHost.Text("checkGoldDateTextView"));
         }
 
         [Fact]
