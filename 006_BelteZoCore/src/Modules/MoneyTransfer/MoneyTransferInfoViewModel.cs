@@ -264,6 +264,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     // skips the rating, retention and loyalty routing below.
                     if(EnableTransferDetailsOnCongratsScreen && NavigationServiceParameters.MoneyTransfer.InfoType == MoneyTransferInfoTypes.CashPickup)
                     {
+                    NavigationService.AddParameter(NavigationServiceParameters.MoneyTransfer.CashPickupPinInfo, NavigationServiceParameters.MoneyTransfer.MoneyTransferResponse);
                     await NavigateToAsync(NavigationKeys.MoneyTransferCashPickupInfo, NavigationLink.Root);
                         return;
                     } 
@@ -437,6 +438,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 LogOtpSubmitEvent("[BE]NullPostSendMoneyResponse");
                 throw new NullReferenceException("[FE]NullPostSendMoneyResponse");
             }
+            NavigationServiceParameters.MoneyTransfer.MoneyTransferResponse = sendMoneyResponse;
             // InfoType drives both the title and the Continue routing, so it is updated only after
             // a successful send.
             if (TransferMethod.EqualsCI("CASHPICKUP"))
