@@ -1,5 +1,6 @@
 // Stand-in for the Android platform (resource lookup): maps the app's Resource class and embedded Resources/ XML.
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Android.Runtime;
 
@@ -176,9 +177,20 @@ namespace Android.Content.Res
         public XDocument Layout(int id)
         {
             var name = NameOf(id, "layout");
-            using var stream = Assembly.GetManifestResourceStream("Resources/layout/" + name.ToLowerInvariant() + ".xml")
-                ?? throw new Resources.NotFoundException("Layout resource ID #0x" + id.ToString("x") + " (" + name + ") has no Resources/layout/" + name + ".xml");
+            var file = FileName("layout", name);
+            using var stream = Assembly.GetManifestResourceStream("Resources/layout/" + file + ".xml")
+                ?? throw new Resources.NotFoundException("Layout resource ID #0x" + id.ToString("x") + " (" + name + ") has no Resources/layout/" + file + ".xml");
             return XDocument.Load(stream, LoadOptions.SetLineInfo);
+        }
+
+        /// <summary>
+        /// The file of a resource name: lower case (aapt takes no other); a name apart from another of its kind only in
+        /// case (MoneyTransferDetails, moneytransferdetails) parts its words with "_" (money_transfer_details).
+        /// </summary>
+        string FileName(string kind, string name)
+        {
+            var lower = name.ToLowerInvariant();
+            return lower == name || !_byName.ContainsKey((kind, lower)) ? lower : Regex.Replace(name, "(?<=[a-z0-9])(?=[A-Z])", "_").ToLowerInvariant();
         }
 
         public Stream Open(string folder, string name)
