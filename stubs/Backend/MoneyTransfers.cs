@@ -248,7 +248,8 @@ public static class MoneyTransfers
                 ["BeneficarySummary"] = new JsonArray(fields.Where(f => !string.IsNullOrEmpty(f.Value)).Select(f => (JsonNode)new JsonObject
                 {
                     ["Label"] = Label(method, f.Key),
-                    ["Value"] = f.Key == "BankId" ? Bank(int.Parse(f.Value, CultureInfo.InvariantCulture))?.Str("Name") : f.Value,
+                    ["Value"] = f.Key == "BankId" ? Bank(int.Parse(f.Value, CultureInfo.InvariantCulture))?.Str("Name")
+                        : f.Key == "BranchId" ? Mt.Items("banks").SelectMany(b => b.Items("branches")).FirstOrDefault(br => br.Str("Id") == f.Value)?.Str("Name") : f.Value,
                 }).ToArray()),
             });
         });
@@ -295,7 +296,7 @@ public static class MoneyTransfers
     private static IEnumerable<JsonObject> Fields(JsonObject method) =>
         Groups(method).AsArray().OfType<JsonObject>().SelectMany(g => g.Items("InputFields"));
 
-    private static string Label(JsonObject method, string code) => Fields(method).FirstOrDefault(f => f.Str("FieldCode") == code)?.Str("Label") ?? code;
+    private static string Label(JsonObject method, string code) => Fields(method).FirstOrDefault(f => f.Str("FieldCode") == code)?.Str("Label") ?? Mt["fieldLabels"].Str(code) ?? code;
 
     /// <summary>The first rule a submitted form breaks, as the error key the app shows; null when it is fine.</summary>
     private static string Invalid(JsonObject user, JsonObject method, Dictionary<string, string> fields)
