@@ -35,6 +35,7 @@ namespace BelteZo.Tests.App
             AppHost.Pick("mtsbb_Branches_RecyclerView", "Kochi Main");
             Fill(Digits(12));
             AppHost.Click("ContinueButton");
+            Assert.Equal("Kochi Main", Rows("recyclerView")["Branch"]);
             AppHost.Click("ContinueButton");
             Assert.Equal("MoneyTransferRateSendMoneyActivity", AppHost.Screen);
 
@@ -52,6 +53,35 @@ namespace BelteZo.Tests.App
             var newest = Device.Texts(((ViewGroup)AppHost.Find("rcvLoadMore")).GetChildAt(0)).ToList();
             Assert.Contains("Priya Nair", newest);
             Assert.Contains("100.00 AED", newest);
+        }
+
+        [Fact]
+        public void A_cash_pickup_transfer_shows_its_PIN_and_leads_to_its_details()
+        {
+            AppHost.SignedIn();
+            AppHost.Click("sendnow_button");
+            AppHost.Click("add_beneficiary_button");
+            AppHost.Click("ContinueButton");
+            AppHost.Pick("transfer_method_recyclerview", "Cash pickup");
+            Fill("Ravi", "Kumar", Digits(10));
+            AppHost.Click("ContinueButton");
+            AppHost.Click("ContinueButton");
+            AppHost.Click("ContinueButton");
+            AppHost.Type("editTextExSendAmount", "100");
+            AppHost.Click("buttonWithSpinnerSendNow");
+            AppHost.Click("ContinueButton");
+            AppHost.Click("ContinueButton");
+            AppHost.Type("EditText", BackendHost.LastOtp(BackendHost.Phone));
+            AppHost.Click("ContinueButton");
+            Assert.Equal("MoneyTransferInfoActivity", AppHost.Screen);
+            AppHost.Click("ContinueButton");
+
+            Assert.Equal("MoneyTransferCashPickupInfoActivity", AppHost.Screen);
+            var pin = AppHost.Text("cashPickupPinTextView");
+            Assert.Matches(@"^\d{4} \d{4}$", pin);
+            AppHost.Click("ContinueButton");
+            Assert.Equal("MoneyTransferDetailsActivity", AppHost.Screen);
+            Assert.Equal(pin, AppHost.Text("cashPickupPinTextView"));
         }
 
         [Fact]
