@@ -55,6 +55,27 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
+        public void A_calling_card_is_paid_from_the_card_and_closing_the_in_app_rating_leads_to_mobile_recharge()
+        {
+            AppHost.SignedIn();
+            var balance = AppHost.Balance();
+
+            AppHost.Click("localRechargeLayout");
+            Pick("recyclerview_recharge_methods", 1);
+            Pick("operatorsRecyclerView", 0);
+            Pick("recyclerView", 0);
+            var total = AppHost.Amount(Rows("rvList")["Mobile recharge details total"]);
+            AppHost.Click("ContinueButton");
+            Assert.Equal("InternationalCallingCardActivationInfoActivity", AppHost.Screen);
+            Assert.Equal(balance - total, AppHost.Balance());
+
+            AppHost.Click("ContinueButton");
+            Assert.Equal("InAppRatingActivity", AppHost.Screen);
+            AppHost.Click("closeButton");
+            Assert.Equal("MobileRechargeMainActivity", AppHost.Screen);
+        }
+
+        [Fact]
         public void A_biller_added_with_the_one_time_code_is_paid_from_the_card_and_the_payment_is_in_the_bill_status()
         {
             AppHost.SignedIn();

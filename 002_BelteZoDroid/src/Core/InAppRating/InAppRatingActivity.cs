@@ -186,6 +186,7 @@ namespace BelteZo.Droid.Core.InAppRating
             switch (NavigationServiceParameters.InAppRatingFlow)
             {
                 case InAppRatingFlows.NavigateToMobileRecharge:
+                case InAppRatingFlows.VirtualCards:
                     return string.Format(LocalizationHelpers.GetString("InAppRating_RateProduct"), LocalizationHelpers.GetString("InAppRating_MobileRecharge"));
                 case InAppRatingFlows.C3ToC3:
                     return string.Format(LocalizationHelpers.GetString("InAppRating_RateProduct"), LocalizationHelpers.GetString("InAppRating_C3ToC3"));

@@ -178,11 +178,12 @@ namespace BelteZo.Core.Modules.InAppRating
 
         private async Task NavigateToNextScreenAsync()
         {
-            // The target screen depends on the flow that opened the rating. Any flow without a
-            // case here leaves the user on this screen.
+            // The target screen depends on the flow that opened the rating. Calling cards leave
+            // as mobile recharge does; any flow without a case here leaves the user on this screen.
             switch (NavigationServiceParameters.InAppRatingFlow)
             {
                 case InAppRatingFlows.NavigateToMobileRecharge:
+                case InAppRatingFlows.VirtualCards:
                     NavigationHelpersCore.ClearMobileRechargeNavigationParameters(NavigationService);
                     // The tab index is set before navigating so the target screen opens on its
                     // second tab.
