@@ -480,9 +480,9 @@ public static class Benefits
         string title, body;
         switch (kind)
         {
-            case "terms":
-                title = "Terms and conditions";
-                body = Db.Str("termsAndConditions");
+            case "terms" when Db["termsAndConditions"][id] is { } terms:
+                title = terms.Str("title");
+                body = terms.Str("text");
                 break;
             case "payslip" when UserById(id[..36]) is { } user && DateTime.TryParse(id[37..] + "-01", CultureInfo.InvariantCulture, out var month):
                 var salary = Employment(user).Dec("salary");

@@ -34,7 +34,7 @@ namespace BelteZo.Tests.App
             AppHost.Click("ContinueButton");
             AppHost.Click("ContinueButton");
             Assert.Equal("SalaryAdvanceTermsAndConditionsActivity", AppHost.Screen);
-            Assert.Contains("cardholder agreement", Device.VisibleViews().OfType<Android.Webkit.WebView>().Single().Html);
+            Assert.Contains("Salary advance key facts statement", Device.VisibleViews().OfType<Android.Webkit.WebView>().Single().Html);
             AppHost.Click("ContinueButton");
             AppHost.Click("ContinueButton");
             Assert.Equal("SalaryAdvanceAmountActivity", AppHost.Screen);
