@@ -54,7 +54,12 @@ while ((line = Console.ReadLine()) != null)
                 Device.Type(Field(words[1]), smsCode ?? throw new InvalidOperationException("no SMS came"), clear: true);
                 break;
             case "click":
-                Device.Click(Find<View>(line.Trim()[6..]));
+                // A text no view has: the link inside a text (a clickable span) that covers it.
+                var target = line.Trim()[6..];
+                if (Find<View>(target, orNull: true) is View view)
+                    Device.Click(view);
+                else if (!Device.ClickSpan(target))
+                    throw new ArgumentException($"no view or link '{target}' on this screen");
                 break;
             case "pick":
                 Pick(Find<View>(words[1]), int.Parse(words[2]));
@@ -133,14 +138,14 @@ void Print()
 }
 
 // A shown view by id name, else a shown text view whose text is the argument; "name[n]" is the n-th (from 0) of them.
-T Find<T>(string name) where T : View
+T Find<T>(string name, bool orNull = false) where T : View
 {
     var n = 0;
     var at = name.EndsWith(']') ? name.LastIndexOf('[') : -1;
     var key = at > 0 && int.TryParse(name[(at + 1)..^1], out n) ? name[..at] : name;
     return Device.VisibleViews().Where(v => Device.IdName(v.Id, v.Context) == key).ElementAtOrDefault(n) as T
         ?? Device.VisibleViews().OfType<TextView>().Where(t => string.Equals(t.Text?.Trim(), key, StringComparison.OrdinalIgnoreCase)).ElementAtOrDefault(n) as T
-        ?? throw new ArgumentException($"no view '{name}' on this screen");
+        ?? (orNull ? null : throw new ArgumentException($"no view '{name}' on this screen"));
 }
 
 // A text field by id (or its layout's id).

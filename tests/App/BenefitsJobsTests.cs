@@ -204,6 +204,13 @@ namespace BelteZo.Tests.App
             Assert.True(membership.IsActive);
             Assert.Equal("Omar Hassan", membership.LifeInsurancePolicyDetails.NomineeDetails.Name);
             Assert.Equal("+91", membership.LifeInsurancePolicyDetails.NomineeDetails.CountryCode);
+
+            // The policy details link their terms inside a text.
+            AppHost.Click("continueCTAButton");
+            Assert.Equal("NomineePolicyDetailsQuavoZoActivity", AppHost.Screen);
+            Assert.True(Device.ClickSpan("Quavo zo terms and conditions"));
+            Device.Settle();
+            Assert.Equal("QuavoZo membership terms and conditions", Device.VisibleViews().OfType<Android.Webkit.WebView>().Single().Title);
         }
 
         [Fact]

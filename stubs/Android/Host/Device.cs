@@ -426,6 +426,42 @@ namespace Android.Host
             return handled;
         }
 
+        /// <summary>
+        /// Taps the words <paramref name="text"/> (case ignored) where a clickable span covers them in a shown, enabled text
+        /// view whose movement method is a LinkMovementMethod, as a finger on a link inside a text: the touch goes through
+        /// the activity's DispatchTouchEvent as in <see cref="Click"/>, then the span's OnClick runs. False when no span covers them.
+        /// </summary>
+        public static bool ClickSpan(string text, View root = null)
+        {
+            var clicked = false;
+            Run(() =>
+            {
+                foreach (var view in VisibleViews(root).OfType<TextView>().Where(t => t.Enabled && t.MovementMethod is Android.Text.Method.LinkMovementMethod))
+                {
+                    var at = view.Text.IndexOf(text, StringComparison.OrdinalIgnoreCase);
+                    var spanned = (Android.Text.ISpanned)view.TextFormatted;
+                    var span = at < 0 ? null : spanned.GetSpans(at, at + text.Length, Java.Lang.Class.FromType(typeof(Android.Text.Style.ClickableSpan)))
+                        .OfType<Android.Text.Style.ClickableSpan>().FirstOrDefault(s => spanned.GetSpanStart(s) <= at && spanned.GetSpanEnd(s) >= at + text.Length);
+                    if (span == null)
+                        continue;
+                    clicked = true;
+                    var activity = CurrentActivity;
+                    if (activity != null && view.RootView == activity.Window.DecorView)
+                    {
+                        Activity.TouchReachedWindow = false;
+                        activity.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 0, 0, MetaKeyStates.None));
+                        if (!Activity.TouchReachedWindow)
+                            return;
+                    }
+                    else
+                        activity?.OnUserInteraction();
+                    span.OnClick(view);
+                    return;
+                }
+            });
+            return clicked;
+        }
+
         /// <summary>Focuses a text field and types <paramref name="text"/> at its end ('\b' deletes).</summary>
         public static void Type(EditText field, string text, bool clear = false)
         {

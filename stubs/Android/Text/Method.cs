@@ -116,7 +116,7 @@ namespace Android.Text.Style
         public RelativeSizeSpan(float proportion) { }
     }
 
-    /// <summary>A tappable part of a text; the host taps it with Device/ClickableSpans helpers by calling OnClick.</summary>
+    /// <summary>A tappable part of a text: with a LinkMovementMethod on its text view a tap on its words calls OnClick; hosts tap it with Device.ClickSpan.</summary>
     [Register("android/text/style/ClickableSpan", DoNotGenerateAcw = true)]
     public abstract class ClickableSpan : CharacterStyle
     {
