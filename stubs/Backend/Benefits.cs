@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Net;
 using System.Text;
 using System.Text.Json.Nodes;
+using Microsoft.AspNetCore.Http.HttpResults;
 using static Backend.Store;
 
 namespace Backend;
@@ -421,7 +422,7 @@ public static class Benefits
         {
             var membership = ctx.User()["quavozo"];
             return Json(membership?.Bool("isActive") == true
-                ? new JsonObject { ["isSuccessful"] = true, ["data"] = $"{ctx.Request.Scheme}://{ctx.Request.Host}/documents/certificate/{ctx.User().Id()}" }
+                ? new JsonObject { ["isSuccessful"] = true, ["data"] = Convert.ToBase64String(((FileContentHttpResult)Document("certificate", ctx.User().Id())).FileContents.Span) }
                 : new JsonObject { ["isSuccessful"] = false, ["errorMessage"] = "C3_DEV_C3P_MEMBERSHIP_NOT_FOUND" });
         });
 
