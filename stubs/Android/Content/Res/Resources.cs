@@ -36,7 +36,8 @@ namespace Android.Content.Res
 
         public Theme NewTheme() => new Theme(this);
 
-        internal string Raw(string kind, int id) => Resolve(kind, Table.Value(kind, Table.NameOf(id, kind)).Value.Trim());
+        internal string Raw(string kind, int id) => Table.NameOf(id, kind) is var name && name.StartsWith("android:")
+            ? Platform(kind + "/" + name.Substring("android:".Length)) : Resolve(kind, Table.Value(kind, name).Value.Trim());
 
         /// <summary>Follows "@kind/name" references to the final text of a value.</summary>
         internal string Resolve(string kind, string value)
@@ -58,6 +59,8 @@ namespace Android.Content.Res
             "color/white" => "#FFFFFFFF",
             "color/black" => "#FF000000",
             "color/transparent" => "#00000000",
+            "dimen/status_bar_height" => "24dp",
+            "dimen/navigation_bar_height" => "48dp",
             _ => null
         };
 
@@ -150,6 +153,9 @@ namespace Android.Content.Res
                 defType = name.Substring(0, slash).TrimStart('@');
                 name = name.Substring(slash + 1);
             }
+            // The platform's own resources ("android" package) are the few values Platform knows.
+            if (defPackage == "android")
+                return Platform(defType + "/" + name) == null ? 0 : Table.IdOf(defType, "android:" + name, true);
             return Table.IdOf(defType, name, false);
         }
 
