@@ -170,7 +170,7 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
-        public void A_QuavoZo_member_subscribes_from_the_sign_in_offer_and_names_a_nominee()
+        public void A_QuavoZo_member_subscribes_from_the_sign_in_offer_names_a_nominee_downloads_the_certificate_and_sees_the_benefits()
         {
             AppHost.Launch();
             AppHost.SignIn(QuavoZoMember.Phone, QuavoZoMember.Password);
@@ -204,6 +204,21 @@ namespace BelteZo.Tests.App
             Assert.True(membership.IsActive);
             Assert.Equal("Omar Hassan", membership.LifeInsurancePolicyDetails.NomineeDetails.Name);
             Assert.Equal("+91", membership.LifeInsurancePolicyDetails.NomineeDetails.CountryCode);
+
+            AppHost.Click("continueCTAButton");
+            Assert.Equal("NomineePolicyDetailsQuavoZoActivity", AppHost.Screen);
+            AppHost.Click("document_download_button_relative_layout");
+            Assert.Equal("DocumentPreviewActivity", AppHost.Screen);
+
+            // Managing the membership shows the lucky draw on its card and the other benefits in the list.
+            Device.Back();
+            Device.Settle();
+            OpenProfileSetting("Profile manage subscriptions");
+            Pick("subscriptionsRecyclerView", 0);
+            Assert.Equal("UnsubscribeQuavoZoActivity", AppHost.Screen);
+            Assert.Equal("Monthly lucky draw", AppHost.Text("unsubscribe_c3_lucky_draw_title_text_view"));
+            Assert.Contains("Life insurance", Device.Texts(AppHost.Find("unsubscribe_quavozo_values_props_recyclerview")));
+            Assert.DoesNotContain("Monthly lucky draw", Device.Texts(AppHost.Find("unsubscribe_quavozo_values_props_recyclerview")));
         }
 
         [Fact]
