@@ -405,16 +405,8 @@ namespace Android.Host
             var handled = false;
             Run(() =>
             {
-                var activity = CurrentActivity;
-                if (activity != null && view.RootView == activity.Window.DecorView)
-                {
-                    Activity.TouchReachedWindow = false;
-                    activity.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 0, 0, MetaKeyStates.None));
-                    if (!Activity.TouchReachedWindow)
-                        return;
-                }
-                else
-                    activity?.OnUserInteraction();
+                if (!Touch(view))
+                    return;
                 // A disabled view takes the touch and does nothing with it.
                 if (!view.Enabled)
                     return;
@@ -424,6 +416,23 @@ namespace Android.Host
                 view.Pressed = false;
             });
             return handled;
+        }
+
+        /// <summary>
+        /// A finger on a view (on the UI thread): on the activity's window the touch goes through the activity's
+        /// DispatchTouchEvent, elsewhere the activity only hears the user interaction. False when the window did not get it.
+        /// </summary>
+        static bool Touch(View view)
+        {
+            var activity = CurrentActivity;
+            if (activity == null || view.RootView != activity.Window.DecorView)
+            {
+                activity?.OnUserInteraction();
+                return true;
+            }
+            Activity.TouchReachedWindow = false;
+            activity.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 0, 0, MetaKeyStates.None));
+            return Activity.TouchReachedWindow;
         }
 
         /// <summary>
@@ -445,17 +454,8 @@ namespace Android.Host
                     if (span == null)
                         continue;
                     clicked = true;
-                    var activity = CurrentActivity;
-                    if (activity != null && view.RootView == activity.Window.DecorView)
-                    {
-                        Activity.TouchReachedWindow = false;
-                        activity.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 0, 0, MetaKeyStates.None));
-                        if (!Activity.TouchReachedWindow)
-                            return;
-                    }
-                    else
-                        activity?.OnUserInteraction();
-                    span.OnClick(view);
+                    if (Touch(view))
+                        span.OnClick(view);
                     return;
                 }
             });
