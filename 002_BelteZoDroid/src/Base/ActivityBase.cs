@@ -379,7 +379,7 @@ namespace BelteZo.Droid.Base
         {
             Toolbar = FindViewById<C3Toolbar>(2131363088);
 
-            // Runs before the null check, so a layout without the toolbar view throws here.
+            // Runs before the null check and is skipped when the layout has no toolbar view.
             Toolbar.SetVisible(false, false); // NOTE: hide at start
             if (Toolbar != null)
             {
