@@ -118,9 +118,9 @@ namespace BelteZo.Droid.Base
         {
             if (ProgressBar != null)
                 ProgressBar.Progress = progress ?? 0;
-            // Unlike the bar, the title view is not null-checked, so the toolbar layout must
+            // Like the bar, the title view is skipped when the toolbar layout does not
             // contain it.
-            _stepsProgressTitleTextView.SetText(progressTitle);
+            _stepsProgressTitleTextView?.SetText(progressTitle);
         }
 
         #endregion
