@@ -124,9 +124,9 @@ namespace BelteZo.Droid.Control.InputFields
             _editText.SetHintWhenFocused(hintWhenFocused);
 
             // Account numbers leave room for one space per 4 characters. For example, a MaxLength
-            // of 16 gives 4 spaces and a limit of 20. _noOfSpaces stays set once it is computed,
-            // so a recycled holder does not recompute the limit.
-            if (_noOfSpaces == 0 && detail.Type.Equals("AccountNumber"))
+            // of 16 gives 4 spaces and a limit of 20. _noOfSpaces is computed on every bind,
+            // so a recycled holder gets the limit for its current field.
+            if (detail.Type.Equals("AccountNumber"))
             {
                 _noOfSpaces = detail.MaxLength / 4;
                 var maxLengthPlusSpaces = detail.MaxLength + _noOfSpaces;
