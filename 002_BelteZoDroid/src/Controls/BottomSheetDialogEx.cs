@@ -126,11 +126,11 @@ namespace BelteZo.Droid.Controls
 
 		private TextView BuildTextView(Context context, PopupMenuOption option, IPopupMenuDelegate listener)
         {
-			// ConstraintSet connects views by Id, so every row gets one. Rows draw from 1 to 999
-			// and separators from 1001 to 1999, so a row and a separator never share an Id.
+			// ConstraintSet connects views by Id, so every row gets one. Rows and separators take
+			// generated Ids, so no two of them share an Id.
 			var textView = new TextView(context)
 			{
-				Id = new Random().Next(1, 1000),
+				Id = View.GenerateViewId(),
 				Gravity = GravityFlags.Center,
 				LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent)
 			};
@@ -163,7 +163,7 @@ namespace BelteZo.Droid.Controls
 			var dividerHeight = DisplayHelpers.ConvertDpToPixels(context, 1);
 			var separator = new View(context)
 			{
-				Id = new Random().Next(1001, 2000),
+				Id = View.GenerateViewId(),
 				LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, dividerHeight)
 			};
 

@@ -28,6 +28,7 @@ namespace Android.Views
     public partial class View : Java.Lang.Object
     {
         public const int NoId = -1;
+        static int _nextGeneratedId = 1;
 
         readonly Dictionary<int, Java.Lang.Object> _keyedTags = new Dictionary<int, Java.Lang.Object>();
         ViewStates _visibility;
@@ -151,6 +152,8 @@ namespace Android.Views
 
         public T FindViewById<T>(int id) where T : View => FindViewTraversal(id) as T;
 
+        /// <summary>An id no other generated id has, below the range the resource ids take (0x7f......).</summary>
+        public static int GenerateViewId() => System.Threading.Interlocked.Increment(ref _nextGeneratedId) - 1;
         public static View Inflate(Context context, int resource, ViewGroup root) => LayoutInflater.From(context).Inflate(resource, root);
         public View FindViewById(int id) => FindViewTraversal(id);
 
