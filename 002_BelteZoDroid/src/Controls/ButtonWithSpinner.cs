@@ -347,7 +347,7 @@ namespace BelteZo.Droid.Controls
                     _gradientDisabledEndColor = Resource.Color.color_bdbdbd;
                     _textColor = Resource.Color.PrimaryTextColor;
                     _disabledTextColor = Resource.Color.disabled_button_text;
-                    _imageTintColor = Resource.Color.white;
+                    _imageTintColor = Resource.Color.PrimaryTextColor;
                     _disabledImageTintColor = Resource.Color.disabled_button_text;
                     _progressBarTintColor = Resource.Color.PrimaryTextColor;
                     _buttonBorderThickness = 0;
