@@ -110,6 +110,7 @@ namespace BelteZo.Droid.Controls
             }
             
             _audioUrl = audioUrl;
+            _mediaPlayerEx.Reset();
             PrepareMediaPlayer();
             StopAudioProgressTimer();
         }
