@@ -61,7 +61,7 @@ namespace BelteZo.Droid.Controls
             _connector?.SetVisible(!isFirstChild);
 
             // Status stroke color & margin
-            if (_statusView?.Background is GradientDrawable statusViewBackground)
+            if (_statusView?.Background?.Mutate() is GradientDrawable statusViewBackground)
             {
                 // The same layout background drawable is changed in place, so each cell's drawable
                 // should be its own instance.
