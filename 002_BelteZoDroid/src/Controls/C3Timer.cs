@@ -53,6 +53,7 @@ namespace BelteZo.Droid.Controls
             {
                 _handler = new Handler(Looper.MainLooper);
             }
+            _handler.RemoveCallbacks(_loopTask);
             _handler.PostDelayed(_loopTask, _interval);
         }
 
