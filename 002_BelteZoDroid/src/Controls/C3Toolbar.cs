@@ -59,7 +59,10 @@ namespace BelteZo.Droid.Controls
             if (layoutId <= 0 || _context == null)
             {
                 if (_toolbarView != null)
+                {
                     RemoveView(_toolbarView);
+                    LayoutId = 0;
+                }
 
                 return;
             }
