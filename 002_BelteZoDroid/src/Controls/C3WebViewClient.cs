@@ -62,7 +62,7 @@ namespace BelteZo.Droid.Controls
 
             _busyCounter++;
             view.LoadUrl(url);
-            return false;
+            return true;
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace BelteZo.Droid.Controls
 
             _busyCounter++;
             view.LoadUrl(url);
-            return false;
+            return true;
         }
 
         public void AddListener(string listenerName, IWebViewListener listener)
@@ -137,7 +137,7 @@ namespace BelteZo.Droid.Controls
 
         public override void OnReceivedError(WebView view, IWebResourceRequest request, WebResourceError error)
         {
-            if (SdkVersionHelpers.RunningAboveApi23())
+            if (SdkVersionHelpers.RunningAboveApi23() && request.IsForMainFrame)
             {
                 var errorText = $"{error?.ErrorCode.ToString() ?? string.Empty}||{error?.Description ?? string.Empty}";
                 OnPageError(request.Url.ToString(), errorText);
@@ -159,7 +159,7 @@ namespace BelteZo.Droid.Controls
 
         private void OnPageFinished(string url)
         {
-            if (--_busyCounter == 0)
+            if (_busyCounter > 0 && --_busyCounter == 0)
             {
                 if (_listeners != null)
                 {
