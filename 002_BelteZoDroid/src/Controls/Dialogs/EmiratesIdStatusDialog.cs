@@ -30,9 +30,9 @@ namespace BelteZo.Droid.Controls.Dialogs
 
 		public override void Dismiss()
 		{
-			// The result is set on every dismissal, so closing the dialog any way other than the
+			// The first dismissal sets the result, so closing the dialog any way other than the
 			// button completes the task with the default response, Cancel.
-			_taskCompletionSource?.SetResult(_executeActionAfterDismiss);
+			_taskCompletionSource?.TrySetResult(_executeActionAfterDismiss);
 			base.Dismiss();
 		}
 

@@ -51,9 +51,9 @@ namespace BelteZo.Droid.Controls.Dialogs
         public override void Dismiss()
         {
             // Completes the awaiting task with the chosen response; the default value is used if
-            // dismissed without pressing continue. Completing a TaskCompletionSource twice throws,
-            // so this must run only once per dialog.
-            _taskCompletionSource?.SetResult(_executeActionAfterDismiss);
+            // dismissed without pressing continue. Only the first dismiss sets the result; later
+            // ones leave the already completed task as it is.
+            _taskCompletionSource?.TrySetResult(_executeActionAfterDismiss);
 
             base.Dismiss();
         }
