@@ -67,9 +67,8 @@ namespace BelteZo.Droid.Controls
 					_suffixTextPaint = new TextPaint();
 				}
 
-				// The resource id value is passed straight into the Color constructor as the
-				// colour value.
-				_suffixTextPaint.Color = new Android.Graphics.Color(attributes.TextColorResourceId);
+				// The resource id is resolved to its colour value through the context.
+				_suffixTextPaint.Color = ResourceHelpers.GetColor(context, attributes.TextColorResourceId);
 				_suffixTextPaint.TextSize = sizeInPixel;
 				_suffixTextPaint.TextAlign = Paint.TextAlign;
 				_suffixTextPaint.SetTypeface(FontHelpers.GetFont(context, attributes.FontResourceId));
@@ -121,8 +120,8 @@ namespace BelteZo.Droid.Controls
 			// The suffix x position is the measured text width plus the left padding and the
 			// suffix gap. For example, 120 px of text, 16 px padding and 4 px gap place the suffix
 			// at 140.
-			var x = (int)_textPaint.MeasureText(Text) + PaddingLeft + SuffixPadding;
-			canvas.DrawText(_suffix, x, Baseline, _suffixTextPaint ?? _textPaint);
+			var x = (int)(_textPaint ?? Paint).MeasureText(Text) + PaddingLeft + SuffixPadding;
+			canvas.DrawText(_suffix, x, Baseline, _suffixTextPaint ?? _textPaint ?? Paint);
 		}
 
 		protected override void OnFinishInflate()
@@ -130,7 +129,7 @@ namespace BelteZo.Droid.Controls
 			base.OnFinishInflate();
 
 			// The paint is created only after inflation, so drawing a suffix before this point
-			// would find it null.
+			// uses the view's own paint.
 			if (_textPaint is null)
 			{
 				_textPaint = new TextPaint();
