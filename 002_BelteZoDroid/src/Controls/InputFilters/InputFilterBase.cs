@@ -7,9 +7,7 @@ namespace BelteZo.Droid.Controls.InputFilters
 	public abstract class InputFilterBase : Java.Lang.Object, IInputFilter
 	{
 		/// <summary>
-		/// The index passed here is the position in the inserted source text, not in the field. A
-		/// position rule therefore applies as intended only when characters are entered one by one
-		/// into an empty or fresh field.
+		/// The index passed here is the position in the field at which the character will be placed.
 		/// </summary>
 		protected abstract bool IsValidCharacterAtIndex(char @char, int i);
 
@@ -22,7 +20,7 @@ namespace BelteZo.Droid.Controls.InputFilters
 			{
 				var currentChar = source.CharAt(i);
 
-				if (IsValidCharacterAtIndex(currentChar, i))
+				if (IsValidCharacterAtIndex(currentChar, dstart + (i - start)))
 				{
 					buffer.Append(currentChar.ToString());
 				}
