@@ -35,20 +35,19 @@ namespace BelteZo.Droid.Controls
 
 			if (_isDeleting)
 			{
-				// If deleting one last character
-				if (count == 1 && start == 0)
+				// If deleting the whole text
+				if (count == s.Length() && after == 0)
 				{
 					_listener?.OnMaskedValueChanged(string.Empty);
 					return;
 				}
 				var text = s.ToString();
-				// Reports the text as it will be after one character comes off the end, even when
-				// the delete happens in the middle.
+				// Reports the text as it will be after the deleted characters come out, with the
+				// mask characters removed.
 				if (text.Length > 1)
 				{
-					var lastCharIndex = text.Length - 1;
-					var newText = text.Remove(lastCharIndex, 1);
-					_listener?.OnMaskedValueChanged(newText);
+					var newText = text.Remove(start, count);
+					_listener?.OnMaskedValueChanged(RemoveMaskChars(newText));
 					return;
 				}
 			}
@@ -83,7 +82,7 @@ namespace BelteZo.Droid.Controls
 				}
 				else
 				{
-					_listener?.OnMaskedValueChanged(editable.ToString());
+					_listener?.OnMaskedValueChanged(RemoveMaskChars(editable.ToString()));
 				}
 
 				return;
@@ -129,6 +128,19 @@ namespace BelteZo.Droid.Controls
 
 			_listener?.OnMaskedValueChanged(cleanValue);
 			_isRunning = false;
+		}
+
+		private string RemoveMaskChars(string value)
+		{
+			var clean = value.Trim();
+			if (_maskCharsToRemove != null)
+			{
+				foreach (var maskChar in _maskCharsToRemove)
+				{
+					clean = clean.Replace(maskChar, "");
+				}
+			}
+			return clean;
 		}
 	}
 }
