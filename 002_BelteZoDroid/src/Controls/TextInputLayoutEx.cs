@@ -33,6 +33,7 @@ namespace BelteZo.Droid.Controls
 		private Android.Graphics.Color _mandatoryColor;
 		private bool _forceUppercase;
 		private string _hintWhenFocused;
+		private string _rawHint;
 		private readonly Context _context;
 		private NonEditableText _prefix;
 		private NonEditableText _suffix;
@@ -59,6 +60,7 @@ namespace BelteZo.Droid.Controls
 		{
 			// Uses the mandatory flag as it stands now, so call SetIsMandatory before or after
 			// this and the " *" follows whichever ran last.
+			_rawHint = value;
 			HintFormatted = GetFormattedText(value, _hintColor);
 		}
 
@@ -76,9 +78,10 @@ namespace BelteZo.Droid.Controls
 		public void SetIsMandatory(bool value)
 		{
 			_isMandatory = value;
-			// Rebuilds the hint from its current text so the " *" mark is added or dropped without
+			// Rebuilds the hint from its text without the mark so the " *" mark is added or dropped without
 			// the caller passing the hint again.
-			var actualHint = HintFormatted?.ToString() ?? Hint;
+			var actualHint = _rawHint ?? HintFormatted?.ToString() ?? Hint;
+			_rawHint = actualHint;
 			HintFormatted = GetFormattedText(actualHint, _hintColor);
 		}
 
