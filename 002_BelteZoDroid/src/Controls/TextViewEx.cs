@@ -58,9 +58,9 @@ namespace BelteZo.Droid.Controls
 			// Suffix starts after the measured text plus the left padding, then the suffix gap is
 			// added. For example, 80 px of text, 8 px padding and 6 px gap give 94.
 			var x = (int)_textPaint.MeasureText(Text) + PaddingLeft;
-			// Unlike EditTextEx there is no empty check, so a suffix that is empty or null reaches
-			// DrawText.
-			canvas.DrawText(Suffix, x + SuffixPadding, Baseline, _textPaint);
+			// A suffix that is empty or null is not drawn.
+			if (!string.IsNullOrEmpty(Suffix))
+				canvas.DrawText(Suffix, x + SuffixPadding, Baseline, _textPaint);
 		}
 
 		protected override void OnFinishInflate()
