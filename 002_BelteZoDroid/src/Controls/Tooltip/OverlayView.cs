@@ -183,6 +183,7 @@ namespace BelteZo.Droid.Controls.Tooltip
         public void SetAnchorViews(View[] anchorViews)
         {
             _anchorViews = anchorViews;
+            _invalidated = true;
             Invalidate();
         }
     }
