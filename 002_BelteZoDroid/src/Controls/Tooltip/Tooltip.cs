@@ -644,7 +644,18 @@ namespace BelteZo.Droid.Controls.Tooltip
                         RotateImage(_indicatorImageView, 180);
                     }
 
-                    _contentLayout.AddView(_indicatorImageView);
+                    _hintContainer = CreateOrGetHintContainer();
+
+                    if (_indicatorSettings.Direction == IndicatorDirection.Right || _indicatorSettings.Direction == IndicatorDirection.Bottom)
+                    {
+                        _contentLayout.AddView(_hintContainer, indicatorLayoutParams);
+                        _contentLayout.AddView(_indicatorImageView);
+                    }
+                    else
+                    {
+                        _contentLayout.AddView(_indicatorImageView);
+                        _contentLayout.AddView(_hintContainer, indicatorLayoutParams);
+                    }
                 }
                 else if (_indicatorSettings.Type == IndicatorType.ArrowHeadPopup)
                 {
