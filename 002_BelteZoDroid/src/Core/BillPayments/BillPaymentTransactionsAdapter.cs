@@ -94,9 +94,9 @@ namespace BelteZo.Droid.Core.BillPayments
                 // AddRange mutates the list passed to SetData, so the caller's list grows as well.
                 _history.AddRange(batch);
 
-                // The range starts one before the old end, clamped at 0. For example, with 10
-                // existing items and 5 new ones, it notifies 5 items starting at index 9.
-                NotifyItemRangeChanged(Math.Max(dataCount - 1, 0), batch.Count);
+                // The range starts at the old end. For example, with 10
+                // existing items and 5 new ones, it notifies 5 items inserted starting at index 10.
+                NotifyItemRangeInserted(dataCount, batch.Count);
             }
         }
 
