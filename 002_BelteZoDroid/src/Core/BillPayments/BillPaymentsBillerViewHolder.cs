@@ -31,6 +31,10 @@ namespace BelteZo.Droid.Core.BillPayments
         private AndroidX.AppCompat.Widget.AppCompatImageView? _rightArrowImageView;
         private AndroidX.AppCompat.Widget.AppCompatImageView? _amountDueStatusImageView;
         private LinearLayout? _cellLinearLayout;
+        private Android.Content.Res.ColorStateList? _defaultAmountTextColors;
+        private Android.Content.Res.ColorStateList? _defaultPayTextColors;
+        private Android.Graphics.Drawables.Drawable? _defaultCellBackground;
+        private bool _defaultsSaved;
 
         private IAsyncCommand<Biller>? _itemSelectedAsyncCommand;
         private IAsyncCommand<Biller>? _itemDeletedAsyncCommand;
@@ -62,6 +66,16 @@ namespace BelteZo.Droid.Core.BillPayments
             _rightArrowImageView = view?.FindViewById<AndroidX.AppCompat.Widget.AppCompatImageView>(Resource.Id.right_arrow);
             _amountDueStatusImageView = view?.FindViewById<AndroidX.AppCompat.Widget.AppCompatImageView>(Resource.Id.amount_due_status);
             _cellLinearLayout = view?.FindViewById<LinearLayout>(Resource.Id.root_container);
+
+            // FindControls runs on every bind, so the layout's colours and background are kept
+            // from the first bind only, before any state has changed them.
+            if (!_defaultsSaved)
+            {
+                _defaultAmountTextColors = _amountTextView?.TextColors;
+                _defaultPayTextColors = _payTextView?.TextColors;
+                _defaultCellBackground = _cellLinearLayout?.Background;
+                _defaultsSaved = true;
+            }
         }
 
         protected override void SetupControls()
@@ -76,6 +90,18 @@ namespace BelteZo.Droid.Core.BillPayments
             _payTextView.SetVisible(false, false);
             _rightArrowImageView.SetVisible(false, false);
             _amountDueStatusImageView.SetVisible(false, false);
+            if (_defaultAmountTextColors != null)
+            {
+                _amountTextView?.SetTextColor(_defaultAmountTextColors);
+            }
+            if (_defaultPayTextColors != null)
+            {
+                _payTextView?.SetTextColor(_defaultPayTextColors);
+            }
+            if (_cellLinearLayout != null)
+            {
+                _cellLinearLayout.Background = _defaultCellBackground;
+            }
 
             // When Data is not a Biller the row stays with everything hidden and keeps whatever
             // name and logo were last set.
@@ -221,9 +247,8 @@ namespace BelteZo.Droid.Core.BillPayments
 
         private void SetupCellForNoBill()
         {
-            // This state and the checking and invalid states set their own text colours, and the
-            // other states do not reset them, so a recycled row can keep a colour set by an
-            // earlier state.
+            // This state and the checking and invalid states set their own text colours; the
+            // other states use the layout colours restored in SetupControls.
             _amountTextView.SetTextColor(ResourceHelpers.GetColor(_context, Resource.Color.gray_lite_98_color));
             _amountTextView.SetText(LocalizationHelpers.GetString("BillPayments_NotDue"));
             _payTextView.SetText(LocalizationHelpers.GetString("BillPayments_Pay"));
@@ -276,8 +301,8 @@ namespace BelteZo.Droid.Core.BillPayments
             _payTextView.SetTextColor(ResourceHelpers.GetColor(_context, Resource.Color.red_color));
 
             _payTextView.SetVisible(true, false);
-            // Only the invalid state sets this bordered background; no other state here sets it
-            // back.
+            // Only the invalid state sets this bordered background; SetupControls restores the
+            // layout background for the other states.
             _cellLinearLayout.SetBackgroundResource(Resource.Drawable.list_rounded_ripple_with_border);
         }
 
