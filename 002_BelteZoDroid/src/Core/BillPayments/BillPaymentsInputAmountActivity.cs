@@ -192,7 +192,7 @@ namespace BelteZo.Droid.Core.BillPayments
             _amountTextView.SetHint(LocalizationHelpers.GetString("BillPayments_EnterAmount_Placeholder"));
             // Input is capped at 30 characters and limited to the decimal number keyboard.
             _amountTextView.SetMaxLength(30);
-            _amountTextView.SetInputType(Android.Text.InputTypes.NumberFlagDecimal);
+            _amountTextView.SetInputType(Android.Text.InputTypes.ClassNumber | Android.Text.InputTypes.NumberFlagDecimal);
             _amountTextView?.ShowKeyboard();
         }
     }
