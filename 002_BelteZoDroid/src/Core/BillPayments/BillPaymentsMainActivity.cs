@@ -38,6 +38,7 @@ namespace BelteZo.Droid.Core.BillPayments
         private TextView _titleTextView;
         private FragmentViewPager _fragmentViewPager;
         private C3ViewPagerTabLayout _tabLayout;
+        private bool _isTabSelected;
 
         #endregion
 
@@ -186,7 +187,8 @@ namespace BelteZo.Droid.Core.BillPayments
         }
 
         /// <summary>
-        /// The static SelectedTopTab uses -1 as "no request", which falls back to the left tab. The
+        /// The static SelectedTopTab uses -1 as "no request", which keeps the current tab, or falls
+        /// back to the left tab on the first selection. The
         /// value is cast straight to C3ViewPagerTabs, so callers must store a valid tab value.
         /// </summary>
         private void SelectTabFromNavigationParameters()
@@ -195,8 +197,15 @@ namespace BelteZo.Droid.Core.BillPayments
 
             if (selectedTopTab == -1)
             {
+                if (_isTabSelected)
+                {
+                    return;
+                }
+
                 selectedTopTab = (int)C3ViewPagerTabs.Left;
             }
+
+            _isTabSelected = true;
 
             _tabLayout?.SelectTab((C3ViewPagerTabs)selectedTopTab);
 

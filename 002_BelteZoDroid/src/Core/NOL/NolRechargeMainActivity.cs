@@ -177,16 +177,17 @@ namespace BelteZo.Droid.Core.NOL
 
         /// <summary>
         /// Reads the shared navigation parameter once and then resets it to -1, so a later resume
-        /// without a new request keeps the default tab.
+        /// without a new request keeps the tab being shown.
         /// </summary>
         private void SelectTabFromNavigationParameters()
         {
             int index = Models.NavigationServiceParameters.Nol.SelectedTopTab;
 
-            // -1 means no tab was requested, so the left tab is shown.
+            // -1 means no tab was requested, so the page being shown is kept (the left tab when
+            // nothing has been shown yet).
             if (index == -1)
             {
-                index = (int)C3ViewPagerTabs.Left;
+                index = _fragmentViewPager?.CurrentItem ?? (int)C3ViewPagerTabs.Left;
             }
 
             // The tab layout and the pager are both updated, so the highlighted tab and the

@@ -186,12 +186,13 @@ namespace BelteZo.Droid.Core.Recharge
 
         private void SelectTabFromNavigationParameters()
         {
-            // -1 means no tab was requested, and it maps to the first tab.
+            // -1 means no tab was requested, and it maps to the page being shown (the first tab
+            // when nothing has been shown yet).
             int selectedTopTab = NavigationServiceParameters.MobileRecharge.SelectedTopTab;
 
             if (selectedTopTab == -1)
             {
-                selectedTopTab = 0;
+                selectedTopTab = _fragmentViewPager?.CurrentItem ?? 0;
             }
 
             // The index is cast straight to the tab enum, so it has to match the enum's ordering.

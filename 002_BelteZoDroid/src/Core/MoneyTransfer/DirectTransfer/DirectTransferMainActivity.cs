@@ -178,11 +178,12 @@ namespace BelteZo.Droid.Core.MoneyTransfer.DirectTransfer
 
         private void SelectTabFromNavigationParameters()
         {
-            // -1 means no tab was requested, and the first tab is used instead.
+            // -1 means no tab was requested, and the page being shown is kept (the first tab when
+            // nothing has been shown yet).
             var selectedTab = BelteZo.Models.NavigationServiceParameters.MoneyTransfer.C3ToC3_SelectedTopTab;
             if (selectedTab == -1)
             {
-                selectedTab = (int)C3ViewPagerTabs.Left;
+                selectedTab = _fragmentViewPager?.CurrentItem ?? (int)C3ViewPagerTabs.Left;
             }
             // The strip and the pager are both set, since selecting the tab here may not notify
             // this activity as a listener.
