@@ -207,9 +207,9 @@ namespace BelteZo.Droid.Core.BillPayments
             // The cell size is computed before the adapter exists so that all amount cells share
             // one width.
             var adapter = new SelectAmountAdapter(this, CalculateCellSize());
-            // Products is read through Biller without a null check, so this relies on the biller
-            // already being set.
-            adapter.SetData(ViewModel?.Biller.Products, ViewModel?.SelectPackageAsyncCommand);
+            // Products is read through Biller with a null check, so a missing biller passes no
+            // products.
+            adapter.SetData(ViewModel?.Biller?.Products, ViewModel?.SelectPackageAsyncCommand);
             _creditsRecyclerView.SetAdapter(adapter);
         }
         
@@ -275,7 +275,7 @@ namespace BelteZo.Droid.Core.BillPayments
 
             // These provider codes are compared as literal strings. One code shows the nickname,
             // the other shows the provider's balance.
-            if (ViewModel is not null && ViewModel.Biller.ProviderCode.EqualsCI("784000000000014"))
+            if (ViewModel?.Biller is not null && ViewModel.Biller.ProviderCode.EqualsCI("784000000000014"))
             {
                 if (_nickNameOrCurrentBalanceTextView is not null)
                     UIHelpers.SetText(_nickNameOrCurrentBalanceTextView,
@@ -286,7 +286,7 @@ namespace BelteZo.Droid.Core.BillPayments
 
                 UIHelpers.SetVisible(_nickNameOrCurrentBalanceLinearLayout, true, false);
             }
-            else if (ViewModel is not null && ViewModel.Biller.ProviderCode.EqualsCI("784000000000011"))
+            else if (ViewModel?.Biller is not null && ViewModel.Biller.ProviderCode.EqualsCI("784000000000011"))
             {
                 // For the balance provider, the row stays hidden when no balance amount is
                 // present.
