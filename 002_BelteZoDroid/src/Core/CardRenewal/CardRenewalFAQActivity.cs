@@ -120,8 +120,9 @@ namespace BelteZo.Droid.Core.CardRenewal
 
         private void SetupFAQRecyclerView()
         {
-            // The comparison is with false, so a null FAQ list or null delivery data still builds
-            // an adapter, and SetData turns null into an empty list.
+            // The comparison is with false, so null delivery data still builds an adapter, and
+            // SetData turns null into an empty list. A null FAQ list returns here, as Any is false
+            // for it.
             if (_cardRenewalFAQRecyclerView is null || ViewModel?.CardRenewalInfo.CardDeliveryAndFAQs?.FAQs.Any() == false)
                 return;
 
