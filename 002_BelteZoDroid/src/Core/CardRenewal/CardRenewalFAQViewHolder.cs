@@ -50,6 +50,8 @@ namespace BelteZo.Droid.Core.CardRenewal
                 // the request.
                 if (!string.IsNullOrWhiteSpace(fAQs?.IconUrl))
                     _cardStatusImageView?.SetImageResourceEx(_context, fAQs?.IconUrl?.Trim(), ImageUrlTypes.Url, 0, 0, false);
+                else
+                    _cardStatusImageView?.SetImageDrawable(null);
             }
         }
 
@@ -57,8 +59,8 @@ namespace BelteZo.Droid.Core.CardRenewal
         {
             base.ClearControls();
 
-            // Only the texts are cleared, so a recycled row can keep the icon of its previous FAQ
-            // when the new one has no URL.
+            // Only the texts are cleared here; the icon is reset when the row is bound to an FAQ
+            // without a URL.
             _titleTextView?.ClearText();
             _descriptionTextView?.ClearText();
         }
