@@ -77,6 +77,9 @@ namespace BelteZo.Droid.Core.Dashboard.Cards.MoneyTransfer
         {
             base.SetupControls(view);
             SetupTransferLabels();
+            UpdateFirstTransfer();
+            if (_exchangeRateTextView != null)
+                UIHelpers.SetText(_exchangeRateTextView, ViewModel?.DraraRixRates);
             if (_sendButton != null)
                 UIHelpers.SetText(_sendButton, LocalizationHelpers.GetString("MoneyTransfer_DashboardCard_SendMoneyNow"));
 
