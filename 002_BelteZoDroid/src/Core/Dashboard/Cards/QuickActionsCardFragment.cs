@@ -89,9 +89,10 @@ namespace BelteZo.Droid.Core.Dashboard.Cards
 					rowCount++;
 				}
 				int height = rowCount * _quickActionHeight;
-				// Setting LayoutParameters replaces the previous margins with plain RecyclerView
-				// params.
-				_quickActionsRecyclerView.LayoutParameters = new RecyclerView.LayoutParams(Android.Views.ViewGroup.LayoutParams.MatchParent, DisplayHelpers.ConvertDpToPixels(Activity, height));
+				// Only the height of the existing layout params changes, so margins and constraints
+				// stay.
+				_quickActionsRecyclerView.LayoutParameters.Height = DisplayHelpers.ConvertDpToPixels(Activity, height);
+				_quickActionsRecyclerView.RequestLayout();
 				_showMoreTextView.SetText(LocalizationHelpers.GetString("MiddleNav_ShowLess"));
 				_showMoreImageView.SetImageResourceEx(Activity, Resource.Drawable.arrow_up_outline);
 				return;
@@ -100,7 +101,8 @@ namespace BelteZo.Droid.Core.Dashboard.Cards
 			_isExpanded = false;
 			MonitoringHelpers.LogEvent("middlenav_showless_click", null);
 			// The collapsed height is fixed at 200 dp, about two rows, whatever the item count.
-			_quickActionsRecyclerView.LayoutParameters = new RecyclerView.LayoutParams(Android.Views.ViewGroup.LayoutParams.MatchParent, DisplayHelpers.ConvertDpToPixels(Activity, 200));
+			_quickActionsRecyclerView.LayoutParameters.Height = DisplayHelpers.ConvertDpToPixels(Activity, 200);
+			_quickActionsRecyclerView.RequestLayout();
 			_showMoreTextView.SetText(LocalizationHelpers.GetString("MiddleNav_ShowMore"));
 			_showMoreImageView.SetImageResourceEx(Activity, Resource.Drawable.arrow_down_outline);
 		}
