@@ -697,7 +697,7 @@ namespace BelteZo.Droid.Core.Dashboard
             // A zero duration sets the alpha at once, and the null listener clears any listener
             // left from an earlier animation on this view.
             _balanceAvailableCollapsedLinearLayout
-                ?.Animate().Alpha(balanceModuleIsSubscribedAndCardActive ? 1 : 0)
+                ?.Animate().Alpha(_balanceViewCollapsed && balanceModuleIsSubscribedAndCardActive ? 1 : 0)
                 .SetDuration(0).SetListener(null);
 
             // Value Unavailable
