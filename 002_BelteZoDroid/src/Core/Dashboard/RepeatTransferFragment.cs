@@ -77,9 +77,9 @@ namespace BelteZo.Droid.Core.Dashboard
             base.SetupControls(view);
             _countryFlagImageView?.SetImageResource(ResourceHelpers.GetCountryFlagResourceId(Context, RepeatTransfer?.Country?.Code2));
             _nameTextView.SetText(RepeatTransfer?.FullName);
-            // Shows, for example, "AED 150.00". Unlike the lines around it, this dereferences
-            // RepeatTransfer directly, so a null transfer throws here.
-            _amountTextView.SetText(string.Format("{0} {1:0.00}", RepeatTransfer.SendCurrency, RepeatTransfer.SendAmount));
+            // Shows, for example, "AED 150.00". Like the lines around it, this tolerates a null
+            // RepeatTransfer.
+            _amountTextView.SetText(string.Format("{0} {1:0.00}", RepeatTransfer?.SendCurrency, RepeatTransfer?.SendAmount));
             _continueButton.SetText(LocalizationHelpers.GetString("CTA_TransferAgain"));
             _continueButton?.SetLeftDrawable(Resource.Drawable.exrchange_redbtn);
             // Only BANKTRANSFER and CASHPICKUP, in any case, get a label; any other type leaves
