@@ -83,10 +83,11 @@ namespace BelteZo.Droid.Core.Deeplinking
             {
 
                 // Only the first '=' splits the query, so "a=b=c" gives the name "b=c". The key is
-                // not checked, and any single-parameter query sets the marketing name.
+                // not checked: the first parameter's value, up to the next '&', sets the marketing
+                // name.
                 var parameters = uri?.Query?.Split(new[] { '=' }, 2);
                 if (parameters != null && parameters.Length == 2)
-                    Globals.MarketingPlatformName = parameters[1];
+                    Globals.MarketingPlatformName = parameters[1].Split('&')[0];
 
                 var path = uri?.Path ?? string.Empty;
 
