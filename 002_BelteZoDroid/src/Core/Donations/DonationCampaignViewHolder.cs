@@ -66,11 +66,15 @@ namespace BelteZo.Droid.Core.Donations
 
                 UIHelpers.SetText(_permitNumberTextView, donationCampaign?.PermitNumber);
 
-                // Without a URL the image is left unchanged, so a recycled row can still show the
+                // Without a URL the image is cleared, so a recycled row does not show the
                 // image of a previous campaign.
                 if (!string.IsNullOrWhiteSpace(donationCampaign?.ImageUrl))
                 {
                     _campaignImageView.SetImageResourceEx(Application.CurrentActivity, donationCampaign?.ImageUrl, ImageUrlTypes.Url, 0, 0, false);
+                }
+                else
+                {
+                    _campaignImageView.SetImageDrawable(null);
                 }
             }
         }
