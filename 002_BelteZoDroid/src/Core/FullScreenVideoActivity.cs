@@ -352,7 +352,7 @@ namespace BelteZo.Droid.Core
 						{
 							UpdateVideoProgress(false);
 
-						}, 1, false);
+						}, 1000, false);
 					}
 
 					_videoProgressTimer?.Start();
