@@ -114,6 +114,11 @@ namespace BelteZo.Droid.Core.HR.LeaveManagement
 			base.SubscribeToViewEvents();
 
 			UIHelpers.BindClick(_requestLeaveButton, RequestLeaveButtonOnClick);
+
+			if (_leaveRequestRecyclerView != null)
+			{
+				_leaveRequestRecyclerView.ScrollChange += HistoryRecyclerViewOnScrollChange;
+			}
 		}
 
 		void RequestLeaveButtonOnClick(object sender, EventArgs e)
@@ -126,6 +131,11 @@ namespace BelteZo.Droid.Core.HR.LeaveManagement
             base.UnsubscribeFromViewEvents();
 
 			UIHelpers.UnbindClick(_requestLeaveButton, RequestLeaveButtonOnClick);
+
+			if (_leaveRequestRecyclerView != null)
+			{
+				_leaveRequestRecyclerView.ScrollChange -= HistoryRecyclerViewOnScrollChange;
+			}
         }
 
         protected override void OnViewModelPropertyChanged(string propertyName)
