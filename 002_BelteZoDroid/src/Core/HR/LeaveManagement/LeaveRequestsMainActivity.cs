@@ -132,11 +132,11 @@ namespace BelteZo.Droid.Core.HR.LeaveManagement
 
         private void SelectTabFromNavigationParameters()
         {
-            // -1 means no tab was requested, so the balance tab is used.
+            // -1 means no tab was requested, so the current tab is kept.
             int index = NavigationServiceParameters.LeaveRequests_SelectedTopTab;
             if (index == -1)
             {
-                index = 0;
+                return;
             }
             // The index is cast straight to C3ViewPagerTabs, so 0 and 1 must match the order of
             // its values.
