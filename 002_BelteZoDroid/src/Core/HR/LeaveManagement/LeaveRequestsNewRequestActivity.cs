@@ -340,8 +340,8 @@ namespace BelteZo.Droid.Core.HR.LeaveManagement
                 var mediaImage = await Xamarin.Essentials.MediaPicker.PickPhotoAsync();
                 
                 var cupdateFileName = mediaImage?.FileName;
-                // Stored even when null, so cancelling the picker clears the previous name while
-                // uploadedAttachment keeps its old bytes.
+                // Stored even when null, so cancelling the picker clears the previous name and
+                // the else branch below clears the old bytes.
                 _fileName = cupdateFileName;
                 if (!string.IsNullOrWhiteSpace(cupdateFileName))
                 {
@@ -371,6 +371,7 @@ namespace BelteZo.Droid.Core.HR.LeaveManagement
                 }
                 else
                 {
+                    this.uploadedAttachment = null;
                     _fileuploadedLayout.SetVisible(false);
                     _clickToUploadButton.SetVisible(true);
                 }
