@@ -21,6 +21,7 @@ namespace BelteZo.Droid.Core.MobileRecharge.AutomaticRechargeDeactivation
         private TextView _titleTextView;
         private TextView _descriptionTextView;
         private RecyclerView _bundlesRecyclerView;
+        private OffsetDecorator _horizontalDecorator;
 
         protected override int LayoutId
             => Resource.Layout.ftd_mobile_recharge_automatic_recharge_bundles;
@@ -59,8 +60,8 @@ namespace BelteZo.Droid.Core.MobileRecharge.AutomaticRechargeDeactivation
                 return;
             }
 
-            // Each rebuild adds another OffsetDecorator, so repeated AutoRenewalBundles changes
-            // stack the offsets.
+            // Each rebuild replaces the previous OffsetDecorator, so repeated AutoRenewalBundles
+            // changes keep a single offset.
             var horizontalDecorator = new OffsetDecorator(this, 5);
 
             // Bundles and the command may be null when ViewModel is null; the adapter receives
@@ -71,7 +72,12 @@ namespace BelteZo.Droid.Core.MobileRecharge.AutomaticRechargeDeactivation
 
             _bundlesRecyclerView.SetAdapter(adapter);
             _bundlesRecyclerView.SetLayoutManager(new LinearLayoutManager(this));
+            if (_horizontalDecorator != null)
+            {
+                _bundlesRecyclerView.RemoveItemDecoration(_horizontalDecorator);
+            }
             _bundlesRecyclerView.AddItemDecoration(horizontalDecorator);
+            _horizontalDecorator = horizontalDecorator;
         }
     }
 }
