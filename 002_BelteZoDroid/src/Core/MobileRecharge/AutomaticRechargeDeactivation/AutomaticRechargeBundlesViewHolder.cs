@@ -91,12 +91,11 @@ namespace BelteZo.Droid.Core.MobileRecharge.AutomaticRechargeDeactivation
 					_bottomDescriptionImage?.SetVisible(true);
 					// The currency is fixed to AED, so a TotalPrice of 12.5 shows as "12.5 AED".
 					string amount = $"{data?.TotalPrice} {"AED"}";
-					// Convert.ToDateTime turns a null value into DateTime.MinValue, and a string
-					// it cannot parse throws a FormatException during binding.
-					var dt = Convert.ToDateTime(data?.NextRenewalDate);
+					// A missing renewal date, or one the current culture cannot parse, shows as
+					// an empty date.
 					// For example, a renewal on 5 March 2025 shows as "05 March 2025", with the
 					// month name taken from the current culture.
-					string formattedDate = dt.ToString("dd MMMM yyyy");
+					string formattedDate = DateTime.TryParse(data?.NextRenewalDate, out var dt) ? dt.ToString("dd MMMM yyyy") : string.Empty;
 					_bottomDescriptionTextView?.SetText(string.Format(LocalizationHelpers.GetString("MobileRecharge_Bundle_Deactivate_Upcoming_Payment_Description"), amount, formattedDate));
 					_deactivateButton.SetText(LocalizationHelpers.GetString("MobileRecharge_AutomaticRecharges_Bundle_Deactivate"));
 				}				
