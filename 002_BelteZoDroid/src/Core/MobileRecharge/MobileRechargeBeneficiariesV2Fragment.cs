@@ -216,7 +216,7 @@ namespace BelteZo.Droid.Core.MobileRecharge
 		void DoOnBeneficiarySliderTimerElapsed(object sender, ElapsedEventArgs e)
 		{
 			// Activity can be null if the fragment is detached by the time the tick fires.
-			Activity.RunOnUiThread(() =>
+			Activity?.RunOnUiThread(() =>
 			{
 				if (!_beneficiarySlideInitiated)
 				{
