@@ -70,11 +70,16 @@ namespace BelteZo.Droid.Core.MobileRecharge
                     valueSpan.SetSpan(new StrikethroughSpan(), 0, _valueTextView.Text.Length, SpanTypes.ExclusiveExclusive);
                     _valueTextView.TextFormatted = valueSpan;
 
-                    // The green prefix appears only with a struck-through value; the prefix view
-                    // is not cleared on recycle.
+                    // The green prefix appears only with a struck-through value; otherwise the
+                    // prefix view is cleared and hidden.
                     UIHelpers.SetText(_prefixValueTextView, keyValueDetailCellViewModel.PrefixValue);
                     _prefixValueTextView.SetTextColor(ResourceHelpers.GetColor(_context, Resource.Color.c3GreenColor));
                     UIHelpers.SetVisible(_prefixValueTextView);
+                }
+                else
+                {
+                    UIHelpers.ClearText(_prefixValueTextView);
+                    _prefixValueTextView.Visibility = ViewStates.Gone;
                 }
 
                 // Applied last, so green overrides any colour from the highlight style.
