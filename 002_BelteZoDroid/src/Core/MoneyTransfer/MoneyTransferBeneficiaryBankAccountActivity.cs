@@ -88,8 +88,8 @@ public class MoneyTransferBeneficiaryBankAccountActivity : ActivityBase<MoneyTra
             return;
         }
 
-        // First throws if no multimedia entry has this identifier; only a null list falls back to
-        // an empty audio URL.
+        // A null list or a missing multimedia entry for this identifier falls back to an empty
+        // audio URL.
         var guidedWJText = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == "AddBeneficiary_AccountNumber")?.Url ?? string.Empty;
         
         // Only these two walkthrough countries have their own hint text; others reuse the subtitle
