@@ -313,16 +313,16 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
                     if (!string.IsNullOrWhiteSpace(detail.FieldCode))
                     {
-                        // Thirteen groups of four allow up to 52 digits. Any Pakistan corridor
-                        // then overrides this with a seven-group mask, 28 characters, whatever the
-                        // field code.
+                        // Thirteen groups of four allow up to 52 digits. A Pakistan corridor then
+                        // overrides this with a seven-group mask, 28 characters, for account and
+                        // IBAN fields.
                         if (detail.FieldCode.Equals("AccountNumber") || detail.FieldCode.Equals("AccountNumberOrIBAN"))
                         {
                             mask = "#### #### #### #### #### #### #### #### #### #### #### #### ####";
                         }
                     }
 
-                    if (_country?.Code2.Equals("PK") ?? false)
+                    if ((_country?.Code2.Equals("PK") ?? false) && (!string.IsNullOrEmpty(mask) || string.Equals(detail.FieldCode, "IBAN", StringComparison.OrdinalIgnoreCase)))
                     {
                         mask = "#### #### #### #### #### #### ####";
                     }
@@ -354,8 +354,13 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                     {
                         if (detail.CountryCode2.EqualsCI("NP"))
                         {
-                            // For Nepal, a second mask watcher is added. It uses the field's own
-                            // mask characters and does not remove the prefix.
+                            // For Nepal, the mask watcher is replaced by one that uses the field's
+                            // own mask characters and does not remove the prefix.
+                            if (_inputMask != null)
+                            {
+                                _editText.EditText.RemoveTextChangedListener(_inputMask);
+                            }
+
                             _inputMask = new InputMask(mask, this, false, detail?.MaskCharacters);
                             _editText.EditText.AddTextChangedListener(_inputMask);
 
@@ -447,8 +452,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
         public void OnMaskedValueChanged(string value)
         {
-            // While deleting in a Pakistan IBAN, values are not passed on. If the text falls below
-            // two characters, "PK" is put back and the cursor moves to the end.
+            // While deleting in a Pakistan IBAN, if the text falls below two characters, "PK" is
+            // put back, the cursor moves to the end, and that value is not passed on.
             if (_isDeleting && _isPakistanIBAN)
             {
                 var Prefix = "PK";
@@ -463,9 +468,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
 
                     _editText.EditText.SetSelection(_editText.EditText.Text.Length);
+                    return;
                 }
-
-                return;
             }
 
             if (Data is InputDetail detail)
