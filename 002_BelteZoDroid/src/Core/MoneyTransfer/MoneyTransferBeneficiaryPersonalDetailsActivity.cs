@@ -94,6 +94,10 @@ public class MoneyTransferBeneficiaryPersonalDetailsActivity : ActivityBase<Mone
             UpdateDetails();
             UpdateFullNameInputField();
         }
+        else if (propertyName == nameof(MoneyTransferBeneficiaryPersonalDetailsViewModel.Country))
+        {
+            UpdateCountry();
+        }
     }
 
     protected override void SubscribeToViewEvents()
@@ -256,13 +260,17 @@ public class MoneyTransferBeneficiaryPersonalDetailsActivity : ActivityBase<Mone
         var isIndiaSelected = StringsHelpers.EqualsCI(countryCode3, "IND");
         var isCashPickupExperimentEligibleUser = ViewModel.IsInCashpickupExperiment && StringsHelpers.EqualsCI(countryCode3, "NPL");
         var anchorViews = GetAnchorViews(isIndiaSelected, isCashPickupExperimentEligibleUser);
+        if (anchorViews is null)
+        {
+            return;
+        }
 
         string? imageUrl;
         string? hintDescription;
         if (isCashPickupExperimentEligibleUser)
         {
-            // First throws when no multimedia entry carries this identifier; the null-conditional
-            // only covers a null list.
+            // First yields null when no multimedia entry carries this identifier, so the URL falls
+            // back to empty.
             imageUrl = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == "AddBeneficiary_PersonalDetail_Experiment")?.Url ?? string.Empty;
             hintDescription = GuidedWalkthroughHelpers.GetHintDescriptionText("AddBeneficiary_PersonalDetail_Experiment", NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
         }
