@@ -85,6 +85,10 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                 var bankDetails = beneficiary.BankDetails;
                 var transferMethod = beneficiary.TransferMethod;
 
+                UIHelpers.SetVisible(_transferMethodImageView, true, false);
+                UIHelpers.SetVisible(_countryFlagImageView, true, false);
+                UIHelpers.SetVisible(_beneficiaryImageView, true, false);
+
                 // Bank rows show the bank name above the account number on two lines.
                 if (StringsHelpers.EqualsCI(transferMethod, "BANKTRANSFER"))
                 {
@@ -164,8 +168,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                 else
                 {
                     // Any other method shows the account number as a UAE phone number and hides
-                    // all three images; they are not made visible again for later branches, so a
-                    // recycled row keeps them hidden.
+                    // all three images; they are made visible again above before each bind.
                     var accountNumberText = PhoneNumberHelpers.FormatUaePhoneNumberForDisplay(bankDetails?.AccountNumber);
                     UIHelpers.SetText(_descriptionTextView, accountNumberText);
                     UIHelpers.SetVisible(_transferMethodImageView, false, false);
