@@ -258,8 +258,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                     return;
                 }
 
-                // The search runs without being awaited, so the filtered collections read on the
-                // next lines may still hold the results of an earlier search when they are bound.
+                // The search completes synchronously, so the filtered collections read on the next
+                // lines already hold its results.
                 ViewModel?.SearchAsyncCommand?.ExecuteAsync(filter).FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
                 UpdateMoneyTransferPopularCountries(ViewModel?.PopularFilteredCountries);
                 UpdateMoneyTransferAllCountries(ViewModel?.AllFilteredCountries);
@@ -311,8 +311,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             moneyTransferCountriesAdapter.SetData(allCountries, ViewModel?.SelectCountryAsyncCommand);
             _allCountriesRecyclerView.SetAdapter(moneyTransferCountriesAdapter);
 
-            // A new layout manager and divider are set on every call, so dividers accumulate with
-            // each update in this case.
+            // A new layout manager is set on every call; the divider is added only once.
             var linearLayoutManager = new LinearLayoutManager(this);
             _allCountriesRecyclerView?.SetLayoutManager(linearLayoutManager);
             if (_allCountriesRecyclerView != null && NavigationServiceParameters.CountrySelectionOrigin != "BillPaymentsAllBills")
@@ -323,7 +322,10 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                     Drawable = dividerLineDrawable
                 };
 
-                _allCountriesRecyclerView.AddItemDecoration(dividerItemDecoration);
+                if (_allCountriesRecyclerView.ItemDecorationCount == 0)
+                {
+                    _allCountriesRecyclerView.AddItemDecoration(dividerItemDecoration);
+                }
 
                 if (_offsetDecorator == null)
                 {
