@@ -187,11 +187,11 @@ namespace BelteZo.Droid.Core.MoneyTransfer
         {
             var selectedTopTab = NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab;
 
-            // -1 means no tab was requested, so the screen falls back to the first tab
-            // (beneficiaries).
+            // -1 means no tab was requested, so the screen keeps the page it is already showing
+            // (the first tab, beneficiaries, when nothing has been shown yet).
             if (selectedTopTab == -1)
             {
-                selectedTopTab = 0;
+                selectedTopTab = _fragmentViewPager?.CurrentItem ?? 0;
             }
 
             // Both the tab header and the pager are moved so they show the same page. The cast
