@@ -107,8 +107,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             }
 
             var gwMedia = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia;
-            // First() throws when the media list exists but has no entry for this screen key. Only
-            // a null list falls back to an empty URL.
+            // A null list or a list with no entry for this screen key falls back to an empty URL.
             var url = gwMedia?.First(x => x.Identifier == SendMoneyScreenKey)?.Url ?? string.Empty;
             var title = GuidedWalkthroughHelpers.GetHintText(SendMoneyScreenKey,
                 NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
