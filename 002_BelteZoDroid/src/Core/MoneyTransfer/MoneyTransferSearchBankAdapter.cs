@@ -75,7 +75,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
         {
             // The header rows sit at 0 and at _popularBanksCount + 1. Example: 3 popular banks
             // puts headers at 0 and 4. This must agree with the bind offsets below.
-            if (string.IsNullOrWhiteSpace(_filter) && (position == 0 || position == _popularBanksCount + 1))
+            if (HeadersCount > 0 && (position == 0 || position == _popularBanksCount + 1))
             {
                 return ViewTypes.Header;
             }
