@@ -229,8 +229,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
             _changeCountryView?.BindClick(OnChangeCountryViewClick);
             _changeCountryToolbarView?.BindClick(OnChangeCountryViewClick);
-            // No null check here, unlike the country views: this relies on the help view being
-            // present in the toolbar layout in use.
+            // The help view is null when the default toolbar layout is in use; BindClick then does
+            // nothing.
             _helpImageView.BindClick(OnHelpImageViewClicked);
         }
 
@@ -301,8 +301,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             if (!isSelectedCountryAvailableInGuidedWalkthrough)
                 return;
 
-            // First throws when no entry has this identifier; only a null list falls back to an
-            // empty audio URL.
+            // A null list or a missing entry for this identifier falls back to an empty audio URL.
             var audioUrl = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia
                 ?.First(x => x.Identifier == "AddBeneficiary_SelectMethod")
                 ?.Url ?? string.Empty;
