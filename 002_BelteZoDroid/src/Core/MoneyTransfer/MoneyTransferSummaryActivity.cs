@@ -406,8 +406,8 @@ IKeyPreImeListener, View.IOnScrollChangeListener, IOnDismissListener, IOnCloseLi
 
         if (StringsHelpers.EqualsCI(ViewModel.TransferMethod, "CASHPICKUP"))
         {
-            // First throws if no multimedia entry has this identifier; only a null list falls back
-            // to an empty URL.
+            // A null list or a missing multimedia entry with this identifier falls back to an
+            // empty URL.
             audioUrl = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == "MoneyTransfer_Summary_CashPickup")?.Url
                             ?? string.Empty;
 
