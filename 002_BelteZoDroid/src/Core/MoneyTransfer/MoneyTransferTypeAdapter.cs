@@ -24,10 +24,9 @@ namespace BelteZo.Droid.Core.MoneyTransfer
         #region Override Methods
 
         /// <summary>
-        /// Reads the list directly, so asking for the count before SetData has run throws on the
-        /// null list.
+        /// Reports zero until SetData has supplied the list.
         /// </summary>
-        public override int ItemCount => _types.Count;
+        public override int ItemCount => _types?.Count ?? 0;
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
