@@ -52,7 +52,7 @@ namespace BelteZo.Droid.Core.NOL
             base.FindControls();
 
             _nolDetailRecyclerView = FindViewById<NestedRecyclerView>(Resource.Id.nolDetailRecyclerView);
-            _providerNameTextView = FindViewById<TextView>(2131362017);
+            _providerNameTextView = FindViewById<TextView>(Resource.Id.CategoryNameTextView);
             _providerImageView = FindViewById<AppCompatImageView>(Resource.Id.providerImageView);
             _nolCardImageView = FindViewById<AppCompatImageView>(Resource.Id.nolCardImageView);
         }
