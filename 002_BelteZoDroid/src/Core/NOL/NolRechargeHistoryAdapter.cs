@@ -80,9 +80,9 @@ namespace BelteZo.Droid.Core.NOL
 
                 this._history.AddRange(batch);
                 
-                // The notified range starts one row before the new items. In the example that is
-                // 9..18, which covers the old last row and the first 9 new rows.
-                NotifyItemRangeChanged(Math.Max(0, startPosition - 1), batch.Count);                
+                // The notified range starts at the first new item. In the example that is
+                // 10..19, which covers all the new rows.
+                NotifyItemRangeInserted(startPosition, batch.Count);                
             }
         }
 
