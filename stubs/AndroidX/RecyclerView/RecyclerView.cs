@@ -89,6 +89,8 @@ namespace AndroidX.RecyclerView.Widget
         }
 
         public virtual void AddItemDecoration(ItemDecoration decor) => _decorations.Add(decor);
+        public virtual void RemoveItemDecoration(ItemDecoration decor) => _decorations.Remove(decor);
+        public int ItemDecorationCount => _decorations.Count;
 
         public virtual void SetOnFlingListener(OnFlingListener onFlingListener) => _onFlingListener = onFlingListener;
         public bool DispatchNestedFling(float velocityX, float velocityY, bool consumed) => false;
@@ -199,6 +201,7 @@ namespace AndroidX.RecyclerView.Widget
             public void NotifyDataSetChanged() => Relayout();
             public void NotifyItemChanged(int position) => Relayout();
             public void NotifyItemRangeChanged(int positionStart, int itemCount) => Relayout();
+            public void NotifyItemRangeInserted(int positionStart, int itemCount) => Relayout();
 
             void Relayout()
             {

@@ -153,19 +153,21 @@ namespace BelteZo.Droid.Core.NOL
 
             this._nolCardHistoryRecyclerView.SetLayoutManager(layoutManager);
 
-            // The decorators are added only once, because adding them again on a second setup
-            // would stack their offsets.
+            // The decorators are removed before being added, because adding them again on a second
+            // setup of the same view would stack their offsets.
             if (this._offsetDecorator == null)
             {
                 this._offsetDecorator = new OffsetDecorator(this.Activity, 3);
-                this._nolCardHistoryRecyclerView.AddItemDecoration(this._offsetDecorator);
             }
+            this._nolCardHistoryRecyclerView.RemoveItemDecoration(this._offsetDecorator);
+            this._nolCardHistoryRecyclerView.AddItemDecoration(this._offsetDecorator);
 
             if (this._scrollDecorator == null)
             {
                 this._scrollDecorator = new MainMenuBottomOffsetDecorator(this.Activity);
-                this._nolCardHistoryRecyclerView.AddItemDecoration(this._scrollDecorator);
             }
+            this._nolCardHistoryRecyclerView.RemoveItemDecoration(this._scrollDecorator);
+            this._nolCardHistoryRecyclerView.AddItemDecoration(this._scrollDecorator);
             
         }
 
