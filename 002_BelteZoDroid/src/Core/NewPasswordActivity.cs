@@ -50,7 +50,7 @@ namespace BelteZo.Droid.Core
         private int _passwordSelectionEnd;
         /// <summary>
         /// Created only in ShowToolTip, so it is still null while SubscribeToViewEvents runs unless
-        /// audio data arrived earlier; Elapsed is then never hooked.
+        /// audio data arrived earlier; ShowToolTip then hooks Elapsed itself.
         /// </summary>
         private Timer _enterPasswordToolTipTimer;
         private Tooltip _enterPasswordToolTip;
@@ -132,9 +132,9 @@ namespace BelteZo.Droid.Core
             {
                 SetPasswordEditTextPaddingRight();
                 _passwordEditText.FocusAndShowKeyboard();
-                // Only the password variation flag is set, with no text class; the later null
-                // TransformationMethod makes the text start visible.
-                _passwordEditText.InputType = InputTypes.TextVariationPassword;
+                // A text field with the password variation; the later null TransformationMethod
+                // makes the text start visible.
+                _passwordEditText.InputType = InputTypes.ClassText | InputTypes.TextVariationPassword;
             }
 
             if (_viewPasswordVideoButton != null)
@@ -192,6 +192,7 @@ namespace BelteZo.Droid.Core
             // ToolTipInterval is in milliseconds, as System.Timers.Timer expects; a value of 0 or
             // less makes the setter throw.
             _enterPasswordToolTipTimer.Interval = ViewModel.NewPasswordAudio.ToolTipInterval;
+            _enterPasswordToolTipTimer.Elapsed += DoOnEnterPasswordToolTipTimerElapsed;
             // System.Timers.Timer repeats by default and fires on a thread-pool thread, not the UI
             // thread.
             _enterPasswordToolTipTimer.Enabled = true;
