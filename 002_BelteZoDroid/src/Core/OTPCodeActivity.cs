@@ -255,7 +255,7 @@ namespace BelteZo.Droid.Core
             UnregisterOtpBroadcastReceiver();
             _eventTrackingManager ??= Container.Resolve<IEventTrackingManager>();
             _otpBroadcastReceiver = new OTPBroadcastReceiver(this, _eventTrackingManager);
-            RegisterReceiver(_otpBroadcastReceiver, new Android.Content.IntentFilter(SmsRetriever.SmsRetrievedAction));
+            RegisterReceiver(_otpBroadcastReceiver, new Android.Content.IntentFilter(SmsRetriever.SmsRetrievedAction), SmsRetriever.SendPermission, null);
         }
 
         private void UnregisterOtpBroadcastReceiver()

@@ -72,6 +72,8 @@ namespace Android.Content
 
         public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) => BroadcastRegistry.Register(receiver, filter);
         public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter, ActivityFlags flags) => BroadcastRegistry.Register(receiver, filter);
+        /// <summary>Broadcasts here come from the device (Play services), which holds every sender permission.</summary>
+        public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter, string broadcastPermission, Android.OS.Handler scheduler) => BroadcastRegistry.Register(receiver, filter);
         public virtual void UnregisterReceiver(BroadcastReceiver receiver) => BroadcastRegistry.Unregister(receiver);
     }
 

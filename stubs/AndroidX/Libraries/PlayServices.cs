@@ -93,6 +93,7 @@ namespace Android.Gms.Auth.Api.Phone
         public const string SmsRetrievedAction = "com.google.android.gms.auth.api.phone.SMS_RETRIEVED";
         public const string ExtraStatus = "com.google.android.gms.auth.api.phone.EXTRA_STATUS";
         public const string ExtraSmsMessage = "com.google.android.gms.auth.api.phone.EXTRA_SMS_MESSAGE";
+        public const string SendPermission = "com.google.android.gms.auth.api.phone.permission.SEND";
 
         public static SmsRetrieverClient GetClient(Activity activity) => new SmsRetrieverClient();
     }
