@@ -186,33 +186,23 @@ namespace BelteZo.Droid.Core.Onboarding
                 switch (_index)
                 {
                     case 0:
-                        if (_imageView == null)
-                            return;
-                        _imageView.SetImageResourceEx(Activity, Resource.Drawable.ob1_exh, 0, 0);
+                        _instructionsTextView.SetText(LocalizationHelpers.GetString("Onboarding_Instructions_6"));
                         break;
 
                     case 1:
-                        if (_imageView == null)
-                            return;
-                        _imageView.SetImageResourceEx(Activity, Resource.Drawable.onboarding_image_5, 0, 0);
+                        _instructionsTextView.SetText(LocalizationHelpers.GetString("Onboarding_Instructions_1"));
                         break;
 
                     case 2:
-                        if (_imageView == null)
-                            return;
-                        _imageView.SetImageResourceEx(Activity, Resource.Drawable.onboarding_image_2_exhouse, 0, 0);
+                        _instructionsTextView.SetText(LocalizationHelpers.GetString("Onboarding_Instructions_3"));
                         break;
 
                     case 3:
-                        if (_imageView == null)
-                            return;
-                        _imageView.SetImageResourceEx(Activity, Resource.Drawable.onboarding_image_3_exhouse, 0, 0);
+                        _instructionsTextView.SetText(LocalizationHelpers.GetString("Onboarding_Instructions_4"));
                         break;
 
                     case 4:
-                        if (_imageView == null)
-                            return;
-                        _imageView.SetImageResourceEx(Activity, Resource.Drawable.onboarding_image_4_exhouse, 0, 0);
+                        _instructionsTextView.SetText(LocalizationHelpers.GetString("Onboarding_Instructions_5"));
                         break;
                 }
             }
