@@ -204,8 +204,9 @@ namespace BelteZo.Droid.Core.PinReveal
             // of 20000 ms.
             int waitTime = ViewModel?.WaitTimeBeforeGW ?? 20;
             _helpTooltipTimer.Interval = waitTime * 1000;
-            // This timer's Elapsed handler is attached only in SubscribeToViewEvents, so a timer
-            // made after subscribing fires with no handler until the next subscribe.
+            // The Elapsed handler is attached here as well, so a timer made after subscribing
+            // still fires it.
+            _helpTooltipTimer.Elapsed += ToolTipTimerElapsed;
             _helpTooltipTimer.Enabled = true;
         }
 
