@@ -247,14 +247,13 @@ namespace BelteZo.Droid.Core.QuavoZo.Enrollment
 
             // Benefit id 5 is the lucky draw entry; the card takes its title and subtitle from the
             // first match.
-            var benefitsList = ViewModel.ValuePropsQuavoZo?.Data.Benefits?.Where(benefit => benefit.BenefitId == 5 /*Lucky DRAW*/)
-                            .ToList();
+            var luckyDrawBenefit = ViewModel.ValuePropsQuavoZo?.Data?.Benefits?.Where(benefit => benefit.BenefitId == 5 /*Lucky DRAW*/)
+                            .FirstOrDefault();
 
             if (_luckyDrawIconImageView != null) ImageHelpers.SetImageResourceEx(_luckyDrawIconImageView, this, Resource.Drawable.quavozo_lucky_draw_icon, 0, 0);
-            // With no matching benefit the list is empty and indexing it throws, so the payload
-            // must contain that benefit.
-            if (_luckyDrawTitleTextView != null) UIHelpers.SetText(_luckyDrawTitleTextView, benefitsList[0]?.Title);
-            if (_luckyDrawSubTitleTextView != null) UIHelpers.SetText(_luckyDrawSubTitleTextView, benefitsList[0]?.Subtitle);
+            // With no matching benefit the title and subtitle are left without text.
+            if (_luckyDrawTitleTextView != null) UIHelpers.SetText(_luckyDrawTitleTextView, luckyDrawBenefit?.Title);
+            if (_luckyDrawSubTitleTextView != null) UIHelpers.SetText(_luckyDrawSubTitleTextView, luckyDrawBenefit?.Subtitle);
         }
 
         private void SetupValuePropsRecyclerView()
