@@ -26,6 +26,8 @@ public class CountryPickerItemViewHolder : ViewHolderBase
 
     private ConstraintLayout _constraintLayout;
 
+    private EventHandler _constraintLayoutClickHandler;
+
     public CountryPickerItemViewHolder(Context context, View itemView, IAsyncCommand<CountryPickerViewListItem> selectCountryAsyncCommand)
         : base(itemView)
     {
@@ -69,15 +71,21 @@ public class CountryPickerItemViewHolder : ViewHolderBase
                 _imageView.SetImageResource(ResourceHelpers.GetCountryFlagResourceId(_context, countryCode));
             }
 
-            // A new handler is attached on each setup, so a reused row may hold several handlers
-            // and fire the command more than once per tap.
-            _constraintLayout.Click += async (object sender, EventArgs args) =>
+            // The previous handler is detached on each setup, so a reused row holds only one handler
+            // and fires the command once per tap for the current item.
+            if (_constraintLayoutClickHandler is not null)
+            {
+                _constraintLayout.Click -= _constraintLayoutClickHandler;
+            }
+
+            _constraintLayoutClickHandler = async (object sender, EventArgs args) =>
             {
                 if (_selectCountryAsyncCommand is not null)
                 {
                     await _selectCountryAsyncCommand.ExecuteAsync(item);
                 }
             };
+            _constraintLayout.Click += _constraintLayoutClickHandler;
         }
     }
 }
