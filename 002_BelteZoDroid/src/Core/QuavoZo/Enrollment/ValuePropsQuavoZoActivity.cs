@@ -218,7 +218,7 @@ namespace BelteZo.Droid.Core.QuavoZo.Enrollment
             // A transparent highlight hides the default tint when the link is pressed.
             _termAndConditionTextView.SetHighlightColor(Color.Transparent);
 
-            if (ViewModel.ValuePropsQuavoZo != null)
+            if (ViewModel.ValuePropsQuavoZo?.Data != null)
             {
                 var title = ViewModel.GetCtaButtonTitle(ViewModel.ValuePropsQuavoZo.Data.QuavoZoTypeId, ViewModel.ValuePropsQuavoZo.Data.Price);
                 if (_quavoZoSubscribeCTAButton != null) UIHelpers.SetText(_quavoZoSubscribeCTAButton, title);
@@ -268,7 +268,7 @@ namespace BelteZo.Droid.Core.QuavoZo.Enrollment
         {
             // The lucky draw benefit is shown in its own card, so the list shows the other
             // benefits only.
-            var benefits = QuavoZoHelper.GetValuePropsWithoutLuckyDrawItem(ViewModel?.ValuePropsQuavoZo?.Data.Benefits);
+            var benefits = QuavoZoHelper.GetValuePropsWithoutLuckyDrawItem(ViewModel?.ValuePropsQuavoZo?.Data?.Benefits);
             if (benefits != null)
             {
                 var valuePropsQuavoZoAdapter = new ValuePropsQuavoZoAdapter(this);

@@ -310,7 +310,7 @@ namespace BelteZo.Droid.Core.QuavoZo.Onboarding
         private void UpdateOtherBenefits()
         {
             // Prize draw entries are left out because the prize draw has its own card above.
-            var otherBenefits = QuavoZoHelper.GetValuePropsWithoutLuckyDrawItem(ViewModel?.ValuePropsQuavoZo?.Data.Benefits);
+            var otherBenefits = QuavoZoHelper.GetValuePropsWithoutLuckyDrawItem(ViewModel?.ValuePropsQuavoZo?.Data?.Benefits);
 
             if (_otherBenefitsRecyclerView == null || otherBenefits == null)
             {
