@@ -97,8 +97,9 @@ public class InternationalRechargeSelectProductActivity : ActivityBase<Internati
     protected override void UpdateBindings()
     {
         base.UpdateBindings();
-        // Bundles and the busy state are applied at binding time, because their change
+        // The balance, bundles and the busy state are applied at binding time, because their change
         // notifications may have fired before the views existed.
+        UpdateCurrentBalance();
         UpdateDataBundles();
         SetIsBusy();
     }
@@ -112,7 +113,7 @@ public class InternationalRechargeSelectProductActivity : ActivityBase<Internati
         base.OnViewModelPropertyChanged(propertyName);
         switch (propertyName)
         {
-            // The balance is not refreshed in UpdateBindings, only when CurrentBalance raises a
+            // The balance is refreshed in UpdateBindings and again whenever CurrentBalance raises a
             // change.
             case nameof(InternationalRechargeSelectProductViewModel.CurrentBalance):
                 UpdateCurrentBalance();
