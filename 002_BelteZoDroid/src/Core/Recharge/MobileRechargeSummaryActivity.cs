@@ -296,13 +296,16 @@ namespace BelteZo.Droid.Core.Recharge
                 }
             }
 
-            // The promo block is only ever made visible here, never hidden, so it relies on the
-            // layout starting hidden.
+            // The promo block is shown when a discount applies and hidden otherwise.
             if (ViewModel?.TransactionDetails?.DiscountedAmount != null)
             {
                 UIHelpers.SetVisible(_promoDetailsLinearView);
                 UIHelpers.SetText(_promoDetailsTitleTextView, ViewModel?.TransactionDetails?.DiscountedAmount?.Title);
                 UIHelpers.SetText(_promoDetailsSubTitleTextView, ViewModel?.TransactionDetails?.DiscountedAmount?.Description);
+            }
+            else
+            {
+                UIHelpers.SetVisible(_promoDetailsLinearView, false);
             }
 
             UIHelpers.SetText(_autoRenewalTitleTextView, LocalizationHelpers.GetString("MR_AutoRenewal_Title"));
