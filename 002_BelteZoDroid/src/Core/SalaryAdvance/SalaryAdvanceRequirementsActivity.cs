@@ -256,6 +256,7 @@ namespace BelteZo.Droid.Core.SalaryAdvance
                 return;
             }
 
+            _mediaPlayer?.Release();
             _mediaPlayer = new MediaPlayer();
             _mediaPlayer.SetOnPreparedListener(this);
             _mediaPlayer.SetOnCompletionListener(this);
@@ -290,16 +291,19 @@ namespace BelteZo.Droid.Core.SalaryAdvance
         }
 
         /// <summary>
-        /// The player is released only when it is playing. A player that is preparing or has
-        /// finished is left as it is, but the icon is reset either way.
+        /// The player is stopped only when it is playing, and released in any state. The icon is
+        /// reset either way.
         /// </summary>
         private void StopAudio()
         {
             var isPlaying = _mediaPlayer?.IsPlaying ?? false;
 
-            if (isPlaying)
+            if (_mediaPlayer != null)
             {
-                _mediaPlayer.Stop();
+                if (isPlaying)
+                {
+                    _mediaPlayer.Stop();
+                }
                 _mediaPlayer.Release();
                 _mediaPlayer = null;
             }
@@ -313,7 +317,7 @@ namespace BelteZo.Droid.Core.SalaryAdvance
         /// </summary>
         public void OnPrepared(MediaPlayer mp)
         {
-            if (_mediaPlayer == null)
+            if (_mediaPlayer == null || mp != _mediaPlayer)
             {
                 return;
             }
