@@ -230,8 +230,8 @@ namespace BelteZo.Droid.Core.SalaryAdvance
                 return;
             }
 
-            // A fresh player per play; the old instance is only released by StopAudio when it was
-            // playing.
+            // A fresh player per play; any previous instance is released first.
+            _mediaPlayer?.Release();
             _mediaPlayer = new MediaPlayer();
             _mediaPlayer.SetOnPreparedListener(this);
             _mediaPlayer.SetOnCompletionListener(this);
@@ -266,13 +266,16 @@ namespace BelteZo.Droid.Core.SalaryAdvance
 
         private void StopAudio()
         {
-            // Stop and Release run only while playing, so a player that finished or is still
-            // preparing is kept as is.
+            // Stop runs only while playing; any player, including one that finished or is still
+            // preparing, is released.
             var isPlaying = _mediaPlayer?.IsPlaying ?? false;
 
-            if (isPlaying)
+            if (_mediaPlayer != null)
             {
-                _mediaPlayer.Stop();
+                if (isPlaying)
+                {
+                    _mediaPlayer.Stop();
+                }
                 _mediaPlayer.Release();
                 _mediaPlayer = null;
             }
@@ -307,8 +310,7 @@ namespace BelteZo.Droid.Core.SalaryAdvance
 
         public void OnCompletion(MediaPlayer mp)
         {
-            // The player is not released here; StopAudio skips it because IsPlaying is false after
-            // completion.
+            // The player is not released here; StopAudio or the next play releases it.
             _mediaPlayer.SetOnCompletionListener(null);
             _toolbarPlayAudioImageView.SetImageResourceEx(this, Resource.Drawable.ic_speaker_disable);
         }
