@@ -48,6 +48,7 @@ namespace BelteZo.Droid.Core.SignUp.Validators
         {
             base.SetupControls();
             _validatorTextView.SetText(CellViewModel.ValidatorName);
+            UpdateCaptionSpan(CellViewModel.State);
         }
 
         /// <summary>
