@@ -112,11 +112,11 @@ namespace BelteZo.Droid.Core.Start
 
             var secureStorage = BelteZo.Base.Bootstrap.Container.Current.Resolve<ISecureStorage>();
             // The stored username pre-fills the login page URL. The continuation runs off the UI
-            // thread, so the load is marshalled back; t.Result rethrows if the read faulted.
+            // thread, so the load is marshalled back; a failed read loads the page without a username.
             secureStorage.GetAsync("Username")
                 .ContinueWith(t =>
                 {
-                    var phoneNumber = t.Result;
+                    var phoneNumber = t.Status == System.Threading.Tasks.TaskStatus.RanToCompletion ? t.Result : null;
                     RunOnUiThread(() =>
                     {
                         _webView?.LoadUrl(VeltalixConnectHelpers.GetLoginUrl(phoneNumber));
