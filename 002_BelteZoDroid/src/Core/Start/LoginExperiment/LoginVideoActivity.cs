@@ -133,9 +133,9 @@ namespace BelteZo.Droid.Core.Start.LoginExperiment
 
         public void OnIsPlayingChanged(bool isPlaying)
         {
-            // Checks the previous value, so the timeout timer and error view are only cleared when
-            // playback leaves the playing state, not when it enters it.
-            if (_isPlaying)
+            // Checks the new value, so the timeout timer and error view are only cleared when
+            // playback enters the playing state, not when it leaves it.
+            if (isPlaying)
             {
                 StopVideoTimeoutTimer();
                 _linearLayoutError.SetVisible(false);
@@ -286,6 +286,7 @@ namespace BelteZo.Droid.Core.Start.LoginExperiment
             {
                 _player.RemoveListener(this);
                 _player.Release();
+                _isPlaying = false;
             }
         }
 
