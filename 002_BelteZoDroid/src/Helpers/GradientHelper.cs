@@ -24,7 +24,7 @@ public static class GradientHelper
 
     /// <summary>
     /// The border width is used as raw pixels, unlike the radius, which is scaled. The default
-    /// border colour of -1 is still resolved as a resource id.
+    /// border colour of -1 falls back to the background colour.
     /// </summary>
     public static void SetLayoutBackgroundOutlineBorder(
         this View layout,
@@ -34,7 +34,7 @@ public static class GradientHelper
         int outlineBorderWidth = 1)
     {
         var color = new Android.Graphics.Color(AndroidX.Core.Content.ContextCompat.GetColor(layout.Context, backgroundColor));
-        var colorBorder = new Android.Graphics.Color(AndroidX.Core.Content.ContextCompat.GetColor(layout.Context, borderColor));
+        var colorBorder = borderColor == -1 ? color : new Android.Graphics.Color(AndroidX.Core.Content.ContextCompat.GetColor(layout.Context, borderColor));
 
         var gradient = new GradientDrawable();
         gradient.SetColor(color);
@@ -73,10 +73,13 @@ public static class GradientHelper
             var endColor = new Android.Graphics.Color(AndroidX.Core.Content.ContextCompat.GetColor(layout.Context, endColorId));
 
             // The start colour is held flat over the first 40% of the width, then blends into the
-            // end colour.
+            // end colour (API 29 and above; older devices get an even blend across three colours).
             float[] colorSequence = new[] { 0.00f, 0.40f, 1.0f };
             var gradient = new GradientDrawable(GradientDrawable.Orientation.LeftRight, new int[] { startColor, startColor, endColor });
-            gradient.SetColors(new int[] { startColor, startColor, endColor }, colorSequence);
+            if ((int)Build.VERSION.SdkInt >= 29)
+            {
+                gradient.SetColors(new int[] { startColor, startColor, endColor }, colorSequence);
+            }
             gradient.SetShape(ShapeType.Rectangle);
             gradient.SetCornerRadius(cornerRadius * Android.Content.Res.Resources.System.DisplayMetrics.Density);
 
