@@ -27,7 +27,7 @@ namespace BelteZo.Droid.Monitoring
         }
 
         /// <summary>
-        /// eventData must not be null, because Any() is called on it directly. An empty dictionary
+        /// eventData may be null. A null or empty dictionary
         /// logs the event with a null bundle.
         /// </summary>
         public void Log(string @event, IDictionary<string, string> eventData = null)
