@@ -444,7 +444,7 @@ namespace BelteZo.Droid.ViewServices
                 
                 // NOL
                 case "NolRechargeMain": return typeof(NolRechargeMainActivity);
-                case "NolRecharge": return typeof(NolRechargeBeneficiariesFragment);
+                case "NolRecharge": return typeof(NolRechargeMainActivity);
                 case "EnterNewNolCardDetails": return typeof(EnterNewNolCardDetailsActivity);
                 case "NolRechargeSummary": return typeof(NolRechargeSummaryActivity);
                 case "NolRechargeAmountSelection": return typeof(NolRechargeAmountSelectionActivity);
