@@ -141,22 +141,30 @@ namespace BelteZo.Droid.ViewServices.Biometrics
                 // with a task completed later by the callbacks.
                 CurrentActivity.RunOnUiThread(() =>
                 {
-                    var promptInfoBuilder = new BiometricPrompt.PromptInfo.Builder()
-                        .SetTitle(LocalizationHelpers.GetString("BiometricLogin_Title_Android"))
-                        .SetNegativeButtonText(LocalizationHelpers.GetString("BiometricLogin_InputPassword"))
-                        .SetConfirmationRequired(false);
-
-                    // On newer API levels only strong biometrics may be used to authenticate, even
-                    // though availability also accepts weak ones.
-                    if (SdkVersionHelpers.RunningAboveApi30())
+                    try
                     {
-                        promptInfoBuilder = promptInfoBuilder.SetAllowedAuthenticators(BiometricManager.Authenticators.BiometricStrong);
+                        var promptInfoBuilder = new BiometricPrompt.PromptInfo.Builder()
+                            .SetTitle(LocalizationHelpers.GetString("BiometricLogin_Title_Android"))
+                            .SetNegativeButtonText(LocalizationHelpers.GetString("BiometricLogin_InputPassword"))
+                            .SetConfirmationRequired(false);
+
+                        // On newer API levels only strong biometrics may be used to authenticate, even
+                        // though availability also accepts weak ones.
+                        if (SdkVersionHelpers.RunningAboveApi30())
+                        {
+                            promptInfoBuilder = promptInfoBuilder.SetAllowedAuthenticators(BiometricManager.Authenticators.BiometricStrong);
+                        }
+
+                        var biometricPrompt = new BiometricPrompt(CurrentActivity, this);
+                        BiometricPrompt.PromptInfo promptInfo = promptInfoBuilder.Build();
+
+                        biometricPrompt.Authenticate(promptInfo);
                     }
-
-                    var biometricPrompt = new BiometricPrompt(CurrentActivity, this);
-                    BiometricPrompt.PromptInfo promptInfo = promptInfoBuilder.Build();
-
-                    biometricPrompt.Authenticate(promptInfo);
+                    catch (Exception uiException)
+                    {
+                        _eventTrackingManager.ErrorAsync(uiException);
+                        _taskCompletionSource.TrySetResult(BiometricsAuthResult.Unknown);
+                    }
                 });
             }
             catch (Exception e)
