@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using AndroidX.Core.App;
 using AndroidX.Core.Content;
 using BelteZo.Base.Services.Essentials;
@@ -10,9 +11,9 @@ namespace BelteZo.Droid.ViewServices
     {
         /// <summary>
         /// In-memory only: a new instance, or a restart of the process, reports NotAsked again
-        /// until a request has been made.
+        /// for a permission until it has been requested.
         /// </summary>
-        private bool _permissionRequested;
+        private readonly HashSet<string> _requestedPermissions = new HashSet<string>();
 
         public PermissionsService()
         {
@@ -60,7 +61,7 @@ namespace BelteZo.Droid.ViewServices
 
             // Before the first request the rationale flag is false both for a fresh install and
             // for "don't ask again", so it cannot be used to tell them apart yet.
-            if (!_permissionRequested)
+            if (!_requestedPermissions.Contains(permission))
             {
                 return AuthorizationStatus.NotAsked;
             }
@@ -90,7 +91,7 @@ namespace BelteZo.Droid.ViewServices
             ActivityCompat.RequestPermissions(Application.CurrentActivity, permissions, PermissionRequestCodes.Camera);
             // Set right after the request is sent, not when the user answers, so later checks use
             // the rationale flag even while the prompt is still open.
-            _permissionRequested = true;
+            _requestedPermissions.UnionWith(permissions);
         }
     }
 }
