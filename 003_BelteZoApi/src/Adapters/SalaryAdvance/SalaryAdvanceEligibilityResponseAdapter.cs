@@ -21,7 +21,7 @@ namespace BelteZo.Api.Adapters.SalaryAdvance
             return new SalaryAdvanceEligibilityResponse()
             {
                 ResponseCode = dto.ResponseCode,
-                ResponseDescription = dto.ResponseCode,
+                ResponseDescription = dto.ResponseDescription,
                 IsFirstTimeUser = dto.FirstTimeUser,
                 IsUserEligible = dto.IsUserEligible,
                 MinLoanAmount = dto.MinimumEligibleAmount,
