@@ -57,8 +57,8 @@ namespace BelteZo.Api.Api.HR
 
             foreach (var pair in stringPairs)
             {
-                // A null StartDate, EndDate or Note is passed straight to StringContent.
-                multipartContent.Add(new StringContent(pair.Value), pair.Key);
+                // A null StartDate, EndDate or Note is sent as an empty field.
+                multipartContent.Add(new StringContent(pair.Value ?? string.Empty), pair.Key);
             }
 
             // The attachment part is added only when bytes are present; otherwise the form holds
