@@ -281,7 +281,7 @@ namespace BelteZo.Api.Client
                         responseString = response.StatusCode.ToString();
                     }
 
-                    throw new BelteZo.Base.Services.ErrorManagement.Exceptions.ApiException(responseString);
+                    throw new HttpRequestException(responseString);
                 }
             }
             catch (TaskCanceledException)
@@ -432,7 +432,7 @@ namespace BelteZo.Api.Client
                         responseString = response.StatusCode.ToString();
                     }
 
-                    throw new BelteZo.Base.Services.ErrorManagement.Exceptions.ApiException(responseString);
+                    throw new HttpRequestException(responseString);
                 }
             }
             catch (TaskCanceledException)
