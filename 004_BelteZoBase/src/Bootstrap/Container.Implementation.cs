@@ -116,9 +116,9 @@ namespace BelteZo.Base.Bootstrap
 
             // The resolver is set after construction because it is a delegate supplied at
             // registration, not a container service. This initializer runs every time
-            // IFactory<TService> is resolved, and the cast assumes the registered implementation
-            // is exactly this closed type.
-            _container.RegisterInitializer<IFactory<TService>>((service, resolver) => ((ContainerFactory<TService, T>)service).KeyResolver = keyResolver);
+            // IFactory<TService> is resolved, and it only assigns when the resolved implementation
+            // is this closed type.
+            _container.RegisterInitializer<IFactory<TService>>((service, resolver) => { if (service is ContainerFactory<TService, T> factory) factory.KeyResolver = keyResolver; });
         }
 
         public void RegisterSingletonFactory<TService, T1, T2>(Func<T1, T2, CancellationToken, Task<object>> keyResolver)
@@ -127,14 +127,14 @@ namespace BelteZo.Base.Bootstrap
             // KeyResolver. The initializer below assigns that derived property through the cast.
             _container.Register<IFactory<TService>, ContainerFactory<TService, T1, T2>>(Reuse.Singleton, ifAlreadyRegistered: IfAlreadyRegistered.Replace);
 
-            _container.RegisterInitializer<IFactory<TService>>((service, resolver) => ((ContainerFactory<TService, T1, T2>)service).KeyResolver = keyResolver);
+            _container.RegisterInitializer<IFactory<TService>>((service, resolver) => { if (service is ContainerFactory<TService, T1, T2> factory) factory.KeyResolver = keyResolver; });
         }
 
         public void RegisterSingletonFactory<TService, T1, T2, T3>(Func<T1, T2, T3, CancellationToken, Task<object>> keyResolver)
         {
             _container.Register<IFactory<TService>, ContainerFactory<TService, T1, T2, T3>>(Reuse.Singleton, ifAlreadyRegistered: IfAlreadyRegistered.Replace);
 
-            _container.RegisterInitializer<IFactory<TService>>((service, resolver) => ((ContainerFactory<TService, T1, T2, T3>)service).KeyResolver = keyResolver);
+            _container.RegisterInitializer<IFactory<TService>>((service, resolver) => { if (service is ContainerFactory<TService, T1, T2, T3> factory) factory.KeyResolver = keyResolver; });
         }
 
         /// <summary>
@@ -209,21 +209,21 @@ namespace BelteZo.Base.Bootstrap
         {
             _container.Register<IFactory<TService>, ContainerFactory<TService, T>>(Reuse.Transient, ifAlreadyRegistered: IfAlreadyRegistered.Replace);
 
-            _container.RegisterInitializer<IFactory<TService>>((service, resolver) => ((ContainerFactory<TService, T>)service).KeyResolver = keyResolver);
+            _container.RegisterInitializer<IFactory<TService>>((service, resolver) => { if (service is ContainerFactory<TService, T> factory) factory.KeyResolver = keyResolver; });
         }
 
         public void RegisterTransientFactory<TService, T1, T2>(Func<T1, T2, CancellationToken, Task<object>> keyResolver)
         {
             _container.Register<IFactory<TService>, ContainerFactory<TService, T1, T2>>(Reuse.Transient, ifAlreadyRegistered: IfAlreadyRegistered.Replace);
 
-            _container.RegisterInitializer<IFactory<TService>>((service, resolver) => ((ContainerFactory<TService, T1, T2>)service).KeyResolver = keyResolver);
+            _container.RegisterInitializer<IFactory<TService>>((service, resolver) => { if (service is ContainerFactory<TService, T1, T2> factory) factory.KeyResolver = keyResolver; });
         }
 
         public void RegisterTransientFactory<TService, T1, T2, T3>(Func<T1, T2, T3, CancellationToken, Task<object>> keyResolver)
         {
             _container.Register<IFactory<TService>, ContainerFactory<TService, T1, T2, T3>>(Reuse.Transient, ifAlreadyRegistered: IfAlreadyRegistered.Replace);
 
-            _container.RegisterInitializer<IFactory<TService>>((service, resolver) => ((ContainerFactory<TService, T1, T2, T3>)service).KeyResolver = keyResolver);
+            _container.RegisterInitializer<IFactory<TService>>((service, resolver) => { if (service is ContainerFactory<TService, T1, T2, T3> factory) factory.KeyResolver = keyResolver; });
         }
 
         /// <summary>
@@ -298,21 +298,21 @@ namespace BelteZo.Base.Bootstrap
         {
             _container.Register<IFactory<TService>, ContainerFactory<TService, T>>(Reuse.Scoped, ifAlreadyRegistered: IfAlreadyRegistered.Replace);
 
-            _container.RegisterInitializer<IFactory<TService>>((service, resolver) => ((ContainerFactory<TService, T>)service).KeyResolver = keyResolver);
+            _container.RegisterInitializer<IFactory<TService>>((service, resolver) => { if (service is ContainerFactory<TService, T> factory) factory.KeyResolver = keyResolver; });
         }
 
         public void RegisterScopeFactory<TService, T1, T2>(Func<T1, T2, CancellationToken, Task<object>> keyResolver)
         {
             _container.Register<IFactory<TService>, ContainerFactory<TService, T1, T2>>(Reuse.Scoped, ifAlreadyRegistered: IfAlreadyRegistered.Replace);
 
-            _container.RegisterInitializer<IFactory<TService>>((service, resolver) => ((ContainerFactory<TService, T1, T2>)service).KeyResolver = keyResolver);
+            _container.RegisterInitializer<IFactory<TService>>((service, resolver) => { if (service is ContainerFactory<TService, T1, T2> factory) factory.KeyResolver = keyResolver; });
         }
 
         public void RegisterScopeFactory<TService, T1, T2, T3>(Func<T1, T2, T3, CancellationToken, Task<object>> keyResolver)
         {
             _container.Register<IFactory<TService>, ContainerFactory<TService, T1, T2, T3>>(Reuse.Scoped, ifAlreadyRegistered: IfAlreadyRegistered.Replace);
 
-            _container.RegisterInitializer<IFactory<TService>>((service, resolver) => ((ContainerFactory<TService, T1, T2, T3>)service).KeyResolver = keyResolver);
+            _container.RegisterInitializer<IFactory<TService>>((service, resolver) => { if (service is ContainerFactory<TService, T1, T2, T3> factory) factory.KeyResolver = keyResolver; });
         }
 
         /// <summary>
