@@ -92,7 +92,7 @@ namespace BelteZo.Base.Commands
 
         public async Task ExecuteAsync(T parameter)
         {
-            if (await CanExecuteAsync(parameter))
+            if (await CanExecuteAsync(parameter) && !_isExecuting)
             {
                 await ExecuteInternalAsync(parameter);
             }

@@ -107,7 +107,7 @@ namespace BelteZo.Base.Commands
 
         public async Task ExecuteAsync()
         {
-            if (await CanExecuteAsync())
+            if (await CanExecuteAsync() && !_isExecuting)
             {
                 await ExecuteInternalAsync();
             }
@@ -122,8 +122,9 @@ namespace BelteZo.Base.Commands
             {
                 await ExecuteAsync();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Task.FromException(ex).FireAndForgetSafeAsync(errorHandler, CancellationToken.None);
             }
         }
 
