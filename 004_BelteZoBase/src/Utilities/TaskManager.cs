@@ -58,9 +58,10 @@ namespace BelteZo.Base.Utilities
                 if (_cts.TryGetValue(guid, out var cancellationTokenSource))
                 {
                     // The record is added before Cancel, because the cancelled task may reach its
-                    // catch block at once and look up this entry. Add throws if the same Guid is
-                    // cancelled twice before cleanup.
+                    // catch block at once and look up this entry. The source leaves _cts here, so a
+                    // second cancel of the same Guid finds nothing to do.
                     _pendingManualCancellation.Add(guid, cancellationTokenSource?.Token ?? CancellationToken.None);
+                    _cts.Remove(guid);
                     cancellationTokenSource?.Cancel();
                     cancellationTokenSource?.Dispose();
                 }
@@ -164,20 +165,23 @@ namespace BelteZo.Base.Utilities
 
         public void CancelAllTasks()
         {
-            // The keys are copied first because cancelling removes entries from _cts while the
-            // loop runs.
-            var guids = new List<Guid>(_cts.Keys);
-            if (guids.Count > 0)
-            { 
-                for (int i = guids.Count - 1; i >= 0; i--)
-                {
-                    var current = guids[i];
-                    ManuallyCancelTask(current);
-                    RemoveCancellationTokenSource(current);
-                    guids.Remove(current);
+            lock (_locker)
+            {
+                // The keys are copied first because cancelling removes entries from _cts while the
+                // loop runs.
+                var guids = new List<Guid>(_cts.Keys);
+                if (guids.Count > 0)
+                { 
+                    for (int i = guids.Count - 1; i >= 0; i--)
+                    {
+                        var current = guids[i];
+                        ManuallyCancelTask(current);
+                        RemoveCancellationTokenSource(current);
+                        guids.Remove(current);
+                    }
                 }
+                _cts.Clear();
             }
-            _cts.Clear();
         }
 
         public void CancelOtherTasks(CancellationToken cancellationToken)
