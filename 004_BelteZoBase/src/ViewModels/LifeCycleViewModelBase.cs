@@ -61,7 +61,16 @@ namespace BelteZo.Base.ViewModels
 
         protected virtual void DecrementBusyCounter()
         {
-            System.Threading.Interlocked.Decrement(ref _busyCounter);
+            int current;
+            do
+            {
+                current = Volatile.Read(ref _busyCounter);
+                if (current <= 0)
+                {
+                    break;
+                }
+            }
+            while (System.Threading.Interlocked.CompareExchange(ref _busyCounter, current - 1, current) != current);
             RaisePropertyChanged(nameof(IsBusy));
             RaiseCanExecuteChanged();
         }
