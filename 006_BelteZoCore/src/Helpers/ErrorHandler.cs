@@ -136,7 +136,7 @@ namespace BelteZo.Core.Helpers
                     key.EqualsCI("InvalidCardNumber") ||
                     key.EqualsCI("InvalidCardSerialNumber"))
                 {
-                    key = Errors.InvalidCardNumber;
+                    key = nameof(Errors.InvalidCardNumber);
                 }
 
                 var content = LocalizationHelpers.GetError(key, false);
