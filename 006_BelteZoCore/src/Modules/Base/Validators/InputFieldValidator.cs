@@ -118,8 +118,8 @@ namespace BelteZo.Core.Modules.Base.Validators
             }
 
             int length = iban?.Length ?? 0;
-            // Must be exactly 29 characters: "PK", two digits, four letters, then any characters.
-            if (length != 29)
+            // Must be exactly 24 characters: "PK", two digits, four letters, then any characters.
+            if (length != 24)
             {
                 return false;
             }
