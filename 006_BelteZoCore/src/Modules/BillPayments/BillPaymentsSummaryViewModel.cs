@@ -449,9 +449,9 @@ namespace BelteZo.Core.Modules.BillPayments
 
         private async Task<bool> AssertUserHasEnoughBalanceAsync(CancellationToken cancellationToken)
         {
-            // A successful balance lookup is cached for later taps. A null result is not cached,
-            // so the next tap tries again.
-            _cardBalanceDetails ??= await GetCardBalanceDetailsAsync(cancellationToken);
+            // The balance and card status are fetched again on every tap, so changes made since
+            // the last tap are seen.
+            _cardBalanceDetails = await GetCardBalanceDetailsAsync(cancellationToken);
 
             if (_cardBalanceDetails is null)
             {
