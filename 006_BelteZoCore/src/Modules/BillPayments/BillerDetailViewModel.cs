@@ -121,14 +121,14 @@ namespace BelteZo.Core.Modules.BillPayments
                             MaxLength = 20
                         }
                     };
-                    // Starts at 1, the nickname's count, so adding the field's position gives its
-                    // index in Details: a phone field at fields[2] gives 1 + 2 = 3.
-                    PhoneNumberFieldIndex = _details.Count;
+                    // Starts at -1; a phone field takes the current count of Details, which is its
+                    // index once added: a phone field at fields[2] gives 1 + 2 = 3.
+                    PhoneNumberFieldIndex = -1;
                     for (int i = 0; i < fields.Count; i++)
                     {
                         if (fields[i].IsPhoneNumber)
                         {
-                            PhoneNumberFieldIndex += i;
+                            PhoneNumberFieldIndex = _details.Count;
                         }
                         _details.Add(new InputDetail(this)
                         {
@@ -143,8 +143,8 @@ namespace BelteZo.Core.Modules.BillPayments
                     }
                 }
 
-                // A value still at 1 is treated as no phone-number field.
-                if (PhoneNumberFieldIndex == 1)
+                // A value below 1 is treated as no phone-number field.
+                if (PhoneNumberFieldIndex < 1)
                 {
                     PhoneNumberFieldIndex = -1;
                 }
