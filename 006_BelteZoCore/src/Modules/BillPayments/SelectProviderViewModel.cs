@@ -238,10 +238,11 @@ public class SelectProviderViewModel : ViewModelBase
         {
             _selectedProvider = null;
             _isSelectingSubProvider = false;
-            // The sub-biller list is dropped rather than restored, because the reload after the
-            // new country is picked fetches a fresh list.
-            _providers = null;
+            // The main list is restored, and the reload after a new country is picked fetches a
+            // fresh list.
+            _providers = _previousProviders;
             _previousProviders = null;
+            RaisePropertyChanged(nameof(Providers));
         }
 
         // Passo il nome della View da dove viene fatto il cambio del country
