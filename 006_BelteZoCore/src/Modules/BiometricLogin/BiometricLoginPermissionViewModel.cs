@@ -188,7 +188,7 @@ namespace BelteZo.Core.Modules.BiometricLogin
                         EventTracker?.UpdateUserProfileAsync("BiometricsStatus", true.ToString());
                         // Written only after a successful check, so the login option is never
                         // enabled without a passing biometric.
-                        await _secureStorage.SetAsync("IsBiometricLoginEnabled", true).ConfigureAwait(false);
+                        await _secureStorage.SetAsync("IsBiometricLoginEnabled", true);
                         await NavigateNextAsync(cancellationToken);
                         break;
                     }
