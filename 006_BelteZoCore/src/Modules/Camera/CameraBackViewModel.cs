@@ -46,6 +46,7 @@ namespace BelteZo.Core.Modules.Camera
 
 			if (!await base.ShouldPerformNavigationAsync(cancellationToken))
 			{
+				DecrementBusyCounter();
 				return false;
 			}
 
