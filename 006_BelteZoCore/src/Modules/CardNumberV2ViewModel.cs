@@ -210,6 +210,7 @@ namespace BelteZo.Core.Modules
             catch (Exception ex)
             {
                 await EventTracker?.ErrorAsync(ex);
+                await ErrorHandler.HandleErrorAsync(ex, cancellationToken);
             }
         }
     }
