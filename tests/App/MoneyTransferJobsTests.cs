@@ -133,6 +133,21 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
+        public void The_dashboard_rate_card_shows_the_rate_of_the_chosen_transfer_method()
+        {
+            AppHost.SignedIn();
+            var methods = Service<IMoneyTransferService>().GetMoneyTransferCorridorsAsync(CancellationToken.None).Result
+                .Single(c => c.Currency == AppHost.Text("moneytransfer_rates_currency_textview")).MoneyTransferMethods;
+            decimal Rate(string type) => methods.Single(m => m.MoneyTransferMethodType == type).Rate;
+
+            Assert.Equal(Rate("BANKTRANSFER"), AppHost.Amount(AppHost.Text("moneytransfer_rates_rate_textview")));
+            AppHost.Click("moneytransfer_rates_cashpickup_textview");
+            Assert.Equal(Rate("CASHPICKUP"), AppHost.Amount(AppHost.Text("moneytransfer_rates_rate_textview")));
+            AppHost.Click("moneytransfer_rates_banktransfer_textview");
+            Assert.Equal(Rate("BANKTRANSFER"), AppHost.Amount(AppHost.Text("moneytransfer_rates_rate_textview")));
+        }
+
+        [Fact]
         public void Sending_to_another_card_holder_debits_the_card_and_lists_the_transfer()
         {
             AppHost.SignedIn();

@@ -425,8 +425,9 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
         }
 
         /// <summary>
-        /// When both methods are present, the rate of whichever comes last in the list wins. A null
-        /// entry stops the loop and keeps the rates already set.
+        /// The rate of the method matching the transfer type wins; without a match, the rate of
+        /// whichever comes last in the list wins. A null entry stops the loop and keeps the rates
+        /// already set.
         /// </summary>
         private void UpdateCurrentRate()
         {
@@ -442,6 +443,12 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                     return;
                 }
                 
+                if (method.MoneyTransferMethodType.EqualsCI(TransferType))
+                {
+                    FxRate = method.Rate;
+                    return;
+                }
+
                 if (method.MoneyTransferMethodType.EqualsCI(MONEY_TRANSFER_METHOD_BANKTRANSFER))
                 {
                     FxRate = method.Rate;   
