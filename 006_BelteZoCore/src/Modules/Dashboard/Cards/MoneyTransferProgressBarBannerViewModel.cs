@@ -154,7 +154,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                     await UploadEmiratesIDAsync();
                 }
                 else if (UserProfile.RmtProfileStatus.Equals("Created") &&
-                    UserHasMoneyTransferBeneficiary.Equals(false))
+                    RecentBeneficiary == null)
                 {
                     // Without a nationality or a matched corridor there is nowhere to pre-fill, so
                     // nothing opens and no CTA is recorded.
@@ -167,7 +167,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                     await NavigateToAsync("MoneyTransferSelectMethod", NavigationLink.Simple);
                 }
                 else if (UserProfile.RmtProfileStatus.Equals("Created") &&
-                    UserHasMoneyTransferBeneficiary)
+                    RecentBeneficiary != null)
                 {
                     Corridor recentCorridor = null;
 
