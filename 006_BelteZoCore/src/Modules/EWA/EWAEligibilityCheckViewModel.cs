@@ -62,7 +62,7 @@ namespace BelteZo.Core.Modules.EWA
       
         /// <summary>
         /// Back does nothing here, so the check cannot be left half-finished; Cancel in the retry
-        /// dialog therefore also leaves the user on this screen.
+        /// dialog returns to the dashboard instead.
         /// </summary>
         protected sealed override Task ExecuteGoBackCommandAsync() => Task.CompletedTask;
 
@@ -124,7 +124,7 @@ namespace BelteZo.Core.Modules.EWA
                 }
                 else
                 {
-                    await ExecuteGoBackCommandAsync();
+                    await NavigateToAsync("Dashboard", NavigationLink.Root);
                 }
             }
         }
