@@ -152,9 +152,9 @@ namespace BelteZo.Core.Modules.HR.LeaveManagement
                 }
                 else
                 {
-                    if (requests.Count == 0)
+                    if (_leaveRequests.Count == 0)
                     {
-                        // The empty view is set only when the current page has no items, so a
+                        // The empty view is set only when the whole list has no items, so a
                         // later page that comes back empty does not hide the rows already shown.
                         _showNoLeavesView = true;
                         RaisePropertyChanged(nameof(ShowNoLeavesView));
