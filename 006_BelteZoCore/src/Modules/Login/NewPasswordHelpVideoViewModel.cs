@@ -56,8 +56,7 @@ namespace BelteZo.Core.Modules
             if (_videos != null)
             {
                 var language = await _secureStorage.GetAsync<Language>(SecureStorageKeys.AppLanguage).ConfigureAwait(false);
-                // Whatever this language choice picks is overwritten by the default-video
-                // selection below.
+                // The language choice wins; the default video is used only when it finds none.
                 if (language != null && (language.Culture.EqualsCI("ta") || language.Culture.EqualsCI("ml")))
                 {
                     VideoDetails = _videos?.FirstOrDefault(x => x.LanguageCode == "en");
@@ -65,8 +64,7 @@ namespace BelteZo.Core.Modules
                 else
                     VideoDetails = _videos?.FirstOrDefault(x => x.LanguageCode == "hi");
 
-                // Ends with null when no video is marked IsDefault.
-                VideoDetails = _videos?.FirstOrDefault(x => x.IsDefault);
+                VideoDetails ??= _videos?.FirstOrDefault(x => x.IsDefault);
 
                 RaisePropertyChanged("VideoDetails");
 
