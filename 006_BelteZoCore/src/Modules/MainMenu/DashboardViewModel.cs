@@ -205,7 +205,7 @@ namespace BelteZo.Core.Modules.MainMenu
                 // these globals reset in the else branch.
                 Globals.MoneyTransfer.IsFreeTransferExpiryEnabled = experiment != null && (StringsHelpers.EqualsCI(experiment.GroupCode, "A") || StringsHelpers.EqualsCI(experiment.GroupCode, "B"));
                 Globals.MoneyTransfer.FreeTransferExpiryExperimentGroup = experiment?.GroupCode;
-                Globals.MoneyTransfer.FreeTransferExpiryDate = this._userProfile.FreeTransferExpiryDate;
+                Globals.MoneyTransfer.FreeTransferExpiryDate = this._userProfile?.FreeTransferExpiryDate;
             }
             else
             {
@@ -282,7 +282,7 @@ namespace BelteZo.Core.Modules.MainMenu
             experimentEligible = eligibleGroup?.Experiments?.First(experiment => StringsHelpers.EqualsCI(experiment.Name, "PakistanFee"));
             // The Pakistan fee experiment is active for groups B and C.
             IsPakistanFeeEnabled = experimentEligible != null && (StringsHelpers.EqualsCI(experimentEligible.GroupCode, "B") || StringsHelpers.EqualsCI(experimentEligible.GroupCode, "C"));
-            UserNationality = UserProfile.Nationality;
+            UserNationality = UserProfile?.Nationality;
             
 
             await GetBNPLEligibilityAsync(cancellationToken);
@@ -422,7 +422,7 @@ namespace BelteZo.Core.Modules.MainMenu
             // The old quick action parameter is removed before the early return. Users without
             // quick actions therefore never see stale ones.
             NavigationService.DeleteParameter("QuickAction");
-            if (!UserProfile.ShowQuickActions)
+            if (UserProfile == null || !UserProfile.ShowQuickActions)
                 return;
             try
             {
