@@ -414,9 +414,10 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
             }
             catch (Exception ex)
             {
-                // On failure the field is cleared, but no change is raised, so bindings keep the
-                // list they last received.
-                _internationalRechargeOperators = null;
+                // On failure the list is emptied and the change is raised, so the view drops the
+                // operators of the previous country (it ignores a null list).
+                _internationalRechargeOperators = new List<MobileRechargeOperator>();
+                RaisePropertyChanged(nameof(InternationalRechargeOperators));
 
                 EventTracker?.ErrorAsync(ex);
             }
