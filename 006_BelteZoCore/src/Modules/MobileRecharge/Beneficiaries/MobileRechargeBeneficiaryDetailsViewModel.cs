@@ -192,15 +192,15 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
             // value is still true and the finally block still tries to navigate.
             // NavigateToOtpCodeAsync checks CanContinue again before doing anything.
             var canContinue = CanContinue;
+
+            // Prevent from continuing if busy or if continue can not happen
+            if (IsBusy)
+            {
+                return;
+            }
             
             try
             {
-                // Prevent from continuing if busy or if continue can not happen
-                if (IsBusy)
-                {
-                    return;
-                }
-
                 IncrementBusyCounter();
 
                 if (!CanContinue)
