@@ -106,10 +106,9 @@ namespace BelteZo.Core.Modules.MobileRecharge
         /// <returns>An awaitable task</returns>
         protected override Task ExecuteGoBackCommandAsync()
         {
-            // Back only cleans up and does not navigate, so the page stays shown with the timer
-            // stopped.
+            // Back cleans up and then navigates back as the base command does.
             Cleanup();
-            return Task.CompletedTask;
+            return base.ExecuteGoBackCommandAsync();
         }
 
         /// <summary>
