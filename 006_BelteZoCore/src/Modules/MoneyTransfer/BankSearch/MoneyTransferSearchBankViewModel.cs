@@ -118,7 +118,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer.BankSearch
 
                 // For India, the IFSC code belongs to the previously chosen bank and must not
                 // carry over to the new one.
-                if (SelectedCountry?.Code2.EqualsCI("IND") == true)
+                if (SelectedCountry?.Code2.EqualsCI("IN") == true)
                     NavigationService.DeleteParameter("IFSCCode");
 
                 // The bank is stored under this screen's key and also as "SelectedBank".
