@@ -249,9 +249,9 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         this.RemoveSpacesFromAccountNumber();
         if (StringsHelpers.EqualsCI(NavigationServiceParameters.MoneyTransfer.Method ?? string.Empty, "BANKTRANSFER"))
         {
-          // The "PK" prefix is added before matching, so the stored beneficiary account number is
-          // compared against "PK" plus the entered value, case-insensitively.
-          BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary byIban = this.GetExistingBeneficiaryByIBAN("PK" + iban);
+          // The entered IBAN already carries its country letters, so the stored beneficiary account
+          // number is compared against the entered value, case-insensitively.
+          BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary byIban = this.GetExistingBeneficiaryByIBAN(iban);
           if (byIban != null)
           {
             // The list is cleared here only on a match. If the method falls through to review, it
