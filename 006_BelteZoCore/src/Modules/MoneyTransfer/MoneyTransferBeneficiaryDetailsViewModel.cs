@@ -352,9 +352,9 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             // An empty or whitespace search leaves FilteredFields exactly as it was.
             if (string.IsNullOrWhiteSpace(searchedField).Equals(false))
             {
-                // The new empty list is assigned through the property so the view is notified.
-                // Matches are then added to the backing list directly.
-                FilteredFields = new List<DropdownOption>();
+                // Matches are collected into a new list, which is then assigned through the
+                // property so the view is notified.
+                var filteredFields = new List<DropdownOption>();
 
                 if (AcceptingValuefields != null)
                 {
@@ -364,10 +364,12 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                         // example, "ban" matches "Bank Alfalah".
                         if (field.DisplayValue.ToLower().Contains(searchedField.ToLower()))
                         {
-                            _filteredFields.Add(field);
+                            filteredFields.Add(field);
                         }
                     }
                 }
+
+                FilteredFields = filteredFields;
             }
 
             return Task.CompletedTask;
@@ -543,9 +545,8 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             }
 
             // Runs of whitespace collapse to one space before splitting. For example, "Ann   Lee"
-            // becomes "Ann Lee". Leading or trailing whitespace still yields an empty first or
-            // last part.
-            var fullName = Regex.Replace(detail.Value, @"\s+", " "); // Replace double spaces with a single space
+            // becomes "Ann Lee". Leading and trailing whitespace is removed.
+            var fullName = Regex.Replace(detail.Value, @"\s+", " ").Trim(); // Replace double spaces with a single space
             var nameParts = fullName?.Split(" ");
             if (nameParts == null)
             {
@@ -760,7 +761,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             if (_currentGroupIndex < _groups.Count - 1 && _groups[_currentGroupIndex] != null)
             {
                 int? nextFieldGroupId = 0;
-                if (_groups[_currentGroupIndex].NavigationFields != null && AcceptingValuefields == null)
+                if (_groups[_currentGroupIndex].NavigationFields != null && (AcceptingValuefields == null || AcceptingValuefields.Count == 0))
                 {
                     foreach (var navigationField in _groups[_currentGroupIndex].NavigationFields)
                     {
@@ -1405,8 +1406,11 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
                     int currentId = _groups[_currentGroupIndex].Id;
 
-                    _currentGroupIndex = nextIndex;
-                    _groups[_currentGroupIndex].LastGroupFieldId = currentId;
+                    if (nextIndex < _groups.Count)
+                    {
+                        _currentGroupIndex = nextIndex;
+                        _groups[_currentGroupIndex].LastGroupFieldId = currentId;
+                    }
 
                     if (string.IsNullOrWhiteSpace(navigationField?.NavigationKey) && navigationField?.NextFieldGroupId > 0)
                     {
@@ -1658,7 +1662,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
                                     else if (field.AccountNumberLimits != null && field.AccountNumberLimits.Count > 0)
                                     {
-                                        field.AccountNumberLimits.Sort();
+                                        field.AccountNumberLimits.Sort((x, y) => Convert.ToInt32(x).CompareTo(Convert.ToInt32(y)));
                                         maxLength = Convert.ToInt32(field.AccountNumberLimits[field.AccountNumberLimits.Count - 1]);
                                         minLength = Convert.ToInt32(field.AccountNumberLimits[0]);
                                     }
