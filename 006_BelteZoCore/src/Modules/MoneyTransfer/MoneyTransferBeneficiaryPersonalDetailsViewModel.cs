@@ -130,7 +130,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 IsInCashpickupExperiment = cashPickupExperiment?.GroupCode.EqualsCI("A") ?? false;
             }
 
-            if (IsInCashpickupExperiment)
+            if (IsInCashpickupExperiment && StringsHelpers.EqualsCI(_country?.Code2 ?? string.Empty, "NP"))
             {
                 Details = GetInputDetailsForCashPickupExperiment();
             }
