@@ -150,9 +150,8 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
                     if (userProfile != null)
                     {
-                        // First throws when no group matches the predicate; the exception is
-                        // caught below, so the remaining parameters and TransferMethod are then
-                        // not loaded for this screen.
+                        // First returns null when no group or experiment matches, so the
+                        // experiment group then stays null.
                         this.SpinAndGoldRetentionExperimentGroup = userProfile.ExperimentGroups?.First(group => StringsHelpers.EqualsCI(group.FeatureName, "MoneyTransfer"))?.Experiments?.First(experiment => StringsHelpers.EqualsCI(experiment.Name, "Retention_GoldAndSpinWheel"))?.GroupCode;
                         RaisePropertyChanged(nameof(SpinAndGoldRetentionExperimentGroup));
                     }
@@ -264,9 +263,8 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
         private async Task ExecuteCopyCashPickupPinCommandAsync()
         {
-            // CashPickupPinInfo and CashPickupTransferDetails are dereferenced without a null
-            // check, so this command expects StartAsync to have loaded them.
-            if (!string.IsNullOrEmpty(CashPickupPinInfo.CashPickupTransferDetails.CashPickupPin))
+            // Nothing is copied when CashPickupPinInfo or CashPickupTransferDetails was not loaded.
+            if (!string.IsNullOrEmpty(CashPickupPinInfo?.CashPickupTransferDetails?.CashPickupPin))
             {
                 await _platformService.CopyString(MoneyTransferHelpers.GetFormattedCashPickupPin((CashPickupPinInfo.CashPickupTransferDetails.CashPickupPin)));
             }
