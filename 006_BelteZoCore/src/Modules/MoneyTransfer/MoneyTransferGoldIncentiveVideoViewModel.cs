@@ -85,6 +85,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             EventTracker.Log("v3_mt_video_error", dict);
             // The returned task is not awaited, so the error event is logged before navigation
             // finishes.
+            StopTimer();
             GoBackAsyncCommand.ExecuteAsync();
         }
 
@@ -139,8 +140,17 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 { "video_url", VideoDetails?.Url ?? NavigationServiceParameters.MoneyTransfer.GoldIncentiveAcquisitionVideoUrl }
             };
             EventTracker.Log("v3_mt_video_cta", dict);
+            StopTimer();
             NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
             await NavigateToAsync("MoneyTransferMain", NavigationLink.Dismiss);
+        }
+
+        protected override Task ExecuteGoBackCommandAsync()
+        {
+            // Leaving by back stops the timer too, so its timeout cannot navigate from a page
+            // already left.
+            StopTimer();
+            return base.ExecuteGoBackCommandAsync();
         }
 
         protected override Task ExecuteToggleVideoLanguageCommandAsync()
