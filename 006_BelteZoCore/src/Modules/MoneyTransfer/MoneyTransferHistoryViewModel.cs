@@ -181,23 +181,28 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
         private async Task ExecutePlayVideoFullscreenCommandAsync()
         {
-            // Guards against double taps starting two players at once; an exception leaves it set
-            // and blocks later plays.
+            // Guards against double taps starting two players at once; it is cleared even when
+            // playing fails.
             if (_isVideoPlaying)
                 return;
 
             _isVideoPlaying = true;
-            var userProfile = await TaskManager.ExecuteWithCancellationToken(_usersService.GetUserProfileFromCacheAsync);
+            try
+            {
+                var userProfile = await TaskManager.ExecuteWithCancellationToken(_usersService.GetUserProfileFromCacheAsync);
 
-            var countryData = (await TaskManager.ExecuteWithCancellationToken(_moneyTransferService.GetMoneyTransferCountriesAsync))
-                                     .First(c => c.Code3 == userProfile.Nationality)?.Name;
-            EventTracker.Log("transfer_video", new Dictionary<string, string>{
-                { "Country", countryData }
-            } );
+                var countryData = (await TaskManager.ExecuteWithCancellationToken(_moneyTransferService.GetMoneyTransferCountriesAsync))
+                                         .First(c => c.Code3 == userProfile.Nationality)?.Name;
+                EventTracker.Log("transfer_video", new Dictionary<string, string>{
+                    { "Country", countryData }
+                } );
 
-            await _platformService.PlayVideoFullScreenAsync(userProfile.MoneyTransferVideoURL);
-
-            _isVideoPlaying = false;
+                await _platformService.PlayVideoFullScreenAsync(userProfile.MoneyTransferVideoURL);
+            }
+            finally
+            {
+                _isVideoPlaying = false;
+            }
         }
 
         private Task ExecuteLoadMoreCommandAsync()
