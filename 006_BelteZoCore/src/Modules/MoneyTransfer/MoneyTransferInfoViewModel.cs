@@ -516,7 +516,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 };
                 if (IsFirstMoneyTransfer)
                 {
-                    request.ReferralCode = _referralCode;
+                    request.ReferralCode = NavigationService.GetParameter(NavigationServiceParameters.MoneyTransfer.ReferralCode);
                 }
 
                 BelteZo.Models.MoneyTransfer.MoneyTransfer response = await _moneyTransferService.SendMoneyAsync(request, cancellationToken);
