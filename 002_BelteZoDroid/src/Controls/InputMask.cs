@@ -115,18 +115,7 @@ namespace BelteZo.Droid.Controls
 			}
 
 			// Prepare final value removing mask chars
-			var cleanValue = editable.ToString().Trim() ?? string.Empty;
-			var charsToRemoveLength = _maskCharsToRemove?.Length ?? 0;
-
-			if (charsToRemoveLength > 0)
-			{
-				foreach (var maskChar in _maskCharsToRemove)
-				{
-					cleanValue = cleanValue.Replace(maskChar, "");
-				}
-			}
-
-			_listener?.OnMaskedValueChanged(cleanValue);
+			_listener?.OnMaskedValueChanged(RemoveMaskChars(editable.ToString()));
 			_isRunning = false;
 		}
 
