@@ -38,7 +38,6 @@ namespace BelteZo.Droid.Core.BillPayments
         private TextView _titleTextView;
         private FragmentViewPager _fragmentViewPager;
         private C3ViewPagerTabLayout _tabLayout;
-        private bool _isTabSelected;
 
         #endregion
 
@@ -187,9 +186,9 @@ namespace BelteZo.Droid.Core.BillPayments
         }
 
         /// <summary>
-        /// The static SelectedTopTab uses -1 as "no request", which keeps the current tab, or falls
-        /// back to the left tab on the first selection. The
-        /// value is cast straight to C3ViewPagerTabs, so callers must store a valid tab value.
+        /// The static SelectedTopTab uses -1 as "no request", which keeps the page being shown (the
+        /// left tab when nothing has been shown yet). The value is cast straight to C3ViewPagerTabs,
+        /// so callers must store a valid tab value.
         /// </summary>
         private void SelectTabFromNavigationParameters()
         {
@@ -197,15 +196,8 @@ namespace BelteZo.Droid.Core.BillPayments
 
             if (selectedTopTab == -1)
             {
-                if (_isTabSelected)
-                {
-                    return;
-                }
-
-                selectedTopTab = (int)C3ViewPagerTabs.Left;
+                selectedTopTab = _fragmentViewPager?.CurrentItem ?? (int)C3ViewPagerTabs.Left;
             }
-
-            _isTabSelected = true;
 
             _tabLayout?.SelectTab((C3ViewPagerTabs)selectedTopTab);
 
