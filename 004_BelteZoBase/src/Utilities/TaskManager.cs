@@ -176,7 +176,6 @@ namespace BelteZo.Base.Utilities
                     {
                         var current = guids[i];
                         ManuallyCancelTask(current);
-                        RemoveCancellationTokenSource(current);
                         guids.Remove(current);
                     }
                 }
@@ -197,7 +196,6 @@ namespace BelteZo.Base.Utilities
                     && cancellationToken != cancellationTokenSource.Token)
                     {
                         ManuallyCancelTask(current);
-                        RemoveCancellationTokenSource(current);
                         guids.Remove(current);
                     }
                 }

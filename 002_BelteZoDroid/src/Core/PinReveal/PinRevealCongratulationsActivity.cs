@@ -41,10 +41,11 @@ namespace BelteZo.Droid.Core.PinReveal
             {
                 // Splits the localized text at "Whatsapp", ignoring case. If a translation lacks
                 // that word, the whole text goes in the first part and the second is empty.
-                int indexOfAnd = LocalizationHelpers.GetString("IfYouNeedPinUrgently").IndexOf("Whatsapp", StringComparison.OrdinalIgnoreCase);
-                if (indexOfAnd < 0) indexOfAnd = LocalizationHelpers.GetString("IfYouNeedPinUrgently").Length;
-                string part1 = LocalizationHelpers.GetString("IfYouNeedPinUrgently").Substring(0, indexOfAnd);
-                string part2 = LocalizationHelpers.GetString("IfYouNeedPinUrgently").Substring(indexOfAnd);
+                var text = LocalizationHelpers.GetString("IfYouNeedPinUrgently");
+                int indexOfAnd = text.IndexOf("Whatsapp", StringComparison.OrdinalIgnoreCase);
+                if (indexOfAnd < 0) indexOfAnd = text.Length;
+                string part1 = text.Substring(0, indexOfAnd);
+                string part2 = text.Substring(indexOfAnd);
                 var colored = SpannableHelpers.GetFormattedText(this, Resource.Font.font_medium, part1, Resource.Color.textview_color_link, 13, false);
                 var underline = SpannableHelpers.GetFormattedText(this, Resource.Font.font_medium, part2, Resource.Color.grey_dark, 13, true);
 

@@ -84,8 +84,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             };
             EventTracker.Log("v3_mt_video_error", dict);
             // The returned task is not awaited, so the error event is logged before navigation
-            // finishes.
-            StopTimer();
+            // finishes. Going back stops the timer.
             GoBackAsyncCommand.ExecuteAsync();
         }
 
