@@ -179,7 +179,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
             // The transfer method is matched to the beneficiary's type, ignoring case. With no
             // corridor methods the result is null, and the generic error below ends start-up.
-            MoneyTransferCorridorMethod? transferMethod = Country.MoneyTransferMethods?.First(x => x.MoneyTransferMethodType.EqualsCI(_transferType));
+            MoneyTransferCorridorMethod? transferMethod = Country?.MoneyTransferMethods?.First(x => x.MoneyTransferMethodType.EqualsCI(_transferType));
 
             TransferMethod = transferMethod;
             RaisePropertyChanged(nameof(TransferMethod));
@@ -310,6 +310,11 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 // MoneyTransferLiveRates, and this call returns at once when live rates are
                 // disabled.
                 await ExecuteGetLiveRatesCommandAsync();
+                if (EnableLiveRateOnEnterAmountScreen && MoneyTransferLiveRates is null)
+                {
+                    _sendMoneyErrorReason = "MT_Enter_Amount_DownTime_Error";
+                    return;
+                }
 
 
                 if (!await EnsureUserCanSendMoneyAsync(cancellationToken))
@@ -802,7 +807,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             catch (Exception ex)
             {
                 // A failure here is logged only. Country may stay null, and StartAsync then
-                // dereferences it.
+                // ends with the generic error.
                 await EventTracker?.ErrorAsync(ex);
             }
             finally
@@ -895,7 +900,9 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             catch (Exception)
             {
                 // On any failure the selected rate parameter is dropped and a downtime dialog is
-                // shown. MoneyTransferLiveRates keeps its previous value.
+                // shown. MoneyTransferLiveRates is cleared, so no earlier quote is used.
+                MoneyTransferLiveRates = null;
+                RaisePropertyChanged(nameof(MoneyTransferLiveRates));
                 Dictionary<string, string> eventData = new Dictionary<string, string>()
                 {
                     ["transfer_method"] = TransferMethod?.Title
