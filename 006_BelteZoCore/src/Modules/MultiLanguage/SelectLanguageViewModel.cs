@@ -269,6 +269,7 @@ namespace BelteZo.Core.Modules.MultiLanguage
                 {
                     await _secureStorage.SetAsync("VideoLanguage", _jsonSerializer.Serialize(SelectedLanguage)).ConfigureAwait(false);
                     LocalizationHelpers.CurrentVideoCulture = SelectedLanguage.Culture;
+                    DecrementBusyCounter();
                     EventTracker?.Log("SA_videolang_select");
                     // navigating to respective screens
                     if (NavigationServiceParameters.NavigatedFrom == "SalaryAdvanceEligibilityCheckResult" || NavigationServiceParameters.NavigatedFrom == "SalaryAdvanceVideo")
