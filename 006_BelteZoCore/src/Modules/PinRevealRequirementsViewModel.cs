@@ -53,10 +53,13 @@ namespace BelteZo.Core.Modules
             {
                 EventTracker?.Log("atmpin_carddetails_next");
                 NavigationServiceParameters.WizardFlow = "PinReveal";
-                // Reads the profile from the cache rather than the server; the next line assumes
-                // the profile is not null.
+                // Reads the profile from the cache rather than the server; the plastic type is
+                // set only when a profile is present.
                 var profile = await _usersService.GetUserProfileFromCacheAsync(cancellationToken);
-                NavigationServiceParameters.CardPlasticType = profile.CardPlasticType;
+                if (profile != null)
+                {
+                    NavigationServiceParameters.CardPlasticType = profile.CardPlasticType;
+                }
                 await NavigateToAsync("CardNumberV2", NavigationLink.Simple);
             }
         }
