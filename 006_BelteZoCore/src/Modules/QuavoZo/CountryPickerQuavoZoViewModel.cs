@@ -162,7 +162,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             if (string.IsNullOrWhiteSpace(searchedField).Equals(false))
             {
                 CountryPickerViewListItems = new List<CountryPickerViewListItem>();
-                foreach (var listItem in _originalCountryPickerViewListItems)
+                foreach (var listItem in _originalCountryPickerViewListItems ?? new List<CountryPickerViewListItem>())
                 {
                     // Both sides are lowercased with the current culture, so "fra" matches
                     // "France".
