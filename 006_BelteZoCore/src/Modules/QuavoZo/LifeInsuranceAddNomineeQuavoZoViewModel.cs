@@ -108,6 +108,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             _quavoZoService = quavoZoService;
             _dialogService = dialogService;
             _numericValidator = new NumericValidator();
+            _stringLengthValidator = new StringLengthValidator(6, 15);
             GoToRelationShipPickerAsyncCommand = Command.Async(ExecuteGoToRelationShipPickerAsyncCommand);
             GoToLifeInsuranceVideoHelperAsyncCommand = Command.Async(ExecuteGoToLifeInsuranceVideoHelperAsyncCommand);
             ChangeCountryAsyncCommand = Command.Async(ExecuteChangeCountryCommandAsync);
@@ -245,6 +246,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                         // another one.
                         if (IsBusy)
                         {
+                            IncrementBusyCounter();
                             return;
                         }
 
@@ -262,7 +264,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                         var updateNomineeRequestPayload = new LifeInsuranceUpdateNomineeRequestQuavoZo
                             {
                                 name = nomineeName,
-                                countryCode = String.IsNullOrEmpty(nomineePhone) ? null : $"+{_phoneNumberCountryResponse!.IsdCode}",
+                                countryCode = String.IsNullOrEmpty(nomineePhone) || _phoneNumberCountryResponse == null ? null : $"+{_phoneNumberCountryResponse.IsdCode}",
                                 relationshipTypeId = relationship.Id,
                                 phoneNumber = nomineePhone
                             };
@@ -298,6 +300,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                     {
                         if (IsBusy)
                         {
+                            IncrementBusyCounter();
                             return;
                         }
 
@@ -312,7 +315,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                         var nomineePhone = NavigationServiceParameters.QuavoZo.LifeInsurancNomineePhone;
                         var request = new LifeInsuranceAddNomineeRequestQuavoZo
                             {
-                                CountryCode = String.IsNullOrEmpty(nomineePhone) ? null : $"+{_phoneNumberCountryResponse!.IsdCode}",
+                                CountryCode = String.IsNullOrEmpty(nomineePhone) || _phoneNumberCountryResponse == null ? null : $"+{_phoneNumberCountryResponse.IsdCode}",
                                 Name = nomineeName,
                                 RelationshipTypeId = relationship.Id,
                                 PhoneNumber = nomineePhone
@@ -435,8 +438,8 @@ namespace BelteZo.Core.Modules.QuavoZo
                     return;
                 }
 
-                // _stringLengthValidator is set only once a country load has run, so this line
-                // relies on StartAsync having loaded a country before any number is typed.
+                // _stringLengthValidator starts with the 6 to 15 rule and is replaced once a
+                // country load has run.
                 CanContinue = _stringLengthValidator.CheckRule(NavigationServiceParameters.QuavoZo.LifeInsurancNomineePhone);
                 if (!CanContinue)
                 {
