@@ -48,12 +48,12 @@ namespace BelteZo.Core.Modules.QuavoZo
 			NavigationServiceParameters.QuavoZo.isUserNavigatingFromLandingPage = true;
 			
 			// Reads the response that StartAsync cached, so this assumes StartAsync finished
-			// loading; if it failed, Data is not checked here before use.
+			// loading; if it failed, missing details fall through to the policy details screen.
 			ValuePropsQuavoZo valuePropsObject = NavigationServiceParameters.QuavoZo.ValuePropsResponse;
 
 			// Only an active policy with no nominee yet starts the add nominee wizard; every other
 			// case goes to the policy details screen.
-			if(valuePropsObject.Data.LifeInsurancePolicyDetails.NomineeDetails == null && valuePropsObject.Data.LifeInsurancePolicyDetails.IsActive){
+			if(valuePropsObject?.Data?.LifeInsurancePolicyDetails != null && valuePropsObject.Data.LifeInsurancePolicyDetails.NomineeDetails == null && valuePropsObject.Data.LifeInsurancePolicyDetails.IsActive){
 				// Clears any country code left over from an earlier add nominee attempt so the new
 				// flow starts empty.
 				NavigationServiceParameters.QuavoZo.AddNomineeFlowSelectedCountryCode = null;
@@ -62,7 +62,7 @@ namespace BelteZo.Core.Modules.QuavoZo
 			}
 
 			var log_params = new System.Collections.Generic.Dictionary<string, string> {
-				{"is_nominee_details_empty", (valuePropsObject.Data.LifeInsurancePolicyDetails.NomineeDetails == null ? "true": "false")}
+				{"is_nominee_details_empty", (valuePropsObject?.Data?.LifeInsurancePolicyDetails?.NomineeDetails == null ? "true": "false")}
 			};
 			EventTracker?.Log("Quavozo_lifeinsurance_onboarding_screen_click_life_insurance_cta", log_params);
 
