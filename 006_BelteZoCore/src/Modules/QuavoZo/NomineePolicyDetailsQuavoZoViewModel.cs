@@ -188,7 +188,7 @@ namespace BelteZo.Core.Modules.QuavoZo
 
             LifeInsurancePolicyDetails = NavigationServiceParameters.QuavoZo.ValuePropsResponse.Data.LifeInsurancePolicyDetails;
             // Policy details that have no nominee are fetched again from the service before use.
-            if (LifeInsurancePolicyDetails.NomineeDetails != null)
+            if (LifeInsurancePolicyDetails?.NomineeDetails != null)
             {
                 LifeInsurancePolicyDetails = NavigationServiceParameters.QuavoZo.ValuePropsResponse.Data.LifeInsurancePolicyDetails;
             }
