@@ -44,7 +44,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             EventTracker.Log("Quavozo_landing_page_open_v1");
 
             // Runs fire-and-forget because the method is async void; StartAsync does not wait for
-            // the benefits, and their errors are not caught here.
+            // the benefits, and their errors are caught and logged inside it.
             GetValuePropsBenefitsDetails();
 
             try
@@ -71,8 +71,15 @@ namespace BelteZo.Core.Modules.QuavoZo
         /// </summary>
         private async void GetValuePropsBenefitsDetails()
         {
-            var key = FirebaseRemoteConfiguration.GetKey("drararix_plus_benefit_values_map", true);
-            NavigationServiceParameters.QuavoZo.QuavoZoBenefitsDetails = JsonConvert.DeserializeObject<IReadOnlyList<QuavoZoBenefitsDetails>>(await _remoteConfigurationService?.GetStringAsync(key));
+            try
+            {
+                var key = FirebaseRemoteConfiguration.GetKey("drararix_plus_benefit_values_map", true);
+                NavigationServiceParameters.QuavoZo.QuavoZoBenefitsDetails = JsonConvert.DeserializeObject<IReadOnlyList<QuavoZoBenefitsDetails>>(await _remoteConfigurationService?.GetStringAsync(key));
+            }
+            catch (Exception exception)
+            {
+                await EventTracker.ErrorAsync(exception);
+            }
         }
 
         protected override Task ExecuteGoBackCommandAsync()
