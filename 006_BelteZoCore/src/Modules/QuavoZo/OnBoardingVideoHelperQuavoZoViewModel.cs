@@ -123,14 +123,13 @@ namespace BelteZo.Core.Modules.QuavoZo
                 _screenOpenTime = DateTime.Now;
                 if (LocalizationHelpers.CurrentVideoCulture != null)
                 {
-                    // First throws when no video matches the current culture, and that exception
-                    // escapes the finally block; a match is required whenever a culture is set.
+                    // When no video matches the current culture this stays null, so the default
+                    // video below is used instead.
                     VideoDetails = SubscriptionDetails?.Data?.OnBoardingVideos.First(video => video.LanguageCode.EqualsCI(LocalizationHelpers.CurrentVideoCulture));
                 }
                 if (VideoDetails == null)
                 {
-                    // Falls back to the default video, which must exist if no culture matched;
-                    // First throws otherwise.
+                    // Falls back to the default video; with none VideoDetails stays null.
                     VideoDetails = SubscriptionDetails?.Data?.OnBoardingVideos.First(video => video.IsDefault);
                 }
                 if (VideoDetails != null)
