@@ -135,7 +135,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             try
             {
                 IncrementBusyCounter();
-                var value = NavigationServiceParameters.QuavoZo.ValuePropsResponse;
+                var value = NavigationServiceParameters.QuavoZo.ValuePropsResponse ?? SubscriptionDetails;
                 // A subscription that is inactive or already cancelled never reaches Unsubscribe.
                 // The user is sent to Manage Subscriptions instead.
                 if (!value.Data.IsActive || value.Data.UserHasCanceled == true)
