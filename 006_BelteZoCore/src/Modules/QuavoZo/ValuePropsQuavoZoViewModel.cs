@@ -87,8 +87,7 @@ namespace BelteZo.Core.Modules.QuavoZo
         {
             EventTracker.Log("QuavoZo_subscribe_landing_page");
             // This is async void and is not awaited, so the benefits list may still be unset when
-            // the rest of StartAsync runs, and any exception it throws is not caught by the try
-            // below.
+            // the rest of StartAsync runs. It catches and logs its own exceptions.
             GetValuePropsBenefitsDetails();
 
             // Fetching earlier recieved data on PayPlusLobbyVieModel.
@@ -116,10 +115,17 @@ namespace BelteZo.Core.Modules.QuavoZo
         {
             // The benefits map is read as a JSON array of QuavoZoBenefitsDetails from the remote
             // config value stored under this key.
-            var valuePropBenefitsDetailsMapKey = FirebaseRemoteConfiguration.GetKey("drararix_plus_benefit_values_map", true);
+            try
+            {
+                var valuePropBenefitsDetailsMapKey = FirebaseRemoteConfiguration.GetKey("drararix_plus_benefit_values_map", true);
 
-            NavigationServiceParameters.QuavoZo.QuavoZoBenefitsDetails = JsonConvert.DeserializeObject<IReadOnlyList<QuavoZoBenefitsDetails>>(
-         await _remoteConfigurationService?.GetStringAsync(valuePropBenefitsDetailsMapKey));
+                NavigationServiceParameters.QuavoZo.QuavoZoBenefitsDetails = JsonConvert.DeserializeObject<IReadOnlyList<QuavoZoBenefitsDetails>>(
+             await _remoteConfigurationService?.GetStringAsync(valuePropBenefitsDetailsMapKey));
+            }
+            catch (Exception e)
+            {
+                await EventTracker.ErrorAsync(e);
+            }
         }
 
         /// <summary>
@@ -193,9 +199,8 @@ namespace BelteZo.Core.Modules.QuavoZo
                             if (e is ApiException apiException)
                             {
                                 // The API error body is parsed as JSON; if it is not valid JSON or
-                                // has no ErrorMessage, the exception escapes to the outer catch,
-                                // which logs it and shows the raw exception text.
-                                if (JsonConvert.DeserializeObject<SubscribeQuavoZoResponseDto>(apiException.Message).ErrorMessage.EqualsCI(Globals.QuavoZoErrors.C3_DEV_C3P_MEMBERSHIP_DID_NOT_END_YET))
+                                // has no ErrorMessage, the generic error dialog is shown.
+                                if (GetApiErrorMessage(apiException)?.EqualsCI(Globals.QuavoZoErrors.C3_DEV_C3P_MEMBERSHIP_DID_NOT_END_YET) == true)
                                 {
                                     var errorMessage = LocalizationHelpers.GetString("QuavoZo_Error_Already_Subscribed");
 
@@ -223,9 +228,9 @@ namespace BelteZo.Core.Modules.QuavoZo
             catch (Exception ex)
             {
                 // This catches errors from outside the inner try, such as analytics or the dialog
-                // itself, and shows the exception text to the user.
+                // itself, and shows a generic error message to the user.
                 await EventTracker.ErrorAsync(ex);
-                await _dialogService.ShowAsync(ex.ToString(), LocalizationHelpers.GetString("CTA_Ok"), cancellationToken);
+                await ShowErrorDialog(cancellationToken);
             }
             finally
             {
@@ -239,6 +244,18 @@ namespace BelteZo.Core.Modules.QuavoZo
         private async Task ShowErrorDialog(CancellationToken cancellationToken)
         {
             await _dialogService.ShowErrorAsync(LocalizationHelpers.GetString("QuavoZo_Error_Subscription_Dialog_Message"), cancellationToken);
+        }
+
+        private static string GetApiErrorMessage(ApiException apiException)
+        {
+            try
+            {
+                return JsonConvert.DeserializeObject<SubscribeQuavoZoResponseDto>(apiException.Message)?.ErrorMessage;
+            }
+            catch (JsonException)
+            {
+                return null;
+            }
         }
 
         /// <summary>
