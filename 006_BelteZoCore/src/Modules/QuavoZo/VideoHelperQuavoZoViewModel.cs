@@ -34,6 +34,7 @@ namespace BelteZo.Core.Modules.QuavoZo
         private DateTime _screenOpenTime;
         private int _timeElapsed;
         private int _defualtVideoWaitingTime = 15;
+        private bool _restartTimerOnResume;
 
         public VideoHelperQuavoZoViewModel(ITaskManagerFactory taskManagerFactory,
             INavigationService navigationService, IQuavoZoService quavoZoService,
@@ -354,6 +355,10 @@ namespace BelteZo.Core.Modules.QuavoZo
 
         private async Task ExecuteChangeLanguageCommandAsync()
         {
+            // The wait for the video stops while the language screen is in front, so it cannot
+            // move on from there. Coming back to this screen starts it again.
+            _restartTimerOnResume = _loadVideoTimer?.Enabled == true;
+            StopTimer();
             LogTotalScreenActiveTimeEvent();
             EventTracker?.Log("quavozo_video_screen_change_lang_video");
             // The language screen replaces this one. The count restarts so the next video's first
@@ -361,6 +366,16 @@ namespace BelteZo.Core.Modules.QuavoZo
             NavigationServiceParameters.QuavoZo.VideoHelperScreenVideoLoopCount = 0;
             NavigationService.AddParameter("SelectLanguage", "VideoLanguage");
             await NavigateToAsync("SelectLanguage", NavigationLink.Simple);
+        }
+
+        protected override async Task ExecuteReloadAsync(CancellationToken cancellationToken)
+        {
+            await base.ExecuteReloadAsync(cancellationToken);
+            if (_restartTimerOnResume)
+            {
+                _restartTimerOnResume = false;
+                StartTimer();
+            }
         }
 
         private void LogTotalScreenActiveTimeEvent()
