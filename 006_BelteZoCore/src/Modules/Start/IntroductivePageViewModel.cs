@@ -580,11 +580,13 @@ namespace BelteZo.Core.Modules.Start
                             else
                             {
                                 await ShowGenericErrorAndNavigateToIntroductivePageAsync(cancellationToken);
+                                return;
                             }
                         }
                         else
                         {
                             await ShowGenericErrorAndNavigateToIntroductivePageAsync(cancellationToken);
+                            return;
                         }
                     }
                     else if (StringsHelpers.EqualsCI(validateDeviceIdResult.ValidationStatus, "NoDevice"))
