@@ -408,11 +408,13 @@ namespace BelteZo.Core.Modules.Start
                             else
                             {
                                 await ShowGenericErrorAndNavigateToIntroductivePageAsync(cancellationToken);
+                                return;
                             }
                         }
                         else
                         {
                             await ShowGenericErrorAndNavigateToIntroductivePageAsync(cancellationToken);
+                            return;
                         }
                     }
                     else if (StringsHelpers.EqualsCI(response.ValidationStatus, "NoDevice"))
