@@ -118,15 +118,6 @@ namespace BelteZo.Core.Modules.Subscriptions
             }
             finally
             {
-                if (_subscription != null)
-                {
-                    if (StringsHelpers.EqualsCI(_subscription.Code, SecurityCode))
-                        EventTracker?.Log("security_summary_screen_opens");
-                    else if (StringsHelpers.EqualsCI(_subscription.Code, SalaryCode))
-                        EventTracker?.Log("salary_summary_screen_opens");
-                    else if (StringsHelpers.EqualsCI(_subscription.Code, BalanceEnquiryCode))
-                        EventTracker?.Log("bal_summary_screen_opens");
-                }
                 // This runs even when loading fails, so the view still binds to whatever
                 // subscription was read.
                 RaisePropertyChanged(nameof(Subscription));
