@@ -175,7 +175,7 @@ namespace BelteZo.Core.Modules.Transactions
                 if (ex.Message == "InsufficientBalance")
                 {
                     var key = "InsufficientBalanceStatement";
-                    if (_userProfile.Role.EqualsCI("ExchangeHouseUser"))
+                    if (_userProfile?.Role.EqualsCI("ExchangeHouseUser") == true)
                         key = "EH_InsufficientBalanceStatement";
 
                     await ErrorHandler.HandleErrorAsync(key, cancellationToken, null, true);
