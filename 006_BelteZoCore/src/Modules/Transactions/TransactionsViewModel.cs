@@ -131,9 +131,11 @@ namespace BelteZo.Core.Modules.Transactions
             try
             {
                 IncrementBusyCounter();
-                // The page counter advances before the call, so a page that fails or comes back
-                // empty is not requested again; the next load asks for the following page.
-                batch = await _usersService.GetCardTransactionsAsync(_transactionsPage++, cancellationToken);
+                // The page counter advances only after the call succeeds, so a failed page is
+                // requested again; a page that comes back empty is not, and the next load asks
+                // for the following page.
+                batch = await _usersService.GetCardTransactionsAsync(_transactionsPage, cancellationToken);
+                _transactionsPage++;
                 if (EnumerableHelpers.Any(batch))
                 {
                     _transactions ??= new List<CardTransaction>();
