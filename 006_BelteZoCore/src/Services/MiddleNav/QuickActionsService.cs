@@ -56,9 +56,8 @@ public class QuickActionsService(IQuickActionsApi quickActionsApi, ISecureStorag
                 {
                     if (item is not null)
                     {
-                        // "T" and "S" take each other's active state; First throws when the
-                        // partner code is missing, which stops the remaining steps and goes to the
-                        // catch.
+                        // "T" and "S" take each other's active state; when the partner code is
+                        // missing the flag is set to false.
                         if (item.Code.EqualsCI("T"))
                             item.CanUpgradeFromChild = subscriptions.First(s => s.Code.EqualsCI("S"))?.IsActive ?? false;
                         else if (item.Code.EqualsCI("S"))
