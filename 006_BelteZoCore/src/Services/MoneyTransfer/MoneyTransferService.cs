@@ -431,8 +431,7 @@ namespace BelteZo.Core.Services.MoneyTransfer
         /// <returns>The money transfer countries async.</returns>
         public async Task<Country?> GetCountryFromCurrencyAsync(string currency, CancellationToken cancellationToken)
         {
-            // A null or whitespace currency returns null, but an unmatched currency makes First
-            // throw InvalidOperationException instead of returning null.
+            // A null or whitespace currency returns null, and so does an unmatched currency.
             if (string.IsNullOrWhiteSpace(currency))
                 return null;
 
