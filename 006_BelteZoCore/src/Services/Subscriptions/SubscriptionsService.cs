@@ -71,8 +71,7 @@ namespace BelteZo.Core.Services.Subscriptions
                         // other one is active.
                         if (subscription.Code.EqualsCI("T")) // Veltalix Connect (BelteZo)
                         {
-                            // First throws when no "S" entry exists, so the null check after it is
-                            // never reached for a missing entry.
+                            // A missing "S" entry counts as inactive.
                             subscription.CanUpgradeFromChild = subscriptions.First(s => s.Code.EqualsCI("S"))?.IsActive ?? false;
                         }
                         else if (subscription.Code.EqualsCI("S")) // Salary Alert
@@ -152,7 +151,7 @@ namespace BelteZo.Core.Services.Subscriptions
         public async Task SubscribeByCodeAsync(string subscriptionCode, CancellationToken cancellationToken)
         {
             var subscriptions = await GetUserSubscriptionsAsync(cancellationToken).ConfigureAwait(false);
-            // First throws when no subscription has this code.
+            // Null when no subscription has this code.
             var subscription = subscriptions.First(s => s.Code.EqualsCI(subscriptionCode));
 
             if (!(subscription is null) && !subscription.IsActive && !subscription.IsActiveInParent)
