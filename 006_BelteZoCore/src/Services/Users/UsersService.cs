@@ -291,7 +291,7 @@ public class UsersService : IUsersService
             var cachedTransactions = await _cacheService.GetAllAsync<CardTransactionCache>().ConfigureAwait(false);
             transactions = new CardTransactionCacheAdapter(_jsonSerializer).Adapt(cachedTransactions);
         }
-        if (forceRefresh || !Globals.IsCardTransactionsCacheEnabled || !isCardTransactionsCacheEnabledInRemoteConfiguration)
+        if (forceRefresh || transactions is null || transactions.Count == 0 || !Globals.IsCardTransactionsCacheEnabled || !isCardTransactionsCacheEnabledInRemoteConfiguration)
         {
             transactions = await GetCardTransactionsAsync(page: 1, cancellationToken).ConfigureAwait(false);
             if (Globals.IsCardTransactionsCacheEnabled && isCardTransactionsCacheEnabledInRemoteConfiguration)
