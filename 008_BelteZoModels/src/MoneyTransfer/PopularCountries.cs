@@ -104,7 +104,7 @@ namespace BelteZo.Models.MoneyTransfer
             public const string Nepal = "NPL";
             public const string SriLanka = "LKA";
             public const string Bangladesh = "BGD";
-            public const string UnitedArabEmirates = "UAE";
+            public const string UnitedArabEmirates = "ARE";
         }
     }
 }
