@@ -31,11 +31,11 @@ namespace BelteZo.Repository.CacheManagement.Adapters
         }
 
         /// <summary>
-        /// A null model gives null. The key is taken from model.Data.
+        /// A null model or a model without data gives null. The key is taken from model.Data.
         /// </summary>
         public override QuavoZoValuePropsCache Adapt([MaybeNull] ValuePropsQuavoZo model)
         {
-            if(model == null)
+            if(model == null || model.Data == null)
             {
                 return null;
             }
