@@ -227,7 +227,9 @@ namespace BelteZo.Core.Modules.QuavoZo
             catch (Exception ex)
             {
                 await EventTracker.ErrorAsync(ex);
-                await _dialogService.ShowAsync(ex.ToString(), "OK", cancellationToken);
+                await _dialogService.ShowErrorAsync(
+                    LocalizationHelpers.GetString("QuavoZo_Error_Subscription_Dialog_Message"),
+                    cancellationToken);
             }
             finally
             {
