@@ -226,6 +226,26 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
+        public void A_QuavoZo_subscription_the_bank_refuses_shows_the_subscription_error_and_not_the_exception()
+        {
+            AppHost.SignedIn();
+            Service<IUsersService>().BlockCardAsync(CancellationToken.None).Wait();
+            try
+            {
+                Tap(QuickAction("QuavoZo"));
+                Assert.Equal("ValuePropsQuavoZoActivity", AppHost.Screen);
+                AppHost.Click("ValuePropsQuavoZo_CTAButton");
+                AppHost.Click("android:id/button1");
+
+                Assert.Contains(BelteZo.Localization.LocalizationHelpers.GetString("QuavoZo_Error_Subscription_Dialog_Message"), Device.Texts(Device.Dialogs.Single().Window.DecorView));
+            }
+            finally
+            {
+                Service<IUsersService>().UnblockCardAsync(CancellationToken.None).Wait();
+            }
+        }
+
+        [Fact]
         public void An_advance_amount_rounds_to_tens_and_stays_within_the_limits()
         {
             var (min, max) = (NavigationServiceParameters.SalaryAdvance.MinLoanAmount, NavigationServiceParameters.SalaryAdvance.MaxLoanAmount);
