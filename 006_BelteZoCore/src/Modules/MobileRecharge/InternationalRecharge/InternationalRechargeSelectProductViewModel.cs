@@ -197,10 +197,11 @@ namespace BelteZo.Core.Modules.MobileRecharge.InternationalRecharge
                 // Mobile Bundles
                 if (EnableRechargeDataBundlesV2)
                 {
-                    // The page number is post-incremented, so the first call requests page 1 and
-                    // each later call asks for the next page; a failed request still advances it,
-                    // so that page is not retried.
-                    bundles = await _mobileRechargeService.GetMobileRechargeProductsV2Async(_selectedBeneficiary.BeneficiaryId, _bundlesPageNumber++, cancellationToken);
+                    // The page number advances only after the call succeeds, so the first call
+                    // requests page 1, each later call asks for the next page and a failed page is
+                    // requested again.
+                    bundles = await _mobileRechargeService.GetMobileRechargeProductsV2Async(_selectedBeneficiary.BeneficiaryId, _bundlesPageNumber, cancellationToken);
+                    _bundlesPageNumber++;
                     if (bundles.Any())
                     {
                         _products.AddRange(bundles);

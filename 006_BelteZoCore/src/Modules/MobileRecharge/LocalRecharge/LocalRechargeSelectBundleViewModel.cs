@@ -115,13 +115,14 @@ namespace BelteZo.Core.Modules.MobileRecharge.LocalRecharge
 
                 if (EnableRechargeDataBundlesV2)
                 {
-                    // The page number is post-incremented, so this call requests the current page
-                    // and the next call asks for the following one. StartAsync and Cleanup reset
-                    // it to 1.
+                    // The page number advances only after the call succeeds, so the next call asks
+                    // for the following page and a failed page is requested again. StartAsync and
+                    // Cleanup reset it to 1.
                     bundles = await _mobileRechargeService.GetMobileRechargeProductsV2Async(
                         _selectedBeneficiary?.BeneficiaryId,
-                        _bundlesPageNumber++,
+                        _bundlesPageNumber,
                         cancellationToken);
+                    _bundlesPageNumber++;
 
 
                     // An empty page leaves the accumulated list untouched, so scrolling past the
