@@ -138,7 +138,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                                 // other API or non-API failure falls back to the generic
                                 // subscription error.
                                 if (StringsHelpers.EqualsCI(
-                                    GetApiErrorMessage(exception),
+                                    Helpers.QuavoZoHelper.GetApiErrorMessage(exception),
                                     Globals.QuavoZoErrors.C3_DEV_C3P_MEMBERSHIP_DID_NOT_END_YET))
                                 {
                                     var errorMessage = LocalizationHelpers.GetString("QuavoZo_Error_Already_Subscribed");
@@ -194,18 +194,6 @@ namespace BelteZo.Core.Modules.QuavoZo
             var remoteConfigAmountKey =
                 FirebaseRemoteConfiguration.GetKey("drararix_plus_new_unsubscription_amount_vat_inc", true);
             return await _remoteConfigurationService?.GetStringAsync(remoteConfigAmountKey);
-        }
-
-        private static string GetApiErrorMessage(ApiException exception)
-        {
-            try
-            {
-                return JsonConvert.DeserializeObject<SubscribeQuavoZoResponseDto>(exception.Message)?.ErrorMessage;
-            }
-            catch (Exception)
-            {
-                return null;
-            }
         }
 
         private async Task ShowErrorDialog(CancellationToken cancellationToken)

@@ -8,6 +8,7 @@ using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices;
 using BelteZo.Base.ViewServices.Navigation;
+using BelteZo.Core.Helpers;
 using BelteZo.Core.Services.QuavoZo;
 using BelteZo.Core.Services.Subscriptions;
 using BelteZo.Localization;
@@ -200,7 +201,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                             {
                                 // The API error body is parsed as JSON; if it is not valid JSON or
                                 // has no ErrorMessage, the generic error dialog is shown.
-                                if (GetApiErrorMessage(apiException)?.EqualsCI(Globals.QuavoZoErrors.C3_DEV_C3P_MEMBERSHIP_DID_NOT_END_YET) == true)
+                                if (QuavoZoHelper.GetApiErrorMessage(apiException)?.EqualsCI(Globals.QuavoZoErrors.C3_DEV_C3P_MEMBERSHIP_DID_NOT_END_YET) == true)
                                 {
                                     var errorMessage = LocalizationHelpers.GetString("QuavoZo_Error_Already_Subscribed");
 
@@ -244,18 +245,6 @@ namespace BelteZo.Core.Modules.QuavoZo
         private async Task ShowErrorDialog(CancellationToken cancellationToken)
         {
             await _dialogService.ShowErrorAsync(LocalizationHelpers.GetString("QuavoZo_Error_Subscription_Dialog_Message"), cancellationToken);
-        }
-
-        private static string GetApiErrorMessage(ApiException apiException)
-        {
-            try
-            {
-                return JsonConvert.DeserializeObject<SubscribeQuavoZoResponseDto>(apiException.Message)?.ErrorMessage;
-            }
-            catch (JsonException)
-            {
-                return null;
-            }
         }
 
         /// <summary>
