@@ -64,9 +64,9 @@ namespace BelteZo.Repository.MultiLanguage
         /// </summary>
         /// <param name="languageCode">The language code.</param>
         /// <param name="translationFileType"></param>
-        /// <param name="x">The x.</param>
+        /// <param name="cancellationToken">The cancellation token.</param>
         /// <returns></returns>
-        public async Task<Dictionary<string, string>> LoadTranslationFromCacheAsync(string languageCode, TranslationFileTypes translationFileType, CancellationToken x)
+        public async Task<Dictionary<string, string>> LoadTranslationFromCacheAsync(string languageCode, TranslationFileTypes translationFileType, CancellationToken cancellationToken)
         {
             // Stays null when the file has no usable entries, so callers must treat null as
             // "nothing cached".
