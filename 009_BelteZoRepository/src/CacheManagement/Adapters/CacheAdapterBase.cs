@@ -33,9 +33,7 @@ namespace BelteZo.Repository.CacheManagement.Adapters
 
             // Each element goes through the single-item overload, so null elements become null
             // entries rather than being dropped.
-            var result = dtos.Convert(dto => Adapt(dto))?.AsReadOnly();
-
-            return result;
+            return dtos.Convert(dto => Adapt(dto))?.AsReadOnly();
         }
 
         public IReadOnlyList<TCacheEntity> Adapt(IReadOnlyList<TModel> models)
@@ -45,9 +43,7 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 return null;
             }
 
-            var result = models.Convert(model => Adapt(model))?.AsReadOnly();
-
-            return result;
+            return models.Convert(model => Adapt(model))?.AsReadOnly();
         }
 
         /// <summary>

@@ -32,7 +32,7 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 return null;
             }
 
-            var result = new Country
+            return new Country
             {
                 Code2 = cache.Code2,
                 Code3 = cache.Code3,
@@ -45,8 +45,6 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 Rates = _jsonSerializer.Deserialize<CountryRates>(cache.Rates),
                 MoneyTransferMethods = _jsonSerializer.Deserialize<IReadOnlyList<MoneyTransferMethod>>(cache.MoneyTransferMethods)
             };
-
-            return result;
         }
 
         /// <summary>
@@ -60,7 +58,7 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 return null;
             }
 
-            var result = new MoneyTransferCountryCache
+            return new MoneyTransferCountryCache
             {
                 Code2 = model.Code2,
                 Code3 = model.Code3,
@@ -73,8 +71,6 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 Rates = _jsonSerializer.Serialize(model.Rates),
                 MoneyTransferMethods = _jsonSerializer.Serialize(model.MoneyTransferMethods)
             };
-
-            return result;
         }
     }
 }

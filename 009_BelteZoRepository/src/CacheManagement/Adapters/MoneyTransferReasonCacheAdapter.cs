@@ -24,14 +24,12 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 return null;
             }
 
-            var result = new MoneyTransferReason
+            return new MoneyTransferReason
             {
                 Id = cache.Id,
                 Reason = cache.Reason,
                 IsSelected = cache.IsSelected
             };
-
-            return result;
         }
 
         /// <summary>
@@ -45,14 +43,12 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 return null;
             }
 
-            var result = new MoneyTransferReasonCache
+            return new MoneyTransferReasonCache
             {
                 Id = model.Id,
                 Reason = model.Reason,
                 IsSelected = model.IsSelected
             };
-
-            return result;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 return null;
             }
 
-            var result = new Multimedia
+            return new Multimedia
             {
                 Type = JsonSerializer.Deserialize<MultimediaType>(cache.Type),
                 Identifier = cache.Identifier,
@@ -32,8 +32,6 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 FeatureId = cache.FeatureId,
                 FeatureName = cache.FeatureName
             };
-
-            return result;
         }
 
         public override MultimediaCache Adapt(Multimedia model)
@@ -43,7 +41,7 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 return null;
             }
 
-            var result = new MultimediaCache
+            return new MultimediaCache
             {
                 Type = JsonSerializer.Serialize(model.Type),
                 Identifier = model.Identifier,
@@ -54,8 +52,6 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 FeatureId = model.FeatureId,
                 FeatureName = model.FeatureName
             };
-
-            return result;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 return null;
             }
 
-            var result = new RepeatTransfer
+            return new RepeatTransfer
             {
                 MoneyTransferBeneficiary = JsonSerializer.Deserialize<MoneyTransferBeneficiary>(cache.MoneyTransferBeneficiary),
                 MoneyTransferBeneficiaryId = cache.MoneyTransferBeneficiaryId,
@@ -32,8 +32,6 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 CountryCode = cache.CountryCode,
                 Country = JsonSerializer.Deserialize<Corridor>(cache.Country)
             };
-
-            return result;
         }
 
         /// <summary>
@@ -47,7 +45,7 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 return null;
             }
 
-            var result = new RepeatTransferCache
+            return new RepeatTransferCache
             {
                 MoneyTransferBeneficiary = JsonSerializer.Serialize(model.MoneyTransferBeneficiary),
                 MoneyTransferBeneficiaryId = model.MoneyTransferBeneficiaryId,
@@ -58,8 +56,6 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 CountryCode = model.CountryCode,
                 Country = JsonSerializer.Serialize(model.Country)
             };
-
-            return result;
         }
     }
 }

@@ -22,7 +22,7 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 return null;
             }
 
-            var result = new Subscription
+            return new Subscription
             {
                 Id = cache.Id,
                 Title = cache.Title,
@@ -37,8 +37,6 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 CanUpgradeFromChild = cache.CanUpgradeFromChild,
                 Video = JsonSerializer.Deserialize<IReadOnlyList<VideoDetails>>(cache.Videos)
             };
-
-            return result;
         }
 
         /// <summary>
@@ -52,7 +50,7 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 return null;
             }
 
-            var result = new SubscriptionCache
+            return new SubscriptionCache
             {
                 Id = model.Id,
                 Title = model.Title,
@@ -67,8 +65,6 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 CanUpgradeFromChild = model.CanUpgradeFromChild,
                 Videos = JsonSerializer.Serialize(model.Video)
             };
-
-            return result;
         }
     }
 }
