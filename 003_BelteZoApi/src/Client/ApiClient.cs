@@ -416,8 +416,7 @@ namespace BelteZo.Api.Client
                         }
                         // Headers points at the response's own header collection, and that
                         // response is disposed in the finally block after this returns.
-                        ResponseWithHeaders<TResult> responseWithHeaders = new ResponseWithHeaders<TResult>() {TResult = successResult, Headers = response?.Headers, JsonData = jsonData };
-                        return responseWithHeaders;
+                        return new ResponseWithHeaders<TResult>() {TResult = successResult, Headers = response?.Headers, JsonData = jsonData };
                     }
 
                     string responseString = string.Empty;
@@ -517,15 +516,13 @@ namespace BelteZo.Api.Client
             _ = stream.Seek(0, SeekOrigin.Begin);
 #pragma warning restore IDE0067 // Dispose objects before losing scope
 
-            var httpContent = new StreamContent(stream)
+            return new StreamContent(stream)
             {
                 Headers =
                 {
                     ContentType = new MediaTypeHeaderValue(JsonMediaFormat)
                 }
             };
-
-            return httpContent;
         }
 
         /// <summary>
@@ -539,8 +536,7 @@ namespace BelteZo.Api.Client
                 return null;
             }
 
-            var httpContent = new StringContent(content, Encoding.UTF8, JsonMediaFormat);
-            return httpContent;
+            return new StringContent(content, Encoding.UTF8, JsonMediaFormat);
         }
 
         /// <summary>

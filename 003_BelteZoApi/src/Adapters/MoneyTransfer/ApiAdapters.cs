@@ -569,7 +569,7 @@ namespace BelteZo.Api.Adapters.HR.LeaveManagement
             }
             // This is the one outbound adapter that turns values into text. The dates leave as
             // strings while TypeId, Note and the attachment fields are copied unchanged.
-            var result = new LeaveRequestDto
+            return new LeaveRequestDto
             {
                 TypeId = model.TypeId,
                 StartDate = model.StartDate.ToString("O", CultureInfo.InvariantCulture),
@@ -578,7 +578,6 @@ namespace BelteZo.Api.Adapters.HR.LeaveManagement
                 Attachment = model.Attachment,
                 AttachmentName= model.AttachmentName,
             };
-            return result;
         }
     }
 
