@@ -1,6 +1,5 @@
 using BelteZo.Api.Base;
 using BelteZo.Api.Dtos.CardRenewal;
-using System.Collections.Generic;
 using BelteZoModel = BelteZo.Models.CardRenewal.CardDeliveryDetailsAndFAQs;
 
 namespace BelteZo.Api.Adapters.CardRenewal;
@@ -17,7 +16,7 @@ public class ExpiringCardDetailsAdapter: AdapterBase<ExpiringCardDetailsScreenDt
         return new BelteZoModel
                {
                    DeliveryDetails = new Adapters.CardRenewal.ExpiringCardRenewalDeliveryDetailsAdapter().Adapt(dto.TopInfoCardWithBottomStrip),
-                   FAQs = (IReadOnlyList<Models.CardRenewal.FAQs>?)new Adapters.CardRenewal.ExpiringCardRenewalFAQsAdapter().Adapt(dto.FAQs)
+                   FAQs = new Adapters.CardRenewal.ExpiringCardRenewalFAQsAdapter().Adapt(dto.FAQs)
                };
     }
 }
