@@ -19,7 +19,7 @@ namespace BelteZo.Api.Base
                 return null;
             }
 
-            return dtos.Convert((model) => Adapt(model))
+            return dtos.Convert((dto) => Adapt(dto))
                        ?.AsReadOnly();
         }
 
@@ -41,7 +41,7 @@ namespace BelteZo.Api.Base
                 return null;
             }
 
-            return dtos.Convert((model) => Adapt(model))
+            return dtos.Convert((dto) => Adapt(dto))
                        ?.ToList();
         }
 
