@@ -15,13 +15,13 @@ using BelteZo.Tests.Backend;
 namespace BelteZo.Tests.App
 {
     /// <summary>
-    /// Jobs 6, 7, 8, 14, 15, 16, 22 and 25 (JOBS.md): the dashboard and its cards, transactions and
-    /// statements, the profile, subscriptions, PIN reveal, referral invite, in-app rating and card
-    /// renewal; then the rules they rest on (PIN lock-out, blocked card, renewal card check).
+    /// The dashboard and its cards, transactions and statements, the profile, subscriptions, PIN
+    /// reveal, referral invite, in-app rating and card renewal; then the rules they rest on (PIN
+    /// lock-out, blocked card, renewal card check).
     /// </summary>
     public class AccountJobsTests
     {
-        // The seed user's card (stubs/Backend/seed.json) and the seed users made for these jobs.
+        // The seed user's card (stubs/Backend/seed.json) and the seed users made for these tests.
         private const string CardNumber = "4567890123456789";
         private const string CardCvv = "321";
         private const string CardPin = "1357";
@@ -35,7 +35,7 @@ namespace BelteZo.Tests.App
         private const string PriyaNewCardPin = "6150";
 
         [Fact]
-        public void Job6_dashboard_shows_the_latest_transaction_and_quick_actions_and_its_tips_and_cards_open_their_screens()
+        public void Dashboard_shows_the_latest_transaction_and_quick_actions_and_its_tips_and_cards_open_their_screens()
         {
             AppHost.SignedIn();
 
@@ -54,8 +54,8 @@ namespace BelteZo.Tests.App
             Assert.Equal("SubscriptionsActivity", AppHost.Screen);
             BackToDashboard();
 
-            // The cards whose jobs the other tests here do not start from the dashboard (the view a
-            // tap lands on in its container) open their screens; null: any screen of another job.
+            // The cards whose flows the other tests here do not start from the dashboard (the view a
+            // tap lands on in its container) open their screens; null: any screen of another flow.
             var cards = new (string Container, string Tap, string Screen)[]
             {
                 ("contactUsCardContainer", "contactHelpContainer", "ContactUsActivity"),
@@ -80,7 +80,7 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
-        public void Job6_dashboard_shows_the_last_transfers_and_repeats_one_from_its_card()
+        public void Dashboard_shows_the_last_transfers_and_repeats_one_from_its_card()
         {
             SignInTo(Priya, "DashboardActivity");
             var history = Container.Current.Resolve<BelteZo.Core.Services.MoneyTransfer.IMoneyTransferService>()
@@ -100,7 +100,7 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
-        public void Job7_transactions_list_the_card_history_and_a_soft_copy_statement_is_bought_with_its_fee()
+        public void Transactions_list_the_card_history_and_a_soft_copy_statement_is_bought_with_its_fee()
         {
             AppHost.SignedIn();
             AppHost.Click("viewAllTransactionButton");
@@ -125,7 +125,7 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
-        public void Job8_profile_updates_the_email_opens_contact_us_and_the_card_screens()
+        public void Profile_updates_the_email_opens_contact_us_and_the_card_screens()
         {
             AppHost.SignedIn();
             AppHost.Click("ivProfileImage");
@@ -155,7 +155,7 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
-        public void Job8_select_language_from_the_profile_downloads_its_texts()
+        public void Select_language_from_the_profile_downloads_its_texts()
         {
             AppHost.SignedIn();
             AppHost.Click("ivProfileImage");
@@ -178,7 +178,7 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
-        public void Job14_security_sms_card_subscribes_and_the_subscriptions_list_unsubscribes()
+        public void Security_sms_card_subscribes_and_the_subscriptions_list_unsubscribes()
         {
             AppHost.SignedIn();
             Assert.False(SecuritySms().IsActive);
@@ -208,7 +208,7 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
-        public void Job14_a_user_the_campaign_targets_sees_the_awareness_video_at_sign_in_and_activates_security_sms()
+        public void A_user_the_campaign_targets_sees_the_awareness_video_at_sign_in_and_activates_security_sms()
         {
             SignInTo(Sara, "SecuritySMSAwarenessActivity", "DashboardActivity");
             Assert.Equal("SecuritySMSAwarenessActivity", AppHost.Screen);
@@ -224,7 +224,7 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
-        public void Job14_a_salary_alert_user_is_moved_to_security_sms_through_the_migration_video()
+        public void A_salary_alert_user_is_moved_to_security_sms_through_the_migration_video()
         {
             SignInTo(Joseph, "SecuritySMSMigrationVideoActivity", "DashboardActivity");
             Assert.Equal("SecuritySMSMigrationVideoActivity", AppHost.Screen);
@@ -240,7 +240,7 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
-        public void Job15_pin_reveal_shows_the_pin_after_the_card_number_and_security_code()
+        public void Pin_reveal_shows_the_pin_after_the_card_number_and_security_code()
         {
             AppHost.SignedIn();
             AppHost.Click("llAtmPinRootLayout");
@@ -261,7 +261,7 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
-        public void Job16_referral_invite_shares_the_users_referral_code()
+        public void Referral_invite_shares_the_users_referral_code()
         {
             AppHost.SignedIn();
             Device.Click(Device.Find("rootLayout", AppHost.Find("referralProgramCardContainer")));
@@ -286,7 +286,7 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
-        public void Job22_in_app_rating_after_a_salary_advance_posts_the_rating_and_goes_home()
+        public void In_app_rating_after_a_salary_advance_posts_the_rating_and_goes_home()
         {
             SignInTo(Priya, "DashboardActivity");
             var rating = Container.Current.Resolve<IInAppRatingService>();
@@ -317,7 +317,7 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
-        public void Job25_an_expiring_card_is_replaced_by_activating_the_new_card_refusing_the_old_number()
+        public void An_expiring_card_is_replaced_by_activating_the_new_card_refusing_the_old_number()
         {
             SignInTo(Priya, "DashboardActivity");
             var balance = AppHost.Balance();

@@ -14,7 +14,7 @@ using BelteZo.Tests.Backend;
 
 namespace BelteZo.Tests.App
 {
-    /// <summary>Jobs 1–5 and 27 (JOBS.md): language, sign-in and out, sign-up, recovery, credential changes, push and deep links.</summary>
+    /// <summary>Language, sign-in and out, sign-up, recovery, credential changes, push and deep links.</summary>
     public class AuthJobsTests
     {
         /// <summary>A user of the seed kept for the flows that change an account, so the main seed user stays as it is.</summary>

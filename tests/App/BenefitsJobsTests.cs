@@ -16,7 +16,7 @@ using BelteZo.Tests.Backend;
 
 namespace BelteZo.Tests.App
 {
-    /// <summary>Jobs 17–20, 23 and 26 (JOBS.md): salary advance, EWA, online purchase limits, HR, unemployment insurance, QuavoZo.</summary>
+    /// <summary>Salary advance, EWA, online purchase limits, HR, unemployment insurance, QuavoZo.</summary>
     public class BenefitsJobsTests
     {
         [Fact]

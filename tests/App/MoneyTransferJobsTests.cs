@@ -17,7 +17,7 @@ using BelteZo.Tests.Backend;
 
 namespace BelteZo.Tests.App
 {
-    /// <summary>Jobs 9, 10 and 11 (JOBS.md): money transfer, direct transfer, edit beneficiaries; then the rules they rest on.</summary>
+    /// <summary>Money transfer, direct transfer, edit beneficiaries; then the rules they rest on.</summary>
     public class MoneyTransferJobsTests
     {
         [Fact]

@@ -6,7 +6,7 @@ using Google.Android.Material.TextField;
 
 namespace BelteZo.Tests.App
 {
-    /// <summary>Jobs 12, 13, 21 and 24 (JOBS.md): mobile recharge, bill payments and NOL top-up, buy now pay later, donations.</summary>
+    /// <summary>Mobile recharge, bill payments and NOL top-up, buy now pay later, donations.</summary>
     public class PaymentsJobsTests
     {
         [Fact]

@@ -3,7 +3,7 @@ using BelteZo.Tests.Backend;
 
 namespace BelteZo.Tests.App
 {
-    /// <summary>Jobs 2 and 6 (JOBS.md): sign in and out; the dashboard.</summary>
+    /// <summary>Sign in and out; the dashboard.</summary>
     public class StartJobsTests
     {
         [Fact]
