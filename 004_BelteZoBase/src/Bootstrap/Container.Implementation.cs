@@ -373,8 +373,7 @@ namespace BelteZo.Base.Bootstrap
         {
             // The opened scope is a child resolver context over the same registrations. Scoped
             // instances live until the returned ContainerScope is disposed.
-            var container = ((IResolverContext)_container).OpenScope();
-            return new ContainerScope(container);
+            return new ContainerScope(((IResolverContext)_container).OpenScope());
         }
 
         /// <summary>

@@ -47,8 +47,7 @@ namespace BelteZo.Base.Essentials
         {
             var s = await GetAsync(key);
             // Returns null when no serializer was injected.
-            var result = _jsonSerializer?.Deserialize<T>(s);
-            return result;
+            return _jsonSerializer?.Deserialize<T>(s);
         }
 
         public async Task<bool> GetBooleanAsync(string key, bool defaultValue)
@@ -108,9 +107,7 @@ namespace BelteZo.Base.Essentials
         public virtual async Task SetAsync<T>(string key, T value)
             where T : class
         {
-            string serialized = _jsonSerializer.Serialize(value);
-
-            await SetAsync(key, serialized).ConfigureAwait(false);
+            await SetAsync(key, _jsonSerializer.Serialize(value)).ConfigureAwait(false);
         }
 
         public virtual async Task<bool> RemoveAsync(string key)

@@ -60,8 +60,7 @@ namespace BelteZo.Base.Monitoring
                 // error handler.
                 try
                 {
-                    var appCentererrorData = errorData.ToAppCenterFormat();
-                    Crashes.TrackError(ex, appCentererrorData);
+                    Crashes.TrackError(ex, errorData.ToAppCenterFormat());
                 }
                 catch { } // Catch all exception - no need to handle more
             }
@@ -82,8 +81,7 @@ namespace BelteZo.Base.Monitoring
 
                 try
                 {
-                    var appCentererrorData = errorData.ToAppCenterFormat();
-                    Crashes.TrackError(new Exception(message), appCentererrorData);
+                    Crashes.TrackError(new Exception(message), errorData.ToAppCenterFormat());
                 }
                 catch { } // Catch all exception - no need to handle more
             }

@@ -98,8 +98,7 @@ namespace BelteZo.Base.Monitoring
 
                 try
                 {
-                    var appCentererrorData = errorData.ToAppCenterFormat();
-                    Crashes.TrackError(ex, appCentererrorData);
+                    Crashes.TrackError(ex, errorData.ToAppCenterFormat());
                 }
                 catch { } // Catch all exception - no need to handle more
             }

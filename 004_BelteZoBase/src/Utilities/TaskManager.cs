@@ -244,8 +244,7 @@ namespace BelteZo.Base.Utilities
             T result = default;
             try
             {
-                var innerCT = tokenExtractor(ct);
-                result = await ExecuteWithCancellationToken(func, innerCT).ConfigureAwait(true);
+                result = await ExecuteWithCancellationToken(func, tokenExtractor(ct)).ConfigureAwait(true);
                 RemoveCancellationTokenSource(guid);
             }
             catch (ApiException ex)
@@ -282,8 +281,7 @@ namespace BelteZo.Base.Utilities
                 {
                     // An OperationCanceledException that nobody requested is reported as a
                     // timeout.
-                    var exception = new TimeoutException("Timeout", ex);
-                    await ErrorHandler.HandleErrorAsync(exception, CancellationToken.None).ConfigureAwait(true);
+                    await ErrorHandler.HandleErrorAsync(new TimeoutException("Timeout", ex), CancellationToken.None).ConfigureAwait(true);
                 }
             }
             catch (Exception ex)
