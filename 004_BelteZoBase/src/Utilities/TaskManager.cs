@@ -236,15 +236,15 @@ namespace BelteZo.Base.Utilities
                                                                             Guid guid,
                                                                             bool isSafe = false)
         {
-            var ct = cancellationTokenSourceBuilder();
+            var cancellationTokenSource = cancellationTokenSourceBuilder();
             // The source is registered before the work starts, so CancelAllTasks can reach the run
             // even during its first await.
-            AddCancellationTokenSource(guid, ct);
+            AddCancellationTokenSource(guid, cancellationTokenSource);
 
             T result = default;
             try
             {
-                result = await ExecuteWithCancellationToken(func, tokenExtractor(ct)).ConfigureAwait(true);
+                result = await ExecuteWithCancellationToken(func, tokenExtractor(cancellationTokenSource)).ConfigureAwait(true);
                 RemoveCancellationTokenSource(guid);
             }
             catch (ApiException ex)
@@ -292,7 +292,7 @@ namespace BelteZo.Base.Utilities
                 {
                     throw;
                 }
-                await ErrorHandler.HandleErrorAsync(ex, ct.Token).ConfigureAwait(true);
+                await ErrorHandler.HandleErrorAsync(ex, cancellationTokenSource.Token).ConfigureAwait(true);
             }
             finally
             {
