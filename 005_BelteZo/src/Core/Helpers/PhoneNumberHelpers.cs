@@ -44,9 +44,7 @@ namespace BelteZo.Core.Helpers
 
 			// Example: "050 123 4567" shortens to "01234567", giving "00971501234567"... short
 			// form is the last 8 digits.
-			res = $"009715{res}";
-
-			return res;
+			return $"009715{res}";
 		}
 
 		public static string FormatUaePhoneNumberForDisplay(string phoneNumber)
@@ -56,9 +54,7 @@ namespace BelteZo.Core.Helpers
 			if (string.IsNullOrWhiteSpace(res))
 				return string.Empty;
 
-			res = $"+9715{res}";
-
-			return res;
+			return $"+9715{res}";
 		}
 
 		public static string FormatUaePhoneNumberForEvvaDor(string phoneNumber)
@@ -68,9 +64,7 @@ namespace BelteZo.Core.Helpers
 			if (string.IsNullOrWhiteSpace(res))
 				return string.Empty;
 
-			res = $"+9715{res}";
-
-			return res;
+			return $"+9715{res}";
 		}
 
 		/// <summary>
