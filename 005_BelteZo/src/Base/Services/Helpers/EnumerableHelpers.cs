@@ -237,15 +237,15 @@ namespace BelteZo.Base.Services.Helpers
         }
 
         /// <summary>
-        /// Compares with predicate.Equals, so a null value or null source throws.
+        /// Compares with value.Equals, so a null value or null source throws.
         /// </summary>
-        public static int IndexOf<TSource>( this IEnumerable<TSource> source, TSource predicate )
+        public static int IndexOf<TSource>( this IEnumerable<TSource> source, TSource value )
         {
             var index = 0;
 
             foreach (var item in source)
             {
-                if (predicate.Equals(item))
+                if (value.Equals(item))
                 {
                     return index;
                 }
