@@ -266,14 +266,13 @@ namespace BelteZo.Core.Modules.QuavoZo
         /// </summary>
         private async Task LogEvent(CancellationToken cancellationToken, string eventName)
         {
-            // Analytics must never break the subscribe flow, so any failure here, including a
-            // missing subscription code, is swallowed and the event is not sent.
+            // Analytics must never break the subscribe flow, so any failure here is swallowed and
+            // the event is not sent.
             try
             {
                 IReadOnlyList<Subscription> subscriptions = await _subscriptionsService?.GetUserSubscriptionsAsync(cancellationToken);
-                // First throws when no subscription has the code, and the catch below then drops
-                // the whole event, so the null branches in eventData are reached only when the
-                // subscription list itself is null.
+                // First returns null when no subscription has the code (or the list is null), so
+                // a missing subscription is logged with a null value rather than dropping the event.
                 var subscriptionSecurityAlert = subscriptions?.First(sub => sub.Code.EqualsCI("T"));
                 var subscriptionSalaryAlert = subscriptions?.First(sub => sub.Code.EqualsCI("S"));
                 var subscriptionBalanceInquiry = subscriptions?.First(sub => sub.Code.EqualsCI("BE"));

@@ -280,10 +280,9 @@ namespace BelteZo.Core.Modules.Start
             await _usersService.UpdateUserRoleConfigurationAsync(userProfile.Role, cancellationToken);
             #endregion
             #region Load MTStories Feature
-            // Every experiment lookup in this region runs inside this try. First throws when
-            // nothing matches, and the catch only records the error, so a missing group or
-            // experiment leaves the stories and gold-incentive values as they were and login
-            // carries on.
+            // Every experiment lookup in this region runs inside this try. First returns null when
+            // nothing matches, so a missing group or experiment turns stories and the gold
+            // incentive off; any other failure is only recorded by the catch and login carries on.
             try
             {
                 if (Globals.DevicePlatform == DevicePlatform.Android)

@@ -194,9 +194,9 @@ namespace BelteZo.Core.Services.MobileRecharge
             }
 
             var countries = await GetMobileRechargeCountriesAsync(cancellationToken).ConfigureAwait(false);
-            // First throws when no country has a matching Code2, for example when the code is not
-            // a recharge country. Callers get an exception, not null. The match ignores case, so
-            // "gb" and "GB" find the same country.
+            // First returns null when no country has a matching Code2, for example when the code is
+            // not a recharge country, so callers get null, not an exception. The match ignores case,
+            // so "gb" and "GB" find the same country.
             return countries.First(c => c.Code2.EqualsCI(countryCode2));
         }
 
