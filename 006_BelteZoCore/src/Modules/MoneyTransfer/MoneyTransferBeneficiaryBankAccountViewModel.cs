@@ -66,7 +66,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
       : base(taskManagerFactory, navigationService)
     {
       this._moneyTransferService = moneyTransferService;
-      this._inputDetailsValidator = (IValidator) new Base.Validators.InputFieldValidator();
+      this._inputDetailsValidator = new Base.Validators.InputFieldValidator();
       this._loginService = loginService;
     }
 
@@ -74,7 +74,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
     {
       // The backing field is cleared directly, so no change notification or CanContinue update is
       // raised during teardown.
-      this._details = (List<BelteZo.Models.InputDetail>) null;
+      this._details = null;
       base.Cleanup();
     }
 
@@ -99,7 +99,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             this.Title
           }
         };
-        this.EventTracker?.Log("v3_mt_screen_load", (IDictionary<string, string>) attributes);
+        this.EventTracker?.Log("v3_mt_screen_load", attributes);
         BelteZo.Models.Api.Country parameter = this.NavigationService.GetParameter<BelteZo.Models.Api.Country>("SelectedCountry");
         this.SelectedBankDetails = this.NavigationService.GetParameter<MoneyTransferBankSearch.MoneyTransferBank>("MoneyTransferSearchBank");
         this.CountryCode2 = parameter?.Code2;
@@ -108,7 +108,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         this.SetIndianBankDetailsFromIFSCCode();
         // This throws if no bank was found by either search or IFSC. The catch only logs the
         // error, so Details stays null and SetCanContinue keeps Continue disabled.
-        this.Details = InputDetailsFactory.Get((IInputDetailValueChangedListener) this, this.NavigationKey, this.CountryCode2, this.SelectedBankDetails.AccountNumberLimits);
+        this.Details = InputDetailsFactory.Get(this, this.NavigationKey, this.CountryCode2, this.SelectedBankDetails.AccountNumberLimits);
         // Input values left in the navigation parameters by an earlier attempt are removed when
         // the screen opens.
         NavigationHelpersCore.DeleteInputDetailsFromNavigationParameters(this.NavigationService, this.Details);
@@ -272,7 +272,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         this.NavigationService.DeleteParameter("IBAN");
         NavigationHelpersCore.DeleteInputDetailsFromNavigationParameters(this.NavigationService, this.Details);
         errorMessage = ex.Message;
-        await this.ErrorHandler.HandleErrorAsync(ex.Message, cancellationToken, (IDictionary<string, string>) null, true);
+        await this.ErrorHandler.HandleErrorAsync(ex.Message, cancellationToken, null, true);
       }
       finally
       {
@@ -284,9 +284,9 @@ namespace BelteZo.Core.Modules.MoneyTransfer
     private BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary GetExistingBeneficiaryByIBAN(
       string iban)
     {
-      BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary beneficiaryByIban = (BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary) null;
+      BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary beneficiaryByIban = null;
       List<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary> parameter = this.NavigationService.GetParameter<List<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary>>("ExistingBeneficiaries");
-      if (!EnumerableHelpers.Any<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary>(parameter, (Func<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary, bool>) null))
+      if (!EnumerableHelpers.Any<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary>(parameter, null))
         return beneficiaryByIban;
       foreach (BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary transferBeneficiary in parameter)
       {
@@ -385,7 +385,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             }
             // Bank length limits replace the generic validator, and this branch also returns after
             // the first detail. Spaces are stripped before measuring, so "1234 5678" counts as 8.
-            if (this.SelectedBankDetails != null && EnumerableHelpers.Any<string>(this.SelectedBankDetails.AccountNumberLimits, (Func<string, bool>) null))
+            if (this.SelectedBankDetails != null && EnumerableHelpers.Any<string>(this.SelectedBankDetails.AccountNumberLimits, null))
             {
               string str = detail.Value;
               int inputFieldLength = str.Replace(" ", "").Length;
@@ -396,7 +396,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
               {
                 // FixedLength means AccountNumberLimits lists each allowed length as a string; for
                 // example, limits {"10","16"} accept 10 or 16 characters and nothing in between.
-                if (!string.IsNullOrWhiteSpace(EnumerableHelpers.First<string>(this.SelectedBankDetails.AccountNumberLimits, (Func<string, bool>) (item => item == inputFieldLength.ToString()))))
+                if (!string.IsNullOrWhiteSpace(EnumerableHelpers.First<string>(this.SelectedBankDetails.AccountNumberLimits, item => item == inputFieldLength.ToString())))
                   flag = true;
               }
               else
@@ -410,7 +410,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                   // maximum, so {"8","12"} accepts 8 through 12. The list order matters, and a
                   // non-numeric entry throws from Convert.ToInt32.
                   int int32_1 = Convert.ToInt32(accountNumberLimits[accountNumberLimits.Count - 1]);
-                  int int32_2 = Convert.ToInt32(EnumerableHelpers.First<string>(accountNumberLimits, (Func<string, bool>) null));
+                  int int32_2 = Convert.ToInt32(EnumerableHelpers.First<string>(accountNumberLimits, null));
                   if (inputFieldLength >= int32_2 && inputFieldLength <= int32_1)
                     flag = true;
                 }
@@ -423,7 +423,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
               this.CanContinue = false;
               return;
             }
-            if (!this._inputDetailsValidator.CheckRule((object) detail))
+            if (!this._inputDetailsValidator.CheckRule(detail))
             {
               this.CanContinue = false;
               return;
@@ -437,15 +437,15 @@ namespace BelteZo.Core.Modules.MoneyTransfer
     private BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary GetIntendedBeneficiaryByAccountNumber(
       string accountNumber)
     {
-      BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary byAccountNumber = (BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary) null;
+      BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary byAccountNumber = null;
       List<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary> parameter = this.NavigationService.GetParameter<List<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary>>("ExistingBeneficiaries");
-      if (EnumerableHelpers.Any<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary>(parameter, (Func<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary, bool>) null))
+      if (EnumerableHelpers.Any<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary>(parameter, null))
       {
         // With no selected bank name nothing can match, because the match requires the same
         // country, bank name and account number.
         string str1 = this.SelectedBankDetails?.Name ?? string.Empty;
         if (string.IsNullOrWhiteSpace(str1))
-          return (BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary) null;
+          return null;
         foreach (BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary transferBeneficiary in parameter)
         {
           if (StringsHelpers.EqualsCI(transferBeneficiary.TransferMethod, "BANKTRANSFER"))
@@ -511,7 +511,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
           errorMessage ?? string.Empty
         }
       };
-      this.EventTracker?.Log("v3_mt_continue_button_submit", (IDictionary<string, string>) dictionary2);
+      this.EventTracker?.Log("v3_mt_continue_button_submit", dictionary2);
       // Pakistan, India and the Philippines each get their own event name; all other countries
       // share the default one.
       string withReviewKey = "v2_transfer_bankdetails__acno";
@@ -521,7 +521,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         withReviewKey = "transfer_pak_acno_iban_next";
       else if (StringsHelpers.EqualsCI(this.CountryCode2, "PH"))
         withReviewKey = "v2_transfer_phl_bankdetails_acno_next";
-      this.EventTracker?.Log(withReviewKey, (IDictionary<string, string>) dictionary1);
+      this.EventTracker?.Log(withReviewKey, dictionary1);
     }
 
     private async Task NavigateToBeneficiarySendMoneyAsync(
@@ -537,9 +537,9 @@ namespace BelteZo.Core.Modules.MoneyTransfer
       {
         // Code2 is compared exactly, not case-insensitively, so a beneficiary whose country is
         // missing from the list gets whatever First returns for no match.
-        BelteZo.Models.Api.Country country = EnumerableHelpers.First<BelteZo.Models.Api.Country>(await this._moneyTransferService.GetMoneyTransferCountriesAsync(cancellationToken), (Func<BelteZo.Models.Api.Country, bool>) (c => c.Code2 == beneficiary.CountryCode2));
-        this.NavigationService.AddParameter("SelectedCountry", (object) country);
-        this.NavigationService.AddParameter("SelectedBeneficiary", (object) beneficiary);
+        BelteZo.Models.Api.Country country = EnumerableHelpers.First<BelteZo.Models.Api.Country>(await this._moneyTransferService.GetMoneyTransferCountriesAsync(cancellationToken), c => c.Code2 == beneficiary.CountryCode2);
+        this.NavigationService.AddParameter("SelectedCountry", country);
+        this.NavigationService.AddParameter("SelectedBeneficiary", beneficiary);
         await this.NavigateToAsync("MoneyTransferRateSendMoney", NavigationLink.Simple);
       }
       else
