@@ -100,9 +100,9 @@ namespace BelteZo.Core.Modules.MoneyTransfer
           }
         };
         this.EventTracker?.Log("v3_mt_screen_load", attributes);
-        BelteZo.Models.Api.Country parameter = this.NavigationService.GetParameter<BelteZo.Models.Api.Country>("SelectedCountry");
+        BelteZo.Models.Api.Country country = this.NavigationService.GetParameter<BelteZo.Models.Api.Country>("SelectedCountry");
         this.SelectedBankDetails = this.NavigationService.GetParameter<MoneyTransferBankSearch.MoneyTransferBank>("MoneyTransferSearchBank");
-        this.CountryCode2 = parameter?.Code2;
+        this.CountryCode2 = country?.Code2;
         // This must run before Details is built, because the Indian IFSC lookup supplies the bank
         // and its length limits when no bank was chosen by search.
         this.SetIndianBankDetailsFromIFSCCode();
@@ -131,16 +131,16 @@ namespace BelteZo.Core.Modules.MoneyTransfer
     {
       if (this.SelectedBankDetails != null)
         return;
-      MoneyTransferBankBranchFromIFSC parameter = this.NavigationService.GetParameter<MoneyTransferBankBranchFromIFSC>("BankBranchFromIFSC");
-      if (parameter == null)
+      MoneyTransferBankBranchFromIFSC bankBranch = this.NavigationService.GetParameter<MoneyTransferBankBranchFromIFSC>("BankBranchFromIFSC");
+      if (bankBranch == null)
         return;
       this.SelectedBankDetails = new MoneyTransferBankSearch.MoneyTransferBank()
       {
-        AccountNumberLengthLimitType = parameter.AccountNumberLengthLimitType,
-        AccountNumberLimits = parameter.AccountNumberLimits,
-        Id = parameter.BankId,
-        Name = parameter.BankName,
-        LogoUrl = parameter.BankLogoUrl
+        AccountNumberLengthLimitType = bankBranch.AccountNumberLengthLimitType,
+        AccountNumberLimits = bankBranch.AccountNumberLimits,
+        Id = bankBranch.BankId,
+        Name = bankBranch.BankName,
+        LogoUrl = bankBranch.BankLogoUrl
       };
     }
 
@@ -208,11 +208,11 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         }
         else
         {
-          string str = NavigationServiceParameters.MoneyTransfer.Method ?? string.Empty;
+          string transferMethod = NavigationServiceParameters.MoneyTransfer.Method ?? string.Empty;
           // An "already exists" error is turned into a jump to the stored beneficiary only for
           // bank transfers and only when a matching entry is found. Otherwise it goes to the
           // normal error handler.
-          if ((StringsHelpers.EqualsCI(errorMessage, "BeneficiaryAlreadyExists") || StringsHelpers.EqualsCI(errorMessage, "AccountNumberAlreadyExists")) && StringsHelpers.EqualsCI(str, "BANKTRANSFER"))
+          if ((StringsHelpers.EqualsCI(errorMessage, "BeneficiaryAlreadyExists") || StringsHelpers.EqualsCI(errorMessage, "AccountNumberAlreadyExists")) && StringsHelpers.EqualsCI(transferMethod, "BANKTRANSFER"))
           {
             MoneyTransferBeneficiary byAccountNumber = this.GetIntendedBeneficiaryByAccountNumber(accountNumber);
             if (byAccountNumber != null)
@@ -285,15 +285,15 @@ namespace BelteZo.Core.Modules.MoneyTransfer
       string iban)
     {
       BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary beneficiaryByIban = null;
-      List<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary> parameter = this.NavigationService.GetParameter<List<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary>>("ExistingBeneficiaries");
-      if (!EnumerableHelpers.Any<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary>(parameter, null))
+      List<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary> existingBeneficiaries = this.NavigationService.GetParameter<List<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary>>("ExistingBeneficiaries");
+      if (!EnumerableHelpers.Any<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary>(existingBeneficiaries, null))
         return beneficiaryByIban;
-      foreach (BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary transferBeneficiary in parameter)
+      foreach (BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary transferBeneficiary in existingBeneficiaries)
       {
         if (StringsHelpers.EqualsCI(transferBeneficiary.TransferMethod, "BANKTRANSFER"))
         {
-          string str = transferBeneficiary.BankDetails?.AccountNumber ?? string.Empty;
-          if (!string.IsNullOrWhiteSpace(iban) && StringsHelpers.EqualsCI(iban, str))
+          string beneficiaryAccountNumber = transferBeneficiary.BankDetails?.AccountNumber ?? string.Empty;
+          if (!string.IsNullOrWhiteSpace(iban) && StringsHelpers.EqualsCI(iban, beneficiaryAccountNumber))
           {
             beneficiaryByIban = transferBeneficiary;
             break;
@@ -364,18 +364,18 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             // ignored.
             if (this.SelectedBankDetails != null && StringsHelpers.EqualsCI(this.CountryCode2, "PK"))
             {
-              int? length1 = detail.Value?.Replace(" ", "")?.Length;
+              int? valueLength = detail.Value?.Replace(" ", "")?.Length;
               // A value starting with a letter is taken as an IBAN and must be at least
               // PK_IBAN_LENGTH long; a value starting with a digit only needs the field's
               // MinLength. Either way the upper bound is PK_IBAN_LENGTH, so "PK" followed by 22
               // characters passes while a 10-digit account number needs MinLength of 10 or less.
-              int length2 = char.IsLetter(detail.Value[0]) ? PK_IBAN_LENGTH : detail.MinLength;
-              if (!(length1.GetValueOrDefault() >= length2 & length1.HasValue))
+              int minLength = char.IsLetter(detail.Value[0]) ? PK_IBAN_LENGTH : detail.MinLength;
+              if (!(valueLength.GetValueOrDefault() >= minLength & valueLength.HasValue))
               {
                 this.CanContinue = false;
                 return;
               }
-              if (!(length1.GetValueOrDefault() <= PK_IBAN_LENGTH & length1.HasValue))
+              if (!(valueLength.GetValueOrDefault() <= PK_IBAN_LENGTH & valueLength.HasValue))
               {
                 this.CanContinue = false;
                 return;
@@ -389,7 +389,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             {
               string str = detail.Value;
               int inputFieldLength = str.Replace(" ", "").Length;
-              bool flag = false;
+              bool isLengthAllowed = false;
               MoneyTransferBankSearch.AccountNumberLengthLimitType? lengthLimitType = this.SelectedBankDetails.AccountNumberLengthLimitType;
               MoneyTransferBankSearch.AccountNumberLengthLimitType lengthLimitType1 = MoneyTransferBankSearch.AccountNumberLengthLimitType.Exact;
               if (lengthLimitType.GetValueOrDefault() == lengthLimitType1 & lengthLimitType.HasValue)
@@ -397,7 +397,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 // FixedLength means AccountNumberLimits lists each allowed length as a string; for
                 // example, limits {"10","16"} accept 10 or 16 characters and nothing in between.
                 if (!string.IsNullOrWhiteSpace(EnumerableHelpers.First<string>(this.SelectedBankDetails.AccountNumberLimits, item => item == inputFieldLength.ToString())))
-                  flag = true;
+                  isLengthAllowed = true;
               }
               else
               {
@@ -409,13 +409,13 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                   // RangeOfLength reads the first entry as the minimum and the last as the
                   // maximum, so {"8","12"} accepts 8 through 12. The list order matters, and a
                   // non-numeric entry throws from Convert.ToInt32.
-                  int int32_1 = Convert.ToInt32(accountNumberLimits[accountNumberLimits.Count - 1]);
-                  int int32_2 = Convert.ToInt32(EnumerableHelpers.First<string>(accountNumberLimits, null));
-                  if (inputFieldLength >= int32_2 && inputFieldLength <= int32_1)
-                    flag = true;
+                  int maxLimit = Convert.ToInt32(accountNumberLimits[accountNumberLimits.Count - 1]);
+                  int minLimit = Convert.ToInt32(EnumerableHelpers.First<string>(accountNumberLimits, null));
+                  if (inputFieldLength >= minLimit && inputFieldLength <= maxLimit)
+                    isLengthAllowed = true;
                 }
               }
-              if (flag)
+              if (isLengthAllowed)
               {
                 this.CanContinue = true;
                 return;
@@ -438,20 +438,20 @@ namespace BelteZo.Core.Modules.MoneyTransfer
       string accountNumber)
     {
       BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary byAccountNumber = null;
-      List<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary> parameter = this.NavigationService.GetParameter<List<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary>>("ExistingBeneficiaries");
-      if (EnumerableHelpers.Any<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary>(parameter, null))
+      List<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary> existingBeneficiaries = this.NavigationService.GetParameter<List<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary>>("ExistingBeneficiaries");
+      if (EnumerableHelpers.Any<BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary>(existingBeneficiaries, null))
       {
         // With no selected bank name nothing can match, because the match requires the same
         // country, bank name and account number.
-        string str1 = this.SelectedBankDetails?.Name ?? string.Empty;
-        if (string.IsNullOrWhiteSpace(str1))
+        string bankName = this.SelectedBankDetails?.Name ?? string.Empty;
+        if (string.IsNullOrWhiteSpace(bankName))
           return null;
-        foreach (BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary transferBeneficiary in parameter)
+        foreach (BelteZo.Models.MoneyTransfer.MoneyTransferBeneficiary transferBeneficiary in existingBeneficiaries)
         {
           if (StringsHelpers.EqualsCI(transferBeneficiary.TransferMethod, "BANKTRANSFER"))
           {
-            string str2 = transferBeneficiary.BankDetails?.AccountNumber ?? string.Empty;
-            if (!string.IsNullOrWhiteSpace(accountNumber) && !string.IsNullOrWhiteSpace(str2) && StringsHelpers.EqualsCI(this.CountryCode2, transferBeneficiary.CountryCode2) && StringsHelpers.EqualsCI(str1, transferBeneficiary.BankDetails.BankName) && StringsHelpers.EqualsCI(accountNumber, str2))
+            string beneficiaryAccountNumber = transferBeneficiary.BankDetails?.AccountNumber ?? string.Empty;
+            if (!string.IsNullOrWhiteSpace(accountNumber) && !string.IsNullOrWhiteSpace(beneficiaryAccountNumber) && StringsHelpers.EqualsCI(this.CountryCode2, transferBeneficiary.CountryCode2) && StringsHelpers.EqualsCI(bankName, transferBeneficiary.BankDetails.BankName) && StringsHelpers.EqualsCI(accountNumber, beneficiaryAccountNumber))
             {
               byAccountNumber = transferBeneficiary;
               break;
@@ -471,24 +471,24 @@ namespace BelteZo.Core.Modules.MoneyTransfer
     {
       // An empty error message counts as success, including the case where verification returned
       // false without throwing.
-      string str1 = string.IsNullOrWhiteSpace(errorMessage) ? "success" : "fail";
-      string str2 = StringsHelpers.EqualsCI(this.CountryCode2, "PK") ? MoneyTransferHelpers.GetDetailValue(this.Details, "AccountNumberOrIBAN") : MoneyTransferHelpers.GetDetailValue(this.Details, "AccountNumber");
-      Dictionary<string, string> dictionary1 = new Dictionary<string, string>()
+      string status = string.IsNullOrWhiteSpace(errorMessage) ? "success" : "fail";
+      string accountNumber = StringsHelpers.EqualsCI(this.CountryCode2, "PK") ? MoneyTransferHelpers.GetDetailValue(this.Details, "AccountNumberOrIBAN") : MoneyTransferHelpers.GetDetailValue(this.Details, "AccountNumber");
+      Dictionary<string, string> countryEventParams = new Dictionary<string, string>()
       {
         {
           "Account Number",
-          str2 ?? string.Empty
+          accountNumber ?? string.Empty
         },
         {
           "Status",
-          str1
+          status
         },
         {
           "Error Message",
           errorMessage ?? string.Empty
         }
       };
-      Dictionary<string, string> dictionary2 = new Dictionary<string, string>()
+      Dictionary<string, string> continueEventParams = new Dictionary<string, string>()
       {
         {
           "ScreenName",
@@ -500,18 +500,18 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         },
         {
           "Account Number",
-          str2 ?? string.Empty
+          accountNumber ?? string.Empty
         },
         {
           "Status",
-          str1
+          status
         },
         {
           "Error Message",
           errorMessage ?? string.Empty
         }
       };
-      this.EventTracker?.Log("v3_mt_continue_button_submit", dictionary2);
+      this.EventTracker?.Log("v3_mt_continue_button_submit", continueEventParams);
       // Pakistan, India and the Philippines each get their own event name; all other countries
       // share the default one.
       string withReviewKey = "v2_transfer_bankdetails__acno";
@@ -521,7 +521,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         withReviewKey = "transfer_pak_acno_iban_next";
       else if (StringsHelpers.EqualsCI(this.CountryCode2, "PH"))
         withReviewKey = "v2_transfer_phl_bankdetails_acno_next";
-      this.EventTracker?.Log(withReviewKey, dictionary1);
+      this.EventTracker?.Log(withReviewKey, countryEventParams);
     }
 
     private async Task NavigateToBeneficiarySendMoneyAsync(
