@@ -220,23 +220,23 @@ namespace BelteZo.Core.Modules.Start
             NavigationServiceParameters.IsProgressBarExperimentLogin = true;
 
             // Get max video buffer duration
-            string key_a = FirebaseRemoteConfiguration.GetKey("video_timeout_limit_in_seconds", shouldEncode: true);
-            var videoBufferDuration = await _remoteConfigurationService?.GetStringAsync(key_a);
+            string videoTimeoutKey = FirebaseRemoteConfiguration.GetKey("video_timeout_limit_in_seconds", shouldEncode: true);
+            var videoBufferDuration = await _remoteConfigurationService?.GetStringAsync(videoTimeoutKey);
             // The buffer limit changes only when the remote value parses as an integer. Otherwise
             // the previous global value stays.
             if (int.TryParse(videoBufferDuration, out int durationinSec))
                 Globals.MAX_VIDEO_BUFFER_TIME_IN_SEC = durationinSec;
 
             // Get Western Union Compliance changed status
-            string key_b = FirebaseRemoteConfiguration.GetKey("wu_compliance_changes_flag", shouldEncode: true);
-            Globals.MoneyTransfer.WUComplianceChangesEnabled = await _remoteConfigurationService?.GetBooleanAsync(key_b, false);
+            string wuComplianceKey = FirebaseRemoteConfiguration.GetKey("wu_compliance_changes_flag", shouldEncode: true);
+            Globals.MoneyTransfer.WUComplianceChangesEnabled = await _remoteConfigurationService?.GetBooleanAsync(wuComplianceKey, false);
 
-            string language = await _secureStorage.GetAsync("Username").ConfigureAwait(false);
+            string savedUsername = await _secureStorage.GetAsync("Username").ConfigureAwait(false);
             var shortPhoneNumber = PhoneNumberHelpers.FormatUaePhoneNumberShort(userProfile.PhoneNumber);
             // The value read under "Username" is compared with the short form of the profile
             // number. A match marks this device as the user's personal device, and the same
             // comparison later decides whether the device-confirmation screen is shown.
-            if (!string.IsNullOrWhiteSpace(language) && language == shortPhoneNumber)
+            if (!string.IsNullOrWhiteSpace(savedUsername) && savedUsername == shortPhoneNumber)
             {
                 await _secureStorage.SetAsync("IsUserPersonalDevice", true).ConfigureAwait(false);
             }
@@ -248,16 +248,16 @@ namespace BelteZo.Core.Modules.Start
             var newNumber = PhoneNumberHelpers.FormatUaePhoneNumberForEvvaDor(previousNumber);
             userProfile.PhoneNumber = newNumber;                        //EvvaDor Expects the Phone Number with country Code
             userProfile.DeviceToken = PushNotificationHelpers.PushNotificationToken;
-            var language2 = await _secureStorage.GetAsync<Language>("AppLanguage").ConfigureAwait(false);
+            var appLanguage = await _secureStorage.GetAsync<Language>("AppLanguage").ConfigureAwait(false);
 
             // With no saved language the profile is tagged as English ("en").
-            if (language2 == null)
+            if (appLanguage == null)
             {
-                language2 = new Language { Name = "English", Culture = "en" };
+                appLanguage = new Language { Name = "English", Culture = "en" };
             }
-            if (language2 != null)
+            if (appLanguage != null)
             {
-                userProfile.DraraRixLanguage = language2.Culture;
+                userProfile.DraraRixLanguage = appLanguage.Culture;
             }
             EventTracker?.OnUserLogin(userProfile);
 
@@ -533,7 +533,7 @@ namespace BelteZo.Core.Modules.Start
                         await NavigateToAsync("BiometricLoginPermission");
                     }
                 }
-                else if (!string.IsNullOrWhiteSpace(language) && !language.Equals(shortPhoneNumber))
+                else if (!string.IsNullOrWhiteSpace(savedUsername) && !savedUsername.Equals(shortPhoneNumber))
                 {
                     await NavigateToAsync("BiometricLoginDeviceConfirmation");
                 }
