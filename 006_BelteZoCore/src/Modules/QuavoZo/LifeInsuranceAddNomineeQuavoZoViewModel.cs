@@ -194,7 +194,7 @@ namespace BelteZo.Core.Modules.QuavoZo
                 else
                 {
                     // A country chosen on the picker screen wins over the default one.
-                    NewMethod(response);
+                    SetPhoneNumberCountryFromSelectedCode(response);
                 }
             }, ex => ErrorHandler.HandleErrorAsync(ex, cancellationToken), () =>
             {
@@ -205,7 +205,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             }, cancellationToken);
         }
 
-        private void NewMethod(PhoneNumberCountryResponse response)
+        private void SetPhoneNumberCountryFromSelectedCode(PhoneNumberCountryResponse response)
         {
             if (NavigationServiceParameters.QuavoZo.AddNomineeFlowSelectedCountryCode != null)
             {
