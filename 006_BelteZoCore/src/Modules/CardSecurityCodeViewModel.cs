@@ -400,11 +400,11 @@ namespace BelteZo.Core.Modules
 
             // Show error msg
             var msg = LocalizationHelpers.GetError("SignupCVCMaxFailedAttempts");
-            var p1 = LocalizationHelpers.GetString("CTA_Call");
-            var p2 = LocalizationHelpers.GetString("CTA_Cancel");
+            var callText = LocalizationHelpers.GetString("CTA_Call");
+            var cancelText = LocalizationHelpers.GetString("CTA_Cancel");
             // The buttons are passed as (cancel, call), so "Call" is the secondary button, and
             // that is the one checked below.
-            var result = await _dialogService.ShowAsync(msg, p2, p1, false, ct: cancellationToken);
+            var result = await _dialogService.ShowAsync(msg, cancelText, callText, false, ct: cancellationToken);
 
             // Resume to navigation or cancel
             if (result == DialogResponse.Ok)
@@ -495,9 +495,9 @@ namespace BelteZo.Core.Modules
             else if (NavigationServiceParameters.WizardFlow.EqualsCI(WizardFlow.ForgotPassword) || NavigationServiceParameters.WizardFlow.EqualsCI(WizardFlow.AppUnblock))
             {
                 var msg = LocalizationHelpers.GetError("WrongCombinationWithoutPin");
-                var p1 = LocalizationHelpers.GetString("CTA_Ok");
-                var p2 = LocalizationHelpers.GetString("CTA_TryAgain");
-                var result = await _dialogService.ShowAsync(msg, p1, p2, false, ct: cancellationToken);
+                var okText = LocalizationHelpers.GetString("CTA_Ok");
+                var tryAgainText = LocalizationHelpers.GetString("CTA_TryAgain");
+                var result = await _dialogService.ShowAsync(msg, okText, tryAgainText, false, ct: cancellationToken);
 
                 if (result == DialogResponse.Ok)
                 {

@@ -372,16 +372,16 @@ namespace BelteZo.Core.Modules
         /// </summary>
         private void SetCanContinue()
         {
-            var c = !IsBusy;
+            var canContinue = !IsBusy;
 
-            if (c)
+            if (canContinue)
             {
                 var emailProvided = !string.IsNullOrWhiteSpace(Email);
 
-                c = _emailFormatValidator?.CheckRule(Email) ?? emailProvided;
+                canContinue = _emailFormatValidator?.CheckRule(Email) ?? emailProvided;
             }
 
-            CanContinue = c;
+            CanContinue = canContinue;
         }
 
         #endregion

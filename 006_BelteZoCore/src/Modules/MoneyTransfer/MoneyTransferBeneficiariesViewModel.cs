@@ -661,7 +661,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             EventTracker?.Log("transfer_delete_confirm", eventDataDic);
         }
 
-        private async Task ExecuteAddBeneficiaryCommandAsync(MoneyTransferBeneficiaryOptionType b)
+        private async Task ExecuteAddBeneficiaryCommandAsync(MoneyTransferBeneficiaryOptionType optionType)
         {
             // The current list is passed as a parameter before the command runs, so the add flow
             // can compare against existing beneficiaries.

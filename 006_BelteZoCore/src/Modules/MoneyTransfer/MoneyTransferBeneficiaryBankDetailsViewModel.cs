@@ -108,12 +108,12 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             SetBankDetailsFromIFSCCode();
             CountryCode2 = country?.Code2;
             Details = new List<InputDetail>();
-            var temp = Core.Helpers.InputDetailsFactory.Get(this, NavigationKey, CountryCode2);
+            var inputDetails = Core.Helpers.InputDetailsFactory.Get(this, NavigationKey, CountryCode2);
             // For India only the IFSC code field is shown here; the account number is collected on
             // the bank account screen that this one navigates to after a successful lookup.
             if (CountryCode2?.EqualsCI("IN") == true)
             {
-                foreach (var item in temp)
+                foreach (var item in inputDetails)
                 {
                     if (item.Type.EqualsCI("IFSCCode"))
                     {
@@ -123,7 +123,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             }
             else
             {
-                foreach (var item in temp)
+                foreach (var item in inputDetails)
                 {
                     Details.Add(item);
                 }
