@@ -203,19 +203,20 @@ namespace BelteZo.Core.Modules.SignUp
             {
                 new PopupMenuOption
                 {
-                    // These ActionId values are matched in OnPopupMenuOptionSelectedAsync: 1 opens
-                    // the camera, 2 opens the gallery, and -1 cancels and is ignored.
-                    ActionId = 1,
+                    // These ActionId values are matched in OnPopupMenuOptionSelectedAsync:
+                    // TakePhotoFront opens the camera, SelectPictureFromGallery opens the gallery,
+                    // and Cancel is ignored.
+                    ActionId = (int)PopupMenuActionId.TakePhotoFront,
                     ActionTitle = LocalizationHelpers.GetString("CTA_TakePhoto")
                 },
                 new PopupMenuOption
                 {
-                    ActionId = 2,
+                    ActionId = (int)PopupMenuActionId.SelectPictureFromGallery,
                     ActionTitle = LocalizationHelpers.GetString("CTA_SelectPictureFromGallery")
                 },
                 new PopupMenuOption
                 {
-                    ActionId = -1,
+                    ActionId = (int)PopupMenuActionId.Cancel,
                     ActionTitle = LocalizationHelpers.GetString("CTA_Cancel"),
                     IsActionCancel = true
                 }
@@ -528,7 +529,7 @@ namespace BelteZo.Core.Modules.SignUp
         #region popupmenu
         async Task IPopupMenuDelegate.OnPopupMenuOptionSelectedAsync(int actionid)
         {
-            if (actionid == 2)
+            if (actionid == (int)PopupMenuActionId.SelectPictureFromGallery)
             {
                 ImageBase64 = await _dialogService.SelectPictureFromGalleryAsync();
                 EventTracker?.Log("kyc_front_eid_upload");
@@ -538,7 +539,7 @@ namespace BelteZo.Core.Modules.SignUp
                     await ExecuteValidateIdentityImageCommandAsync(ImageBase64);
                 }
             }
-            else if (actionid == 1)
+            else if (actionid == (int)PopupMenuActionId.TakePhotoFront)
             {
                 EventTracker?.Log("kyc_passport_camera");
                 await NavigateToAsync("CameraFront");
