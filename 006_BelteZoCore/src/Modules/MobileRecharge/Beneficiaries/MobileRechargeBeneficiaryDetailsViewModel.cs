@@ -494,10 +494,10 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
                         _multiplePhoneNumbersList.Add(new PopupMenuOption { ActionId = i, ActionTitle = _selectedContact.Phones[i].PhoneNumber });
                     }
 
-                    // The id 999 is reserved for cancel and is checked in
+                    // The cancel id IDialogService.ActionCancel (999) is checked in
                     // OnPopupMenuOptionSelectedAsync. A contact with 1000 or more numbers would
                     // clash with it.
-                    _multiplePhoneNumbersList.Add(new PopupMenuOption() { ActionId = 999, ActionTitle = LocalizationHelpers.GetString("CTA_Cancel"), IsActionCancel = true/* iOS style*/ });
+                    _multiplePhoneNumbersList.Add(new PopupMenuOption() { ActionId = IDialogService.ActionCancel, ActionTitle = LocalizationHelpers.GetString("CTA_Cancel"), IsActionCancel = true/* iOS style*/ });
 
                     await _dialogService.ShowPopupMenuAsync(_multiplePhoneNumbersList, this);
 
@@ -553,7 +553,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
 
         public async Task OnPopupMenuOptionSelectedAsync(int actionId)
         {
-            if (actionId == 999)
+            if (actionId == IDialogService.ActionCancel)
             {
                 return; //user canceled
             }
