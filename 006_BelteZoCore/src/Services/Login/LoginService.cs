@@ -158,11 +158,10 @@ namespace BelteZo.Core.Services.Login
             var requestDto = requestAdapter.Adapt(request);
             // isPinConfirmationRequired is passed straight to the API. It defaults to true, so
             // callers must opt out explicitly.
-            var response = await this._loginApi.VerifyAppUnblockDetailsAsync(requestDto,
-                                                                             headers,
-                                                                             cancellationToken,
-                                                                             isPinConfirmationRequired).ConfigureAwait(false);
-            return response;
+            return await this._loginApi.VerifyAppUnblockDetailsAsync(requestDto,
+                                                                     headers,
+                                                                     cancellationToken,
+                                                                     isPinConfirmationRequired).ConfigureAwait(false);
         }
 
         public async Task<string> VerifyForgotPasswordDetailsAsync(VerifyForgotPasswordDetailsRequest request,
@@ -174,11 +173,10 @@ namespace BelteZo.Core.Services.Login
             var requestDto = requestAdapter.Adapt(request);
             // Mirrors the unblock verification, but for forgot password, with the same header and
             // PIN-confirmation defaults.
-            var response = await this._loginApi.VerifyForgotPasswordDetailsAsync(requestDto,
-                                                                                 headers,
-                                                                                 cancellationToken,
-                                                                                 isPinConfirmationRequired).ConfigureAwait(false);
-            return response;
+            return await this._loginApi.VerifyForgotPasswordDetailsAsync(requestDto,
+                                                                         headers,
+                                                                         cancellationToken,
+                                                                         isPinConfirmationRequired).ConfigureAwait(false);
         }
 
         public async Task<VerifyPhoneNumberAutoUnblockResponse> VerifyPhoneNumberForAppUnblockAsync(string phoneNumber, CancellationToken cancellationToken)
@@ -190,9 +188,7 @@ namespace BelteZo.Core.Services.Login
             var response = await this._loginApi.VerifyPhoneNumberForAppUnblockAsync(phoneNumber, cancellationToken).ConfigureAwait(false);
             var responseAdapter = new VerifyPhoneNumberAutoUnblockResponseAdapter();
 
-            var responseObj = responseAdapter.Adapt(response);
-
-            return responseObj;
+            return responseAdapter.Adapt(response);
         }
 
         public async Task UpdatePasswordForAppUnblockAsync(string userId, string password, CancellationToken cancellationToken)

@@ -24,17 +24,13 @@ public class LookupService(ILookupApi lookupApi, IJsonSerializer jsonSerializer,
         // A missing profile passes a null corporate id instead of failing.
         var dataDto = await _lookupApi.GetSubscriptionsAsync(userProfile?.CorporateId, cancellationToken).ConfigureAwait(false);
         var adapter = new SubscriptionAdapter();
-        var result = adapter.Adapt(dataDto);
-
-        return result;
+        return adapter.Adapt(dataDto);
     }
     
     public async Task<IReadOnlyList<BNPLCity>> GetBnplCitiesAsync(CancellationToken cancellationToken)
     {
         var citiesDto = await _lookupApi.GetBnplCitiesAsync(cancellationToken).ConfigureAwait(false);
-        var result = new BNPLCityAdapter().Adapt(citiesDto);
-
-        return result;
+        return new BNPLCityAdapter().Adapt(citiesDto);
     }
     
     /// <summary>

@@ -122,8 +122,7 @@ namespace BelteZo.Core.Services.MobileRecharge
         public async Task<BelteZo.Models.MobileRecharge.MobileRechargeProductEstimates> UpdateMobileRechargeProductPricesAsync(string productCode, CancellationToken cancellationToken)
         {
             var response = await _mobileRechargeApi.GetMobileRechargeProductEstimatePricesAsync(productCode, cancellationToken).ConfigureAwait(false);
-            var estimates = new MobileRechargeProductEstimatesAdapter().Adapt(response);
-            return estimates;
+            return new MobileRechargeProductEstimatesAdapter().Adapt(response);
         }
 
         public async Task<BelteZo.Models.MobileRecharge.PostMobileRecharge> PostMobileRechargeAsync(BelteZo.Models.MobileRecharge.PostMobileRechargeRequest request, CancellationToken cancellationToken)

@@ -55,8 +55,7 @@ public class OtpService(IOtpApi otpApi) : IOtpService
         var verifyOtpRequestDto = new VerifyOtpRequestAdapter().Adapt(request);
 
         // Returns the token the API gives back after a successful verification.
-        var anonymousToken = await _otpApi.VerifyOTPCodeAsync(verifyOtpRequestDto, cancellationToken).ConfigureAwait(false);
-        return anonymousToken;
+        return await _otpApi.VerifyOTPCodeAsync(verifyOtpRequestDto, cancellationToken).ConfigureAwait(false);
     }
     #endregion
 }

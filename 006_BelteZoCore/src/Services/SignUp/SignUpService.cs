@@ -26,9 +26,7 @@ public class SignUpService(ISignUpApi signUpApi, IUsersRepository usersRepositor
         phoneNumber = PhoneNumberHelpers.FormatUaePhoneNumberForApiCall(phoneNumber);
         var dataDto = await _signUpApi.GetPhoneNumberRegistrationStatusAsync(phoneNumber, cancellationToken).ConfigureAwait(false);
         var adapter = new RegistrationStatusResponseAdapter();
-        var result = adapter.Adapt(dataDto);
-
-        return result;
+        return adapter.Adapt(dataDto);
     }
 
     public async Task<ImageQualityResponse> CheckImageQualityAsync(ImageQualityRequest request, string otpCode, string phoneNumber, CancellationToken cancellationToken)
@@ -42,9 +40,7 @@ public class SignUpService(ISignUpApi signUpApi, IUsersRepository usersRepositor
 
         var responseDto = await _signUpApi.CheckImageQualityAsync(requestDto, userId, headers, cancellationToken).ConfigureAwait(false);
         var adapter = new ImageQualityResponseAdapter();
-        var result = adapter.Adapt(responseDto);
-        
-        return result;
+        return adapter.Adapt(responseDto);
     }
 
     public async Task<FaceMatchResponse> MatchFaceAsync(string frontScanFileName, string selfieFileName, string otpCode, string phoneNumber, CancellationToken cancellationToken)
@@ -55,9 +51,7 @@ public class SignUpService(ISignUpApi signUpApi, IUsersRepository usersRepositor
 
         var responseDto = await _signUpApi.MatchFaceAsync(frontScanFileName, selfieFileName, userId, headers, cancellationToken).ConfigureAwait(false);
         var adapter = new FaceMatchResponseAdapter();
-        var result = adapter.Adapt(responseDto);
-
-        return result;
+        return adapter.Adapt(responseDto);
     }
 
     public async Task<ScanEmiratesIdResponse> ExtractDataAsync(string frontScanFileName, string backScanFileName, string otpCode, string phoneNumber, 
@@ -69,9 +63,7 @@ public class SignUpService(ISignUpApi signUpApi, IUsersRepository usersRepositor
 
         var responseDto = await _signUpApi.ExtractDataAsync(frontScanFileName, backScanFileName, userId, documentType, headers, cancellationToken).ConfigureAwait(false);
         var adapter = new ScanEmiratesIdResponseAdapter();
-        var result = adapter.Adapt(responseDto);
-
-        return result;
+        return adapter.Adapt(responseDto);
     }
 
     public async Task SaveEmiratesIdAsync(SaveEmiratesIdRequest request, string otpCode, string phoneNumber, CancellationToken cancellationToken)
@@ -155,9 +147,7 @@ public class SignUpService(ISignUpApi signUpApi, IUsersRepository usersRepositor
         var headers = GetHeaders(otpCode, phoneNumber);
 
         var userProfileDto = await _signUpApi.SignupV2Async(cardNumber, cvv, phoneNumber, password, deviceToken, headers, cancellationToken).ConfigureAwait(false);
-        var result = new UserProfileAdapter().Adapt(userProfileDto);
-
-        return result;
+        return new UserProfileAdapter().Adapt(userProfileDto);
     }
 
     public async Task<RegistrationStatusResponse> VerifyCardDetailsAsync(string cardNumber, string cvv, CancellationToken cancellationToken)
@@ -166,7 +156,6 @@ public class SignUpService(ISignUpApi signUpApi, IUsersRepository usersRepositor
         // and it sends no OTP headers.
         var verifyCardDetails = await _signUpApi.VerifyCardDetailsAsync(cardNumber, cvv, cancellationToken);
         var verifyCardAdapter = new RegistrationStatusResponseAdapter();
-        var verifyCardResult = verifyCardAdapter.Adapt(verifyCardDetails);
-        return verifyCardResult;
+        return verifyCardAdapter.Adapt(verifyCardDetails);
     }
 }

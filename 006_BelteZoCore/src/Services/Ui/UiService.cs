@@ -25,9 +25,7 @@ namespace BelteZo.Core.Services.Ui
             var response = await _uiApi.GetSecuritySMSAwarenessDetailsAsync(cancellationToken);
 
             // A fresh adapter per call maps the DTO; no state is kept between requests.
-            SecuritySmsAwarenessDetails result = new SecuritySMSAwarenessDetailsAdapter().Adapt(response);
-            
-            return result;
+            return new SecuritySMSAwarenessDetailsAdapter().Adapt(response);
         }
 
         public async Task<SecuritySmsMigrationVideoDetails> GetSecuritySMSMigrationVideoDetailsAsync(CancellationToken cancellationToken)
@@ -35,9 +33,7 @@ namespace BelteZo.Core.Services.Ui
             var response = await _uiApi.GetSecuritySMSMigrationVideoDetailsAsync(cancellationToken);
 
             // Mapped the same way as the awareness details, through its own adapter.
-            SecuritySmsMigrationVideoDetails result = new SecuritySMSMigrationVideoDetailsAdapter().Adapt(response);
-
-            return result;
+            return new SecuritySMSMigrationVideoDetailsAdapter().Adapt(response);
         }
     }
 }

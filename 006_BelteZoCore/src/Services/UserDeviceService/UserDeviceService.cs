@@ -44,8 +44,7 @@ namespace BelteZo.Core.Services.UserDeviceService
 			// Unlike the save call, this await keeps the caller's context because it has no
 			// ConfigureAwait(false).
 			DeviceIdValidationResponseDto response = await _userDeviceApi.ValidateUniqueDeviceIdAsync(requestDeviceId, cancellationToken);
-			DeviceIdValidationResponse result = new DeviceIdValidationResponseAdapter().Adapt(response);
-			return result;
+			return new DeviceIdValidationResponseAdapter().Adapt(response);
 		}
 	}
 }
