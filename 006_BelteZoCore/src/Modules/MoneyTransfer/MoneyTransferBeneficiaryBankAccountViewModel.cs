@@ -387,12 +387,10 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             // the first detail. Spaces are stripped before measuring, so "1234 5678" counts as 8.
             if (this.SelectedBankDetails != null && EnumerableHelpers.Any<string>(this.SelectedBankDetails.AccountNumberLimits, null))
             {
-              string str = detail.Value;
-              int inputFieldLength = str.Replace(" ", "").Length;
+              int inputFieldLength = detail.Value.Replace(" ", "").Length;
               bool isLengthAllowed = false;
               MoneyTransferBankSearch.AccountNumberLengthLimitType? lengthLimitType = this.SelectedBankDetails.AccountNumberLengthLimitType;
-              MoneyTransferBankSearch.AccountNumberLengthLimitType lengthLimitType1 = MoneyTransferBankSearch.AccountNumberLengthLimitType.Exact;
-              if (lengthLimitType.GetValueOrDefault() == lengthLimitType1 & lengthLimitType.HasValue)
+              if (lengthLimitType.GetValueOrDefault() == MoneyTransferBankSearch.AccountNumberLengthLimitType.Exact & lengthLimitType.HasValue)
               {
                 // FixedLength means AccountNumberLimits lists each allowed length as a string; for
                 // example, limits {"10","16"} accept 10 or 16 characters and nothing in between.
@@ -402,8 +400,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
               else
               {
                 lengthLimitType = this.SelectedBankDetails.AccountNumberLengthLimitType;
-                MoneyTransferBankSearch.AccountNumberLengthLimitType lengthLimitType2 = MoneyTransferBankSearch.AccountNumberLengthLimitType.Range;
-                if (lengthLimitType.GetValueOrDefault() == lengthLimitType2 & lengthLimitType.HasValue)
+                if (lengthLimitType.GetValueOrDefault() == MoneyTransferBankSearch.AccountNumberLengthLimitType.Range & lengthLimitType.HasValue)
                 {
                   IReadOnlyList<string> accountNumberLimits = this.SelectedBankDetails.AccountNumberLimits;
                   // RangeOfLength reads the first entry as the minimum and the last as the
