@@ -562,10 +562,10 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 // A message of the form "code####text" carries backend text after the separator,
                 // and that text is shown as is in place of the localized resource. For example,
                 // "X####Limit reached" displays "Limit reached".
-                var arr = errorMessage?.Split("####");
-                if (arr != null && arr.Count() > 1)
+                var messageParts = errorMessage?.Split("####");
+                if (messageParts != null && messageParts.Count() > 1)
                 {
-                    backEndError = arr[1];
+                    backEndError = messageParts[1];
                 }
                 else if (errorMessage.EqualsCI("InvalidUserCardCombination") || errorMessage.Equals("InvalidCard") || errorMessage.Equals("InvalidCardNumber") || errorMessage.Equals("InvalidCardSerialNumber"))
                 {

@@ -77,20 +77,20 @@ namespace BelteZo.Core.Modules.SalaryAdvance
         public string GetHtmlFileName()
         {
             
-            var str = $"URL:";
+            var fileName = $"URL:";
            if(_pageType.Equals(SalaryAdvanceTermsAndConditionPageType.KFS))
             {
-                str += "KeyFactsAndStatements:SalaryAdvance";
+                fileName += "KeyFactsAndStatements:SalaryAdvance";
             }
             else
             {
-                str += "TermsAndConditions:SalaryAdvance";
+                fileName += "TermsAndConditions:SalaryAdvance";
             }
 
             // Falls back to "en" when no language or culture is stored.
-            str = str + "-" + (string.IsNullOrWhiteSpace(AppLanguage?.Culture) ? "en" : AppLanguage?.Culture);
+            fileName = fileName + "-" + (string.IsNullOrWhiteSpace(AppLanguage?.Culture) ? "en" : AppLanguage?.Culture);
 
-            return str;
+            return fileName;
         }
 
         /// <summary>
