@@ -270,8 +270,8 @@ namespace BelteZo.Core.Modules
                     .EqualsCI("MoneyTransferBeneficiary"))
                 {
                     var userProfile = await _usersService.GetUserProfileFromCacheAsync(cancellationToken);
-                    // First throws when no country matches the nationality, and the catch below
-                    // then handles that as an error; when the list is null the name is null.
+                    // First returns null when no country matches the nationality, and so does a
+                    // null list; the name is then null, which the check below acts on.
                     string? selectedNationality = _moneyTransferCountries?.First(c => c.Code3 == userProfile?.Nationality)?.Name;
                     // A first selection outside the beneficiaries screen and outside a country
                     // change skips straight to the select method tab and returns early.

@@ -341,8 +341,8 @@ namespace BelteZo.Core.Modules
 
         /// <summary>
         /// Returns the subscription with code "T", matched without regard to case. Returns null
-        /// when the lookup fails or no such subscription exists, because First throws and the catch
-        /// handles it.
+        /// when no such subscription exists, because First returns null then, and also when the
+        /// lookup fails, which the catch logs.
         /// </summary>
         private async Task<Subscription> LoadSecuritySMSSubscriptionAsync(CancellationToken cancellationToken)
         {

@@ -401,7 +401,7 @@ public class MoneyTransferBeneficiaryPersonalDetailsActivity : ActivityBase<Mone
         }
 
         // The full-name field writes into the first detail, so Details is expected to start with
-        // the full-name entry; First throws on an empty list.
+        // the full-name entry; First returns null on an empty list, and the handler then returns.
         var firstInputDetail = ViewModel.Details?.First();
         if (firstInputDetail is null)
         {

@@ -261,8 +261,9 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
             _c3Status.SetupControl();
 
-            // First throws if no step has IsCurrent set, so the step list must mark exactly one
-            // current step; the Any() check above only rules out an empty list.
+            // First returns null if no step has IsCurrent set; the message then gets a white
+            // background and the start icon, so the step list should mark one current step. The
+            // Any() check above only rules out an empty list.
             var currentMtStatusStep = _c3Status.StatusSteps.First(x => x.IsCurrent);
 
             // Mutate() gives this container its own copy of the background before recoloring, so

@@ -299,8 +299,8 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
 
             var smartDefault = await moneyTransferService.GetSmartDefaultAsync(smartDefaultRequest, cancellationToken);
 
-            // First throws if the list has no country with the beneficiary's code. A null country
-            // list yields null, and the rate becomes zero.
+            // First returns null if the list has no country with the beneficiary's code, as does a
+            // null country list, and the rate then becomes zero.
             var selectedCountry = moneyTransferCountries?.First(c => c.Code2 == beneficiary.CountryCode2);
 
             // The cash pickup rate applies only to "CASHPICKUP" beneficiaries; every other method
@@ -404,8 +404,8 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
                         TransactionFailureReasons.None))
                 {
                     var countries = await moneyTransferService?.GetMoneyTransferCorridorsAsync(cancellationToken);
-                    // First throws when the corridor list lacks the beneficiary's country. The
-                    // catch then logs the error, and no navigation happens.
+                    // First returns null when the corridor list lacks the beneficiary's country.
+                    // A null SelectedCountry is then passed on and the flow goes on.
                     var selectedCountry = countries?.First(c => c.Code2 == beneficiary.CountryCode2);
                     navigationService.AddParameter("SelectedCountry", selectedCountry);
 
@@ -478,7 +478,8 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
 
                 var countries = await moneyTransferService?.GetMoneyTransferCorridorsAsync(cancellationToken);
                 // Matches on the three-letter code, because Nationality is compared with Code3.
-                // First throws when there is no match, and the outer catch logs the error.
+                // First returns null when there is no match, so the user is sent to pick a
+                // country.
                 var selectedCountry = countries?.First(c => c.Code3 == userProfile?.Nationality);
 
                 var countryName = selectedCountry?.Name ?? userProfile?.Nationality;
@@ -519,7 +520,8 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
 
         /// <summary>
         /// Runs only on Android, and only for users in group "A" of the "RepeatTransfer"
-        /// experiment. First throws when the "MoneyTransfer" group or that experiment is missing.
+        /// experiment. First returns null when the "MoneyTransfer" group or that experiment is
+        /// missing, and the method then returns without doing anything.
         /// </summary>
         internal static async Task UpdateRepeatTransfersAsync(CancellationToken cancellationToken)
         {
@@ -805,7 +807,7 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
                 RemoteConfigurationService = Container.Current.Resolve<IRemoteConfigurationService>();
 
             // When the remote flag is on, the video must also match the current culture. First
-            // throws when no matching entry exists.
+            // returns null when no matching entry exists, and then no story video is shown.
             var enableVideoRemoteConfig = RemoteConfigurationService?.GetBooleanAsync(FirebaseRemoteConfiguration.GetKey("enable_stories_video_language_scaling", true), false);
 
             if (await enableVideoRemoteConfig)

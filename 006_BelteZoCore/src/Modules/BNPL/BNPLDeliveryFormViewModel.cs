@@ -202,8 +202,8 @@ namespace BelteZo.Core.Modules.BNPL
 
                 if (isDeliveryAddressAvailable)
                 {
-                    // First throws if a field type is missing, so these type names must match the
-                    // ones built in GetInputDetails.
+                    // First returns null if a field type is missing, and that field is then sent as
+                    // null, so these type names must match the ones built in GetInputDetails.
                     request.Area = Details.First(d => d.Type == "Area")?.ToString();
                     request.BuildingName = Details.First(d => d.Type == "BuildingNameOrNo")?.ToString();
                     request.RoomNo = Details.First(d => d.Type == "RoomNoOrFloorNo")?.Value?.ToString();

@@ -175,9 +175,8 @@ namespace BelteZo.Core.Modules.EditBeneficiaries
                             // name null.
                             if (!string.IsNullOrWhiteSpace(countryCode) && countries.Any())
                             {
-                                // First throws when no corridor matches, which drops into the
-                                // catch and leaves the list holding only the recipients added so
-                                // far.
+                                // First returns null when no corridor matches, so the country
+                                // name stays null and the recipient is still added.
                                 country = countries
                                     .First(c => c.Code2.EqualsCI(countryCode))
                                     ?.Name;

@@ -57,8 +57,8 @@ namespace BelteZo.Core.Modules.ILOE
             try
             {
                 _paymentOptions = await _iloeService.GetILOEPaymentOptionsAsync(cancellationToken);
-                // First throws when no annual option exists, and that exception is handled by the
-                // catch below, which clears the selection.
+                // First returns null when no annual option exists. Then nothing is marked selected,
+                // the stored selection is set to null and Continue stays off; the list is kept.
                 var defaultOption = PaymentOptions?.First(x => x.PaymentMode.EqualsCI("Annual"));
                 if (defaultOption != null)
                 {

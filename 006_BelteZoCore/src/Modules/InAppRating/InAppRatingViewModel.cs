@@ -78,8 +78,8 @@ namespace BelteZo.Core.Modules.InAppRating
             try
             {
                 var profile = await _usersService.GetUserProfileFromCacheAsync(cancellationToken);
-                // First throws when no group or experiment matches. The catch below then leaves
-                // _isNoLoyaltyEnabled false, the same result as a missing profile.
+                // First returns null when no group or experiment matches, so the experiment is
+                // null and _isNoLoyaltyEnabled is set false, the same result as a missing profile.
                 var newProductExperimentGroup = profile?.ExperimentGroups?.First(group => group.FeatureName.EqualsCI("MoneyTransfer"));
                 var newSuccessFeeExperiment = newProductExperimentGroup?.Experiments?.First(experiment => experiment.Name.EqualsCI("NoLoyalty"));
                 // Only group code "B", compared case-insensitively, switches the StartActivation

@@ -376,8 +376,8 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                             }
                         }
 
-                        // First throws if the list has no India entry. The catch below handles
-                        // that as an error and clears Rates.
+                        // First returns null if the list has no India entry. Country then stays
+                        // null, and GetRatesAsync reports a generic error and sends no request.
                         if (Country == null)
                         {
                             Country = countryList.First(c => c.Code2.EqualsCI("IN") || c.Code3.EqualsCI("IND"));

@@ -193,8 +193,9 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 {
                     var corridors = await _moneyTransferService.GetMoneyTransferCorridorsAsync(cancellationToken);
 
-                    // First throws when no corridor matches, and the handler below reports it. A
-                    // null corridor list skips the lookup.
+                    // First returns null when no corridor matches, as does a null corridor list.
+                    // The country then stays null and TransferTypes is left empty; no error is
+                    // reported.
                     var defaultCountry = corridors?.First(c => c.Code3 == _userProfile.Nationality);
 
                     if (defaultCountry != null)

@@ -31,9 +31,9 @@ namespace BelteZo.Core.Modules.SignUp
             try
             {
                 var userProfile = await _usersService.GetUserProfileFromCacheAsync(cancellationToken);
-                // First throws when the list holds no MoneyTransfer group or a matching experiment
-                // is missing. The catch below turns that into IsNoLoyaltyEnabled staying false;
-                // only a null list is skipped by the null-conditional operators.
+                // First returns null when the list holds no MoneyTransfer group or a matching
+                // experiment is missing, and the null-conditional reads then leave
+                // IsNoLoyaltyEnabled false, as for a null list; nothing is thrown.
                 var moneyTransferGroup = userProfile?.ExperimentGroups?.First(group => group.FeatureName.EqualsCI("MoneyTransfer"));
                 var noLoyaltyExperiment = moneyTransferGroup?.Experiments?.First(experiment => experiment.Name.EqualsCI("NoLoyalty"));
 

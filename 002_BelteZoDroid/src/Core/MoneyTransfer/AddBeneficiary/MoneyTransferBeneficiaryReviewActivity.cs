@@ -263,8 +263,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer.AddBeneficiary
                 ViewModel?.SelectedCountry?.Code3.EqualsCI(NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry) is false)
                 return;
 
-            // First throws when the multimedia list exists but has no entry for this id. Only a
-            // null list falls back to an empty audio URL.
+            // First returns null when the multimedia list has no entry for this id, so that, like
+            // a null list, falls back to an empty audio URL.
             var url = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == GuidedWalkthroughMultimediaIdentifiers.AddBeneficiaryReview)?.Url ?? string.Empty;
             var hintText = GuidedWalkthroughHelpers.GetHintText(GuidedWalkthroughMultimediaIdentifiers.AddBeneficiaryReview, NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
             var hintDescriptionText = GuidedWalkthroughHelpers.GetHintDescriptionText(GuidedWalkthroughMultimediaIdentifiers.AddBeneficiaryReview, NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);

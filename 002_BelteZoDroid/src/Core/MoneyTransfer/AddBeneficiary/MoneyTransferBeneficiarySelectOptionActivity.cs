@@ -65,8 +65,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer.AddBeneficiary
                 ViewModel?.SelectedCountry?.Code3.EqualsCI(NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry) is false)
                 return;
 
-            // First throws when the list has no entry for this id. Only a null list falls back to
-            // an empty URL.
+            // First returns null when the list has no entry for this id, so that, like a null
+            // list, falls back to an empty URL.
             var url = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == GuidedWalkthroughMultimediaIdentifiers.AddBeneficiarySelectOption)?.Url ?? string.Empty;
             var hintText = GuidedWalkthroughHelpers.GetHintText(GuidedWalkthroughMultimediaIdentifiers.AddBeneficiarySelectOption, NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
             var hintDescriptionText = GuidedWalkthroughHelpers.GetHintDescriptionText(GuidedWalkthroughMultimediaIdentifiers.AddBeneficiarySelectOption, NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);

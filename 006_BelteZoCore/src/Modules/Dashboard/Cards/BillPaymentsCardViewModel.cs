@@ -138,8 +138,8 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 		private async Task NavigateToAddFirstNolCardAsync(CancellationToken cancellationToken)
 		{
 			var categories = await _billPaymentsService.GetCategoriesAsync(CountryHelper.UAE.Code2, cancellationToken);
-			// First throws if no Transport category exists, and that exception is handled by the
-			// caller's catch, so the null check below never sees a missing match.
+			// First returns null if no Transport category exists; the null check below then
+			// skips everything, so the tap navigates nowhere and no error is raised.
 			var transportCategory = categories.First(cat => cat.CategoryName.EqualsCI("Transport"));
 			if (transportCategory != null)
 			{

@@ -177,8 +177,9 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                         !string.IsNullOrWhiteSpace(RecentBeneficiary.CountryCode2) &&
                         CountriesList.Any())
                     {
-                        // First throws when no corridor matches the beneficiary's two-letter code,
-                        // so the catch logs the attempt as "fail".
+                        // First returns null when no corridor matches the beneficiary's two-letter
+                        // code; a null SelectedCountry is then passed on, the rate below falls back
+                        // to zero and the flow still goes on to the send screen.
                         recentCorridor = CountriesList.First(c => StringsHelpers.EqualsCI(c.Code2, RecentBeneficiary.CountryCode2));
                         NavigationService.AddParameter("SelectedCountry", recentCorridor);
                     }
@@ -198,9 +199,9 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                     };
 
                     var smartDefault = await _moneyTransferService.GetSmartDefaultAsync(request, cancellationToken);
-                    // The rate falls back to zero when there is no corridor or no rate. First
-                    // throws if the corridor has no method matching the beneficiary's transfer
-                    // method.
+                    // The rate falls back to zero when there is no corridor or no rate, and also
+                    // when First returns null because the corridor has no method matching the
+                    // beneficiary's transfer method.
                     var xRate = recentCorridor?.MoneyTransferMethods?.First(x=> x.MoneyTransferMethodType.EqualsCI(RecentBeneficiary?.TransferMethod))?.Rate ?? decimal.Zero;
 
                     MoneyTransferHelpers.UpdateBeneficiarySmartDefault(smartDefault, xRate);
@@ -263,8 +264,8 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
             {
                 _countriesList = await _moneyTransferService.GetMoneyTransferCorridorsAsync(cancellationToken);
                 // Nationality is matched against three-letter corridor codes. When there is no
-                // match, First throws, and the list stays set while UserCountry keeps its previous
-                // value.
+                // match, First returns null, so UserCountry becomes null without an error and the
+                // "Enter Transfer Details" action then opens nothing.
                 _userCountry = _countriesList.First(c => c.Code3 == _userProfile?.Nationality);
             }
             catch (Exception ex)

@@ -153,9 +153,8 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                 };
 
                 // The first transfer method whose type matches the beneficiary's method,
-                // case-insensitively, supplies the rate; with no methods the rate is zero, and
-                // with methods but no match First throws, which the catch logs as a failed
-                // continue.
+                // case-insensitively, supplies the rate. With no methods, or with methods but no
+                // match (First then returns null), the rate is zero and the continue goes on.
                 var rate = repeatTransfer.Country.MoneyTransferMethods?.First(x => x.MoneyTransferMethodType.EqualsCI(SelectedBeneficiary?.TransferMethod))?.Rate ?? decimal.Zero;
 
                 MoneyTransferHelpers.UpdateBeneficiarySmartDefault(defaultResponse, rate);

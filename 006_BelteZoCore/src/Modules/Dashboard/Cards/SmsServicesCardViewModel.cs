@@ -63,8 +63,8 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 				var subscriptions = await _subscriptionsService.GetUserSubscriptionsAsync(cancellationToken);
 				
 				// Writes the field, not the property, so no change notification fires here; the
-				// finally block raises it once for both success and failure. First throws when no
-				// subscription has code "T", which lands in the catch and clears the card.
+				// finally block raises it once for both success and failure. First returns null
+				// when no subscription has code "T", which clears the card without an error.
 				_subscription = subscriptions.First(sub => StringsHelpers.EqualsCI(sub.Code, "T"));
 			}
 			catch (Exception exception)

@@ -36,10 +36,9 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                 IncrementBusyCounter();
 
                 var courierDetails = await _usersService.GetUserProfileFromCacheAsync(cancellationToken);
-                // First throws when no entry is named "MoneyTransfer" (compared
-                // case-insensitively); the catch then logs it and SocialProofing stays null. A
-                // null profile also leaves it null, but a null SocialProofing list on a profile
-                // throws.
+                // First returns null when no entry is named "MoneyTransfer" (compared
+                // case-insensitively), and also for a null SocialProofing list, so SocialProofing
+                // is set to null without an error. A null profile also gives null.
                 SocialProofing = courierDetails?.SocialProofing.First(x => x.FeatureName.EqualsCI("MoneyTransfer"));
             }
             catch (Exception ee)

@@ -379,9 +379,9 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
                     _countries = await _mobileRechargeService.GetMobileRechargeCountriesAsync(cancellationToken);
                 }
 
-                // First throws when no country matches the user's nationality, for example when
-                // nationality is null. The catch handles that, and the fallback below then
-                // applies.
+                // First returns null when no country matches the user's nationality, for example
+                // when nationality is null. Nothing is thrown; the null country makes the fallback
+                // below apply.
                 _country = _countries.First(c => c is not null && StringsHelpers.EqualsCI(c.Code3, _userProfile?.Nationality));
             }
             catch (Exception ex)
