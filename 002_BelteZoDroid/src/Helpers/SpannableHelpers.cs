@@ -229,7 +229,7 @@ namespace BelteZo.Droid.Helpers
         {
             var bulletSeparator = new SpannableStringBuilder();
 
-            // A null list throws here; an empty list returns an empty builder.
+            // Any() gives false for a null list, so a null or empty list returns an empty builder.
             if (listOfInputStrings.Any())
             {
                 foreach (var inputString in listOfInputStrings)

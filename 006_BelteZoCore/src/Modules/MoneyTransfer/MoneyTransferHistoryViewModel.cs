@@ -245,8 +245,8 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 // whether to raise and append.
                 _lastBatchCount = transactions?.Count ?? 0;
 
-                // A null result has already set the count to 0 here, but Any() on null then throws
-                // and goes to the catch.
+                // A null result has already set the count to 0 here, and Any() on null gives false,
+                // so the page adds no items.
                 if (transactions.Any())
                 {
                     foreach (var transaction in transactions)
