@@ -132,8 +132,8 @@ namespace BelteZo.Droid.Controls
 
                 // Each dot is sized from 24 by 8 through the display helper, giving a wide pill
                 // rather than a circle.
-                var itemWidth = Helpers.DisplayHelpers.ConvertPixelsToDp(Context, 24);
-                var itemHeight = Helpers.DisplayHelpers.ConvertPixelsToDp(Context, 8);
+                var itemWidth = Helpers.DisplayHelpers.ConvertDpToPixelsByXdpi(Context, 24);
+                var itemHeight = Helpers.DisplayHelpers.ConvertDpToPixelsByXdpi(Context, 8);
 
                 AddView(img, new ViewGroup.LayoutParams(itemWidth, itemHeight));
             }

@@ -19,7 +19,7 @@ namespace BelteZo.Droid.Controls
 		public GridOffsetDecorator(Context context, int offset, int spanCount)
 		{
 			// Converted once, so all cells share the same gap.
-			_offset = DisplayHelpers.ConvertPixelsToDp(context, offset);
+			_offset = DisplayHelpers.ConvertDpToPixelsByXdpi(context, offset);
 			_spanCount = spanCount;
 		}
 

@@ -17,7 +17,7 @@ namespace BelteZo.Droid.Controls
 		{
 			// The offset is passed through the helper once here, so every item gets the same
 			// converted value on each layout pass.
-			_offset = DisplayHelpers.ConvertPixelsToDp(context, offset);
+			_offset = DisplayHelpers.ConvertDpToPixelsByXdpi(context, offset);
 		}
 
 		// ----------------------------------------------------------------

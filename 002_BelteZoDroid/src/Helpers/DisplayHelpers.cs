@@ -10,13 +10,13 @@ namespace BelteZo.Droid.Helpers
 {
     public static class DisplayHelpers
     {
-        public static int ConvertPixelsToDp(this Context context, int pixels)
+        public static int ConvertDpToPixelsByXdpi(this Context context, int dp)
         {
             var displayMetrics = context.Resources.DisplayMetrics;
-            // Divides by the 160 dpi baseline using the physical Xdpi, so at 320 dpi 100 px
-            // becomes 200. It multiplies where a px-to-dp conversion would divide.
-            var dp = (int) Math.Round(pixels * (displayMetrics.Xdpi / 160f));
-            return dp;
+            // Scales by the physical Xdpi over the 160 dpi baseline rather than by the density
+            // bucket, so at 320 dpi 100 dp becomes 200 px.
+            var pixels = (int) Math.Round(dp * (displayMetrics.Xdpi / 160f));
+            return pixels;
         }
         
         public static int ConvertDpToPixels(Context context, int dp)

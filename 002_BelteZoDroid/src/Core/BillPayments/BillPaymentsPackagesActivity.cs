@@ -261,9 +261,9 @@ namespace BelteZo.Droid.Core.BillPayments
             // Only the left padding is counted, not the right.
             var totalMarginAndPadding = totalMargin + paddingSize;
 
-            // The spacing constant passes through a pixel-to-dp conversion before it is subtracted
+            // The spacing constant passes through a dp-to-pixel conversion before it is subtracted
             // as a pixel width. Integer division then drops any remainder.
-            var spacingBetweenItems = DisplayHelpers.ConvertPixelsToDp(this, AmountsGridCellSpacing);
+            var spacingBetweenItems = DisplayHelpers.ConvertDpToPixelsByXdpi(this, AmountsGridCellSpacing);
             return (spaceSize - totalMarginAndPadding - spacingBetweenItems * 3) / AmountsGridSpanCount;
         }
         

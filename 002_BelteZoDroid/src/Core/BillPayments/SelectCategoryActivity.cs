@@ -225,7 +225,7 @@ public class SelectCategoryActivity : ActivityBase<SelectCategoryViewModel>
         int mergeMargin = layoutParams.LeftMargin + layoutParams.RightMargin;
         int recyclerViewPadding = _categoriesRecyclerView.PaddingLeft + _categoriesRecyclerView.PaddingRight;
         int totalPadding = mergeMargin + recyclerViewPadding;
-        int cellMargin = this.ConvertPixelsToDp(AmountsGridCellSpacing);
+        int cellMargin = this.ConvertDpToPixelsByXdpi(AmountsGridCellSpacing);
 
         return (screenWidth - totalPadding - cellMargin * cellSpacingMarginMultiplier) / AmountsGridSpanCount;
     }

@@ -211,7 +211,7 @@ namespace BelteZo.Droid.Core.Donations
             int recyclerViewContainerSidePadding = _donationAmountsRecyclerView.PaddingLeft + _donationAmountsRecyclerView.PaddingRight;
             int totalSideMargin = cardViewContainerSideMargin + recyclerViewContainerSidePadding;
 
-            int offerCellHorizontalSpacing = DisplayHelpers.ConvertPixelsToDp(this, AmountsGridCellSpacing);
+            int offerCellHorizontalSpacing = DisplayHelpers.ConvertDpToPixelsByXdpi(this, AmountsGridCellSpacing);
 
             int availableWidth = displayWidth - totalSideMargin;
             // Width left after margins, padding and the three inner gaps is split across four

@@ -148,7 +148,7 @@ namespace BelteZo.Droid.Core.ILOE
 
             var rvPadding = _premiumRecyclerView.PaddingLeft + _premiumRecyclerView.PaddingRight;
             var totalSizeOccupiedByMarginsAndPadding = ctMarginSize + rvPadding;
-            var cellSpacingDp = DisplayHelpers.ConvertPixelsToDp(this, _gridCellSpacing);
+            var cellSpacingDp = DisplayHelpers.ConvertDpToPixelsByXdpi(this, _gridCellSpacing);
 
             // The divisor 2 matches _gridSpanCount and must change with it.
             return (screenWidth - totalSizeOccupiedByMarginsAndPadding - cellSpacingDp) / 2;

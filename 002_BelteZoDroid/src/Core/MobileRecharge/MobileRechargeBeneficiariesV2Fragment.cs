@@ -27,7 +27,7 @@ namespace BelteZo.Droid.Core.MobileRecharge
 		/// </summary>
 		const int _gridSpanCount = 4;
 		/// <summary>
-		/// Passed through ConvertPixelsToDp before use, so the gap subtracted between columns
+		/// Passed through ConvertDpToPixelsByXdpi before use, so the gap subtracted between columns
 		/// depends on screen density.
 		/// </summary>
 		const int _gridCellSpacing = 10;
@@ -388,7 +388,7 @@ namespace BelteZo.Droid.Core.MobileRecharge
 			var recyclerViewPadding = _internationalOperatorsRecyclerView.PaddingLeft + _internationalOperatorsRecyclerView.PaddingRight;
 
 			var totalMarginPadding = itemLayoutMargin + recyclerViewPadding;
-			var totalGridSpacing = DisplayHelpers.ConvertPixelsToDp(Activity, _gridCellSpacing);
+			var totalGridSpacing = DisplayHelpers.ConvertDpToPixelsByXdpi(Activity, _gridCellSpacing);
 
 			return (screenWidth - totalMarginPadding - (totalGridSpacing * (_gridSpanCount - 1))) / _gridSpanCount;
 		}

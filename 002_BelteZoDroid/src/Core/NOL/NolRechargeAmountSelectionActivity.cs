@@ -243,9 +243,9 @@ namespace BelteZo.Droid.Core.NOL
             var creditsCellLayoutMargin = creditsRecyclerViewParams.LeftMargin + creditsRecyclerViewParams.RightMargin;
             // Only the left padding is subtracted, together with both margins.
             var creditsCellPadding = creditsCellLayoutMargin + _creditsRecyclerView.PaddingLeft;
-            // The spacing constant passes through ConvertPixelsToDp before it is subtracted once
-            // per gap between columns.
-            var cellSpacingPx = DisplayHelpers.ConvertPixelsToDp(this, AmountsGridCellSpacing);
+            // The spacing constant passes through ConvertDpToPixelsByXdpi before it is subtracted
+            // once per gap between columns.
+            var cellSpacingPx = DisplayHelpers.ConvertDpToPixelsByXdpi(this, AmountsGridCellSpacing);
             // Example: width 1080, margins and padding 40, spacing 10 gives (1080 - 40 - 30) / 4 =
             // 252 by integer division.
             var calculatedWidth = (screenWidth - creditsCellPadding - cellSpacingPx *

@@ -157,9 +157,9 @@ namespace BelteZo.Droid.Core.Recharge
             int layoutParamsLeftRightMargin = layoutParams.LeftMargin + layoutParams.RightMargin;
             int recyclerViewLeftRightPadding = _creditsRecyclerView.PaddingLeft + _creditsRecyclerView.PaddingRight;
             int leftAndRightTotalMargin = layoutParamsLeftRightMargin + recyclerViewLeftRightPadding;
-            // The gap is converted with ConvertPixelsToDp, so the value subtracted per gap is
+            // The gap is converted with ConvertDpToPixelsByXdpi, so the value subtracted per gap is
             // whatever that helper returns for AmountsGridCellSpacing.
-            int buttonMarginSize = DisplayHelpers.ConvertPixelsToDp(Activity, AmountsGridCellSpacing);
+            int buttonMarginSize = DisplayHelpers.ConvertDpToPixelsByXdpi(Activity, AmountsGridCellSpacing);
             int totalButtonMargins = buttonMarginSize * (AmountsGridSpanCount - 1);
 
             int cellSize = (screenWidth - leftAndRightTotalMargin - totalButtonMargins) / AmountsGridSpanCount;

@@ -170,9 +170,9 @@ namespace BelteZo.Droid.Core.Dashboard.Cards
 			int sideMargins = leftMargin + rightMargin;
 			int itemOffset = _quickActionsRecyclerView.PaddingLeft + _quickActionsRecyclerView.PaddingRight;
 			int itemMargins = sideMargins + itemOffset;
-			// The spacing constant is converted from pixels to dp, then subtracted from pixel
+			// The spacing constant is converted from dp to pixels, then subtracted from pixel
 			// widths.
-			int cellSpace = DisplayHelpers.ConvertPixelsToDp(Activity, _gridCellSpacing);
+			int cellSpace = DisplayHelpers.ConvertDpToPixelsByXdpi(Activity, _gridCellSpacing);
 			int gridCellCount = 4;
 			var cellSize = ((screenWidth - (itemMargins) - (cellSpace * (gridCellCount - 1))) / gridCellCount);
 

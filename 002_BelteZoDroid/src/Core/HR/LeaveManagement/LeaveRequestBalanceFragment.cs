@@ -145,7 +145,7 @@ namespace BelteZo.Droid.Core.HR.LeaveManagement
 			var totalOffset = marginsOffset + paddingOffset;
 
 			// calculate spacing between cells
-			var itemSpacing = DisplayHelpers.ConvertPixelsToDp(Activity, AmountsGridCellSpacing);
+			var itemSpacing = DisplayHelpers.ConvertDpToPixelsByXdpi(Activity, AmountsGridCellSpacing);
 
 			// The extra 1 px keeps the two cells from summing to slightly more than the width that
 			// is left.

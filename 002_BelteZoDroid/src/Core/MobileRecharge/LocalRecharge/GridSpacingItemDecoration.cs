@@ -21,8 +21,8 @@ namespace BelteZo.Droid.Core.MobileRecharge.LocalRecharge
             bool includeEdge)
         {
             this.spanCount = spanCount;
-            // The spacing passes through ConvertPixelsToDp before use as the offset.
-            this.spacing = DisplayHelpers.ConvertPixelsToDp(context, spacing);
+            // The spacing passes through ConvertDpToPixelsByXdpi before use as the offset.
+            this.spacing = DisplayHelpers.ConvertDpToPixelsByXdpi(context, spacing);
             this.includeEdge = includeEdge;
         }
 
