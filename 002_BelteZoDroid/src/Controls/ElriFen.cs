@@ -94,7 +94,7 @@ namespace BelteZo.Droid.Controls
                 DrawableCompat.SetTint(indeterminateDrawable, (int)indeterminateTint);
 
                 // The unwrapped drawable is assigned back so the bar draws the tinted instance.
-                IndeterminateDrawable = (Drawable)DrawableCompat.Unwrap(indeterminateDrawable);
+                IndeterminateDrawable = DrawableCompat.Unwrap(indeterminateDrawable);
             }
             else
                 IndeterminateDrawable?.SetColorFilter(indeterminateTint, PorterDuffMode.SrcIn);

@@ -49,8 +49,8 @@ namespace BelteZo.Droid.Controls
 				var spannableTitle = new Android.Text.SpannableString(menuItem.Title);
 				// Spans cover the whole title and come from the shared MainMenu statics, so
 				// MainMenu must be constructed before binding or the spans are null.
-				spannableTitle.SetSpan((Java.Lang.Object)(menuItem.IsSelected ? MainMenu.SelectedTextColorSpan : MainMenu.DeselectedTextColorSpan), 0, menuItem.Title.Length, SpanTypes.ExclusiveExclusive);
-				spannableTitle.SetSpan((Java.Lang.Object)(menuItem.IsSelected ? MainMenu.SelectedTypefaceSpan : MainMenu.DeselectedTypefaceSpan), 0, menuItem.Title.Length, SpanTypes.ExclusiveExclusive);
+				spannableTitle.SetSpan(menuItem.IsSelected ? MainMenu.SelectedTextColorSpan : MainMenu.DeselectedTextColorSpan, 0, menuItem.Title.Length, SpanTypes.ExclusiveExclusive);
+				spannableTitle.SetSpan(menuItem.IsSelected ? MainMenu.SelectedTypefaceSpan : MainMenu.DeselectedTypefaceSpan, 0, menuItem.Title.Length, SpanTypes.ExclusiveExclusive);
 				UIHelpers.SetTextFormatted(_menuTitleTextView, spannableTitle);
 
 				// progressBar

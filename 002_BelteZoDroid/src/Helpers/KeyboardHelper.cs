@@ -25,7 +25,7 @@ namespace BelteZo.Droid.Helpers
             // this view.
             view.RequestFocus();
 
-            var window = Application.CurrentActivity as Activity;
+            var window = Application.CurrentActivity;
             window?.Window?.SetSoftInputMode(SoftInputModeKeyboardVisible);
         }
 

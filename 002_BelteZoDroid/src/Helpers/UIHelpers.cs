@@ -23,7 +23,7 @@ namespace BelteZo.Droid.Helpers
             if (Application.CurrentActivity == null)
                 return;
 
-            ((Activity)Application.CurrentActivity).RunOnUiThread(() =>
+            Application.CurrentActivity.RunOnUiThread(() =>
             {
                 if (textView == null)
                     return;
@@ -37,7 +37,7 @@ namespace BelteZo.Droid.Helpers
 
         public static void SetHint(this EditText editText, string text)
         {
-            ((Activity)Application.CurrentActivity).RunOnUiThread(() =>
+            Application.CurrentActivity.RunOnUiThread(() =>
             {
                 if (editText != null)
                     editText.Hint = text;
@@ -46,7 +46,7 @@ namespace BelteZo.Droid.Helpers
         
         public static void SetTextFormatted(this TextView textView, ICharSequence text)
         {
-            ((Activity)Application.CurrentActivity).RunOnUiThread(() =>
+            Application.CurrentActivity.RunOnUiThread(() =>
             {
                 if (textView != null)
                     textView.TextFormatted = text;
@@ -55,7 +55,7 @@ namespace BelteZo.Droid.Helpers
         
         public static void SetLinkFormatted(this TextView textView, ICharSequence text)
         {
-            ((Activity)Application.CurrentActivity).RunOnUiThread(() =>
+            Application.CurrentActivity.RunOnUiThread(() =>
             {
                 if (textView != null)
                 {
@@ -70,7 +70,7 @@ namespace BelteZo.Droid.Helpers
 
         public static void SetTextFormatted(this ButtonWithSpinner buttonWithSpinner, ICharSequence textFormatted)
         {
-            ((Activity)Application.CurrentActivity).RunOnUiThread(() =>
+            Application.CurrentActivity.RunOnUiThread(() =>
             {
                 if (buttonWithSpinner != null)
                     buttonWithSpinner.TextFormatted = textFormatted;
@@ -79,7 +79,7 @@ namespace BelteZo.Droid.Helpers
 
         public static void ClearText(this ButtonWithSpinner buttonWithSpinner)
         {
-            ((Activity)Application.CurrentActivity).RunOnUiThread(() => 
+            Application.CurrentActivity.RunOnUiThread(() => 
             {
                 // SetText goes through the TextView overload, which queues a second UI-thread hop.
                 SetText(buttonWithSpinner, string.Empty);
@@ -88,7 +88,7 @@ namespace BelteZo.Droid.Helpers
 
         public static void ClearText(this TextView textView)
         {
-            ((Activity)Application.CurrentActivity).RunOnUiThread(() => 
+            Application.CurrentActivity.RunOnUiThread(() => 
             {
                 SetText(textView, string.Empty);
             });
@@ -96,7 +96,7 @@ namespace BelteZo.Droid.Helpers
 
         public static void SetText(this Button button, string text)
         {
-            ((Activity)Application.CurrentActivity).RunOnUiThread(() =>
+            Application.CurrentActivity.RunOnUiThread(() =>
             {
                 if (button != null)
                     button.Text = text;
@@ -108,7 +108,7 @@ namespace BelteZo.Droid.Helpers
             if (Application.CurrentActivity == null)
                 return;
 
-            ((Activity)Application.CurrentActivity).RunOnUiThread(() =>
+            Application.CurrentActivity.RunOnUiThread(() =>
             {
                 if (view != null)
                     view.Enabled = enabled.GetValueOrDefault();
@@ -121,7 +121,7 @@ namespace BelteZo.Droid.Helpers
             // caught here.
             try
             {
-                ((Activity)Application.CurrentActivity).RunOnUiThread(() =>
+                Application.CurrentActivity.RunOnUiThread(() =>
                 {
                     if (view == null)
                         return;
@@ -143,7 +143,7 @@ namespace BelteZo.Droid.Helpers
 
         public static void SetText(this ButtonWithSpinner buttonWithSpinner, string text)
         {
-            ((Activity)Application.CurrentActivity).RunOnUiThread(() =>
+            Application.CurrentActivity.RunOnUiThread(() =>
             {
                 if (buttonWithSpinner != null)
                     buttonWithSpinner.Text = text;
@@ -152,7 +152,7 @@ namespace BelteZo.Droid.Helpers
 
         public static void BindClick(this View view, EventHandler handler)
         {
-            ((Activity)Application.CurrentActivity).RunOnUiThread(() =>
+            Application.CurrentActivity.RunOnUiThread(() =>
             {
                 if (view == null || handler == null)
                     return;
@@ -166,7 +166,7 @@ namespace BelteZo.Droid.Helpers
         
         public static void UnbindClick(this View view, EventHandler handler)
         {
-            ((Activity)Application.CurrentActivity).RunOnUiThread(() =>
+            Application.CurrentActivity.RunOnUiThread(() =>
             {
                 if (view == null || handler == null)
                     return;
@@ -177,7 +177,7 @@ namespace BelteZo.Droid.Helpers
         
         public static void AddFilters(this EditText editText, params IInputFilter[] filtersToAdd)
         {
-            ((Activity)Application.CurrentActivity).RunOnUiThread(() =>
+            Application.CurrentActivity.RunOnUiThread(() =>
             {
                 if (editText == null || filtersToAdd == null || !filtersToAdd.Any())
                     return;
@@ -202,7 +202,7 @@ namespace BelteZo.Droid.Helpers
         
         public static void RemoveInputFilters(this EditText editText)
         {
-            ((Activity)Application.CurrentActivity).RunOnUiThread(() =>
+            Application.CurrentActivity.RunOnUiThread(() =>
             {
                 editText?.SetFilters(new IInputFilter[0]);
             });
