@@ -110,9 +110,7 @@ namespace BelteZo.Droid.Controls
         protected virtual string GetError()
         {
             var hasNetwork = Connectivity.NetworkAccess == NetworkAccess.Internet;
-            var error = LocalizationHelpers.GetError(hasNetwork ? "Generic" : "NoNetwork", true);
-
-            return error;
+            return LocalizationHelpers.GetError(hasNetwork ? "Generic" : "NoNetwork", true);
         }
 
         protected virtual void ShowError()

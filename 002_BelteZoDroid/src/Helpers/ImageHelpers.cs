@@ -37,8 +37,7 @@ namespace BelteZo.Droid.Helpers
             using var stream = new MemoryStream();
             bitmap.Compress(Bitmap.CompressFormat.Jpeg, imageQuality, stream);
             var byteArray = stream.ToArray();
-            var result = byteArray.ToBase64String();
-            return result;
+            return byteArray.ToBase64String();
         }
 
         public static Bitmap RotateImage(this Bitmap bitmap, int degrees)

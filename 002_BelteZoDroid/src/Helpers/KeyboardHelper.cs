@@ -25,8 +25,7 @@ namespace BelteZo.Droid.Helpers
             // this view.
             view.RequestFocus();
 
-            var window = Application.CurrentActivity;
-            window?.Window?.SetSoftInputMode(SoftInputModeKeyboardVisible);
+            Application.CurrentActivity?.Window?.SetSoftInputMode(SoftInputModeKeyboardVisible);
         }
 
         public static void HideSoftKeyboard()

@@ -40,8 +40,7 @@ namespace BelteZo.Droid.Helpers
                 return null;
 
             var textColor = ResourceHelpers.GetColor(context, colorResourceId);
-            var result = GetFormattedText(context, fontResourceId, text, textColor, textSize, isUnderlined);
-            return result;
+            return GetFormattedText(context, fontResourceId, text, textColor, textSize, isUnderlined);
         }
 
         
@@ -89,8 +88,7 @@ namespace BelteZo.Droid.Helpers
 
         public static ICharSequence NewLineCharSequence()
         {
-            var newLineCharSequence = new String("\n");
-            return newLineCharSequence;
+            return new String("\n");
         }
 
         /// <summary>

@@ -43,8 +43,7 @@ namespace BelteZo.Droid.ViewServices
 
 			try
 			{
-				var result = FirebaseRemoteConfig.Instance.GetString(key);
-				return result;
+				return FirebaseRemoteConfig.Instance.GetString(key);
 			}
 			catch (Exception ex)
             {
@@ -68,8 +67,7 @@ namespace BelteZo.Droid.ViewServices
 
 			try
 			{
-				var result = FirebaseRemoteConfig.Instance.GetBoolean(key);
-				return result;
+				return FirebaseRemoteConfig.Instance.GetBoolean(key);
 			}
 			catch (Exception ex)
 			{
