@@ -49,9 +49,9 @@ namespace BelteZo.Droid.Base
         #region Properties
 
         protected abstract int LayoutId { get; }
-        protected virtual int StatusBarColorResourceId { get; } = 2131099806;
-        protected virtual int NavigationColorResourceId { get; } = 2131099806;
-        protected virtual int BackgroundColorResourceId { get; } = 2131099806;
+        protected virtual int StatusBarColorResourceId { get; } = Resource.Color.color_7f06009e;
+        protected virtual int NavigationColorResourceId { get; } = Resource.Color.color_7f06009e;
+        protected virtual int BackgroundColorResourceId { get; } = Resource.Color.color_7f06009e;
         protected ButtonWithSpinner ContinueButton { get; set; }
 
         // NOTE: you can override this property
@@ -203,8 +203,8 @@ namespace BelteZo.Droid.Base
 
         protected virtual void FindControls()
         {
-            ContinueButton = FindViewById<ButtonWithSpinner>(2131362069);
-            MainMenu = FindViewById<MainMenu>(2131362475);
+            ContinueButton = FindViewById<ButtonWithSpinner>(Resource.Id.ContinueButton);
+            MainMenu = FindViewById<MainMenu>(Resource.Id.MainMenu);
         }
 
         protected virtual void FindToolbarControls()
@@ -282,7 +282,7 @@ namespace BelteZo.Droid.Base
 
             if (Window != null)
             {
-                Window.DecorView.SetBackgroundColor(ResourceHelpers.GetColor(this, 2131100345));
+                Window.DecorView.SetBackgroundColor(ResourceHelpers.GetColor(this, Resource.Color.color_7f0602b9));
                 Window.EnterTransition = null;
                 Window.ExitTransition = null;
                 Window.SharedElementsUseOverlay = false;
@@ -328,7 +328,7 @@ namespace BelteZo.Droid.Base
 
         protected virtual int GetToolbarLayoutId()
         {
-            return 2131558933;
+            return Resource.Layout.Toolbar_Simple;
         }
 
         /// <summary>
@@ -377,7 +377,7 @@ namespace BelteZo.Droid.Base
 
         protected void InflateToolbar()
         {
-            Toolbar = FindViewById<C3Toolbar>(2131363088);
+            Toolbar = FindViewById<C3Toolbar>(Resource.Id.Toolbar);
 
             // Runs before the null check and is skipped when the layout has no toolbar view.
             Toolbar.SetVisible(false, false); // NOTE: hide at start
@@ -480,7 +480,7 @@ namespace BelteZo.Droid.Base
             if (SdkVersionHelpers.RunningAboveApi28()) {
                 #pragma warning disable CA1422
                 var taskDescription = new ActivityManager.TaskDescription(
-                    null, 2131689472, Color.White);
+                    null, Resource.Mipmap.mipmap_7f0f0000, Color.White);
 
                 SetTaskDescription(taskDescription);
                 #pragma warning restore CA1422

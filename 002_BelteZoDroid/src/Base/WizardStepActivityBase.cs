@@ -42,7 +42,7 @@ namespace BelteZo.Droid.Base
         {
             base.FindControls();
 
-            StepTitleTextView = FindViewById<TextView>(2131363017);
+            StepTitleTextView = FindViewById<TextView>(Resource.Id.StepTitleTextView);
         }
 
         protected override void FindToolbarControls()
@@ -51,8 +51,8 @@ namespace BelteZo.Droid.Base
 
             // These live in the toolbar, so they are looked up after it is inflated; with no
             // toolbar they stay null.
-            _stepsProgressTitleTextView = Toolbar?.FindViewById<TextView>(2131363018);
-            ProgressBar = Toolbar?.FindViewById<ProgressBar>(2131362720);
+            _stepsProgressTitleTextView = Toolbar?.FindViewById<TextView>(Resource.Id.StepsProgressTextView);
+            ProgressBar = Toolbar?.FindViewById<ProgressBar>(Resource.Id.ProgressBar);
         }
 
         #endregion

@@ -91,10 +91,10 @@ namespace BelteZo.Droid.Controls
         protected void Setup(
             TabLayout tabLayout,
             string[] tabs,
-            int selectedTabTextTypeface = 2131296256,
+            int selectedTabTextTypeface = Resource.Font.montserrat_bold,
             int selectedTabTextColorResource = Resource.Color.text_primary,
             int selectedTabBackgroundResource = Resource.Drawable.tab_selected,
-            int unselectedTabTextTypeface = 2131296257,
+            int unselectedTabTextTypeface = Resource.Font.montserrat_light,
             int unselectedTabTextColorResource = Resource.Color.white,
             int unselectedTabBackgroundResource = Resource.Drawable.tab_deselected,
             int tabLayoutId = Resource.Layout.Layout_Tab_Header,

@@ -10,7 +10,7 @@ namespace BelteZo.Droid.Helpers
         {
             // A non-positive id falls back to the built-in default font id.
             if (fontResourceId <= 0)
-                fontResourceId = 2131296259;
+                fontResourceId = Resource.Font.montserrat_regular;
             
             var typeface = ResourcesCompat.GetFont(context, fontResourceId);
             return typeface;

@@ -189,7 +189,7 @@ namespace BelteZo.Droid.Helpers
             
             // The base typeface covers the whole string first, so matched ranges then layer over
             // it.
-            var normalTypefaceSpan = GetTypefaceSpan(context, 2131296258);
+            var normalTypefaceSpan = GetTypefaceSpan(context, Resource.Font.montserrat_medium);
             spannable.SetSpan(normalTypefaceSpan, 0, sourceLength, SpanTypes.InclusiveInclusive);
 
             var currentIndex = 0;
@@ -206,7 +206,7 @@ namespace BelteZo.Droid.Helpers
                     var compareResult = subStr.EqualsCI(filter);
                     if (compareResult)
                     {
-                        var semiBoldTypefaceSpan = GetTypefaceSpan(context, 2131296256);
+                        var semiBoldTypefaceSpan = GetTypefaceSpan(context, Resource.Font.montserrat_bold);
                         spannable.SetSpan(semiBoldTypefaceSpan, currentIndex, nextIndex, SpanTypes.InclusiveInclusive);
                         currentIndex += filterLength;
                         continue;
