@@ -76,7 +76,7 @@ public static class GradientHelper
             // end colour (API 29 and above; older devices get an even blend across three colours).
             float[] colorSequence = new[] { 0.00f, 0.40f, 1.0f };
             var gradient = new GradientDrawable(GradientDrawable.Orientation.LeftRight, new int[] { startColor, startColor, endColor });
-            if ((int)Build.VERSION.SdkInt >= 29)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Q)
             {
                 gradient.SetColors(new int[] { startColor, startColor, endColor }, colorSequence);
             }
@@ -102,7 +102,7 @@ public static class GradientHelper
             var gradient = new GradientDrawable(GradientDrawable.Orientation.LeftRight, new int[] { startColor, startColor, endColor });
             // The position-aware SetColors call needs API 29, so older devices get an even blend
             // across three colours instead.
-            if ((int)Build.VERSION.SdkInt >= 29)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Q)
             {
                 gradient.SetColors(new int[] { startColor, startColor, endColor }, colorSequence);
             }

@@ -120,7 +120,7 @@ namespace BelteZo.Droid.Helpers
 
         public static void SetQuavoZoMainGradient(this Activity activity, int startColorResourceId, int endColorResourceId)
         {
-            if (activity is null || (int) Build.VERSION.SdkInt < 21 || activity.Window is null)
+            if (activity is null || Build.VERSION.SdkInt < BuildVersionCodes.Lollipop || activity.Window is null)
             {
                 return;
             }
@@ -160,7 +160,7 @@ namespace BelteZo.Droid.Helpers
                 root.AddView(view);
                 // On API 23 and lower the light status bar flag is set again after the view is
                 // added.
-                if ((int) Build.VERSION.SdkInt <= 23)
+                if (Build.VERSION.SdkInt <= BuildVersionCodes.M)
                 {
                     activity.Window.DecorView.SystemUiVisibility |= StatusBarVisibility.LightStatusBar;
                 }

@@ -169,7 +169,7 @@ namespace BelteZo.Droid.Controls.Tooltip.Helpers
 
             // The single-argument overload exists only from API 23, and older platforms need the
             // context.
-            if ((int)Build.VERSION.SdkInt >= 23)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
             {
                 tv.SetTextAppearance(textAppearanceRes);
             }
