@@ -50,7 +50,7 @@ namespace BelteZo.Droid.Controls
         private float _buttonCornerRadius = 8f;
         private float _disabledButtonCornerRadius = 8f;
 
-        private int _fontSize = 16;
+        private int _fontSize = ButtonsConstants.BaseFontSize;
 
         private ElriFen _progressBar;
         private AppCompatImageView _leftImageView;
