@@ -24,8 +24,8 @@ namespace BelteZo.Droid.Core.BNPL
         /// Font resource ids are raw generated values; they change when resources are regenerated,
         /// so they must match the current build.
         /// </summary>
-        private const int DefaultFontResourceId = 2131296256;
-        private const int AlternateFontResourceId = 2131296258;
+        private const int DefaultFontResourceId = Resource.Font.montserrat_bold;
+        private const int AlternateFontResourceId = Resource.Font.montserrat_medium;
 
         private TextView _orderPlacedTextView;
         private TextView _orderIDTextView;

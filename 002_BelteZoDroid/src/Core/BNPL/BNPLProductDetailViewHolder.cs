@@ -13,7 +13,7 @@ namespace BelteZo.Droid.Core.BNPL
     /// </summary>
     public class BNPLProductDetailViewHolder : ViewHolderBase
     {
-        private const int DetailFontResourceId = 2131296258;
+        private const int DetailFontResourceId = Resource.Font.montserrat_medium;
 
         private Context _context;
         private TextView _nameTextView;

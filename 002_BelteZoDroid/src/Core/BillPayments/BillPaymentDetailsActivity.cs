@@ -21,7 +21,7 @@ namespace BelteZo.Droid.Core.BillPayments
         #region Public Properties
 
         protected override int StatusBarColorResourceId => 2131099806;
-        protected override int LayoutId => 2131558553;
+        protected override int LayoutId => Resource.Layout.Core_BillPayments_BillStatusDetails;
         protected override string MainMenuItem => "/billpayments";
 
         #endregion
@@ -53,13 +53,13 @@ namespace BelteZo.Droid.Core.BillPayments
         {
             base.FindControls();
 
-            _paymentTextView = FindViewById<TextView>(2131362642);
-            _billerinformationTextView = FindViewById<TextView>(2131361920);
-            _transferStatusTextView = FindViewById<TextView>(2131363006);
-            _paymentDetailsRecyclerView = FindViewById<RecyclerView>(2131362639);
-            _billerinforamtionDetailsRecyclerView = FindViewById<RecyclerView>(2131361919);
-            _failureReasonLinearLayout = FindViewById<LinearLayout>(2131362221);
-            _failureReasonTextView = FindViewById<TextView>(2131362222);
+            _paymentTextView = FindViewById<TextView>(Resource.Id.PaymentTextView);
+            _billerinformationTextView = FindViewById<TextView>(Resource.Id.BillerInformationTextView);
+            _transferStatusTextView = FindViewById<TextView>(Resource.Id.StatusTextView);
+            _paymentDetailsRecyclerView = FindViewById<RecyclerView>(Resource.Id.PaymentDetailsRecyclerView);
+            _billerinforamtionDetailsRecyclerView = FindViewById<RecyclerView>(Resource.Id.BillerDetailsRecyclerView);
+            _failureReasonLinearLayout = FindViewById<LinearLayout>(Resource.Id.FailureReasonLinearLayout);
+            _failureReasonTextView = FindViewById<TextView>(Resource.Id.FailureReasonTextView);
         }
 
         protected override void SetupControls()
@@ -124,7 +124,7 @@ namespace BelteZo.Droid.Core.BillPayments
 
             // Both detail lists share one adapter type and differ only in the row layout resource
             // passed in.
-            var adapter = new BillPaymentDetailsAdapter(this, 2131558513);
+            var adapter = new BillPaymentDetailsAdapter(this, Resource.Layout.Cell_MoneyTransferBeneficiaryDetail);
             adapter.SetData(ViewModel?.BillerDetails);
             _billerinforamtionDetailsRecyclerView.SetAdapter(adapter);
         }
@@ -135,7 +135,7 @@ namespace BelteZo.Droid.Core.BillPayments
 
             _paymentDetailsRecyclerView.SetLayoutManager(new LinearLayoutManager(this));
 
-            var adapter = new BillPaymentDetailsAdapter(this, 2131558516);
+            var adapter = new BillPaymentDetailsAdapter(this, Resource.Layout.Cell_MoneyTransferDetail_KeepValue);
             adapter.SetData(ViewModel?.PaymentDetails);
             _paymentDetailsRecyclerView.SetAdapter(adapter);
         }
@@ -147,7 +147,7 @@ namespace BelteZo.Droid.Core.BillPayments
         /// </summary>
         private void SetupStatusViews()
         {
-            _transferStatusTextView?.SetBackgroundResource(2131231676);
+            _transferStatusTextView?.SetBackgroundResource(Resource.Drawable.moneytransfer_status_yellow_background);
             _transferStatusTextView?.SetTextColor(ResourceHelpers.GetColor(this, 2131100342));
 
             UIHelpers.SetVisible(_failureReasonLinearLayout, false);
@@ -160,7 +160,7 @@ namespace BelteZo.Droid.Core.BillPayments
 
             if (ViewModel.Status.EqualsCI("SUCCESSFUL"))
             {
-                _transferStatusTextView?.SetBackgroundResource(2131231869);
+                _transferStatusTextView?.SetBackgroundResource(Resource.Drawable.recharge_history_status_green_background);
                 _transferStatusTextView?.SetTextColor(ResourceHelpers.GetColor(this, 2131100345));
             }
 
@@ -168,7 +168,7 @@ namespace BelteZo.Droid.Core.BillPayments
             // change.
             if (ViewModel.Status.EqualsCI("FAILED"))
             {
-                _transferStatusTextView?.SetBackgroundResource(2131231871);
+                _transferStatusTextView?.SetBackgroundResource(Resource.Drawable.recharge_history_status_red_background);
                 _transferStatusTextView?.SetTextColor(ResourceHelpers.GetColor(this, 2131100345));
 
                 UIHelpers.SetVisible(_failureReasonLinearLayout, true);

@@ -63,7 +63,7 @@ namespace BelteZo.Droid.Core.BillPayments
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
-            var itemView = LayoutInflater.From(_context)?.Inflate(2131558439, parent, false);
+            var itemView = LayoutInflater.From(_context)?.Inflate(Resource.Layout.Cell_BillPayment, parent, false);
 
             var viewHolder = new BillPaymentTransactionsViewHolder(_context, itemView, _itemSelectedAsyncCommand);
 

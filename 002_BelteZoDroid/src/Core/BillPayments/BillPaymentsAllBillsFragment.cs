@@ -20,7 +20,7 @@ namespace BelteZo.Droid.Core.BillPayments
     {
         #region Public Properties
 
-        protected override int LayoutId => 2131558549;
+        protected override int LayoutId => Resource.Layout.Core_BillPayments_AllBillsFragment;
 
         /// <summary>
         /// The base class is expected to leave starting to the owner, since the view pager of the
@@ -62,11 +62,11 @@ namespace BelteZo.Droid.Core.BillPayments
             // own views.
             base.FindControls(view);
 
-            _videoThumbnailImageView = view.FindViewById<AppCompatImageView>(2131363192);
-            _billersRecyclerView = view.FindViewById<NestedRecyclerView>(2131361923);
-            _optionsRecyclerView = view.FindViewById<NestedRecyclerView>(2131361902);
-            _billersProgressBar = view.FindViewById<ElriFen>(2131361922);
-            _separatorView = view.FindViewById<Android.Widget.LinearLayout>(2131362938);
+            _videoThumbnailImageView = view.FindViewById<AppCompatImageView>(Resource.Id.VideoThumbnailImageView);
+            _billersRecyclerView = view.FindViewById<NestedRecyclerView>(Resource.Id.BillersRecyclerView);
+            _optionsRecyclerView = view.FindViewById<NestedRecyclerView>(Resource.Id.BeneficiaryOptionsRecyclerView);
+            _billersProgressBar = view.FindViewById<ElriFen>(Resource.Id.BillersProgressBar);
+            _separatorView = view.FindViewById<Android.Widget.LinearLayout>(Resource.Id.SeparatorView);
         }
 
         /// <summary>

@@ -69,7 +69,7 @@ namespace BelteZo.Droid.Core.BillPayments
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
-            var itemView = LayoutInflater.From(_context)?.Inflate(2131558444, parent, false);
+            var itemView = LayoutInflater.From(_context)?.Inflate(Resource.Layout.Cell_BillPayments_AddNewBill, parent, false);
 
             // Each holder captures the command current at creation time. Holders created before a
             // later SetData keep the earlier command.
@@ -142,9 +142,9 @@ namespace BelteZo.Droid.Core.BillPayments
         {
             base.FindControls(view);
 
-            _billPaymentsOptionImageView = view.FindViewById<AndroidX.AppCompat.Widget.AppCompatImageView>(2131361917);
-            _optionTitleTextView = view.FindViewById<Android.Widget.TextView>(2131362611);
-            _optionDescriptionTextView = view.FindViewById<Android.Widget.TextView>(2131362610);
+            _billPaymentsOptionImageView = view.FindViewById<AndroidX.AppCompat.Widget.AppCompatImageView>(Resource.Id.BillPaymentsOptionImageView);
+            _optionTitleTextView = view.FindViewById<Android.Widget.TextView>(Resource.Id.OptionTitleTextView);
+            _optionDescriptionTextView = view.FindViewById<Android.Widget.TextView>(Resource.Id.OptionDescriptionTextView);
         }
 
         /// <summary>
@@ -207,7 +207,7 @@ namespace BelteZo.Droid.Core.BillPayments
 
             if (optionType == BillPaymentsOptionType.AddNewBiller)
             {
-                resourceId = 2131231613;
+                resourceId = Resource.Drawable.mainmenu_bills_selected;
             }
 
             ImageHelpers.SetImageResourceEx(_billPaymentsOptionImageView, _context, resourceId);

@@ -25,7 +25,7 @@ namespace BelteZo.Droid.Core.BillPayments
     {
         #region Public Properties
 
-        protected override int LayoutId => 2131558557;
+        protected override int LayoutId => Resource.Layout.Core_BillPayments_Main;
 
         protected override int StatusBarColorResourceId => 2131099806;
 
@@ -73,9 +73,9 @@ namespace BelteZo.Droid.Core.BillPayments
         {
             base.FindControls();
 
-            _titleTextView = FindViewById<TextView>(2131363085);
-            _tabLayout = FindViewById<C3ViewPagerTabLayout>(2131361926);
-            _fragmentViewPager = FindViewById<FragmentViewPager>(2131361925);
+            _titleTextView = FindViewById<TextView>(Resource.Id.TitleTextView);
+            _tabLayout = FindViewById<C3ViewPagerTabLayout>(Resource.Id.BillsViewPagerTabLayout);
+            _fragmentViewPager = FindViewById<FragmentViewPager>(Resource.Id.BillsViewPager);
         }
 
         protected override void SetupControls()
@@ -166,23 +166,23 @@ namespace BelteZo.Droid.Core.BillPayments
             _fragmentViewPager?.Setup(null,
                                       new FragmentBase[] { new BillPaymentsAllBillsFragment(), new BillPaymentsHistoryFragment() },
                                       null,
-                                      2131296256,
+                                      Resource.Font.montserrat_bold,
                                       2131099685,
-                                      2131231103,
-                                      2131296257,
+                                      Resource.Drawable.edittext_background,
+                                      Resource.Font.montserrat_light,
                                       2131099811,
-                                      2131232024,
-                                      2131558734,
+                                      Resource.Drawable.transparent,
+                                      Resource.Layout.Core_ViewPagerTab,
                                       false);
 
             _tabLayout?.Setup(LocalizationHelpers.GetString("AllBills"),
                               LocalizationHelpers.GetString("BillStatus"),
-                              2131296256,
+                              Resource.Font.montserrat_bold,
                               2131099685,
-                              2131231103,
-                              2131296257,
+                              Resource.Drawable.edittext_background,
+                              Resource.Font.montserrat_light,
                               2131099811,
-                              2131232024);
+                              Resource.Drawable.transparent);
         }
 
         /// <summary>

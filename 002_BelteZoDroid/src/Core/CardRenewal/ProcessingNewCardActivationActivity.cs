@@ -23,7 +23,7 @@ namespace BelteZo.Droid.Core.CardRenewal
         private Android.Widget.TextView? _titleTextView;
         private Android.Widget.TextView? _subTitleTextView;
 
-        protected override int LayoutId => 2131558697;
+        protected override int LayoutId => Resource.Layout.Core_ProcessingNewCard_Activation;
 
         public ProcessingNewCardActivationActivity()
         {
@@ -49,7 +49,7 @@ namespace BelteZo.Droid.Core.CardRenewal
             _statusImageView.LoadGIF(this, Resource.Drawable.structure_loading_spinner, 1);
 
             // The title is drawn with an inline icon at size 24; the countdown line uses size 16.
-            var titleWithIcon = SpannableHelpers.GetFormattedText(this, 2131296256, LocalizationHelpers.GetString("CardRenewal_ActivateNewCard_Waiting"), 2131099687, 24, false);
+            var titleWithIcon = SpannableHelpers.GetFormattedText(this, Resource.Font.montserrat_bold, LocalizationHelpers.GetString("CardRenewal_ActivateNewCard_Waiting"), 2131099687, 24, false);
             _titleTextView.SetTextFormatted(titleWithIcon);
         }
 
@@ -71,7 +71,7 @@ namespace BelteZo.Droid.Core.CardRenewal
             // must contain {0}.
             var stringToReturn = string.Format(LocalizationHelpers.GetString("CardRenewal_ActivateNewCard_Waiting_Timer"), ViewModel?.DefaultTimerDuration);
 
-            var titleWithIcon = SpannableHelpers.GetFormattedText(this, 2131296258, stringToReturn, 2131099687, 16, false);
+            var titleWithIcon = SpannableHelpers.GetFormattedText(this, Resource.Font.montserrat_medium, stringToReturn, 2131099687, 16, false);
             _subTitleTextView.SetTextFormatted(titleWithIcon);
         }
     }

@@ -228,7 +228,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             _freeTransferTimerTextView.SetTextFormatted(timerTextPart1);
             _freeTransferTimerTextView.SetVisible(StringsHelpers.EqualsCI(Globals.MoneyTransfer.FreeTransferExpiryExperimentGroup, "A"), false);
 
-            var watchVideoTextPart1 = SpannableHelpers.GetFormattedText(Activity, 2131296259, LocalizationHelpers.GetString("FreeTransfer_WatchVideo"), Resource.Color.colorPrimary, 16, true);
+            var watchVideoTextPart1 = SpannableHelpers.GetFormattedText(Activity, Resource.Font.montserrat_regular, LocalizationHelpers.GetString("FreeTransfer_WatchVideo"), Resource.Color.colorPrimary, 16, true);
             _freeTransferWatchVideoTextView.SetTextFormatted(watchVideoTextPart1);
 
             // The free-transfer banner starts hidden and is shown only when IsFreeTransferEnabled

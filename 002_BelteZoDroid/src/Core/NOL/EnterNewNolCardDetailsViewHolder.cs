@@ -36,7 +36,7 @@ namespace BelteZo.Droid.Core.NOL
         protected override void FindControls(View? view)
         {
             base.FindControls(view);
-            _editText = view.FindViewById<TextInputLayoutEx>(2131361921);
+            _editText = view.FindViewById<TextInputLayoutEx>(Resource.Id.BillerValueEditText);
         }
 
         protected override void SetupControls()

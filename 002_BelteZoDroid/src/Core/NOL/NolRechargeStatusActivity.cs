@@ -18,7 +18,7 @@ namespace BelteZo.Droid.Core.Nol
         private Android.Widget.TextView? _titleTextView;
         private Android.Widget.TextView? _subTitleTextView;
 
-        protected override int LayoutId => 2131558676;
+        protected override int LayoutId => Resource.Layout.Core_Nol_RechargeStatus;
 
         protected override void FindControls()
         {

@@ -170,12 +170,12 @@ public class LocalRechargeMainActivity : ActivityBase<LocalRechargeMainViewModel
                                                         new LocalRechargeSelectCreditFragment(),
                                                         new LocalRechargeSelectBundleFragment()
                                                     }, null,
-                                                    2131296256, Resource.Color.black, Resource.Drawable.dark_grey_smoothed_border_with_white_background,
-                                                    2131296257, Resource.Color.white, Resource.Drawable.primary_blue_smoothed_white_border_background,
-                                                    2131558734, false);
+                                                    Resource.Font.montserrat_bold, Resource.Color.black, Resource.Drawable.dark_grey_smoothed_border_with_white_background,
+                                                    Resource.Font.montserrat_light, Resource.Color.white, Resource.Drawable.primary_blue_smoothed_white_border_background,
+                                                    Resource.Layout.Core_ViewPagerTab, false);
         _tabLayout?.Setup(LocalizationHelpers.GetString("Local_Recharge_Credit"), LocalizationHelpers.GetString("Local_Recharge_Bundles"),
-                          2131296256, Resource.Color.black, Resource.Drawable.dark_grey_smoothed_border_with_white_background,
-                          2131296257, Resource.Color.white, Resource.Drawable.primary_blue_smoothed_white_border_background);
+                          Resource.Font.montserrat_bold, Resource.Color.black, Resource.Drawable.dark_grey_smoothed_border_with_white_background,
+                          Resource.Font.montserrat_light, Resource.Color.white, Resource.Drawable.primary_blue_smoothed_white_border_background);
         // Selecting the left tab and calling TabSelected(0) together keep the tab, the page and
         // the bundles button in step at startup.
         _tabLayout?.SelectTab(C3ViewPagerTabs.Left);

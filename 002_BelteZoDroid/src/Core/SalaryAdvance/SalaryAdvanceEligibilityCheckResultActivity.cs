@@ -135,8 +135,8 @@ namespace BelteZo.Droid.Core.SalaryAdvance
                     // had.
                     if (!string.IsNullOrWhiteSpace(eligibility?.NextEligibleLoanMonth))
                     {
-                        var instructions1 = SpannableHelpers.GetFormattedText(this, 2131296258, LocalizationHelpers.GetString("SA_Loan_LimitReached"), Resource.Color.settingsLabelColor, 16, false);
-                        var instructions2 = SpannableHelpers.GetFormattedText(this, 2131296256, eligibility?.NextEligibleLoanMonth, Resource.Color.settingsLabelColor, 16, false);
+                        var instructions1 = SpannableHelpers.GetFormattedText(this, Resource.Font.montserrat_medium, LocalizationHelpers.GetString("SA_Loan_LimitReached"), Resource.Color.settingsLabelColor, 16, false);
+                        var instructions2 = SpannableHelpers.GetFormattedText(this, Resource.Font.montserrat_bold, eligibility?.NextEligibleLoanMonth, Resource.Color.settingsLabelColor, 16, false);
 
                         // The limit-reached message and the month are styled separately, then
                         // joined into one line.

@@ -285,11 +285,11 @@ namespace BelteZo.Droid.Core.SignUp
 			switch (NavigationServiceParameters.KYC.IdentificationDocumentType)
 			{
 				case Models.KYC.IdentificationDocumentType.EmiratesId:
-					text = ViewModel.NavigationKey.EqualsCI("CameraFront") ? global::BelteZo.Droid.Helpers.SpannableHelpers.GetFormattedText(this, 2131296257, LocalizationHelpers.GetString("CameraInstructions_Front"), Resource.Color.orangeBrown, 18, false) : SpannableHelpers.GetFormattedText(this, 2131296257, LocalizationHelpers.GetString("CameraInstructions_Back"), Resource.Color.orangeBrown, 18, false);
+					text = ViewModel.NavigationKey.EqualsCI("CameraFront") ? global::BelteZo.Droid.Helpers.SpannableHelpers.GetFormattedText(this, Resource.Font.montserrat_light, LocalizationHelpers.GetString("CameraInstructions_Front"), Resource.Color.orangeBrown, 18, false) : SpannableHelpers.GetFormattedText(this, Resource.Font.montserrat_light, LocalizationHelpers.GetString("CameraInstructions_Back"), Resource.Color.orangeBrown, 18, false);
 					break;
 
 				case Models.KYC.IdentificationDocumentType.Passport:
-					text = SpannableHelpers.GetFormattedText(this, 2131296257, LocalizationHelpers.GetString("KYC_CameraInstructions_Passport"), Resource.Color.orangeBrown, 18, false);
+					text = SpannableHelpers.GetFormattedText(this, Resource.Font.montserrat_light, LocalizationHelpers.GetString("KYC_CameraInstructions_Passport"), Resource.Color.orangeBrown, 18, false);
 					break;
 			}
 

@@ -175,7 +175,7 @@ namespace BelteZo.Droid.Core.Transactions
 				return;
 			}
 
-            Java.Lang.ICharSequence price = SpannableHelpers.GetFormattedText(this, 2131296257, firstPart, Resource.Color.darkGreyTwo, 12);
+            Java.Lang.ICharSequence price = SpannableHelpers.GetFormattedText(this, Resource.Font.montserrat_light, firstPart, Resource.Color.darkGreyTwo, 12);
             Java.Lang.ICharSequence num = SpannableHelpers.GetFormattedText(this, Resource.Integer.WeightRegular, secondPart, Resource.Color.darkGreyTwo, 12);
 
             textView.TextFormatted = SpannableHelpers.Concat(price, num);
