@@ -150,8 +150,7 @@ namespace BelteZo.Droid.Core.ILOE
             var totalSizeOccupiedByMarginsAndPadding = ctMarginSize + rvPadding;
             var cellSpacingDp = DisplayHelpers.ConvertDpToPixelsByXdpi(this, _gridCellSpacing);
 
-            // The divisor 2 matches _gridSpanCount and must change with it.
-            return (screenWidth - totalSizeOccupiedByMarginsAndPadding - cellSpacingDp) / 2;
+            return (screenWidth - totalSizeOccupiedByMarginsAndPadding - cellSpacingDp) / _gridSpanCount;
         }
 
         private void UpdatePaymentOptionsRecyclerView()

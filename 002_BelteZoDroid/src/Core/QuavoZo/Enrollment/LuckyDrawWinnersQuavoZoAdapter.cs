@@ -51,15 +51,13 @@ namespace BelteZo.Droid.Core.QuavoZo.Enrollment
 
             try
             {
-                // View type numbers here must match those returned by GetItemViewType and the
-                // ViewType constants on the holders.
                 switch (viewType)
                 {
-                    case 1:
+                    case LuckyDrawGoldenCoinWinnerViewHolder.ViewType:
                         view = inflater.Inflate(Resource.Layout.item_lucky_draw_winner_goldencoin, parent, false);
                         holder = new LuckyDrawGoldenCoinWinnerViewHolder(_context, view);
                         break;
-                    case 2:
+                    case LuckyDrawCashWinnerViewHolder.ViewType:
                         view = inflater.Inflate(Resource.Layout.item_lucky_draw_winner_cash, parent, false);
                         holder = new LuckyDrawCashWinnerViewHolder(_context, view);
                         break;
@@ -103,9 +101,9 @@ namespace BelteZo.Droid.Core.QuavoZo.Enrollment
             switch (item.PrizeTypeId)
             {
                 case 1:
-                    return 1;
+                    return LuckyDrawGoldenCoinWinnerViewHolder.ViewType;
                 default:
-                    return 2;
+                    return LuckyDrawCashWinnerViewHolder.ViewType;
             }
         }
     }
