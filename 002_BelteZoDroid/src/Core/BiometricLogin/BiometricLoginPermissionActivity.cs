@@ -88,7 +88,7 @@ namespace BelteZo.Droid.Core.BiometricLogin
             // FirstUser and Ok leave the user on this screen without skipping.
             if (resultCode == Result.Canceled)
                 ViewModel?.SkipAsyncCommand?.ExecuteAsync().FireAndForgetSafeAsync();
-            else if (resultCode != Result.FirstUser && (int)resultCode != (int)Result.Ok)
+            else if (resultCode != Result.FirstUser && resultCode != Result.Ok)
                 ViewModel?.SkipAsyncCommand?.ExecuteAsync().FireAndForgetSafeAsync();
         }
 

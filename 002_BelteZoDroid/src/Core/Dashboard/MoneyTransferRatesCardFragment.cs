@@ -193,7 +193,7 @@ namespace BelteZo.Droid.Core.Dashboard
 			
 			UIHelpers.SetText(_bankTransferTab, LocalizationHelpers.GetString("BankTransfer"));
 			UIHelpers.SetText(_cashPickupTab, LocalizationHelpers.GetString("CashPickup"));
-			UIHelpers.SetText(_rateValueTextView, (string)null);
+			UIHelpers.SetText(_rateValueTextView, null);
 			
 			UIHelpers.SetText(_errorTextView, LocalizationHelpers.GetError("MinimumAmount", true));
 

@@ -164,7 +164,7 @@ namespace BelteZo.Droid.Core.DashboardMiddleNav
             base.SetupControls();
 
             // Only QuickActionItem data is drawn. Other data leaves the views as they were.
-            if (Data as QuickActionItem is QuickActionItem quickActionItem)
+            if (Data is QuickActionItem quickActionItem)
             {
                 // quick action image 
                 if ((string.IsNullOrWhiteSpace(quickActionItem?.IconUrl)))

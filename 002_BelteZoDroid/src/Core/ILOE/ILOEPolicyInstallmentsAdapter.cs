@@ -15,7 +15,7 @@ namespace BelteZo.Droid.Core.ILOE
 		/// Zero before SetData is called, so an adapter attached early shows an empty list.
 		/// </summary>
 		public override int ItemCount =>
-			(_installments as IReadOnlyCollection<ILOEPolicyInstallment>)?.Count ?? 0;
+			_installments?.Count ?? 0;
 
 		private IReadOnlyList<ILOEPolicyInstallment> _installments;
 

@@ -50,13 +50,13 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             _goldTitle = FindViewById<Android.Widget.TextView>(Resource.Id.goldTitle);
 
             //Your Ticket Number
-            _ticketLayout = (Android.Widget.LinearLayout)FindViewById<Android.Widget.LinearLayout>(Resource.Id.ticketLayout);
+            _ticketLayout = FindViewById<Android.Widget.LinearLayout>(Resource.Id.ticketLayout);
             // The ticket and date text views are looked up inside their parent layouts, so those
             // layouts must exist in the layout file or the lookups throw.
             _ticketNumberTextView = _ticketLayout.FindViewById<Android.Widget.TextView>(Resource.Id.ticketNumberTextView);
 
             //Check Gold Winner Dates
-            _rewardDateLayout = (Android.Widget.LinearLayout)FindViewById<Android.Widget.LinearLayout>(Resource.Id.rewardDateLayout);
+            _rewardDateLayout = FindViewById<Android.Widget.LinearLayout>(Resource.Id.rewardDateLayout);
             _rewardDateTextLayout = _rewardDateLayout.FindViewById<Android.Widget.LinearLayout>(Resource.Id.rewardDateTextLayout);
             _checkGoldTextView = _rewardDateTextLayout.FindViewById<Android.Widget.TextView>(Resource.Id.checkGoldTextView);
             _checkGoldDateTextView = _rewardDateTextLayout.FindViewById<Android.Widget.TextView>(Resource.Id.checkGoldDateTextView);

@@ -17,7 +17,6 @@ using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
 using Switcher = Android.Widget.ViewSwitcher;
 using SpringAnimation = AndroidX.DynamicAnimation.SpringAnimation;
-using FloatPropertyCompat = AndroidX.DynamicAnimation.FloatPropertyCompat;
 using DynamicAnimation = AndroidX.DynamicAnimation.DynamicAnimation;
 
 namespace BelteZo.Droid.Core.MoneyTransfer
@@ -324,7 +323,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
             // The spring's final position is a translation of 0, its resting place. The negative
             // start velocity throws the image upward, and the spring pulls it back.
-            SpringAnimation animation = new SpringAnimation((Java.Lang.Object)stepImage, (FloatPropertyCompat)DynamicAnimation.TranslationY, 0);
+            SpringAnimation animation = new SpringAnimation(stepImage, DynamicAnimation.TranslationY, 0);
             animation.Spring.SetStiffness(200f);
             // A damping ratio of 0.2 is well below 1, so the image bounces several times before it
             // settles.

@@ -80,7 +80,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
         /// </summary>
         protected override void OnActivityResult(int requestCode, [Android.Runtime.GeneratedEnum] Result resultCode, Intent data)
         {
-            (ViewModel as MoneyTransferRatesViewModelBase)?.OnModalResultAsync();
+            ViewModel?.OnModalResultAsync();
         }
 
         protected override void FindControls()
@@ -156,7 +156,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                     RunOnUiThread(UpdateRates);
                     break;
                 case nameof(MoneyTransferRatesViewModelBase.AmountIsBelowMinimum):
-                    RunOnUiThread(() => _errorTextView.SetVisible((ViewModel as MoneyTransferRatesViewModelBase)?.AmountIsBelowMinimum ?? false));
+                    RunOnUiThread(() => _errorTextView.SetVisible(ViewModel?.AmountIsBelowMinimum ?? false));
                     break;
             }
         }
@@ -211,18 +211,17 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
         void OnChangeCountryViewClick(object sender, EventArgs e)
         {
-            (ViewModel as MoneyTransferRatesViewModelBase)?.ChangeCountryAsyncCommand?
+            ViewModel?.ChangeCountryAsyncCommand?
                 .ExecuteAsync().FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
         }
 
         void UpdateCardBalance()
         {
-            var balance = (ViewModel as MoneyTransferRatesViewModelBase);
             // The balance is shown only when the card status is "Active" (case-insensitive) and
             // the card is subscribed to balance enquiry; a null balance, status or flag hides both
             // balance views.
-            bool isBalanceEnquirySupported = (balance?.CardBalance?.CardStatus?.EqualsCI("Active") ?? false) &&
-                                             (ViewModel as MoneyTransferRatesViewModelBase)?.CardBalance?.IsSubscribedToBalanceEnquiry == true;
+            bool isBalanceEnquirySupported = (ViewModel?.CardBalance?.CardStatus?.EqualsCI("Active") ?? false) &&
+                                             ViewModel?.CardBalance?.IsSubscribedToBalanceEnquiry == true;
 
             _balanceTitleTextView.SetVisible(isBalanceEnquirySupported);
             _balanceValueTextView.SetVisible(isBalanceEnquirySupported);
@@ -236,10 +235,10 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
                 _balanceTitleTextView.SetTextFormatted(formattedBalanceText);
 
-                var amount = (ViewModel as MoneyTransferRatesViewModelBase)?.CardBalance?.BalanceAmount;
-                // This cast assumes ViewModel and Country are non-null whenever the balance is
+                var amount = ViewModel?.CardBalance?.BalanceAmount;
+                // This assumes ViewModel and Country are non-null whenever the balance is
                 // shown; a null Country throws here.
-                var balanceFormatted = CardBalanceHelpers.GetFormattedMoneyTransferCardBalance(this, amount, 2, ((MoneyTransferRatesViewModelBase)ViewModel).Country.Currency);
+                var balanceFormatted = CardBalanceHelpers.GetFormattedMoneyTransferCardBalance(this, amount, 2, ViewModel.Country.Currency);
                 _balanceValueTextView.SetTextFormatted(balanceFormatted);
             }
         }
@@ -264,7 +263,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             // view model rather than skipping the update.
             decimal.TryParse(_amountEditText.Text, out decimal amount);
 
-            (ViewModel as MoneyTransferRatesViewModelBase)?.UpdateReceiveAmountAsyncCommand?
+            ViewModel?.UpdateReceiveAmountAsyncCommand?
                 .ExecuteAsync(amount).FireAndForgetSafeAsync();
 
             _amountEditText.TextChanged += OnAmountTextChanged;
@@ -301,13 +300,13 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             // parse leaves the previous value in place.
             _errorTextView.SetVisible(false);
             if (ViewModel != null && decimal.TryParse(_amountEditText.Text, out decimal amount))
-                (ViewModel as MoneyTransferRatesViewModelBase).OriginalAmount = amount;
+                ViewModel.OriginalAmount = amount;
         }
 
         void SetIsBusy()
         {
             bool isBusy = ViewModel?.IsBusy ?? false;
-            bool isSendingMoney = (ViewModel as MoneyTransferRatesViewModelBase)?.IsSendingMoney ?? false;
+            bool isSendingMoney = ViewModel?.IsSendingMoney ?? false;
 
             // The rates list hides only for IsBusy, while the progress bar and disabled input also
             // cover IsSendingMoney, so rates stay visible during a send.
@@ -318,8 +317,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
         void SetSelectedCountry()
         {
-            SelectedCountryImageView?.SetImageResourceEx(this, ResourceHelpers.GetCountryFlagResourceId(this, ((MoneyTransferRatesViewModelBase)ViewModel)?.Country?.Code2));
-            SelectedCountryCurrencyTextView.SetText(((MoneyTransferRatesViewModelBase)ViewModel)?.Country?.Currency);
+            SelectedCountryImageView?.SetImageResourceEx(this, ResourceHelpers.GetCountryFlagResourceId(this, ViewModel?.Country?.Code2));
+            SelectedCountryCurrencyTextView.SetText(ViewModel?.Country?.Currency);
         }
 
         void UpdateRates()
@@ -330,7 +329,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             // A new adapter is built on every Rates change rather than updating the existing one,
             // so scroll position and item state are not kept.
             MoneyTransferRatesAdapter movesAdapter = new MoneyTransferRatesAdapter();
-            movesAdapter.SetData(this, ((MoneyTransferRatesViewModelBase)ViewModel)?.Rates, ((MoneyTransferRatesViewModelBase)ViewModel)?.SendNowAsyncCommand);
+            movesAdapter.SetData(this, ViewModel?.Rates, ViewModel?.SendNowAsyncCommand);
             _recyclerView.SetAdapter(movesAdapter);
         }
 

@@ -26,7 +26,7 @@ namespace BelteZo.Droid.Core.Recharge
         /// <summary>
         /// A null list counts as empty, so SetData(null, ...) shows no rows.
         /// </summary>
-        public override int ItemCount { get => (_beneficiaries as IReadOnlyCollection<MobileRechargeBeneficiary>)?.Count ?? 0; }
+        public override int ItemCount { get => _beneficiaries?.Count ?? 0; }
 
         public MobileRechargeBeneficiariesAdapter(Context context)
         {

@@ -23,7 +23,7 @@ namespace BelteZo.Droid.Core.Recharge
         /// <summary>
         /// A null list counts as empty, so no rows are shown.
         /// </summary>
-        public override int ItemCount { get => (_rechargeOptions as IReadOnlyCollection<string>)?.Count ?? 0; }
+        public override int ItemCount { get => _rechargeOptions?.Count ?? 0; }
 
         public MobileRechargeMethodsAdapter(Context context)
         {

@@ -162,8 +162,8 @@ namespace BelteZo.Droid.Core.SalaryAdvance
 
             // UpdateAmountText detaches the text listener, so this write does not bounce back into
             // the seekbar.
-            UpdateAmountText((int)progress);
-            ViewModel?.UpdateLoanAmountAsyncCommand?.ExecuteAsync((int)progress);
+            UpdateAmountText(progress);
+            ViewModel?.UpdateLoanAmountAsyncCommand?.ExecuteAsync(progress);
         }
 
         private void OnInputLoanAmountChanged(object sender, Android.Text.TextChangedEventArgs e)

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Android.App;
-using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
@@ -97,16 +96,16 @@ namespace BelteZo.Droid.Core.Start
             switch (_index)
             {
                 case 0:
-                    _imageView?.SetImageResourceEx((Context)Activity, Resource.Drawable.introduction_page_sign_up_1, 0, 0);
+                    _imageView?.SetImageResourceEx(Activity, Resource.Drawable.introduction_page_sign_up_1, 0, 0);
                     break;
                 case 1:
-                    _imageView?.SetImageResourceEx((Context)Activity, Resource.Drawable.introduction_page_sign_up_3, 0, 0);
+                    _imageView?.SetImageResourceEx(Activity, Resource.Drawable.introduction_page_sign_up_3, 0, 0);
                     break;
                 case 2:
-                    _imageView?.SetImageResourceEx((Context)Activity, Resource.Drawable.introduction_page_sign_up_4, 0, 0);
+                    _imageView?.SetImageResourceEx(Activity, Resource.Drawable.introduction_page_sign_up_4, 0, 0);
                     break;
                 case 3:
-                    _imageView?.SetImageResourceEx((Context)Activity, Resource.Drawable.introduction_page_sign_up_5, 0, 0);
+                    _imageView?.SetImageResourceEx(Activity, Resource.Drawable.introduction_page_sign_up_5, 0, 0);
                     break;
             }
         }

@@ -151,7 +151,7 @@ namespace BelteZo.Droid.Core.HR.LeaveManagement
 			// is left.
 			var cellWidth = (adjustWidth - totalOffset - (itemSpacing * (AmountsGridSpanCount)) - 1) / AmountsGridSpanCount;
 
-			return (int)cellWidth;
+			return cellWidth;
 		}
 
 		void ContinueButtonOnClick(object sender, EventArgs e)

@@ -31,7 +31,7 @@ namespace BelteZo.Droid.Core.ILOE.ILOEOld
         {
             base.SetupControls();
 
-            if (Data as ILOEPolicyInstallment is ILOEPolicyInstallment details)
+            if (Data is ILOEPolicyInstallment details)
             {
                 // The month name comes from the current culture, for example "March 05, 2024".
                 _dateTextView?.SetText(details.DueDate.ToString("MMMM dd, yyyy"));

@@ -152,7 +152,7 @@ namespace BelteZo.Droid.Core.QuavoZo.LifeInsurance
 
         private void OnContinueButtonClick(object sender, EventArgs e)
         {
-            ViewModel?.ContinueAsyncCommand?.ExecuteAsync().FireAndForgetSafeAsync((ViewModel as BaseViewModel)?.ErrorHandler);
+            ViewModel?.ContinueAsyncCommand?.ExecuteAsync().FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
         }
 
         /// <summary>
@@ -201,7 +201,7 @@ namespace BelteZo.Droid.Core.QuavoZo.LifeInsurance
 
         private void SkipLifeInsuranceSuccessfulTextClick(object sender, EventArgs e)
         {
-            ViewModel?.GoToOnboardingLifeInusranceShipAsyncCommand?.ExecuteAsync().FireAndForgetSafeAsync((ViewModel as BaseViewModel)?.ErrorHandler);
+            ViewModel?.GoToOnboardingLifeInusranceShipAsyncCommand?.ExecuteAsync().FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
         }
     }
 }
