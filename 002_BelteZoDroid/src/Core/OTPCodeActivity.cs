@@ -239,8 +239,7 @@ namespace BelteZo.Droid.Core
                 phoneNumber = phoneNumber.Substring(0, 6) + new string('*', 5) + phoneNumber.Substring(11);
             }
 
-            var formattedUserPhoneNumber = phoneNumber;
-            _phoneNumberTextView.SetText(string.Format(LocalizationHelpers.GetString("Sent_to_number"), formattedUserPhoneNumber));
+            _phoneNumberTextView.SetText(string.Format(LocalizationHelpers.GetString("Sent_to_number"), phoneNumber));
         }
 
         public void OnSuccess(Java.Lang.Object result)

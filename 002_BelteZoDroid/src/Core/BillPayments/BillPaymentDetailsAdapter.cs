@@ -55,8 +55,7 @@ namespace BelteZo.Droid.Core.BillPayments
             var view = LayoutInflater.From(_context)?.Inflate(_itemCellLayoutId, parent, false);
             // The view type is ignored, so every row uses the same layout that was passed to the
             // constructor.
-            var viewHolder = new BillPaymentDetailsViewHolder(view);
-            return viewHolder;
+            return new BillPaymentDetailsViewHolder(view);
         }
 
         public void SetData(Dictionary<string, string> details)

@@ -56,8 +56,7 @@ namespace BelteZo.Droid.Core.Countries
 
             if (holder is CountryViewHolder viewHolder)
             {
-                CountryViewHolder countryViewHolder = viewHolder;
-                countryViewHolder.BindData(_countries[position]);
+                viewHolder.BindData(_countries[position]);
             }
         }
 

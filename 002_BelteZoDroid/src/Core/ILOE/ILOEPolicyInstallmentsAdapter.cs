@@ -50,8 +50,7 @@ namespace BelteZo.Droid.Core.ILOE
 			View view = LayoutInflater .From (Application .CurrentActivity)?
 							  .Inflate (Resource .Layout .ilo_policy_installment_row , parent , false)!;
 
-			ILOEPolicyInstallmentViewHolder vh = new ILOEPolicyInstallmentViewHolder (view, _payNowCommandAsync);
-			return vh;
+			return new ILOEPolicyInstallmentViewHolder (view, _payNowCommandAsync);
 		}
 
 		public void SetData (IReadOnlyList<ILOEPolicyInstallment> installments)

@@ -61,8 +61,7 @@ namespace BelteZo.Droid.Core.NOL
                 .From(_context)
                 ?.Inflate(Resource.Layout.inputfield_digit_list_item, parent, false);
 
-            var viewHolder = new EnterNewNolCardDetailsViewHolder(view);
-            return viewHolder;
+            return new EnterNewNolCardDetailsViewHolder(view);
         }
 
         /// <summary>

@@ -58,8 +58,7 @@ namespace BelteZo.Droid.Core.MobileRecharge.InternationalRecharge
                 .From(Application.Context)?
                 .Inflate(Resource.Layout.item_operator, parent, false);
             // Holders created before SetData get a null command, so taps on them do nothing.
-            var holder = new MobileRechargeOperatorSelectionViewHolder(_context, view, _selectOperatorAsyncCommand);
-            return holder;
+            return new MobileRechargeOperatorSelectionViewHolder(_context, view, _selectOperatorAsyncCommand);
         }
 
         public void SetData(

@@ -80,8 +80,7 @@ namespace BelteZo.Droid.Core.QuavoZo.Unsubscribe
             {
                 if (ViewModel?.VideoDetails != null)
                 {
-                    var playVideoFromUrlAsyncCommand = ViewModel?.VideoDetails?.Url;
-                    PlayVideoFromUrl(playVideoFromUrlAsyncCommand, true);
+                    PlayVideoFromUrl(ViewModel?.VideoDetails?.Url, true);
                 }
                 
             }

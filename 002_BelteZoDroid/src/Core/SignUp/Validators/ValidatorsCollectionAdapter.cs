@@ -41,8 +41,7 @@ namespace BelteZo.Droid.Core.SignUp.Validators
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             View itemView = LayoutInflater.From(_context)?.Inflate(Resource.Layout.v2_validator_cell, parent, false);
-            ValidatorViewHolder vh = new ValidatorViewHolder(parent.Context, itemView);
-            return vh;
+            return new ValidatorViewHolder(parent.Context, itemView);
         }
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)

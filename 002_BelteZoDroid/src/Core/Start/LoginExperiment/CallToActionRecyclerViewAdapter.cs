@@ -57,8 +57,7 @@ namespace BelteZo.Droid.Core.Start.LoginExperiment
             // The view type comes from GetItemViewType as the item's Style cast to int.
             var layoutId = (CallToActionStyles)viewType == CallToActionStyles.Standard ? Resource.Layout.view_call_to_action : Resource.Layout.view_call_to_action_highlighted;
             var view = LayoutInflater.From(_context)?.Inflate(layoutId, parent, false);
-            var viewHolder = new CallToActionViewHolder(view, _callToActionDelegate);
-            return viewHolder;
+            return new CallToActionViewHolder(view, _callToActionDelegate);
         }
 
         public override int GetItemViewType(int position)

@@ -69,8 +69,7 @@ namespace BelteZo.Droid.Core.Dashboard.Cards.Tips
         #region Public Methods
         public static TipFragment NewInstance(TipCellViewModel tipCellViewModel)
         {
-            TipFragment frag = new TipFragment {TipCellViewModel = tipCellViewModel};
-            return frag;
+            return new TipFragment {TipCellViewModel = tipCellViewModel};
         }
 
         /// <summary>
