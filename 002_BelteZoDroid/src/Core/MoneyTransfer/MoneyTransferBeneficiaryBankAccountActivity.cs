@@ -90,7 +90,7 @@ public class MoneyTransferBeneficiaryBankAccountActivity : ActivityBase<MoneyTra
 
         // A null list or a missing multimedia entry for this identifier falls back to an empty
         // audio URL.
-        var guidedWJText = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == "AddBeneficiary_AccountNumber")?.Url ?? string.Empty;
+        var audioUrl = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == "AddBeneficiary_AccountNumber")?.Url ?? string.Empty;
         
         // Only these two walkthrough countries have their own hint text; others reuse the subtitle
         // text, which may be hidden or empty at this point.
@@ -100,7 +100,7 @@ public class MoneyTransferBeneficiaryBankAccountActivity : ActivityBase<MoneyTra
         var highlightDescription = GuidedWalkthroughHelpers.GetHintDescriptionText("AddBeneficiary_AccountNumber", NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
         
         _tooltip = Tooltip.Make(this, new View[] {_bankDetailsRecyclerView, ContinueButton}, highlightMessage, highlightDescription, 1)
-            .WithAudio(guidedWJText)
+            .WithAudio(audioUrl)
             .WithCustomSettings(new TooltipSettings { TextColor = Android.Graphics.Color.White, Gravity = GravityFlags.Bottom })
             .WithOverlay(new OverlaySettings { HighlightRadius = 8, HighlightShape = HighlightShapes.RectangularRounded, IsMatchParent = true, Offset = 0, WindowBackgroundColor = Android.Graphics.Color.Black })
             .WithIndicator(new IndicatorSettings { Color = Android.Graphics.Color.Black, Type = IndicatorType.ArrowHeadPopup })

@@ -265,18 +265,18 @@ public class MoneyTransferBeneficiaryPersonalDetailsActivity : ActivityBase<Mone
             return;
         }
 
-        string? imageUrl;
+        string? audioUrl;
         string? hintDescription;
         if (isCashPickupExperimentEligibleUser)
         {
             // First yields null when no multimedia entry carries this identifier, so the URL falls
             // back to empty.
-            imageUrl = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == "AddBeneficiary_PersonalDetail_Experiment")?.Url ?? string.Empty;
+            audioUrl = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == "AddBeneficiary_PersonalDetail_Experiment")?.Url ?? string.Empty;
             hintDescription = GuidedWalkthroughHelpers.GetHintDescriptionText("AddBeneficiary_PersonalDetail_Experiment", NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
         }
         else
         {
-            imageUrl = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == "AddBeneficiary_PersonalDetail")?.Url ?? string.Empty;
+            audioUrl = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == "AddBeneficiary_PersonalDetail")?.Url ?? string.Empty;
             hintDescription = GuidedWalkthroughHelpers.GetHintDescriptionText("AddBeneficiary_PersonalDetail", NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
         }
         var hintText = GuidedWalkthroughHelpers.GetHintText("AddBeneficiary_PersonalDetail", NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
@@ -285,7 +285,7 @@ public class MoneyTransferBeneficiaryPersonalDetailsActivity : ActivityBase<Mone
         var counter = isIndiaSelected || isCashPickupExperimentEligibleUser ? 2 : 3;
 
         _tooltip = Tooltip.Make(this, anchorViews, hintText, hintDescription, counter)!
-            .WithAudio(imageUrl)
+            .WithAudio(audioUrl)
             .WithCustomSettings(new TooltipSettings
             {
                 TextColor = Android.Graphics.Color.White,

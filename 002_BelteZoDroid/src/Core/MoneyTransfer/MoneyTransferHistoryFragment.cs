@@ -308,9 +308,9 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             var isBusy = ViewModel?.IsBusy ?? false;
             var hasHistory = ViewModel?.Batch?.Any() ?? false;
             var historyCount = ViewModel?.PreviousHistoryCount ?? 0;
-            var showOnDirectTransfer = NavigationServiceParameters.MoneyTransfer.Destination != MoneyTransferDestination.C3ToC3;
+            var isNotDirectTransfer = NavigationServiceParameters.MoneyTransfer.Destination != MoneyTransferDestination.C3ToC3;
 
-            _referralProgramLayout?.SetVisible(showOnDirectTransfer && !isBusy && (hasHistory || historyCount > 0));
+            _referralProgramLayout?.SetVisible(isNotDirectTransfer && !isBusy && (hasHistory || historyCount > 0));
         }
     }
 }

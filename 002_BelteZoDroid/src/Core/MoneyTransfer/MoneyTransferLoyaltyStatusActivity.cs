@@ -385,8 +385,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                 var joinFirstWord = SpannableHelpers.Concat(anotherWord, text1, text3, text4);
                 // SuperScriptText finds the "st" span within the joined text, so the suffix string
                 // has to match the text passed at line 330.
-                var span1261 = SpannableHelpers.SuperScriptText(joinFirstWord, "st");
-                _loyaltyFreeTransferFirstLineTextView.SetTextFormatted(span1261);
+                var firstLineSpan = SpannableHelpers.SuperScriptText(joinFirstWord, "st");
+                _loyaltyFreeTransferFirstLineTextView.SetTextFormatted(firstLineSpan);
             }
 
             if (_loyaltyFreeTransferSecondLineTextView != null)

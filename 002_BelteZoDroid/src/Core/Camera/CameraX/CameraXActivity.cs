@@ -351,8 +351,8 @@ namespace BelteZo.Droid.Core.Camera.CameraX
                 {
                     InJustDecodeBounds = true
                 };
-                var temp = BitmapFactory.DecodeByteArray(imageBytes, 0, imageBytes.Length, options);
-                temp?.Dispose();
+                var boundsOnlyBitmap = BitmapFactory.DecodeByteArray(imageBytes, 0, imageBytes.Length, options);
+                boundsOnlyBitmap?.Dispose();
 
                 var originalWidth = options.OutWidth;
                 var originalHeight = options.OutHeight;

@@ -34,8 +34,8 @@ namespace BelteZo.Droid.Core.Camera.CameraX
 				// Get the coordinates of the frame have to crop, based on the window
 				var xPointFromMainWindow = bounds.Left;
 				var yPointFromMainWindow = bounds.Top;
-				var size = bounds.Width();
-				var halfSize = bounds.Height();
+				var frameWidth = bounds.Width();
+				var frameHeight = bounds.Height();
 
 				// Example: a 1500-pixel-tall bitmap under a 2000-pixel-tall preview gives 0.75, so
 				// a frame top at 400 maps to row 300.
@@ -43,19 +43,19 @@ namespace BelteZo.Droid.Core.Camera.CameraX
 				var widthScaleFactor = (float) bitmap.Width / cameraPreview.Width;
 
 				// Get frame coordinates in the Image
-				var xTmp = (xPointFromMainWindow + Math.Abs(cameraPreview.Left)) * widthScaleFactor;
-				var yTmp = (yPointFromMainWindow - Math.Abs(cameraPreview.Top)) * heightScaleFactor;
+				var cropX = (xPointFromMainWindow + Math.Abs(cameraPreview.Left)) * widthScaleFactor;
+				var cropY = (yPointFromMainWindow - Math.Abs(cameraPreview.Top)) * heightScaleFactor;
 
 				// Calculate the size of the frame have to crop, in the Image
-				var widthTmp = size * widthScaleFactor;
-				var heightTmp = halfSize * heightScaleFactor;
+				var cropWidth = frameWidth * widthScaleFactor;
+				var cropHeight = frameHeight * heightScaleFactor;
 
-				var rightBound = (xTmp + widthTmp) <= bitmap.Width;
-				var topBound = (yTmp + heightTmp) <= bitmap.Height;
+				var rightBound = (cropX + cropWidth) <= bitmap.Width;
+				var bottomBound = (cropY + cropHeight) <= bitmap.Height;
 
-				if (rightBound && topBound)
+				if (rightBound && bottomBound)
 				{					
-					return Bitmap.CreateBitmap(bitmap, (int) xTmp, (int) yTmp, (int) widthTmp, (int) heightTmp);
+					return Bitmap.CreateBitmap(bitmap, (int) cropX, (int) cropY, (int) cropWidth, (int) cropHeight);
 				}
 				
 				return null;

@@ -339,11 +339,11 @@ namespace BelteZo.Droid.Core.HR.LeaveManagement
             {
                 var mediaImage = await Xamarin.Essentials.MediaPicker.PickPhotoAsync();
                 
-                var cupdateFileName = mediaImage?.FileName;
+                var pickedFileName = mediaImage?.FileName;
                 // Stored even when null, so cancelling the picker clears the previous name and
                 // the else branch below clears the old bytes.
-                _fileName = cupdateFileName;
-                if (!string.IsNullOrWhiteSpace(cupdateFileName))
+                _fileName = pickedFileName;
+                if (!string.IsNullOrWhiteSpace(pickedFileName))
                 {
                     using (FileStream fs = new FileStream(mediaImage.FullPath, FileMode.Open, FileAccess.Read))
                     {
@@ -363,7 +363,7 @@ namespace BelteZo.Droid.Core.HR.LeaveManagement
                         fileSizeInKB = this.uploadedAttachment.Length / 1024;
                     }
 
-                    _fileNameTextView.SetText(cupdateFileName);
+                    _fileNameTextView.SetText(pickedFileName);
                     _fileSizeTextView.SetText($"{fileSizeInKB} Kb");
                     _fileimage.SetImageResource(Resource.Drawable.imgatc);
                     _fileuploadedLayout.SetVisible(true);
