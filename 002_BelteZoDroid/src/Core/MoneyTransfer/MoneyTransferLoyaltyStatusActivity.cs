@@ -384,7 +384,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
                 var joinFirstWord = SpannableHelpers.Concat(anotherWord, text1, text3, text4);
                 // SuperScriptText finds the "st" span within the joined text, so the suffix string
-                // has to match the text passed at line 330.
+                // has to match the text of text1 above.
                 var firstLineSpan = SpannableHelpers.SuperScriptText(joinFirstWord, "st");
                 _loyaltyFreeTransferFirstLineTextView.SetTextFormatted(firstLineSpan);
             }
@@ -396,7 +396,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                 var thirdText = SpannableHelpers.GetFormattedText(this, FontTypes.Regular, " " + Strings.Loyalty_MoneyTransferFree, Resource.Color.color18, 12, false);
 
                 var joinSecondWord = SpannableHelpers.Concat(firstText, secondText, thirdText);
-                // The "th" passed here has to match the suffix span at line 342 for the
+                // The "th" passed here has to match the suffix span in secondText for the
                 // superscript to apply.
                 var secondLineSpan = SpannableHelpers.SuperScriptText(joinSecondWord, "th");
                 _loyaltyFreeTransferSecondLineTextView.SetTextFormatted(secondLineSpan);
