@@ -171,9 +171,7 @@ namespace BelteZo.Droid.Core.BillPayments
 
             if (_amountsItemDecoration is null)
             {
-                // The span count here is a literal 4, which must stay equal to
-                // AmountsGridSpanCount or the spacing will not match the grid's columns.
-                _amountsItemDecoration = new GridSpacingItemDecoration(this, 4, AmountsGridCellSpacing, false);
+                _amountsItemDecoration = new GridSpacingItemDecoration(this, AmountsGridSpanCount, AmountsGridCellSpacing, false);
                 _creditsRecyclerView.AddItemDecoration(_amountsItemDecoration);
             }
 

@@ -83,8 +83,8 @@ namespace BelteZo.Droid.Core.Dashboard.Cards
 				var itemCount = ViewModel?.QuickActions?.Count() ?? 0;
 				// Ceiling division: 9 items gives 9/4 = 2 rows, plus 1 for the remainder, so 3
 				// rows and 3 × 95 = 285 dp. With no items the height is 0.
-				var rowCount = (int)(itemCount / 4);
-				if (itemCount % 4 > 0)
+				var rowCount = (int)(itemCount / _gridSpanCount);
+				if (itemCount % _gridSpanCount > 0)
 				{
 					rowCount++;
 				}
@@ -173,7 +173,7 @@ namespace BelteZo.Droid.Core.Dashboard.Cards
 			// The spacing constant is converted from dp to pixels, then subtracted from pixel
 			// widths.
 			int cellSpace = DisplayHelpers.ConvertDpToPixelsByXdpi(Activity, _gridCellSpacing);
-			int gridCellCount = 4;
+			int gridCellCount = _gridSpanCount;
 			var cellSize = ((screenWidth - (itemMargins) - (cellSpace * (gridCellCount - 1))) / gridCellCount);
 
 			return cellSize;
