@@ -110,7 +110,7 @@ public class TermsAndConditionsQuavoZo : Java.Lang.Object, IWebViewListener
 
         // RenderEffectBlur is used only above API 30. Devices on API 30 or lower fall back to
         // RenderScriptBlur.
-        if ((int)Build.VERSION.SdkInt > 30)
+        if (Build.VERSION.SdkInt > BuildVersionCodes.R)
         {
             blurAlgorithm = new RenderEffectBlur();
         }

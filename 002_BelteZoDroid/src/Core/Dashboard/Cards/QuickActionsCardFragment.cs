@@ -83,7 +83,7 @@ namespace BelteZo.Droid.Core.Dashboard.Cards
 				var itemCount = ViewModel?.QuickActions?.Count() ?? 0;
 				// Ceiling division: 9 items gives 9/4 = 2 rows, plus 1 for the remainder, so 3
 				// rows and 3 × 95 = 285 dp. With no items the height is 0.
-				var rowCount = (int)(itemCount / _gridSpanCount);
+				var rowCount = itemCount / _gridSpanCount;
 				if (itemCount % _gridSpanCount > 0)
 				{
 					rowCount++;
