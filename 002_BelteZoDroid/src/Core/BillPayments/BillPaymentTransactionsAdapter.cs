@@ -65,9 +65,7 @@ namespace BelteZo.Droid.Core.BillPayments
         {
             var itemView = LayoutInflater.From(_context)?.Inflate(Resource.Layout.Cell_BillPayment, parent, false);
 
-            var viewHolder = new BillPaymentTransactionsViewHolder(_context, itemView, _itemSelectedAsyncCommand);
-
-            return viewHolder;
+            return new BillPaymentTransactionsViewHolder(_context, itemView, _itemSelectedAsyncCommand);
         }
 
         public void SetData(List<BillPaymentCellViewModel> history, IAsyncCommand<BillPaymentCellViewModel> selectItemAsyncCommand)

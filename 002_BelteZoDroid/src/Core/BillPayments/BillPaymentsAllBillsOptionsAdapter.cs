@@ -73,9 +73,7 @@ namespace BelteZo.Droid.Core.BillPayments
 
             // Each holder captures the command current at creation time. Holders created before a
             // later SetData keep the earlier command.
-            var viewHolder = new BillPaymentsAllBillsOptionsViewHolder(_context, itemView, _itemSelectedAsyncCommand);
-
-            return viewHolder;
+            return new BillPaymentsAllBillsOptionsViewHolder(_context, itemView, _itemSelectedAsyncCommand);
         }
 
         public void SetData(IReadOnlyList<BillPaymentsOptionType> options, IAsyncCommand<BillPaymentsOptionType> selectItemAsyncCommand)

@@ -69,9 +69,7 @@ namespace BelteZo.Droid.Core.BillPayments
             var view = LayoutInflater.From(_context)?.Inflate(Resource.Layout.BillPaymentsBillerDetailsItemCell, parent, false);
             // Whether a row is a phone field is fixed when its holder is created, based on the
             // view type, which equals the row's position.
-            var viewHolder = new BillPaymentsBillerDetailsViewHolder(_context, view, viewType == _phoneNumberFieldIndex, _country);
-
-            return viewHolder;
+            return new BillPaymentsBillerDetailsViewHolder(_context, view, viewType == _phoneNumberFieldIndex, _country);
         }
 
         protected override void Dispose(bool disposing)

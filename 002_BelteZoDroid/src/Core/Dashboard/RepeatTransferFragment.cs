@@ -53,11 +53,10 @@ namespace BelteZo.Droid.Core.Dashboard
 
         public static RepeatTransferFragment NewInstance(RepeatTransfer repeatTransfer)
         {
-            var fragment = new RepeatTransferFragment()
+            return new RepeatTransferFragment()
             {
                 RepeatTransfer = repeatTransfer
             };
-            return fragment;
         }
 
         #endregion

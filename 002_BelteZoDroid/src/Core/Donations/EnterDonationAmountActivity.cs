@@ -216,9 +216,7 @@ namespace BelteZo.Droid.Core.Donations
             int availableWidth = displayWidth - totalSideMargin;
             // Width left after margins, padding and the three inner gaps is split across four
             // columns, e.g. (1080 - 60 - 3*30) / 4 = 232 pixels.
-            int squareSide = (availableWidth - offerCellHorizontalSpacing * (AmountsGridSpanCount - 1)) / AmountsGridSpanCount;
-
-            return squareSide;
+            return (availableWidth - offerCellHorizontalSpacing * (AmountsGridSpanCount - 1)) / AmountsGridSpanCount;
         }
 
         void UpdateDonationAmounts()

@@ -74,9 +74,7 @@ public class MoneyTransferReasonsAdapter : RecyclerView.Adapter
         var view = LayoutInflater.From(_context)?.Inflate(Resource.Layout.MoneyTransferReasonItemView, parent, false);
         // Every holder captures the command current at creation time. A later SetData with a
         // different command does not reach holders that already exist.
-        var item = new MoneyTransferReasonViewHolder(_context, view!, _itemSelectedAsyncCommand);
-
-        return item;
+        return new MoneyTransferReasonViewHolder(_context, view!, _itemSelectedAsyncCommand);
     }
 
     public void SetData(IReadOnlyList<MoneyTransferReason> securityQuestions,

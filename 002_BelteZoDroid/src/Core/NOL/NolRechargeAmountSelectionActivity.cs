@@ -248,9 +248,8 @@ namespace BelteZo.Droid.Core.NOL
             var cellSpacingPx = DisplayHelpers.ConvertDpToPixelsByXdpi(this, AmountsGridCellSpacing);
             // Example: width 1080, margins and padding 40, spacing 10 gives (1080 - 40 - 30) / 4 =
             // 252 by integer division.
-            var calculatedWidth = (screenWidth - creditsCellPadding - cellSpacingPx *
-                                   (AmountsGridSpanCount - 1)) / AmountsGridSpanCount;
-            return calculatedWidth;
+            return (screenWidth - creditsCellPadding - cellSpacingPx *
+                    (AmountsGridSpanCount - 1)) / AmountsGridSpanCount;
         }
 
         #endregion Overriden methods

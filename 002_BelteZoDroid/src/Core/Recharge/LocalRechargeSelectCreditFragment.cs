@@ -162,9 +162,7 @@ namespace BelteZo.Droid.Core.Recharge
             int buttonMarginSize = DisplayHelpers.ConvertDpToPixelsByXdpi(Activity, AmountsGridCellSpacing);
             int totalButtonMargins = buttonMarginSize * (AmountsGridSpanCount - 1);
 
-            int cellSize = (screenWidth - leftAndRightTotalMargin - totalButtonMargins) / AmountsGridSpanCount;
-
-            return cellSize;
+            return (screenWidth - leftAndRightTotalMargin - totalButtonMargins) / AmountsGridSpanCount;
         }
 
         private void ContinueButtonOnClick(object sender, EventArgs e)

@@ -337,9 +337,7 @@ namespace BelteZo.Droid.Core.Recharge
 
 		private bool GetCanSelectPhoneNumberFromContacts()
 		{
-			bool result = NavigationServiceParameters.WizardFlow != "C3ToC3AddBeneficiary";
-			
-			return result;
+			return NavigationServiceParameters.WizardFlow != "C3ToC3AddBeneficiary";
 		}
     }
 }

@@ -174,9 +174,7 @@ namespace BelteZo.Droid.Core.Dashboard.Cards
 			// widths.
 			int cellSpace = DisplayHelpers.ConvertDpToPixelsByXdpi(Activity, _gridCellSpacing);
 			int gridCellCount = _gridSpanCount;
-			var cellSize = ((screenWidth - (itemMargins) - (cellSpace * (gridCellCount - 1))) / gridCellCount);
-
-			return cellSize;
+			return ((screenWidth - (itemMargins) - (cellSpace * (gridCellCount - 1))) / gridCellCount);
 		}
 
 		void UpdateQuickActionsRecyclerView()

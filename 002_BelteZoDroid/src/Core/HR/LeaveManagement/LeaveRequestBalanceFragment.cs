@@ -149,9 +149,7 @@ namespace BelteZo.Droid.Core.HR.LeaveManagement
 
 			// The extra 1 px keeps the two cells from summing to slightly more than the width that
 			// is left.
-			var cellWidth = (adjustWidth - totalOffset - (itemSpacing * (AmountsGridSpanCount)) - 1) / AmountsGridSpanCount;
-
-			return cellWidth;
+			return (adjustWidth - totalOffset - (itemSpacing * (AmountsGridSpanCount)) - 1) / AmountsGridSpanCount;
 		}
 
 		void ContinueButtonOnClick(object sender, EventArgs e)

@@ -43,9 +43,7 @@ namespace BelteZo.Droid.Core.HR.Payslips
 		{
 			var view = LayoutInflater.From(_context)?.Inflate(Resource.Layout.item_payslip_pdf_preview, parent, false);
 
-			var payslipsViewHolder = new PdfPageViewHolder(view);
-
-			return payslipsViewHolder;
+			return new PdfPageViewHolder(view);
 		}
 
 		/// <summary>
