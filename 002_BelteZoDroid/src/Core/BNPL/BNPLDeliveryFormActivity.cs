@@ -203,10 +203,7 @@ namespace BelteZo.Droid.Core.BNPL
 
         private void OnDontKnowAddressButtonClick(object sender, EventArgs e)
         {
-            var command = ViewModel?.DontKnowAddressAsyncCommand;
-            var task = command?.ExecuteAsync();
-
-            task?.FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
+            ViewModel?.DontKnowAddressAsyncCommand?.ExecuteAsync()?.FireAndForgetSafeAsync(ViewModel?.ErrorHandler);
         }
 
         /// <summary>

@@ -190,8 +190,7 @@ namespace BelteZo.Droid.Core.Dashboard.Cards
 			// "Show more" appears only when there are more than 8 actions, which is more than two
 			// full rows.
 			_showMoreLayout.SetVisible(ViewModel?.QuickActions?.Count > 8);
-			var itemData = ViewModel?.QuickActions;
-			_quickActionsAdapter.SetData(itemData, ViewModel?.SelectQuickActionAsyncCommand);
+			_quickActionsAdapter.SetData(ViewModel?.QuickActions, ViewModel?.SelectQuickActionAsyncCommand);
 			_quickActionsRecyclerView.SetAdapter(_quickActionsAdapter);
 		}
 	}
