@@ -198,10 +198,10 @@ namespace BelteZo.Droid.Core.Dashboard
             var subscribeTitle = SpannableHelpers.GetFormattedText(Activity, Resource.Color.white, LocalizationHelpers.GetString("CTA_Subscribe"), Resource.Color.white, 16, false);
             // A missing fee shows as 0 and a missing iteration as nothing; for example fee 5 and
             // iteration "monthly" give " - AED 5 monthly".
-            var currency = ViewModel?.CardBalanceDetails?.BalanceEnquiryFee ?? 0;
-            var austDollar = "AED";
+            var fee = ViewModel?.CardBalanceDetails?.BalanceEnquiryFee ?? 0;
+            var currency = "AED";
             var iteration = ViewModel?.CardBalanceDetails?.BalanceEnquiryFeeIteration;
-            var amountText = $" - {austDollar} {currency} {iteration}";
+            var amountText = $" - {currency} {fee} {iteration}";
             // The amount is styled apart from the title and appended to it, so the button reads as
             // one label in two styles.
             var actionText = SpannableHelpers.GetFormattedText(Activity, Resource.Color.gray_D8, amountText, Resource.Color.white, 16, false);

@@ -377,12 +377,12 @@ namespace BelteZo.Droid.Core.MoneyTransfer
         {
             if (_loyaltyFreeTransferFirstLineTextView != null)
             {
-                var anotherWord = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, "1", Resource.Color.blueTxt, 16, false);
+                var numberText = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, "1", Resource.Color.blueTxt, 16, false);
                 var text1 = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, "st", Resource.Color.blueTxt, 10, false);
                 var text3 = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, " " + Strings.Loyalty_Transfer, Resource.Color.blueTxt, 16, false);
                 var text4 = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, " " + Strings.Loyalty_Free, Resource.Color.color18, 16, false);
 
-                var joinFirstWord = SpannableHelpers.Concat(anotherWord, text1, text3, text4);
+                var joinFirstWord = SpannableHelpers.Concat(numberText, text1, text3, text4);
                 // SuperScriptText finds the "st" span within the joined text, so the suffix string
                 // has to match the text of text1 above.
                 var firstLineSpan = SpannableHelpers.SuperScriptText(joinFirstWord, "st");
@@ -411,15 +411,15 @@ namespace BelteZo.Droid.Core.MoneyTransfer
         {
             if (_loyaltyFreeTransferFirstLineTextView != null)
             {
-                var anotherWord = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, Strings.CreateAccount_Congratulations, Resource.Color.blueTxt, 16, false);
-                _loyaltyFreeTransferFirstLineTextView.SetTextFormatted(anotherWord);
+                var congratulationsText = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, Strings.CreateAccount_Congratulations, Resource.Color.blueTxt, 16, false);
+                _loyaltyFreeTransferFirstLineTextView.SetTextFormatted(congratulationsText);
             }
             if (_loyaltyFreeTransferSecondLineTextView != null)
             {
                 var text = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, Strings.Loyalty_YouGot, Resource.Color.blueTxt, 16, false);
-                var space = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, " " + Strings.Loyalty_1FreeTransfer, Resource.Color.transferFreeProgressColor, 16, false);
+                var freeTransferText = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, " " + Strings.Loyalty_1FreeTransfer, Resource.Color.transferFreeProgressColor, 16, false);
 
-                _loyaltyFreeTransferSecondLineTextView.SetTextFormatted(SpannableHelpers.Concat(text, space));
+                _loyaltyFreeTransferSecondLineTextView.SetTextFormatted(SpannableHelpers.Concat(text, freeTransferText));
             }
         }
     }

@@ -185,9 +185,9 @@ namespace BelteZo.Droid.Core.Subscriptions
 		/// </summary>
 		protected override void ChangeVideoLanguage(object sender, EventArgs e)
 		{
-			var nullCheck = ViewModel?.IsBusy ?? false;
+			var isBusy = ViewModel?.IsBusy ?? false;
 
-			if (nullCheck)
+			if (isBusy)
 				return;
 
 			base.ChangeVideoLanguage(sender, e);

@@ -192,12 +192,12 @@ public class UnsubscribeQuavoZoActivity : ActivityBase<QuavoZoUnsubscribeViewMod
             _continueButton.Enabled = true;
         }
 
-        var readdString = LocalizationHelpers.GetString("QuavoZo_UnSubscribe_Renew_Now");
+        var renewString = LocalizationHelpers.GetString("QuavoZo_UnSubscribe_Renew_Now");
         var cancelString = LocalizationHelpers.GetString("QuavoZo_UnSubscribe_Cancel");
 
         // Renew is the default text; it stays for a null cancel flag, for a cancelled plan, and
         // for a plan that is not active.
-        var buttonText = readdString;
+        var buttonText = renewString;
         var buttonColor = Resource.Color.button_primary_filled_text_color;
 
         if (isSubscriptionEnding == false)
