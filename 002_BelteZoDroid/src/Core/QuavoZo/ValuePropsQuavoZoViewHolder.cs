@@ -107,13 +107,12 @@ public class ValuePropsQuavoZoViewHolder : ViewHolderBase
     {
         if (hasStrikethrough)
         {
-            Color color = _pastelRedTextColor;
             // Assigning the flags replaces every other paint flag on the view. The grey branch
             // never clears it, so a recycled view can keep the strikethrough.
             _previousPriceTextView.PaintFlags = PaintFlags.StrikeThruText;
             // The trailing space separates the old price from the current price that follows it.
             _previousPriceTextView?.SetText(previousPrice + " ");
-            _previousPriceTextView?.SetTextColor(color);
+            _previousPriceTextView?.SetTextColor(_pastelRedTextColor);
             _previousPriceTextView.Typeface = _subtitlePricetypeFace;
         }
         else
