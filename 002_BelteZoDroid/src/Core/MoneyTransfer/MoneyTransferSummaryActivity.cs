@@ -371,7 +371,7 @@ IKeyPreImeListener, View.IOnScrollChangeListener, IOnDismissListener, IOnCloseLi
             if (_paddingView == null)
             {
                 _paddingView = new View(this);
-                _paddingView.LayoutParameters = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.MatchParent, Convert.ToInt32(400));
+                _paddingView.LayoutParameters = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.MatchParent, 400);
                 _parentLayout.AddView(_paddingView);
             }
             // The 50 ms delay lets layout take in the new spacer before scrolling to the bottom.
