@@ -1,5 +1,5 @@
 // Stand-in for internal classes of the EvvaDor SDK (packages com.evvador.android.sdk.db, .events, .task,
-// .inbox, .inapp, .validation, .login), whose Java library cannot be had: the objects 001's binding names
+// .inbox, .inapp, .validation, .login), whose Java library cannot be had: the objects Com.Evvador.Android.Sdk's binding names
 // in its signatures. Without a JVM they hold nothing: no event queue, no database, no inbox messages.
 using Android.Runtime;
 

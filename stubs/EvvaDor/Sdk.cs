@@ -1,5 +1,5 @@
 // Stand-in for the EvvaDor SDK's core classes and listener interfaces (package com.evvador.android.sdk), whose
-// Java library cannot be had: the objects 001's binding passes around and the listeners the app implements.
+// Java library cannot be had: the objects Com.Evvador.Android.Sdk's binding passes around and the listeners the app implements.
 // Without a JVM these hold nothing; the SDK never calls a listener back.
 using System.Collections.Generic;
 using Android.Runtime;

@@ -148,9 +148,9 @@ namespace BelteZo.Droid.Core.ILOE
 
             var rvPadding = _premiumRecyclerView.PaddingLeft + _premiumRecyclerView.PaddingRight;
             var totalSizeOccupiedByMarginsAndPadding = ctMarginSize + rvPadding;
-            var cellSpacingDp = DisplayHelpers.ConvertDpToPixelsByXdpi(this, _gridCellSpacing);
+            var cellSpacingPixels = DisplayHelpers.ConvertDpToPixelsByXdpi(this, _gridCellSpacing);
 
-            return (screenWidth - totalSizeOccupiedByMarginsAndPadding - cellSpacingDp) / _gridSpanCount;
+            return (screenWidth - totalSizeOccupiedByMarginsAndPadding - cellSpacingPixels) / _gridSpanCount;
         }
 
         private void UpdatePaymentOptionsRecyclerView()
