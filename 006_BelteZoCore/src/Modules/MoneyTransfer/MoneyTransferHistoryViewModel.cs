@@ -267,8 +267,8 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                             cellViewModel.IsFirstTransferInMonth = true;
                             _currentMonthAndYear = (month, year);
                         }
-                        // Reading TransferMethod directly means a transfer with no method throws
-                        // here and drops the rest of the page.
+                        // EqualsCI takes a null, so a transfer with no method is simply not a cash
+                        // pickup.
                         cellViewModel.IsCashPickup = transaction.TransferMethod.EqualsCI("CASHPICKUP");
                         _batch.Add(cellViewModel);
                     }
