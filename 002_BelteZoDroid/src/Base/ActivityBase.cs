@@ -203,8 +203,8 @@ namespace BelteZo.Droid.Base
 
         protected virtual void FindControls()
         {
-            ContinueButton = FindViewById<ButtonWithSpinner>(2131362069);
-            MainMenu = FindViewById<MainMenu>(2131362475);
+            ContinueButton = FindViewById<ButtonWithSpinner>(Resource.Id.ContinueButton);
+            MainMenu = FindViewById<MainMenu>(Resource.Id.MainMenu);
         }
 
         protected virtual void FindToolbarControls()
@@ -328,7 +328,7 @@ namespace BelteZo.Droid.Base
 
         protected virtual int GetToolbarLayoutId()
         {
-            return 2131558933;
+            return Resource.Layout.Toolbar_Simple;
         }
 
         /// <summary>
@@ -377,7 +377,7 @@ namespace BelteZo.Droid.Base
 
         protected void InflateToolbar()
         {
-            Toolbar = FindViewById<C3Toolbar>(2131363088);
+            Toolbar = FindViewById<C3Toolbar>(Resource.Id.Toolbar);
 
             // Runs before the null check and is skipped when the layout has no toolbar view.
             Toolbar.SetVisible(false, false); // NOTE: hide at start

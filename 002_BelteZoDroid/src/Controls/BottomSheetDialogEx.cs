@@ -140,7 +140,7 @@ namespace BelteZo.Droid.Controls
 
 			var textColorId = option.IsActionCancel ? AppResources.TextMango : 2131099812;
 
-			var text = SpannableHelpers.GetFormattedText(context, 2131296258, option.ActionTitle, textColorId, 16, false);
+			var text = SpannableHelpers.GetFormattedText(context, Resource.Font.montserrat_medium, option.ActionTitle, textColorId, 16, false);
 			UIHelpers.SetTextFormatted(textView, text);
 
             textView.Click += (s, args) =>

@@ -40,8 +40,7 @@ namespace BelteZo.Droid.Helpers
                 return null;
 
             var textColor = ResourceHelpers.GetColor(context, colorResourceId);
-            var result = GetFormattedText(context, fontResourceId, text, textColor, textSize, isUnderlined);
-            return result;
+            return GetFormattedText(context, fontResourceId, text, textColor, textSize, isUnderlined);
         }
 
         
@@ -89,8 +88,7 @@ namespace BelteZo.Droid.Helpers
 
         public static ICharSequence NewLineCharSequence()
         {
-            var newLineCharSequence = new String("\n");
-            return newLineCharSequence;
+            return new String("\n");
         }
 
         /// <summary>
@@ -191,7 +189,7 @@ namespace BelteZo.Droid.Helpers
             
             // The base typeface covers the whole string first, so matched ranges then layer over
             // it.
-            var normalTypefaceSpan = GetTypefaceSpan(context, 2131296258);
+            var normalTypefaceSpan = GetTypefaceSpan(context, Resource.Font.montserrat_medium);
             spannable.SetSpan(normalTypefaceSpan, 0, sourceLength, SpanTypes.InclusiveInclusive);
 
             var currentIndex = 0;
@@ -208,7 +206,7 @@ namespace BelteZo.Droid.Helpers
                     var compareResult = subStr.EqualsCI(filter);
                     if (compareResult)
                     {
-                        var semiBoldTypefaceSpan = GetTypefaceSpan(context, 2131296256);
+                        var semiBoldTypefaceSpan = GetTypefaceSpan(context, Resource.Font.montserrat_bold);
                         spannable.SetSpan(semiBoldTypefaceSpan, currentIndex, nextIndex, SpanTypes.InclusiveInclusive);
                         currentIndex += filterLength;
                         continue;
@@ -229,7 +227,7 @@ namespace BelteZo.Droid.Helpers
         {
             var bulletSeparator = new SpannableStringBuilder();
 
-            // A null list throws here; an empty list returns an empty builder.
+            // Any() gives false for a null list, so a null or empty list returns an empty builder.
             if (listOfInputStrings.Any())
             {
                 foreach (var inputString in listOfInputStrings)

@@ -250,7 +250,7 @@ namespace BelteZo.Droid.ViewServices
                 return;
             }
 
-            Java.Lang.ICharSequence titleText = SpannableHelpers.GetFormattedText(context, 2131296256, title, 2131099687, 20);
+            Java.Lang.ICharSequence titleText = SpannableHelpers.GetFormattedText(context, Resource.Font.montserrat_bold, title, 2131099687, 20);
             dialog.SetTitle(titleText);
         }
 
@@ -261,7 +261,7 @@ namespace BelteZo.Droid.ViewServices
                 return;
             }
 
-            Java.Lang.ICharSequence messageText = SpannableHelpers.GetFormattedText(context, 2131296259, message, 2131099812, 16);
+            Java.Lang.ICharSequence messageText = SpannableHelpers.GetFormattedText(context, Resource.Font.montserrat_regular, message, 2131099812, 16);
             dialog.SetMessage(messageText);
         }
 
@@ -284,7 +284,7 @@ namespace BelteZo.Droid.ViewServices
 
             button.TextFormatted = SpannableHelpers.GetFormattedText(
                 context,
-                2131296256,
+                Resource.Font.montserrat_bold,
                 buttonText,
                 titleColor,
                 16);
@@ -307,7 +307,7 @@ namespace BelteZo.Droid.ViewServices
 
             button.TextFormatted = SpannableHelpers.GetFormattedText(
                 context,
-                2131296256,
+                Resource.Font.montserrat_bold,
                 buttonText,
                 2131099810,
                 16);
@@ -329,7 +329,7 @@ namespace BelteZo.Droid.ViewServices
 
             button.TextFormatted = SpannableHelpers.GetFormattedText(
                 context,
-                2131296256,
+                Resource.Font.montserrat_bold,
                 buttonText,
                 2131099685,
                 16);

@@ -236,16 +236,15 @@ namespace BelteZo.Base.Utilities
                                                                             Guid guid,
                                                                             bool isSafe = false)
         {
-            var ct = cancellationTokenSourceBuilder();
+            var cancellationTokenSource = cancellationTokenSourceBuilder();
             // The source is registered before the work starts, so CancelAllTasks can reach the run
             // even during its first await.
-            AddCancellationTokenSource(guid, ct);
+            AddCancellationTokenSource(guid, cancellationTokenSource);
 
             T result = default;
             try
             {
-                var innerCT = tokenExtractor(ct);
-                result = await ExecuteWithCancellationToken(func, innerCT).ConfigureAwait(true);
+                result = await ExecuteWithCancellationToken(func, tokenExtractor(cancellationTokenSource)).ConfigureAwait(true);
                 RemoveCancellationTokenSource(guid);
             }
             catch (ApiException ex)
@@ -282,8 +281,7 @@ namespace BelteZo.Base.Utilities
                 {
                     // An OperationCanceledException that nobody requested is reported as a
                     // timeout.
-                    var exception = new TimeoutException("Timeout", ex);
-                    await ErrorHandler.HandleErrorAsync(exception, CancellationToken.None).ConfigureAwait(true);
+                    await ErrorHandler.HandleErrorAsync(new TimeoutException("Timeout", ex), CancellationToken.None).ConfigureAwait(true);
                 }
             }
             catch (Exception ex)
@@ -294,7 +292,7 @@ namespace BelteZo.Base.Utilities
                 {
                     throw;
                 }
-                await ErrorHandler.HandleErrorAsync(ex, ct.Token).ConfigureAwait(true);
+                await ErrorHandler.HandleErrorAsync(ex, cancellationTokenSource.Token).ConfigureAwait(true);
             }
             finally
             {

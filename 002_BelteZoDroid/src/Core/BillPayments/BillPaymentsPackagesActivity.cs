@@ -171,9 +171,7 @@ namespace BelteZo.Droid.Core.BillPayments
 
             if (_amountsItemDecoration is null)
             {
-                // The span count here is a literal 4, which must stay equal to
-                // AmountsGridSpanCount or the spacing will not match the grid's columns.
-                _amountsItemDecoration = new GridSpacingItemDecoration(this, 4, AmountsGridCellSpacing, false);
+                _amountsItemDecoration = new GridSpacingItemDecoration(this, AmountsGridSpanCount, AmountsGridCellSpacing, false);
                 _creditsRecyclerView.AddItemDecoration(_amountsItemDecoration);
             }
 
@@ -261,9 +259,9 @@ namespace BelteZo.Droid.Core.BillPayments
             // Only the left padding is counted, not the right.
             var totalMarginAndPadding = totalMargin + paddingSize;
 
-            // The spacing constant passes through a pixel-to-dp conversion before it is subtracted
+            // The spacing constant passes through a dp-to-pixel conversion before it is subtracted
             // as a pixel width. Integer division then drops any remainder.
-            var spacingBetweenItems = DisplayHelpers.ConvertPixelsToDp(this, AmountsGridCellSpacing);
+            var spacingBetweenItems = DisplayHelpers.ConvertDpToPixelsByXdpi(this, AmountsGridCellSpacing);
             return (spaceSize - totalMarginAndPadding - spacingBetweenItems * 3) / AmountsGridSpanCount;
         }
         

@@ -211,14 +211,12 @@ namespace BelteZo.Droid.Core.Donations
             int recyclerViewContainerSidePadding = _donationAmountsRecyclerView.PaddingLeft + _donationAmountsRecyclerView.PaddingRight;
             int totalSideMargin = cardViewContainerSideMargin + recyclerViewContainerSidePadding;
 
-            int offerCellHorizontalSpacing = DisplayHelpers.ConvertPixelsToDp(this, AmountsGridCellSpacing);
+            int offerCellHorizontalSpacing = DisplayHelpers.ConvertDpToPixelsByXdpi(this, AmountsGridCellSpacing);
 
             int availableWidth = displayWidth - totalSideMargin;
             // Width left after margins, padding and the three inner gaps is split across four
             // columns, e.g. (1080 - 60 - 3*30) / 4 = 232 pixels.
-            int squareSide = (availableWidth - offerCellHorizontalSpacing * (AmountsGridSpanCount - 1)) / AmountsGridSpanCount;
-
-            return squareSide;
+            return (availableWidth - offerCellHorizontalSpacing * (AmountsGridSpanCount - 1)) / AmountsGridSpanCount;
         }
 
         void UpdateDonationAmounts()

@@ -15,7 +15,7 @@ namespace BelteZo.Droid.Core.ILOE
 		/// Zero before SetData is called, so an adapter attached early shows an empty list.
 		/// </summary>
 		public override int ItemCount =>
-			(_installments as IReadOnlyCollection<ILOEPolicyInstallment>)?.Count ?? 0;
+			_installments?.Count ?? 0;
 
 		private IReadOnlyList<ILOEPolicyInstallment> _installments;
 
@@ -50,8 +50,7 @@ namespace BelteZo.Droid.Core.ILOE
 			View view = LayoutInflater .From (Application .CurrentActivity)?
 							  .Inflate (Resource .Layout .ilo_policy_installment_row , parent , false)!;
 
-			ILOEPolicyInstallmentViewHolder vh = new ILOEPolicyInstallmentViewHolder (view, _payNowCommandAsync);
-			return vh;
+			return new ILOEPolicyInstallmentViewHolder (view, _payNowCommandAsync);
 		}
 
 		public void SetData (IReadOnlyList<ILOEPolicyInstallment> installments)

@@ -148,10 +148,9 @@ namespace BelteZo.Droid.Core.ILOE
 
             var rvPadding = _premiumRecyclerView.PaddingLeft + _premiumRecyclerView.PaddingRight;
             var totalSizeOccupiedByMarginsAndPadding = ctMarginSize + rvPadding;
-            var cellSpacingDp = DisplayHelpers.ConvertPixelsToDp(this, _gridCellSpacing);
+            var cellSpacingPixels = DisplayHelpers.ConvertDpToPixelsByXdpi(this, _gridCellSpacing);
 
-            // The divisor 2 matches _gridSpanCount and must change with it.
-            return (screenWidth - totalSizeOccupiedByMarginsAndPadding - cellSpacingDp) / 2;
+            return (screenWidth - totalSizeOccupiedByMarginsAndPadding - cellSpacingPixels) / _gridSpanCount;
         }
 
         private void UpdatePaymentOptionsRecyclerView()

@@ -265,18 +265,18 @@ public class MoneyTransferBeneficiaryPersonalDetailsActivity : ActivityBase<Mone
             return;
         }
 
-        string? imageUrl;
+        string? audioUrl;
         string? hintDescription;
         if (isCashPickupExperimentEligibleUser)
         {
             // First yields null when no multimedia entry carries this identifier, so the URL falls
             // back to empty.
-            imageUrl = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == "AddBeneficiary_PersonalDetail_Experiment")?.Url ?? string.Empty;
+            audioUrl = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == "AddBeneficiary_PersonalDetail_Experiment")?.Url ?? string.Empty;
             hintDescription = GuidedWalkthroughHelpers.GetHintDescriptionText("AddBeneficiary_PersonalDetail_Experiment", NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
         }
         else
         {
-            imageUrl = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == "AddBeneficiary_PersonalDetail")?.Url ?? string.Empty;
+            audioUrl = NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughMultimedia?.First(x => x.Identifier == "AddBeneficiary_PersonalDetail")?.Url ?? string.Empty;
             hintDescription = GuidedWalkthroughHelpers.GetHintDescriptionText("AddBeneficiary_PersonalDetail", NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
         }
         var hintText = GuidedWalkthroughHelpers.GetHintText("AddBeneficiary_PersonalDetail", NavigationServiceParameters.MoneyTransfer.GuidedWalkthroughCountry);
@@ -285,7 +285,7 @@ public class MoneyTransferBeneficiaryPersonalDetailsActivity : ActivityBase<Mone
         var counter = isIndiaSelected || isCashPickupExperimentEligibleUser ? 2 : 3;
 
         _tooltip = Tooltip.Make(this, anchorViews, hintText, hintDescription, counter)!
-            .WithAudio(imageUrl)
+            .WithAudio(audioUrl)
             .WithCustomSettings(new TooltipSettings
             {
                 TextColor = Android.Graphics.Color.White,
@@ -401,7 +401,7 @@ public class MoneyTransferBeneficiaryPersonalDetailsActivity : ActivityBase<Mone
         }
 
         // The full-name field writes into the first detail, so Details is expected to start with
-        // the full-name entry; First throws on an empty list.
+        // the full-name entry; First returns null on an empty list, and the handler then returns.
         var firstInputDetail = ViewModel.Details?.First();
         if (firstInputDetail is null)
         {

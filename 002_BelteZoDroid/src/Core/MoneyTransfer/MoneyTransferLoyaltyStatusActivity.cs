@@ -17,7 +17,6 @@ using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
 using Switcher = Android.Widget.ViewSwitcher;
 using SpringAnimation = AndroidX.DynamicAnimation.SpringAnimation;
-using FloatPropertyCompat = AndroidX.DynamicAnimation.FloatPropertyCompat;
 using DynamicAnimation = AndroidX.DynamicAnimation.DynamicAnimation;
 
 namespace BelteZo.Droid.Core.MoneyTransfer
@@ -324,7 +323,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
             // The spring's final position is a translation of 0, its resting place. The negative
             // start velocity throws the image upward, and the spring pulls it back.
-            SpringAnimation animation = new SpringAnimation((Java.Lang.Object)stepImage, (FloatPropertyCompat)DynamicAnimation.TranslationY, 0);
+            SpringAnimation animation = new SpringAnimation(stepImage, DynamicAnimation.TranslationY, 0);
             animation.Spring.SetStiffness(200f);
             // A damping ratio of 0.2 is well below 1, so the image bounces several times before it
             // settles.
@@ -378,16 +377,16 @@ namespace BelteZo.Droid.Core.MoneyTransfer
         {
             if (_loyaltyFreeTransferFirstLineTextView != null)
             {
-                var anotherWord = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, "1", Resource.Color.blueTxt, 16, false);
+                var numberText = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, "1", Resource.Color.blueTxt, 16, false);
                 var text1 = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, "st", Resource.Color.blueTxt, 10, false);
                 var text3 = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, " " + Strings.Loyalty_Transfer, Resource.Color.blueTxt, 16, false);
                 var text4 = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, " " + Strings.Loyalty_Free, Resource.Color.color18, 16, false);
 
-                var joinFirstWord = SpannableHelpers.Concat(anotherWord, text1, text3, text4);
+                var joinFirstWord = SpannableHelpers.Concat(numberText, text1, text3, text4);
                 // SuperScriptText finds the "st" span within the joined text, so the suffix string
-                // has to match the text passed at line 330.
-                var span1261 = SpannableHelpers.SuperScriptText(joinFirstWord, "st");
-                _loyaltyFreeTransferFirstLineTextView.SetTextFormatted(span1261);
+                // has to match the text of text1 above.
+                var firstLineSpan = SpannableHelpers.SuperScriptText(joinFirstWord, "st");
+                _loyaltyFreeTransferFirstLineTextView.SetTextFormatted(firstLineSpan);
             }
 
             if (_loyaltyFreeTransferSecondLineTextView != null)
@@ -397,7 +396,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                 var thirdText = SpannableHelpers.GetFormattedText(this, FontTypes.Regular, " " + Strings.Loyalty_MoneyTransferFree, Resource.Color.color18, 12, false);
 
                 var joinSecondWord = SpannableHelpers.Concat(firstText, secondText, thirdText);
-                // The "th" passed here has to match the suffix span at line 342 for the
+                // The "th" passed here has to match the suffix span in secondText for the
                 // superscript to apply.
                 var secondLineSpan = SpannableHelpers.SuperScriptText(joinSecondWord, "th");
                 _loyaltyFreeTransferSecondLineTextView.SetTextFormatted(secondLineSpan);
@@ -412,15 +411,15 @@ namespace BelteZo.Droid.Core.MoneyTransfer
         {
             if (_loyaltyFreeTransferFirstLineTextView != null)
             {
-                var anotherWord = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, Strings.CreateAccount_Congratulations, Resource.Color.blueTxt, 16, false);
-                _loyaltyFreeTransferFirstLineTextView.SetTextFormatted(anotherWord);
+                var congratulationsText = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, Strings.CreateAccount_Congratulations, Resource.Color.blueTxt, 16, false);
+                _loyaltyFreeTransferFirstLineTextView.SetTextFormatted(congratulationsText);
             }
             if (_loyaltyFreeTransferSecondLineTextView != null)
             {
                 var text = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, Strings.Loyalty_YouGot, Resource.Color.blueTxt, 16, false);
-                var space = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, " " + Strings.Loyalty_1FreeTransfer, Resource.Color.transferFreeProgressColor, 16, false);
+                var freeTransferText = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, " " + Strings.Loyalty_1FreeTransfer, Resource.Color.transferFreeProgressColor, 16, false);
 
-                _loyaltyFreeTransferSecondLineTextView.SetTextFormatted(SpannableHelpers.Concat(text, space));
+                _loyaltyFreeTransferSecondLineTextView.SetTextFormatted(SpannableHelpers.Concat(text, freeTransferText));
             }
         }
     }

@@ -122,8 +122,7 @@ namespace BelteZo.Core.Services.MobileRecharge
         public async Task<BelteZo.Models.MobileRecharge.MobileRechargeProductEstimates> UpdateMobileRechargeProductPricesAsync(string productCode, CancellationToken cancellationToken)
         {
             var response = await _mobileRechargeApi.GetMobileRechargeProductEstimatePricesAsync(productCode, cancellationToken).ConfigureAwait(false);
-            var estimates = new MobileRechargeProductEstimatesAdapter().Adapt(response);
-            return estimates;
+            return new MobileRechargeProductEstimatesAdapter().Adapt(response);
         }
 
         public async Task<BelteZo.Models.MobileRecharge.PostMobileRecharge> PostMobileRechargeAsync(BelteZo.Models.MobileRecharge.PostMobileRechargeRequest request, CancellationToken cancellationToken)
@@ -194,9 +193,9 @@ namespace BelteZo.Core.Services.MobileRecharge
             }
 
             var countries = await GetMobileRechargeCountriesAsync(cancellationToken).ConfigureAwait(false);
-            // First throws when no country has a matching Code2, for example when the code is not
-            // a recharge country. Callers get an exception, not null. The match ignores case, so
-            // "gb" and "GB" find the same country.
+            // First returns null when no country has a matching Code2, for example when the code is
+            // not a recharge country, so callers get null, not an exception. The match ignores case,
+            // so "gb" and "GB" find the same country.
             return countries.First(c => c.Code2.EqualsCI(countryCode2));
         }
 

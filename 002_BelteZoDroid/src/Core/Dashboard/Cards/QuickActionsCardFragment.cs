@@ -83,8 +83,8 @@ namespace BelteZo.Droid.Core.Dashboard.Cards
 				var itemCount = ViewModel?.QuickActions?.Count() ?? 0;
 				// Ceiling division: 9 items gives 9/4 = 2 rows, plus 1 for the remainder, so 3
 				// rows and 3 × 95 = 285 dp. With no items the height is 0.
-				var rowCount = (int)(itemCount / 4);
-				if (itemCount % 4 > 0)
+				var rowCount = itemCount / _gridSpanCount;
+				if (itemCount % _gridSpanCount > 0)
 				{
 					rowCount++;
 				}
@@ -170,13 +170,11 @@ namespace BelteZo.Droid.Core.Dashboard.Cards
 			int sideMargins = leftMargin + rightMargin;
 			int itemOffset = _quickActionsRecyclerView.PaddingLeft + _quickActionsRecyclerView.PaddingRight;
 			int itemMargins = sideMargins + itemOffset;
-			// The spacing constant is converted from pixels to dp, then subtracted from pixel
+			// The spacing constant is converted from dp to pixels, then subtracted from pixel
 			// widths.
-			int cellSpace = DisplayHelpers.ConvertPixelsToDp(Activity, _gridCellSpacing);
-			int gridCellCount = 4;
-			var cellSize = ((screenWidth - (itemMargins) - (cellSpace * (gridCellCount - 1))) / gridCellCount);
-
-			return cellSize;
+			int cellSpace = DisplayHelpers.ConvertDpToPixelsByXdpi(Activity, _gridCellSpacing);
+			int gridCellCount = _gridSpanCount;
+			return ((screenWidth - (itemMargins) - (cellSpace * (gridCellCount - 1))) / gridCellCount);
 		}
 
 		void UpdateQuickActionsRecyclerView()
@@ -192,8 +190,7 @@ namespace BelteZo.Droid.Core.Dashboard.Cards
 			// "Show more" appears only when there are more than 8 actions, which is more than two
 			// full rows.
 			_showMoreLayout.SetVisible(ViewModel?.QuickActions?.Count > 8);
-			var itemData = ViewModel?.QuickActions;
-			_quickActionsAdapter.SetData(itemData, ViewModel?.SelectQuickActionAsyncCommand);
+			_quickActionsAdapter.SetData(ViewModel?.QuickActions, ViewModel?.SelectQuickActionAsyncCommand);
 			_quickActionsRecyclerView.SetAdapter(_quickActionsAdapter);
 		}
 	}

@@ -145,13 +145,11 @@ namespace BelteZo.Droid.Core.HR.LeaveManagement
 			var totalOffset = marginsOffset + paddingOffset;
 
 			// calculate spacing between cells
-			var itemSpacing = DisplayHelpers.ConvertPixelsToDp(Activity, AmountsGridCellSpacing);
+			var itemSpacing = DisplayHelpers.ConvertDpToPixelsByXdpi(Activity, AmountsGridCellSpacing);
 
 			// The extra 1 px keeps the two cells from summing to slightly more than the width that
 			// is left.
-			var cellWidth = (adjustWidth - totalOffset - (itemSpacing * (AmountsGridSpanCount)) - 1) / AmountsGridSpanCount;
-
-			return (int)cellWidth;
+			return (adjustWidth - totalOffset - (itemSpacing * (AmountsGridSpanCount)) - 1) / AmountsGridSpanCount;
 		}
 
 		void ContinueButtonOnClick(object sender, EventArgs e)
