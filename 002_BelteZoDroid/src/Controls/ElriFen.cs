@@ -42,13 +42,13 @@ namespace BelteZo.Droid.Controls
         /// </summary>
         public void Show(bool? show)
         {
-            var flag = show.GetValueOrDefault();
+            var visible = show.GetValueOrDefault();
 
             Indeterminate = true;
-            Visibility = flag ? ViewStates.Visible : ViewStates.Gone;
+            Visibility = visible ? ViewStates.Visible : ViewStates.Gone;
 
             // Raised above siblings so it shows over the content while busy.
-            if (flag) BringToFront();
+            if (visible) BringToFront();
         }
 
         #endregion

@@ -175,10 +175,10 @@ namespace BelteZo.Droid.Core.Transactions
 				return;
 			}
 
-            Java.Lang.ICharSequence price = SpannableHelpers.GetFormattedText(this, Resource.Font.montserrat_light, firstPart, Resource.Color.darkGreyTwo, 12);
-            Java.Lang.ICharSequence num = SpannableHelpers.GetFormattedText(this, Resource.Integer.WeightRegular, secondPart, Resource.Color.darkGreyTwo, 12);
+            Java.Lang.ICharSequence label = SpannableHelpers.GetFormattedText(this, Resource.Font.montserrat_light, firstPart, Resource.Color.darkGreyTwo, 12);
+            Java.Lang.ICharSequence value = SpannableHelpers.GetFormattedText(this, Resource.Integer.WeightRegular, secondPart, Resource.Color.darkGreyTwo, 12);
 
-            textView.TextFormatted = SpannableHelpers.Concat(price, num);
+            textView.TextFormatted = SpannableHelpers.Concat(label, value);
         }
 
         #endregion
