@@ -37,8 +37,8 @@ namespace BelteZo.Base.Bootstrap
 
         public async Task<TService> GetAsync(CancellationToken cancellationToken)
         {
-            // Parameters not supplied are padded with default(T). The key resolver always receives
-            // three slots, whatever the overload.
+            // Parameters not supplied are padded with default(T). The key resolver receives only as
+            // many of the three slots as it takes parameters.
             var key = await this.GetKeyAsync(default(T), default(T), default(T), cancellationToken).ConfigureAwait(false);
             // Cancellation is checked again after the key lookup completes, so no service is
             // resolved for a cancelled request.

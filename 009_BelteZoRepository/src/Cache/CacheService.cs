@@ -268,7 +268,8 @@ namespace BelteZo.Repository.Cache
             return 0;
         }
         /// <summary>
-        /// Fully replaces all the data in the cache with the new data.
+        /// Inserts or replaces each row of the new data; rows not in it remain, but empty data
+        /// clears the table.
         /// </summary>
         /// <typeparam name="T"></typeparam>
         /// <param name="data">New data to insert.</param>

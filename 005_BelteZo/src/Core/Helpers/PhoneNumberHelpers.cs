@@ -5,8 +5,9 @@ namespace BelteZo.Core.Helpers
 	public static class PhoneNumberHelpers
     {
         /// <summary>
-        /// Output always uses the 00 prefix; an empty number or an empty code yields an empty
-        /// string.
+        /// An empty number yields an empty string. A number starting with + or 00 is returned with
+        /// + as 00. Otherwise the code goes in front: an empty code yields an empty string, a code
+        /// starting with + keeps it, and any other code gets a 00 prefix.
         /// </summary>
         public static string FormatInternationalPhoneNumberForApiCall(string isdCode, string phoneNumber)
         {
@@ -68,7 +69,7 @@ namespace BelteZo.Core.Helpers
 		}
 
 		/// <summary>
-		/// Keeps only the last 8 characters; fewer than 8 gives empty, null stays null.
+		/// Keeps only the last 8 characters; fewer than 8, or null, gives empty.
 		/// </summary>
 		public static string FormatUaePhoneNumberShort(string phoneNumber)
         {

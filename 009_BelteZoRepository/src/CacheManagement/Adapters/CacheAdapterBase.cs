@@ -31,8 +31,8 @@ namespace BelteZo.Repository.CacheManagement.Adapters
                 return null;
             }
 
-            // Each element goes through the single-item overload, so null elements become null
-            // entries rather than being dropped.
+            // Each element goes through the single-item overload; Convert skips null elements, so
+            // they are dropped.
             return dtos.Convert(dto => Adapt(dto))?.AsReadOnly();
         }
 

@@ -33,8 +33,7 @@ namespace BelteZo.Repository.CacheManagement.Adapters
         }
 
         /// <summary>
-        /// Null in gives null out, matching the other adapters so the list overloads can pass nulls
-        /// through.
+        /// Null in gives null out, matching the other adapters.
         /// </summary>
         public override MoneyTransferReasonCache Adapt(MoneyTransferReason model)
         {
