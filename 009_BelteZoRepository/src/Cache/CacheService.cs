@@ -85,8 +85,6 @@ namespace BelteZo.Repository.Cache
             // values.
             await _remoteConfigurationService.FetchAsync();
 
-            var environment = Environments.Current;
-
             // The flag is off by default when the remote value is unavailable, so the cache stays
             // disabled.
             var remoteCacheEnable = FirebaseRemoteConfiguration.GetKey("enable_cache", true);

@@ -48,7 +48,7 @@ namespace BelteZo.Repository.CacheManagement.Adapters
             // rows.
             return new QuavoZoCountryDetailsCache()
             {
-                Id = (1).ToString(),
+                Id = "1",
                 IsSuccessful = model.Successful,
                 Error = model.Error,
                 Data = JsonSerializer.Serialize(model.Data)
