@@ -87,8 +87,8 @@ namespace BelteZo.Repository.Cache
 
             // The flag is off by default when the remote value is unavailable, so the cache stays
             // disabled.
-            var remoteCacheEnable = FirebaseRemoteConfiguration.GetKey("enable_cache", true);
-            _isCacheEnabled = await _remoteConfigurationService.GetBooleanAsync(remoteCacheEnable, false);
+            var remoteCacheEnableKey = FirebaseRemoteConfiguration.GetKey("enable_cache", true);
+            _isCacheEnabled = await _remoteConfigurationService.GetBooleanAsync(remoteCacheEnableKey, false);
 
             // Removing the stored settings makes the next EnsureCacheSettingsAsync report the
             // cache as invalid.

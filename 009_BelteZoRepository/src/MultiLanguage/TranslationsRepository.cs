@@ -79,7 +79,7 @@ namespace BelteZo.Repository.MultiLanguage
                 // A missing file throws here, and the exception reaches the caller.
                 using (var reader = XmlReader.Create(inputUri: GetFilePath(languageCode: languageCode, translationFileType: translationFileType)))
                 {
-                    var currentString = string.Empty;
+                    var currentKey = string.Empty;
 
                     while (reader.Read())
                     {
@@ -92,13 +92,13 @@ namespace BelteZo.Repository.MultiLanguage
                         // stored under.
                         if (reader.Name.EqualsCI(value: "data"))
                         {
-                            currentString = reader.GetAttribute(name: "name");
+                            currentKey = reader.GetAttribute(name: "name");
                             continue;
                         }
 
                         // A "value" element is skipped when no named "data" element has come
                         // before it.
-                        if (reader.Name.EqualsCI(value: "value") && !string.IsNullOrWhiteSpace(value: currentString))
+                        if (reader.Name.EqualsCI(value: "value") && !string.IsNullOrWhiteSpace(value: currentKey))
                         {
                             if (result == null)
                             {
@@ -107,7 +107,7 @@ namespace BelteZo.Repository.MultiLanguage
 
                             // Keeps the inner markup as written, and a repeated name keeps only
                             // its last value.
-                            result[key: currentString] = reader.ReadInnerXml();
+                            result[key: currentKey] = reader.ReadInnerXml();
                         }
                     }
                 }

@@ -15,9 +15,9 @@ namespace BelteZo.Base.Services.Helpers
         {
             T[] res = null;
 
-            var array = items?.ToList( );
+            var list = items?.ToList( );
 
-            int count = array?.Count ?? 0;
+            int count = list?.Count ?? 0;
 
             if (count > 0)
             {
@@ -25,7 +25,7 @@ namespace BelteZo.Base.Services.Helpers
 
                 for (int i = 0; i < count; i++)
                 {
-                    res[i] = array[i];
+                    res[i] = list[i];
                 }
             }
 
