@@ -85,12 +85,10 @@ namespace BelteZo.Repository.Cache
             // values.
             await _remoteConfigurationService.FetchAsync();
 
-            var environment = Environments.Current;
-
             // The flag is off by default when the remote value is unavailable, so the cache stays
             // disabled.
-            var remoteCacheEnable = FirebaseRemoteConfiguration.GetKey("enable_cache", true);
-            _isCacheEnabled = await _remoteConfigurationService.GetBooleanAsync(remoteCacheEnable, false);
+            var remoteCacheEnableKey = FirebaseRemoteConfiguration.GetKey("enable_cache", true);
+            _isCacheEnabled = await _remoteConfigurationService.GetBooleanAsync(remoteCacheEnableKey, false);
 
             // Removing the stored settings makes the next EnsureCacheSettingsAsync report the
             // cache as invalid.
@@ -268,7 +266,8 @@ namespace BelteZo.Repository.Cache
             return 0;
         }
         /// <summary>
-        /// Fully replaces all the data in the cache with the new data.
+        /// Inserts or replaces each row of the new data; rows not in it remain, but empty data
+        /// clears the table.
         /// </summary>
         /// <typeparam name="T"></typeparam>
         /// <param name="data">New data to insert.</param>
