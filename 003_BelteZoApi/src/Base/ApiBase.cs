@@ -80,9 +80,9 @@ namespace BelteZo.Api.Base
             // replaces that default value.
             if (headers.Any())
             {
-                foreach (var headers_item in headers)
+                foreach (var header in headers)
                 {
-                    requestHeaders[headers_item.Key] = headers_item.Value;
+                    requestHeaders[header.Key] = header.Value;
                 }
             }
 
@@ -115,9 +115,9 @@ namespace BelteZo.Api.Base
             var requestHeaders = await GetHeadersAsync(cancellationToken, authenticate);
             if (headers.Any())
             {
-                foreach (var headers_item in headers)
+                foreach (var header in headers)
                 {
-                    requestHeaders[headers_item.Key] = headers_item.Value;
+                    requestHeaders[header.Key] = header.Value;
                 }
             }
 
@@ -129,9 +129,9 @@ namespace BelteZo.Api.Base
             var requestHeaders = await GetHeadersAsync(cancellationToken, authenticate);
             if (headers.Any())
             {
-                foreach (var headers_item in headers)
+                foreach (var header in headers)
                 {
-                    requestHeaders[headers_item.Key] = headers_item.Value;
+                    requestHeaders[header.Key] = header.Value;
                 }
             }
 
@@ -143,9 +143,9 @@ namespace BelteZo.Api.Base
             var requestHeaders = await GetHeadersAsync(cancellationToken, authenticate);
             if (headers.Any())
             {
-                foreach (var headers_item in headers)
+                foreach (var header in headers)
                 {
-                    requestHeaders[headers_item.Key] = headers_item.Value;
+                    requestHeaders[header.Key] = header.Value;
                 }
             }
 
@@ -162,9 +162,9 @@ namespace BelteZo.Api.Base
             var requestHeaders = await GetHeadersAsync(cancellationToken, authenticate);
             if (headers.Any())
             {
-                foreach (var headers_item in headers)
+                foreach (var header in headers)
                 {
-                    requestHeaders[headers_item.Key] = headers_item.Value;
+                    requestHeaders[header.Key] = header.Value;
                 }
             }
 
@@ -209,9 +209,9 @@ namespace BelteZo.Api.Base
             var requestHeaders = await GetHeadersAsync(cancellationToken, authenticate);
             if (headers.Any())
             {
-                foreach (var headers_item in headers)
+                foreach (var header in headers)
                 {
-                    requestHeaders[headers_item.Key] = headers_item.Value;
+                    requestHeaders[header.Key] = header.Value;
                 }
             }
 
@@ -223,9 +223,9 @@ namespace BelteZo.Api.Base
             var requestHeaders = await GetHeadersAsync(cancellationToken, authenticate);
             if (headers.Any())
             {
-                foreach (var headers_item in headers)
+                foreach (var header in headers)
                 {
-                    requestHeaders[headers_item.Key] = headers_item.Value;
+                    requestHeaders[header.Key] = header.Value;
                 }
             }
 

@@ -10,16 +10,16 @@ namespace BelteZo.Api.Adapters.MobileRecharge
     /// </summary>
     public class PostMobileRechargeRequestAdapter : AdapterBase<PostMobileRechargeRequestDto, PostMobileRechargeRequest>
     {
-        public override PostMobileRechargeRequestDto Adapt(PostMobileRechargeRequest dto)
+        public override PostMobileRechargeRequestDto Adapt(PostMobileRechargeRequest model)
         {
             // A null request gives a null DTO.
-            if (dto == null) return default;
+            if (model == null) return default;
             return new PostMobileRechargeRequestDto
             {
-                BeneficiaryId = dto.BeneficiaryId,
-                ProductCode = dto.ProductCode,
-                ReferralCode = dto.ReferralCode,
-                IsAutoRenewalEnabled = dto.IsAutoRenewalEnabled,
+                BeneficiaryId = model.BeneficiaryId,
+                ProductCode = model.ProductCode,
+                ReferralCode = model.ReferralCode,
+                IsAutoRenewalEnabled = model.IsAutoRenewalEnabled,
             };
         }
     }

@@ -188,24 +188,24 @@ namespace BelteZo.Api.Adapters.ILOE
 	}
 	public class ILOEInstallmentAmountAdapter : AdapterBase<ILOEInstallmentAmountDto, ILOEInstallmentAmount>
 	{
-		public override ILOEInstallmentAmount Adapt(ILOEInstallmentAmountDto model)
+		public override ILOEInstallmentAmount Adapt(ILOEInstallmentAmountDto dto)
 		{
-			if (model == null)
+			if (dto == null)
 			{
 				return null;
 			}
 			return new ILOEInstallmentAmount
 			{
-				Amount = model.Amount,
-				Currency = model.Currency
+				Amount = dto.Amount,
+				Currency = dto.Currency
 			};
 		}
 	}
 	public class ILOEInstallmentsBreakdownAdapter : AdapterBase<ILOEInstallmentsBreakdownDto, ILOEInstallmentsBreakdown>
 	{
-		public override ILOEInstallmentsBreakdown Adapt(ILOEInstallmentsBreakdownDto model)
+		public override ILOEInstallmentsBreakdown Adapt(ILOEInstallmentsBreakdownDto dto)
 		{
-			if (model == null)
+			if (dto == null)
 			{
 				return null;
 			}
@@ -214,11 +214,11 @@ namespace BelteZo.Api.Adapters.ILOE
 			// nothing checks them against the installment list.
 			return new ILOEInstallmentsBreakdown
 			{
-				Installments = new ILOEPolicyInstallmentAdapter().Adapt(model.Installments),
-				PaidInstallmentsCount = model.PaidInstallmentsCount,
-				OverallStatus = model.OverallStatus,
-				RemainingAmount = new ILOEInstallmentAmountAdapter().Adapt(model.RemainingAmount),
-				TotalInstallmentsCount = model.TotalInstallmentsCount,
+				Installments = new ILOEPolicyInstallmentAdapter().Adapt(dto.Installments),
+				PaidInstallmentsCount = dto.PaidInstallmentsCount,
+				OverallStatus = dto.OverallStatus,
+				RemainingAmount = new ILOEInstallmentAmountAdapter().Adapt(dto.RemainingAmount),
+				TotalInstallmentsCount = dto.TotalInstallmentsCount,
 			};
 		}
 	}
@@ -315,9 +315,9 @@ namespace BelteZo.Api.Adapters.ILOE
 	}
 	public class ILOEPolicyInstallmentAdapter : AdapterBase<ILOEPolicyInstallmentDto, ILOEPolicyInstallment>
 	{
-		public override ILOEPolicyInstallment Adapt(ILOEPolicyInstallmentDto model)
+		public override ILOEPolicyInstallment Adapt(ILOEPolicyInstallmentDto dto)
 		{
-			if (model == null)
+			if (dto == null)
 			{
 				return null;
 			}
@@ -325,12 +325,12 @@ namespace BelteZo.Api.Adapters.ILOE
 			// installment itself.
 			return new ILOEPolicyInstallment
 			{
-				InstallmentId = model.InstallmentId,
-				Amount = new ILOEInstallmentAmountAdapter().Adapt(model.Amount),
-				DueDate = model.DueDate,
-				Status = model.Status,
-				PayNow = new ILOEPayNowAdapter().Adapt(model.PayNow),
-				InstallmentNumber = model.InstallmentNumber
+				InstallmentId = dto.InstallmentId,
+				Amount = new ILOEInstallmentAmountAdapter().Adapt(dto.Amount),
+				DueDate = dto.DueDate,
+				Status = dto.Status,
+				PayNow = new ILOEPayNowAdapter().Adapt(dto.PayNow),
+				InstallmentNumber = dto.InstallmentNumber
 			};
 		}
 

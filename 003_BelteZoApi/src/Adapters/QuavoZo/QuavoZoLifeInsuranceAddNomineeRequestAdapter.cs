@@ -6,23 +6,19 @@ namespace BelteZo.Api.Adapters.QuavoZo;
 
 public class QuavoZoLifeInsuranceAddNomineeRequestAdapter: AdapterBase<QuavoZoLifeInsuranceAddNomineeRequestModel, QuavoZoLifeInsuranceAddNomineeRequestDto>
 {
-    /// <summary>
-    /// Despite the parameter name, this takes the app model and builds the outgoing nominee request
-    /// DTO.
-    /// </summary>
-    public override QuavoZoLifeInsuranceAddNomineeRequestDto? Adapt(QuavoZoLifeInsuranceAddNomineeRequestModel? dto)
+    public override QuavoZoLifeInsuranceAddNomineeRequestDto? Adapt(QuavoZoLifeInsuranceAddNomineeRequestModel? model)
     {
-        if (dto is null)
+        if (model is null)
         {
             return default;
         }
 
         return new QuavoZoLifeInsuranceAddNomineeRequestDto
                {
-                   RelationshipTypeId = dto.RelationshipTypeId,
-                   CountryCode = dto.CountryCode,
-                   Name = dto.Name,
-                   PhoneNumber = dto.PhoneNumber
+                   RelationshipTypeId = model.RelationshipTypeId,
+                   CountryCode = model.CountryCode,
+                   Name = model.Name,
+                   PhoneNumber = model.PhoneNumber
                };
     }
 }

@@ -9,20 +9,20 @@ namespace BelteZo.Api.Adapters.QuavoZo;
 /// </summary>
 public class QuavoZoLifeInsuranceAddNomineeResponseAdapter: AdapterBase<QuavoZoLifeInsuranceAddNomineeResponseModel, QuavoZoLifeInsuranceAddNomineeResponseDto>
 {
-    public override QuavoZoLifeInsuranceAddNomineeResponseDto? Adapt(QuavoZoLifeInsuranceAddNomineeResponseModel? dto)
+    public override QuavoZoLifeInsuranceAddNomineeResponseDto? Adapt(QuavoZoLifeInsuranceAddNomineeResponseModel? model)
     {
-        if (dto is null)
+        if (model is null)
         {
             return default;
         }
 
         return new QuavoZoLifeInsuranceAddNomineeResponseDto
                {
-           RelationshipTypeId = dto.RelationshipTypeId,
-           CountryCode = dto.CountryCode,
-           Name = dto.Name,
-           PhoneNumber = dto.PhoneNumber,
-           Id = dto.Id
+           RelationshipTypeId = model.RelationshipTypeId,
+           CountryCode = model.CountryCode,
+           Name = model.Name,
+           PhoneNumber = model.PhoneNumber,
+           Id = model.Id
                };
     }
 }

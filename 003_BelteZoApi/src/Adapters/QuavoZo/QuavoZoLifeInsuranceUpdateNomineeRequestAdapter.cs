@@ -6,19 +6,19 @@ namespace BelteZo.Api.Adapters.QuavoZo;
 
 public class QuavoZoLifeInsuranceUpdateNomineeRequestAdapter: AdapterBase<QuavoZoLifeInsuranceUpdateNomineeRequestModel, QuavoZoLifeInsuranceUpdateNomineeRequestDto>
 {
-    public override QuavoZoLifeInsuranceUpdateNomineeRequestDto? Adapt(QuavoZoLifeInsuranceUpdateNomineeRequestModel? dto)
+    public override QuavoZoLifeInsuranceUpdateNomineeRequestDto? Adapt(QuavoZoLifeInsuranceUpdateNomineeRequestModel? model)
     {
-        if (dto is null)
+        if (model is null)
         {
             return default;
         }
 
         return new QuavoZoLifeInsuranceUpdateNomineeRequestDto
                {
-                   CountryCode = dto.countryCode,
-                   Name = dto.name,
-                   PhoneNumber = dto.phoneNumber,
-                   RelationshipTypeId = dto.relationshipTypeId
+                   CountryCode = model.countryCode,
+                   Name = model.name,
+                   PhoneNumber = model.phoneNumber,
+                   RelationshipTypeId = model.relationshipTypeId
                };
     }
 }

@@ -5,20 +5,20 @@ using BelteZo.Models.QuavoZo;
 namespace BelteZo.Api.Adapters.QuavoZo;
 
 /// <summary>
-/// Sends only the subscription type id; the parameter named dto is the app model.
+/// Sends only the subscription type id.
 /// </summary>
 public class QuavoZoSubscribeRequestAdapter: AdapterBase<QuavoZoSubscribeRequest, QuavoZoSubscribeRequestDto>
 {
-    public override QuavoZoSubscribeRequestDto? Adapt(QuavoZoSubscribeRequest? dto)
+    public override QuavoZoSubscribeRequestDto? Adapt(QuavoZoSubscribeRequest? model)
     {
-        if (dto is null)
+        if (model is null)
         {
             return default;
         }
 
         return new QuavoZoSubscribeRequestDto
                {
-                   QuavoZoTypeId = dto.QuavoZoTypeId,
+                   QuavoZoTypeId = model.QuavoZoTypeId,
                };
     }
 }
