@@ -18,9 +18,7 @@ namespace BelteZo.Api.Adapters.MoneyTransfer
             }
             PostBeneficiaryRequestDto dto = new PostBeneficiaryRequestDto();
 
-            // The ?? null has no effect, so a null SubmittedFields is passed straight to the
-            // fields adapter.
-            dto.SubmittedFields = new ValidateBeneficiarySubmittedFieldsAdapter().Adapt(model.SubmittedFields ?? null);
+            dto.SubmittedFields = new ValidateBeneficiarySubmittedFieldsAdapter().Adapt(model.SubmittedFields);
             dto.MoneyTransferMethodId = model.MoneyTransferMethodId;
             dto.MoneyTransferReasonId = model.MoneyTransferReasonId;
             dto.UserId = model.UserId;

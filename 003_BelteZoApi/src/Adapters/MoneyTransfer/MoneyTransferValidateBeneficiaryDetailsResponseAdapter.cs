@@ -19,7 +19,7 @@ namespace BelteZo.Api.Adapters.MoneyTransfer
             ReviewScreenDetails model = new ReviewScreenDetails();
 
             model.Successful = dto.Successful;
-            model.Error = new ValidateBeneficiaryErrorAdapter().Adapt(dto.Error ?? null);
+            model.Error = new ValidateBeneficiaryErrorAdapter().Adapt(dto.Error);
             // The summary is mapped by the response adapter, which uses the overload of the
             // summary type the DTO declares.
             model.BeneficarySummary = new BeneficiarySummaryResponseAdapter().Adapt(dto.BeneficarySummary);            
