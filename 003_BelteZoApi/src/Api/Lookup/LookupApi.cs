@@ -84,8 +84,6 @@ namespace BelteZo.Api.Api.Lookup
                 ("feature", featureId)
             });
 
-            // The extra true argument is passed only here among the lookup calls, so this request
-            // is handled differently by GetAsync from the other lookups.
             return await GetAsync<IReadOnlyList<MultimediaDto>>(url, cancellationToken, true).ConfigureAwait(false);
         }
     }

@@ -26,8 +26,8 @@ namespace BelteZo.Api.Api.MiddleNav
         public async Task<DashboardSectionsDto?> GetDashboardSectionsAsync(System.Threading.CancellationToken cancellationToken)
         {
             string url = UrlBase + "/sections";
-            // Sends headers with this request, unlike the passcode calls below; returns null when
-            // no sections DTO is produced.
+            // Sends the bearer token with this request; returns null when no sections DTO is
+            // produced.
             return await GetAsync<DashboardSectionsDto>(url, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
     }

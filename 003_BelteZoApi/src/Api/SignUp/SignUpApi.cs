@@ -18,7 +18,7 @@ namespace BelteZo.Api.Api.SignUp
 {
     /// <summary>
     /// Sign-up endpoints are called before the user has an access token, so every call passes
-    /// addJwtHeaderPrefix false. Callers supply any headers needed.
+    /// authenticate: false. Callers supply any headers needed.
     /// </summary>
     public class SignUpApi : ApiBase, ISignUpApi
     {

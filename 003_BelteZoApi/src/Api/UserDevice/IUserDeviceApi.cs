@@ -8,7 +8,8 @@ namespace BelteZo.Api.Api.UserDevice
     public interface IUserDeviceApi
     {
         /// <summary>
-        /// The flag chooses between token-based authentication and the supplied headers.
+        /// The flag decides only whether the bearer token is added; the supplied headers are
+        /// always sent.
         /// </summary>
         Task SaveUniqueDeviceIdAsync(
             string deviceId,

@@ -5,8 +5,7 @@ using Newtonsoft.Json;
 namespace BelteZo.Api.Dtos.QuavoZo
 {
     /// <summary>
-    /// Full membership payload. VideoDetailsDto and LifeInsurancePolicyDetailsDto come from the
-    /// SignUp namespace import.
+    /// Full membership payload. VideoDetailsDto comes from the SignUp namespace import.
     /// </summary>
     public class ValuePropsDataDto
     {
