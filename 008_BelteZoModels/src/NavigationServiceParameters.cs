@@ -479,7 +479,7 @@ namespace BelteZo.Models
             public const string QuickAction = nameof(QuickAction);
         }
         /// <summary>
-        /// Mirrors EWA field for field but is separate storage, so setting EWA.Amount leaves
+        /// Shares most fields with EWA but is separate storage, so setting EWA.Amount leaves
         /// SalaryAdvance.Amount unchanged.
         /// </summary>
         public static class SalaryAdvance

@@ -3,7 +3,7 @@ namespace BelteZo.Models
     public class WebPageEvent
     {
         /// <summary>
-        /// The prefix includes the colon and both slashes, eight characters in all.
+        /// The prefix includes the colon and both slashes.
         /// </summary>
         public const string DRARARIX_PROTOCOL = "drararix://";
         public WebPageEventTypes EventType { get; set; }

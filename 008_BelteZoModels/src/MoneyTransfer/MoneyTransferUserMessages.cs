@@ -7,7 +7,7 @@ namespace BelteZo.Models.MoneyTransfer
 	public static class MoneyTransferUserMessages
 	{
 		/// <summary>
-		/// Each key has an _R twin further down for the reversed outcome. The two lists are kept in
+		/// Some keys have an _R twin below for the reversed outcome. The two lists are kept in
 		/// step by hand.
 		/// </summary>
 		public const string UM_TransferStarted = nameof(UM_TransferStarted);

@@ -9,8 +9,9 @@ namespace BelteZo.Models.MoneyTransfer
 		InvalidBeneficiaryAccountNumber,
 		InvalidBeneficiaryName,
 		/// <summary>
-		/// The member is spelled Ifsc here, while the message key above uses Ifs. Matching them by
-		/// name would not line up.
+		/// The member is spelled Ifsc here, while the message key
+		/// MoneyTransferUserMessages.UM_InvalidIfsCode uses Ifs. Matching them by name would not
+		/// line up.
 		/// </summary>
 		InvalidIfscCode,
 	}

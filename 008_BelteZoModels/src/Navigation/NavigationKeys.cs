@@ -306,8 +306,8 @@ namespace BelteZo.Models.Navigation
 		}
 
 		/// <summary>
-		/// None of the keys repeat the class name, so their values are short names like
-		/// CardRenewalFAQ.
+		/// Only ExpiringCardRenewalSection repeats the class name; the other values are short
+		/// names like CardRenewalFAQ.
 		/// </summary>
 		public static class ExpiringCardRenewal
 		{

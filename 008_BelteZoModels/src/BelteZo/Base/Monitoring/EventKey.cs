@@ -48,7 +48,7 @@ namespace BelteZo.Base.Monitoring
         public const string phone_model = "Phone Model";
         public const string flow_from = "Flow from";
         /// <summary>
-        /// This value is lowercase, unlike the other top-level keys, and property names are matched
+        /// This value is lowercase, unlike most top-level keys, and property names are matched
         /// as exact strings.
         /// </summary>
         public const string origin = "origin";
