@@ -119,9 +119,9 @@ namespace BelteZo.Core.Helpers
             var eligible = false;
             var showRatesLoginVideo = false;
             var remoteConfigurationService = Container.Current.Resolve<IRemoteConfigurationService>();
-            var isEnableRatesLoginVideo = FirebaseRemoteConfiguration.GetKey("enable_mr_rates_login_video");
+            var isRatesLoginVideoEnabledKey = FirebaseRemoteConfiguration.GetKey("enable_mr_rates_login_video");
             
-            var isRatesLoginVideoEnabled = await remoteConfigurationService.GetBooleanAsync(isEnableRatesLoginVideo);
+            var isRatesLoginVideoEnabled = await remoteConfigurationService.GetBooleanAsync(isRatesLoginVideoEnabledKey);
             var userProfile = await Container.Current.Resolve<IUsersService>()?.GetUserProfileFromCacheAsync(cancellationToken);
 
             if (isRatesLoginVideoEnabled)

@@ -23,11 +23,11 @@ namespace BelteZo.Core.Helpers
         /// </summary>
         private static int RoundToNearestIncrement(double value)
         {
-            double roundedOnce = value % 10;
+            double remainder = value % 10;
             double increment = 10;
 
-            double roundedToNearestIncrement = value - roundedOnce;
-            if (roundedOnce > 5)
+            double roundedToNearestIncrement = value - remainder;
+            if (remainder > 5)
             {
                 roundedToNearestIncrement += increment;
             }

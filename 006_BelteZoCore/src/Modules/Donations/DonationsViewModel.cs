@@ -85,13 +85,13 @@ namespace BelteZo.Core.Modules.Donations
         private async Task ExecuteSelectCampaignCommandAsync(Donation donation)
         {
             // A null campaign yields null values for both event fields.
-            var conditionals = new Dictionary<string, string>
+            var eventParameters = new Dictionary<string, string>
             {
                 ["campaign_selected"] = donation?.Title,
                 ["permit_number"] = donation?.PermitNumber
             };
 
-            EventTracker.Log("donation_campaign_click", conditionals);
+            EventTracker.Log("donation_campaign_click", eventParameters);
 
             // The chosen campaign is handed over through shared parameters, which must be set
             // before navigating.

@@ -155,13 +155,13 @@ namespace BelteZo.Core.Modules.Donations
             {
                 IncrementBusyCounter();
 
-                var titleNo = LocalizationHelpers.GetString("CTA_No_Cancel");
-                var titleYes = LocalizationHelpers.GetString("Donation_Confirmation_Title");
+                var cancelText = LocalizationHelpers.GetString("CTA_No_Cancel");
+                var title = LocalizationHelpers.GetString("Donation_Confirmation_Title");
                 var description = string.Format(LocalizationHelpers.GetString("Donation_Confirmation_Subtitle"), DonationAmount);
-                var yesarDonatingDescription = string.Format(LocalizationHelpers.GetString("Donation_Confirmation_Yes"), DonationAmount);
+                var confirmText = string.Format(LocalizationHelpers.GetString("Donation_Confirmation_Yes"), DonationAmount);
                 // CancellationToken.None keeps the confirmation open even if the screen's token is
                 // cancelled, so the user's answer is always awaited.
-                var action = await _dialogService.ShowAsync(titleYes, description, titleNo, yesarDonatingDescription, false, CancellationToken.None);
+                var action = await _dialogService.ShowAsync(title, description, cancelText, confirmText, false, CancellationToken.None);
                 if (action == DialogResponse.Ok)
                 {
                     var me = await _usersService.GetUserProfileFromCacheAsync(cancellationToken);

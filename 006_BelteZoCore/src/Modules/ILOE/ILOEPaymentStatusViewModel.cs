@@ -18,15 +18,15 @@ namespace BelteZo.Core.Modules.ILOE
     /// </summary>
     public class ILOEPaymentStatusViewModel : ViewModelBase
     {
-        private readonly IILOEService _iIloeService;
+        private readonly IILOEService _iloeService;
         private bool _isPaymentSuccessful;
 
         public override string NavigationKey => "ILOEPaymentStatus";
 
 
-        public ILOEPaymentStatusViewModel(ITaskManagerFactory taskManagerFactory, INavigationService navigationService, IILOEService iILOEService) : base(taskManagerFactory, navigationService)
+        public ILOEPaymentStatusViewModel(ITaskManagerFactory taskManagerFactory, INavigationService navigationService, IILOEService iloeService) : base(taskManagerFactory, navigationService)
         {
-            _iIloeService = iILOEService;
+            _iloeService = iloeService;
         }
 
 
@@ -106,7 +106,7 @@ namespace BelteZo.Core.Modules.ILOE
                 try
                 {
                     IncrementBusyCounter();
-                    var iloeSubscription = await _iIloeService.GetILOESubscriptionDetailsV2Async(cancellationToken);
+                    var iloeSubscription = await _iloeService.GetILOESubscriptionDetailsV2Async(cancellationToken);
 
                     // The stored policy is replaced only for a subscribed, expired or cancelled
                     // subscription that has policy details; any other result keeps the old one.

@@ -80,11 +80,11 @@ namespace BelteZo.Core.Modules.InAppRating
                 var profile = await _usersService.GetUserProfileFromCacheAsync(cancellationToken);
                 // First returns null when no group or experiment matches, so the experiment is
                 // null and _isNoLoyaltyEnabled is set false, the same result as a missing profile.
-                var newProductExperimentGroup = profile?.ExperimentGroups?.First(group => group.FeatureName.EqualsCI("MoneyTransfer"));
-                var newSuccessFeeExperiment = newProductExperimentGroup?.Experiments?.First(experiment => experiment.Name.EqualsCI("NoLoyalty"));
+                var moneyTransferGroup = profile?.ExperimentGroups?.First(group => group.FeatureName.EqualsCI("MoneyTransfer"));
+                var noLoyaltyExperiment = moneyTransferGroup?.Experiments?.First(experiment => experiment.Name.EqualsCI("NoLoyalty"));
                 // Only group code "B", compared case-insensitively, switches the StartActivation
                 // flow to the referral screen.
-                _isNoLoyaltyEnabled = newSuccessFeeExperiment != null && newSuccessFeeExperiment.GroupCode.EqualsCI("B");
+                _isNoLoyaltyEnabled = noLoyaltyExperiment != null && noLoyaltyExperiment.GroupCode.EqualsCI("B");
             }
             catch (Exception e)
             {

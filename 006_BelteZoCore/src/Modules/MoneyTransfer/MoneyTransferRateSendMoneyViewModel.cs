@@ -331,18 +331,17 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 MoneyTransferParameters.Rate = TransferMethod?.IsWesternUnion == true ? MoneyTransferLiveRates?.Rate : string.Empty;
 
 
-                var skipProfile = FirebaseRemoteConfiguration.GetKey("enable_send_money_without_profile", true);
-                bool enableSendMoneyWithoutProfile = await _remoteConfigurationService.GetBooleanAsync(skipProfile, false);
+                var enableSendMoneyWithoutProfileKey = FirebaseRemoteConfiguration.GetKey("enable_send_money_without_profile", true);
+                bool enableSendMoneyWithoutProfile = await _remoteConfigurationService.GetBooleanAsync(enableSendMoneyWithoutProfileKey, false);
 
 
                 // A profile with no sent time counts as sent now, which gives a difference of zero
                 // and the under-3 branch.
                 var sentDateTime = _userProfile?.RmtProfileSentDateTime ?? DateTime.Now;
                 var diff = DateTime.Now - sentDateTime;
-                // Despite its name, this holds TotalDays, so the threshold below is in days.
                 // Submitted 2.5 days ago gives 2.5 and the short-pending branch; 3.0 or more shows
                 // the dialog and returns to the dashboard.
-                var hoursSinceRmtSubmitted = diff.TotalDays;
+                var daysSinceRmtSubmitted = diff.TotalDays;
 
                 var rmtStatus = _userProfile?.RmtProfileStatus;
 
@@ -369,7 +368,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
                     if (rmtStatus.EqualsCI("Pending"))
                     {
-                        if (hoursSinceRmtSubmitted >= 3)
+                        if (daysSinceRmtSubmitted >= 3)
                         {
                             await _dialogService.ShowRmtDialogAsync(rmtStatus, nameof(MoneyTransfer));
                             await NavigateToAsync("Dashboard", NavigationLink.Simple);

@@ -128,8 +128,8 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 string countryCode = country.Code2;
                 if (!string.IsNullOrWhiteSpace(countryCode))
                 {
-                    var tmpCountry = Country?.Code2 ?? string.Empty;
-                    if (Rates == null || tmpCountry != countryCode)
+                    var currentCountryCode = Country?.Code2 ?? string.Empty;
+                    if (Rates == null || currentCountryCode != countryCode)
                     {
                         Country = country;
 

@@ -179,10 +179,9 @@ public class NolRechargeBeneficiariesViewModel : ViewModelBase {
                 if(amountDue >= providerMinAmount && amountDue <= providerMaxAmount) {
 
                     // show message if paying within 10 mins
-                    double secondsRemaining = DateTime.UtcNow.Subtract(Globals.UtcEpocDateTime).TotalMilliseconds - nolCardBeneficiary.LastTransactionTime;
-                    // Despite the name, the value is milliseconds since the last transaction; 10 *
-                    // 60 * 1000 = 600000 ms is ten minutes.
-                    if (secondsRemaining < 10 * 60 * 1000) {
+                    double millisecondsSinceLastTransaction = DateTime.UtcNow.Subtract(Globals.UtcEpocDateTime).TotalMilliseconds - nolCardBeneficiary.LastTransactionTime;
+                    // 10 * 60 * 1000 = 600000 ms is ten minutes.
+                    if (millisecondsSinceLastTransaction < 10 * 60 * 1000) {
                         await _dialogService.ShowAsync(Errors.BillPayments_WaitFewMinsForNextTransaction, Strings.CTA_OkGotIt, cancellationToken);
                         return;
                     }
@@ -204,8 +203,8 @@ public class NolRechargeBeneficiariesViewModel : ViewModelBase {
             string productDisplayType = nolCardBeneficiary.ProductDisplayType;
 
             // show message if paying within 10 mins
-            double secondsRemaining = DateTime.UtcNow.Subtract(Globals.UtcEpocDateTime).TotalMilliseconds - nolCardBeneficiary.LastTransactionTime;
-            if(secondsRemaining < 10 * 60 * 1000) {
+            double millisecondsSinceLastTransaction = DateTime.UtcNow.Subtract(Globals.UtcEpocDateTime).TotalMilliseconds - nolCardBeneficiary.LastTransactionTime;
+            if(millisecondsSinceLastTransaction < 10 * 60 * 1000) {
                 await _dialogService.ShowAsync(Errors.BillPayments_WaitFewMinsForNextTransaction, Strings.CTA_OkGotIt, cancellationToken);
                 return;
             }

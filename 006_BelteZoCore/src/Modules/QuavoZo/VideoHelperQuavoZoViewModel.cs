@@ -103,10 +103,10 @@ namespace BelteZo.Core.Modules.QuavoZo
                 // The timer starts before the remote wait time is fetched, so ticks during the
                 // fetch compare against the previous value.
                 StartTimer();
-                var remoteConfigValue = FirebaseRemoteConfiguration
+                var videoWaitingTimeKey = FirebaseRemoteConfiguration
                         .GetKey("drararix_plus_enrollment_video_waiting_time", true)
                     ;
-                var value = await _remoteConfigurationService?.GetStringAsync(remoteConfigValue);
+                var value = await _remoteConfigurationService?.GetStringAsync(videoWaitingTimeKey);
                 if (!string.IsNullOrWhiteSpace(value) && int.TryParse(value, out var intValue))
                     _defualtVideoWaitingTime = intValue == 0 ? 15 : intValue;
 
@@ -249,14 +249,14 @@ namespace BelteZo.Core.Modules.QuavoZo
                 var subs = await _subscriptionsService?.GetUserSubscriptionsAsync(cancellationToken);
 
                 // The "T" code is reported under the security alerts key.
-                var tos = subs.First(sub => sub.Code.EqualsCI("T"));
+                var securityAlert = subs.First(sub => sub.Code.EqualsCI("T"));
                 var salaryAlert = subs.First(sub => sub.Code.EqualsCI("S"));
                 var balanceInquiry = subs.First(sub => sub.Code.EqualsCI("BE"));
                 var customProperties = new Dictionary<string, string>
                     {
                         { "balance_inquirey_subscription", balanceInquiry.IsActive.ToString() },
                         { "salary_alerts_subscription", salaryAlert.IsActive.ToString() },
-                        { "security_alerts_subscription", tos.IsActive.ToString() }
+                        { "security_alerts_subscription", securityAlert.IsActive.ToString() }
                     }
                     ;
 

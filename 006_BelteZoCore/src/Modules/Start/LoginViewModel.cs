@@ -477,8 +477,8 @@ namespace BelteZo.Core.Modules.Start
                 return;
             }
 
-            var isBiometricsEnabled = FirebaseRemoteConfiguration.GetKey("enable_biometrics", shouldEncode: true);
-            var IsBiometricsEnabledInFirebase = await _remoteConfigurationService.GetBooleanAsync(isBiometricsEnabled, false);
+            var isBiometricsEnabledKey = FirebaseRemoteConfiguration.GetKey("enable_biometrics", shouldEncode: true);
+            var IsBiometricsEnabledInFirebase = await _remoteConfigurationService.GetBooleanAsync(isBiometricsEnabledKey, false);
 
             if (!IsBiometricsEnabledInFirebase)
             {

@@ -261,8 +261,8 @@ namespace BelteZo.Core.Services.DeepLinking
         {
             // The Nol flag is read before the try block, so a remote configuration failure
             // propagates to the caller's fallback instead of being only logged.
-            string irsNolRecharge = FirebaseRemoteConfiguration.GetKey("enable_nol_bottom_nav", true);
-            bool isNolEnabled = await _remoteConfigurationService.GetBooleanAsync(irsNolRecharge);
+            string isNolEnabledKey = FirebaseRemoteConfiguration.GetKey("enable_nol_bottom_nav", true);
+            bool isNolEnabled = await _remoteConfigurationService.GetBooleanAsync(isNolEnabledKey);
             try
             {
                 if (isNolEnabled)

@@ -81,7 +81,7 @@ namespace BelteZo.Core.Services.HR
         /// Fixed sample data for leave balances, kept as a private helper. Annual leave is 10 days
         /// and sick leave is 25.
         /// </summary>
-        private static IReadOnlyList<LeaveBalance> GetMockBalanceAsync()
+        private static IReadOnlyList<LeaveBalance> GetMockBalance()
         {
             return new List<LeaveBalance>
             {

@@ -51,10 +51,10 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 			var env = Environments.Current;
 			// Production uses the bare flag key; other environments append their name, for example
 			// "enable_nol_topup_QA".
-			var enableNolTopup = env == "PROD"
+			var enableNolTopupKey = env == "PROD"
 				? "enable_nol_topup"
 				: "enable_nol_topup_" + env;
-			EnableNolTopup = await _remoteConfigurationService.GetBooleanAsync(enableNolTopup);
+			EnableNolTopup = await _remoteConfigurationService.GetBooleanAsync(enableNolTopupKey);
 			// The change is raised only when the flag is true, since the default false already
 			// matches the initial view.
 			if (EnableNolTopup) /* Trigger update when our data is ready */

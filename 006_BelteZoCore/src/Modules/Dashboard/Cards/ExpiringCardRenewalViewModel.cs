@@ -26,7 +26,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 
         public ExpiringCardRenewalViewModel(ITaskManagerFactory taskManagerFactory, INavigationService navigationService) : base(taskManagerFactory, navigationService)
         {
-            NavigateNextToCardRenewalDetailsAsyncCommand = Command.Async(NavigateNextToRenewalDetailsRenewalDetailsAsyncCommand);
+            NavigateNextToCardRenewalDetailsAsyncCommand = Command.Async(ExecuteNavigateNextToCardRenewalDetailsCommandAsync);
 
 
         }
@@ -74,7 +74,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
         /// <summary>
         /// Logs the click before navigating, so the event is recorded even if navigation fails.
         /// </summary>
-        private async Task NavigateNextToRenewalDetailsRenewalDetailsAsyncCommand()
+        private async Task ExecuteNavigateNextToCardRenewalDetailsCommandAsync()
         {
             EventTracker?.Log("Expiry_dashboard_card_click");
 

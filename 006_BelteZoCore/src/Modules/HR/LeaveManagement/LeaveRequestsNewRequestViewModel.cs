@@ -280,17 +280,17 @@ namespace BelteZo.Core.Modules.HR.LeaveManagement
         /// </summary>
         private void SetCanContinue()
         {
-            var bo = LeaveRequest != null && SelectedLeaveBalance != null;
+            var canContinue = LeaveRequest != null && SelectedLeaveBalance != null;
 
-            if (bo)
+            if (canContinue)
             {
                 var hasStartDate = LeaveRequest.StartDate != DateTime.MinValue;
                 var hasEndDate = LeaveRequest.EndDate != DateTime.MinValue;
 
-                bo = hasStartDate && hasEndDate && LeaveRequest.StartDate <= LeaveRequest.EndDate;
+                canContinue = hasStartDate && hasEndDate && LeaveRequest.StartDate <= LeaveRequest.EndDate;
             }
 
-            CanContinue = bo;
+            CanContinue = canContinue;
         }
     }
 }

@@ -181,17 +181,17 @@ namespace BelteZo.Core.Modules.MobileRecharge.InternationalCallingCards
         private void LogContinueEvent()
         {
             const string eventName = "v2_recharge_calling_card_select";
-            const string name = "Account Status";
-            const string name1 = "Amount Selected";
+            const string accountStatusKey = "Account Status";
+            const string amountSelectedKey = "Amount Selected";
 
             var properties = new Dictionary<string, string>
             {
-                {name, _emiratesIdStatus ?? string.Empty}
+                {accountStatusKey, _emiratesIdStatus ?? string.Empty}
             };
 
             // The amount is the product's receive amount; a missing product or amount is logged as
             // an empty string.
-            properties.Add(name1,_selectedProduct?.ReceiveAmount?.Amount.ToString() ?? string.Empty);
+            properties.Add(amountSelectedKey,_selectedProduct?.ReceiveAmount?.Amount.ToString() ?? string.Empty);
             this.EventTracker?.Log(eventName, properties);
         }
     }

@@ -166,11 +166,11 @@ namespace BelteZo.Core.Modules.MobileRecharge.InternationalRecharge
                 CurrentBalance = await _usersService.GetCardBalanceDetailsAsync(false, cancellationToken);
 
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
                 // A failed balance lookup leaves no stale balance from an earlier load.
                 CurrentBalance = null;
-                await EventTracker?.ErrorAsync(ex1);
+                await EventTracker?.ErrorAsync(ex);
             }
             finally
             {
