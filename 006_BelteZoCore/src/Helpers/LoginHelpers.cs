@@ -211,14 +211,13 @@ namespace BelteZo.Core.Helpers
                 var experiment = experimentGroup?.Experiments?.First(experiment => experiment.Name.EqualsCI("QuavoZo"));
 
                 var loginCountStorage = await secureStorage.GetIntegerAsync("LoginCount", 0).ConfigureAwait(false);
-                int quavoZoLoginInteractionStorage = loginCountStorage;
 
                 var quavoZoRemoteConfigInteractionCount = await QuavoZoLoginVideoCount(remoteConfigurationService);
                 // The video is due on the first counted sign-in and on every multiple of the
                 // configured count. With the default of 4, sign-ins 1, 4, 8, 12 and so on qualify.
                 // A zero divisor cannot reach this modulo because QuavoZoLoginVideoCount never
                 // returns 0.
-                if (experiment != null && (quavoZoLoginInteractionStorage % quavoZoRemoteConfigInteractionCount == 0 || quavoZoLoginInteractionStorage == 1))
+                if (experiment != null && (loginCountStorage % quavoZoRemoteConfigInteractionCount == 0 || loginCountStorage == 1))
                 {
                     var quavoZoData = await quavoZoService?.GetQuavoZoDetails(cancellationToken);
                     // The details response is stored for the video page even when it is not

@@ -282,7 +282,7 @@ namespace BelteZo.Core.Modules
                 || errorKey.Equals(Errors.InvalidCardNumber)
                 || errorKey.Equals(Errors.InvalidCardSerialNumber))
             {
-                errorKey = errorKey = "InvalidCardNumber";
+                errorKey = "InvalidCardNumber";
             }
 
             var er = LocalizationHelpers.GetErrorResource(errorKey);

@@ -732,7 +732,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
                 if (string.IsNullOrWhiteSpace(NavigationFields[0]?.NavigationKey) && NavigationFields[0]?.NextFieldGroupId > 0)
                 {
-                    PrepareInputDetails(Convert.ToInt32(_currentGroupIndex));
+                    PrepareInputDetails(_currentGroupIndex);
 
                     if (_currentGroupIndex > 0)
                         await MoneyTransferHelpers.LoadMTStoriesIfEligible(_groups[_currentGroupIndex]?.GwIdentifier);
@@ -1414,7 +1414,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
                     if (string.IsNullOrWhiteSpace(navigationField?.NavigationKey) && navigationField?.NextFieldGroupId > 0)
                     {
-                        PrepareInputDetails(Convert.ToInt32(_currentGroupIndex));
+                        PrepareInputDetails(_currentGroupIndex);
                         await MoneyTransferHelpers.LoadMTStoriesIfEligible(_groups[_currentGroupIndex]?.GwIdentifier);
                     }
                     else if (!string.IsNullOrWhiteSpace(navigationField?.NavigationKey))

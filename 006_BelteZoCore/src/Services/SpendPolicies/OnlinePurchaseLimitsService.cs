@@ -14,9 +14,7 @@ public class OnlinePurchaseLimitsService(IOnlinePurchaseLimitsApi onlinePurchase
     {
         var policyDto = await _onlinePurchaseLimitsApi.GetPolicyAsync(cancellationToken).ConfigureAwait(false);
         var adapter = new SpendPolicyAdapter();
-        var result = adapter.Adapt(policyDto);
-
-        return result;
+        return adapter.Adapt(policyDto);
     }
 
     /// <summary>

@@ -266,9 +266,7 @@ namespace BelteZo.Core.Services.Subscriptions
 
             await RefreshActiveSubscriptionsAsync(cancellationToken).ConfigureAwait(false);
 
-            var result = new PaymentResponseAdapter().Adapt(resultDto);
-
-            return result;
+            return new PaymentResponseAdapter().Adapt(resultDto);
         }
     }
 }
