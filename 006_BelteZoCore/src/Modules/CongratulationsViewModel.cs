@@ -444,8 +444,8 @@ namespace BelteZo.Core.Modules
             // flow applies.
             NavigationServiceParameters.KYC.CancelDestinationKey = null;
 
-            // Needs to use directly the main navigation, cannot use [RequestScanIdAsync] below:
-            // This populates variables regarding update ID, but no navigation is performed yet.
+            // Calls the base NavigateNextAsync directly, bypassing this class's override that
+            // routes by WizardFlow, and navigates to the front ID photo screen.
             return base.NavigateNextAsync("IdPhotoFront", cancellationToken);
         }
 

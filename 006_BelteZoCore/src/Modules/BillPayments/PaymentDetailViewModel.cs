@@ -202,8 +202,9 @@ namespace BelteZo.Core.Modules.BillPayments
             }
             else
             {
-                // The remote flag defaults to true, so the Nol tab is selected when the setting is
-                // unavailable.
+                // The remote flag defaults to false, so when the setting is unavailable the Bill
+                // Payments top tab is set rather than the Nol one. The true passed to GetKey is
+                // shouldEncode.
                 var enableNolBottomNavKey = FirebaseRemoteConfiguration.GetKey("enable_nol_bottom_nav",
                     true);
 

@@ -164,8 +164,9 @@ namespace BelteZo.Core.Modules.MoneyTransfer
       CancellationToken cancellationToken)
     {
       string errorMessage = string.Empty;
-      // The account number is read before RemoveSpacesFromAccountNumber runs. The request, the
-      // existing-beneficiary lookup and the log all use this value as it was typed.
+      // The account number is read before RemoveSpacesFromAccountNumber runs. The request and the
+      // existing-beneficiary lookup use this value as it was typed; the log reads the detail again
+      // after the spaces are removed.
       string accountNumber = StringsHelpers.EqualsCI(this.CountryCode2, "PK") ? MoneyTransferHelpers.GetDetailValue(this.Details, "AccountNumberOrIBAN") : MoneyTransferHelpers.GetDetailValue(this.Details, "AccountNumber");
       try
       {
@@ -392,7 +393,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
               MoneyTransferBankSearch.AccountNumberLengthLimitType? lengthLimitType = this.SelectedBankDetails.AccountNumberLengthLimitType;
               if (lengthLimitType.GetValueOrDefault() == MoneyTransferBankSearch.AccountNumberLengthLimitType.Exact & lengthLimitType.HasValue)
               {
-                // FixedLength means AccountNumberLimits lists each allowed length as a string; for
+                // Exact means AccountNumberLimits lists each allowed length as a string; for
                 // example, limits {"10","16"} accept 10 or 16 characters and nothing in between.
                 if (!string.IsNullOrWhiteSpace(EnumerableHelpers.First<string>(this.SelectedBankDetails.AccountNumberLimits, item => item == inputFieldLength.ToString())))
                   isLengthAllowed = true;
@@ -403,7 +404,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 if (lengthLimitType.GetValueOrDefault() == MoneyTransferBankSearch.AccountNumberLengthLimitType.Range & lengthLimitType.HasValue)
                 {
                   IReadOnlyList<string> accountNumberLimits = this.SelectedBankDetails.AccountNumberLimits;
-                  // RangeOfLength reads the first entry as the minimum and the last as the
+                  // Range reads the first entry as the minimum and the last as the
                   // maximum, so {"8","12"} accepts 8 through 12. The list order matters, and a
                   // non-numeric entry throws from Convert.ToInt32.
                   int maxLimit = Convert.ToInt32(accountNumberLimits[accountNumberLimits.Count - 1]);

@@ -54,8 +54,9 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 
         private async Task ExecuteGetInsuranceCommandAsync()
         {
-            // A flag that cannot be read is taken as enabled through the default passed here. Only
-            // an explicit false keeps members on the older flow.
+            // No default is passed, so a flag that cannot be read is taken as false and, like an
+            // explicit false, keeps members on the older flow. The true passed to GetKey is
+            // shouldEncode.
             var enable_iloe_v2Key = FirebaseRemoteConfiguration.GetKey("enable_iloe_v2", true);
             bool isILOEV2EnabledInFirebase = await _remoteConfigurationService.GetBooleanAsync(enable_iloe_v2Key);
 
