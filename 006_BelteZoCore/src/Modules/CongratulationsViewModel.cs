@@ -313,7 +313,7 @@ namespace BelteZo.Core.Modules
                 {
                     // Tab index 1 is chosen before navigating, so the main leave screen opens on
                     // that tab.
-                    NavigationServiceParameters.LeaveRequests_SelectedTopTab = 1;
+                    NavigationServiceParameters.LeaveRequests_SelectedTopTab = LeaveRequestsMainTabs.History;
                     await NavigateToAsync("LeaveRequestsMain", NavigationLink.Root);
                 }
                 else if (wizardFlow == "BillPayments")
@@ -343,7 +343,7 @@ namespace BelteZo.Core.Modules
                         }
                         else
                         {
-                            NavigationServiceParameters.BillPayments.SelectedTopTab = 1;
+                            NavigationServiceParameters.BillPayments.SelectedTopTab = BillPaymentsMainTabs.BillStatus;
 
                             // Disable control returns -> remove BusyView.
                             await NavigateToAsync("BillPaymentsMain", NavigationLink.Root);
@@ -356,7 +356,7 @@ namespace BelteZo.Core.Modules
                         await EventTracker.ErrorAsync(ex);
 
                         // Always navigate to pending tab.
-                        NavigationServiceParameters.BillPayments.SelectedTopTab = 1;
+                        NavigationServiceParameters.BillPayments.SelectedTopTab = BillPaymentsMainTabs.BillStatus;
                         await NavigateToAsync("BillPaymentsMain", NavigationLink.Root);
                     }
                     // This returns early, but the outer finally still decrements the busy counter.

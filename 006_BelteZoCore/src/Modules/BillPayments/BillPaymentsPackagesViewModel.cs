@@ -16,6 +16,7 @@ using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
 using BelteZo.Models;
+using BelteZo.Models.Consts;
 
 /// <summary>
 /// Screen for picking a bill-payment package of the biller passed in by navigation; a choice is
@@ -137,7 +138,7 @@ public class BillPaymentsPackagesViewModel : ViewModelBase
     protected override async Task ExecuteGoBackCommandAsync()
     {
         // Resets the selected top tab to the first one before returning to the main screen.
-        BelteZo.Models.NavigationServiceParameters.BillPayments.SelectedTopTab = 0;
+        BelteZo.Models.NavigationServiceParameters.BillPayments.SelectedTopTab = BillPaymentsMainTabs.AllBills;
         await NavigateToAsync("BillPaymentsMain", NavigationLink.Simple);
     }
 

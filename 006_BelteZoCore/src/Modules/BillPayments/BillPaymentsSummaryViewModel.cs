@@ -106,7 +106,7 @@ namespace BelteZo.Core.Modules.BillPayments
             EventTracker?.Log("bills_pay_later");
 
             // Tab 0 is selected on the bills main screen before navigating there.
-            NavigationServiceParameters.BillPayments.SelectedTopTab = 0;
+            NavigationServiceParameters.BillPayments.SelectedTopTab = BillPaymentsMainTabs.AllBills;
             await NavigateToAsync("BillPaymentsMain", NavigationLink.Simple);
         }
 

@@ -5,6 +5,7 @@ using BelteZo.Core.Helpers;
 using BelteZo.Core.Services.BillPayments;
 using BelteZo.Localization;
 using BelteZo.Models;
+using BelteZo.Models.Consts;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
@@ -210,11 +211,11 @@ namespace BelteZo.Core.Modules.BillPayments
 
                 if (await _remoteConfigurationService.GetBooleanAsync(enableNolBottomNavKey))
                 {
-                    NavigationServiceParameters.Nol.SelectedTopTab = 1;
+                    NavigationServiceParameters.Nol.SelectedTopTab = NolRechargeMainTabs.Status;
                 }
                 else
                 {
-                    NavigationServiceParameters.BillPayments.SelectedTopTab = 1;
+                    NavigationServiceParameters.BillPayments.SelectedTopTab = BillPaymentsMainTabs.BillStatus;
                 }
                 
                 await base.ExecuteGoBackCommandAsync();

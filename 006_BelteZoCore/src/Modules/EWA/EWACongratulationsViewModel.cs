@@ -104,14 +104,14 @@ namespace BelteZo.Core.Modules.EWA
 
                 // Index 0 opens the transfers screen on its first top tab; it must be set before
                 // navigating because the target reads it on start.
-                NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
+                NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.Beneficiaries;
                 await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
             }
             catch (Exception ex)
             {
                 await EventTracker.ErrorAsync(ex);
 
-                NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
+                NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.Beneficiaries;
                 await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
             }
             finally

@@ -134,7 +134,7 @@ namespace BelteZo.Core.Modules.EditBeneficiaries
             {
                 // The tab index must be set before navigating so the target screen reads it on
                 // open.
-                NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
+                NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.Beneficiaries;
 
                 await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
             }

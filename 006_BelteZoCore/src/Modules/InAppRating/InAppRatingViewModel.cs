@@ -187,7 +187,7 @@ namespace BelteZo.Core.Modules.InAppRating
                     NavigationHelpersCore.ClearMobileRechargeNavigationParameters(NavigationService);
                     // The tab index is set before navigating so the target screen opens on its
                     // second tab.
-                    NavigationServiceParameters.MobileRecharge.SelectedTopTab = 1;
+                    NavigationServiceParameters.MobileRecharge.SelectedTopTab = MobileRechargeMainTabs.History;
 
                     await NavigateToAsync("MobileRechargeMain");
                     break;
@@ -204,7 +204,7 @@ namespace BelteZo.Core.Modules.InAppRating
                     // NoLoyalty experiment.
                     if (beneficiary?.CountryCode2.EqualsCI("PK") == true)
                     {
-                        NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
+                        NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.History;
                         await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
                     }
                     else
@@ -214,12 +214,12 @@ namespace BelteZo.Core.Modules.InAppRating
 
                     break;
                 case InAppRatingFlows.InAppRating_BillPayment:
-                    NavigationServiceParameters.BillPayments.SelectedTopTab = 1;
+                    NavigationServiceParameters.BillPayments.SelectedTopTab = BillPaymentsMainTabs.BillStatus;
 
                     await NavigateToAsync("BillPaymentsMain");
                     break;
                 case InAppRatingFlows.MoneyTransfer:
-                    NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
+                    NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.Beneficiaries;
 
                     await NavigateToAsync("MoneyTransferMain");
                     break;

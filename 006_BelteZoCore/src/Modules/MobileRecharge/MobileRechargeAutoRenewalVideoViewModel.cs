@@ -259,7 +259,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
             NavigationHelpersCore.ClearMobileRechargeNavigationParameters(NavigationService);
             // Tab index 1 is the tab that opens after leaving this screen; the main screen reads
             // it from the shared navigation parameters.
-            NavigationServiceParameters.MobileRecharge.SelectedTopTab = 1;
+            NavigationServiceParameters.MobileRecharge.SelectedTopTab = MobileRechargeMainTabs.History;
             await NavigateToAsync(NavigationKeys.MobileRechargeMain, NavigationLink.Root);
         }
 

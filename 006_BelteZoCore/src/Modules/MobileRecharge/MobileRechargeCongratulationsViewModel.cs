@@ -122,7 +122,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
             // Clears the recharge parameters so the next top-up starts from an empty state, then
             // opens the top-up start on tab 1.
             NavigationHelpersCore.ClearMobileRechargeNavigationParameters(NavigationService);
-            NavigationServiceParameters.MobileRecharge.SelectedTopTab = 1;
+            NavigationServiceParameters.MobileRecharge.SelectedTopTab = MobileRechargeMainTabs.History;
             await NavigateToAsync("MobileRechargeMain", NavigationLink.Root);
         }
 

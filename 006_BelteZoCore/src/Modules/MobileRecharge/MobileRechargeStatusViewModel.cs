@@ -11,6 +11,7 @@ using BelteZo.Droid.Core.Recharge;
 using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.Api;
+using BelteZo.Models.Consts;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -145,7 +146,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
         protected override Task ExecuteGoBackCommandAsync()
         {
             // Tab index 1 is selected on the main top-up screen when the user returns from here.
-            NavigationServiceParameters.MobileRecharge.SelectedTopTab = 1;
+            NavigationServiceParameters.MobileRecharge.SelectedTopTab = MobileRechargeMainTabs.History;
             return base.ExecuteGoBackCommandAsync();
         }
 
@@ -272,7 +273,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
             // Navigation parameters are cleared and tab 1 selected so that coming back after the
             // call opens the top-up dashboard fresh.
             NavigationHelpersCore.ClearMobileRechargeNavigationParameters(NavigationService);
-            NavigationServiceParameters.MobileRecharge.SelectedTopTab = 1;
+            NavigationServiceParameters.MobileRecharge.SelectedTopTab = MobileRechargeMainTabs.History;
 
             // On Android the app resumes to the main top-up screen after the dialer. On iOS the
             // stack is reset to it before dialling.

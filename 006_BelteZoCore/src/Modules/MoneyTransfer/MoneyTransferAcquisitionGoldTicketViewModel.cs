@@ -2,6 +2,7 @@ using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
 using BelteZo.Models.MoneyTransfer;
+using BelteZo.Models.Consts;
 using static BelteZo.Models.NavigationServiceParameters.MoneyTransfer;
 using System;
 using System.Collections.Generic;
@@ -69,7 +70,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         protected override async Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
         {
             // Reset before navigating so the transfer home screen opens on its first top tab.
-            International_SelectedTopTab = 0;
+            International_SelectedTopTab = MoneyTransferMainTabs.Beneficiaries;
             await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
 
             Dictionary<string, string> properties = new() {

@@ -15,6 +15,7 @@ using BelteZo.Localization;
 using static BelteZo.Models.NavigationServiceParameters;
 using BelteZo.Models.MoneyTransfer;
 using BelteZo.Models;
+using BelteZo.Models.Consts;
 
 namespace BelteZo.Core.Modules.MoneyTransfer
 {
@@ -125,7 +126,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         protected override Task ExecuteGoBackCommandAsync()
         {
             // This is used to display correct top tab when going back.
-            BelteZo.Models.NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
+            BelteZo.Models.NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.History;
             // Clearing the stack means back from here lands on the money transfer main screen,
             // whatever screen came before.
             return NavigateToAsync("MoneyTransferMain", NavigationLink.Simple);

@@ -11,6 +11,7 @@ using BelteZo.Base.Utilities;
 using BelteZo.Core.Helpers.MoneyTransfer;
 using BelteZo.Models;
 using BelteZo.Models.Api;
+using BelteZo.Models.Consts;
 using Timer = System.Timers.Timer;
 
 namespace BelteZo.Core.Modules.MoneyTransfer
@@ -103,7 +104,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             EventTracker.Log("v3_mt_video_timeout", dict);
             // Tab 0 is selected on the main screen when leaving after a timeout, the same as the
             // continue path.
-            NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
+            NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.Beneficiaries;
             NavigateToAsync("MoneyTransferMain", NavigationLink.Dismiss).FireAndForgetSafeAsync(ErrorHandler);
         }
 
@@ -140,7 +141,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             };
             EventTracker.Log("v3_mt_video_cta", dict);
             StopTimer();
-            NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
+            NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.Beneficiaries;
             await NavigateToAsync("MoneyTransferMain", NavigationLink.Dismiss);
         }
 

@@ -8,6 +8,7 @@ using BelteZo.Core.Services.MoneyTransfer;
 using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.MoneyTransfer;
+using BelteZo.Models.Consts;
 
 namespace BelteZo.Core.Modules.MoneyTransfer
 {
@@ -78,7 +79,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         protected override async Task ExecuteContinueCommandAsync(CancellationToken cancellationToken)
         {
             // Tab 1 is preselected on the main screen, unlike the video screen which picks tab 0.
-            NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
+            NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.History;
             await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
 
             var dict = new Dictionary<string, string>

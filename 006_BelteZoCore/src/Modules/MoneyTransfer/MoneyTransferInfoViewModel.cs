@@ -249,7 +249,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 NavigationServiceParameters.InAppRatingFlow = InAppRatingFlows.Unknown;            
                 if (NavigationServiceParameters.MoneyTransfer.InfoType == MoneyTransferInfoTypes.BenificiaryCheck)
                 {
-                    NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
+                    NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.Beneficiaries;
                     // The parameters are cleared only after navigation. NavigateToAsync may still
                     // read them while opening the main screen.
                     await NavigateToAsync(NavigationKeys.MoneyTransferMain, NavigationLink.Root);
@@ -299,7 +299,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     // on tab 1 and skip rating.
                     if (NavigationServiceParameters.WizardFlow == WizardFlow.UpdateEmiratesIdDuringMTWithRmtStatusMissing || NavigationServiceParameters.WizardFlow == WizardFlow.NavigateToMTStatusForMissingOrPendingRmtStatusProfiles)
                     {
-                        NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
+                        NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.History;
                         await NavigateToAsync(NavigationKeys.MoneyTransferMain, NavigationLink.Root);
                     }
                     else if (NavigationServiceParameters.MoneyTransfer.Destination == MoneyTransferDestination.Pakistan)
@@ -321,7 +321,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                     }
                     else if (Beneficiary.CountryCode2.Equals("PK"))
                     {
-                        NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
+                        NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.History;
                         await NavigateToAsync(NavigationKeys.MoneyTransferMain, NavigationLink.Root);
                     }
                     else
@@ -344,7 +344,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 }
                 else if (Beneficiary.CountryCode2.Equals("PK"))
                 {
-                    NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
+                    NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.History;
                     await NavigateToAsync(NavigationKeys.MoneyTransferMain, NavigationLink.Root);
                 }
                 else

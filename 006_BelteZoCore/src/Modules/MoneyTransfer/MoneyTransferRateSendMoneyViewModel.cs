@@ -228,7 +228,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         protected override Task ExecuteGoBackCommandAsync()
         {
             // The tab index is reset so the main screen opens on its first tab.
-            MoneyTransferParameters.International_SelectedTopTab = 0;
+            MoneyTransferParameters.International_SelectedTopTab = MoneyTransferMainTabs.Beneficiaries;
             return NavigateToAsync("MoneyTransferMain", NavigationLink.Simple);
         }
 

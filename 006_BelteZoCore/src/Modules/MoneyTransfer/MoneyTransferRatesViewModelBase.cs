@@ -10,6 +10,7 @@ using BelteZo.Core.Services.Users;
 using BelteZo.Models;
 using BelteZo.Models.Api;
 using BelteZo.Models.MoneyTransfer;
+using BelteZo.Models.Consts;
 using Serilog;
 using System;
 using System.Collections.Generic;
@@ -242,7 +243,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
         {
             try
             {
-                NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
+                NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.Beneficiaries;
                 await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
             }
             catch (Exception error)

@@ -9,6 +9,7 @@ using BelteZo.Core.Helpers.MoneyTransfer;
 using BelteZo.Core.Services.MoneyTransfer;
 using BelteZo.Core.Services.Users;
 using BelteZo.Models;
+using BelteZo.Models.Consts;
 using BelteZo.Core.Helpers;
 using BelteZo.Base.Services.Essentials;
 using System;
@@ -94,7 +95,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             }
             else
             {
-                Models.NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
+                Models.NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.History;
                 await NavigateToAsync("MoneyTransferMain", NavigationLink.Simple);
             }
         }

@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using BelteZo.Models.Navigation;
+using BelteZo.Models.Consts;
 using BelteZo.Base.Monitoring;
 
 namespace BelteZo.Core.Modules.MoneyTransfer
@@ -158,7 +159,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
 
             // Index 1 selects which top tab the main screen opens on. It must be set before
             // navigating because the target screen reads it from the shared parameters.
-            NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
+            NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.History;
             await NavigateToAsync(NavigationKeys.MoneyTransferMain, NavigationLink.Root);
         }
     }

@@ -9,6 +9,7 @@ using BelteZo.Core.Modules.Base.Validators;
 using BelteZo.Localization;
 using BelteZo.Models;
 using BelteZo.Models.BillPayments;
+using BelteZo.Models.Consts;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -100,7 +101,7 @@ namespace BelteZo.Core.Modules.NOL
         protected override async Task ExecuteGoBackCommandAsync()
         {
             // Resets the tab choice so the main screen opens on the first tab.
-            NavigationServiceParameters.Nol.SelectedTopTab = 0;
+            NavigationServiceParameters.Nol.SelectedTopTab = NolRechargeMainTabs.Nol;
             await NavigateToAsync("NolRechargeMain", NavigationLink.Simple);
         }
     }

@@ -110,7 +110,7 @@ namespace BelteZo.Core.Modules.NOL
 
 
             // Tab 0 selects the first tab of the recharge main screen when it opens.
-            NavigationServiceParameters.Nol.SelectedTopTab = 0;
+            NavigationServiceParameters.Nol.SelectedTopTab = NolRechargeMainTabs.Nol;
             await NavigateToAsync("NolRechargeMain");
         }
 

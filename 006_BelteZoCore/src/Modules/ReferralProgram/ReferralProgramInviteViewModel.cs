@@ -135,7 +135,7 @@ namespace BelteZo.Core.Modules.ReferralProgram
 			if (NavigationServiceParameters.NavigatedFrom == "MoneyTransferReferralProgram")
             {
 				// Returning to International transfer 
-				NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
+				NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.History;
 				await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
 				// Destination and the shared transfer parameters are cleared only after navigation
 				// returns. The return skips the base back behaviour.

@@ -160,7 +160,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
                 IncrementBusyCounter();
 
                 // Tab 0 is set on both paths so the transfers screen always opens on the same tab.
-                NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
+                NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.Beneficiaries;
                 await NavigateToAsync(
                     "MoneyTransferMain",
                     NavigationLink.Simple);
@@ -170,7 +170,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
                 // A failed navigation is logged and retried once; a second failure propagates to
                 // the caller.
                 await EventTracker.ErrorAsync(ex);
-                NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
+                NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.Beneficiaries;
                 await NavigateToAsync(
                     "MoneyTransferMain",
                     NavigationLink.Simple);

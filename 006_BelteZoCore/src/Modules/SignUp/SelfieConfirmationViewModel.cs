@@ -261,7 +261,7 @@ namespace BelteZo.Core.Modules.SignUp
                 else if (NavigationServiceParameters.WizardFlow == "RMTProfileStatusMissing")
                 {
                     // Opens money transfer on its first international tab.
-                    NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
+                    NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.Beneficiaries;
                     await NavigateToAsync("MoneyTransferMain", NavigationLink.Simple);
                     return;
                 }

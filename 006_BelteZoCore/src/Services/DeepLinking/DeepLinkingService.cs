@@ -281,10 +281,10 @@ namespace BelteZo.Core.Services.DeepLinking
                         // The tab is reset first so that a value left over from an earlier link is
                         // not reused. Tab 1 is picked only when the whole module equals
                         // "nol/status".
-                        NavigationServiceParameters.Nol.SelectedTopTab = 0;
+                        NavigationServiceParameters.Nol.SelectedTopTab = NolRechargeMainTabs.Nol;
                         if (module.EqualsCI("/nol/status".TrimStart('/')))
                         {
-                            NavigationServiceParameters.Nol.SelectedTopTab = 1;
+                            NavigationServiceParameters.Nol.SelectedTopTab = NolRechargeMainTabs.Status;
                         }
                         NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.NOL.NolRechargeMain;
                         await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.NOL.NolRechargeMain, NavigationLink.Root);
@@ -296,10 +296,10 @@ namespace BelteZo.Core.Services.DeepLinking
                     // With Nol turned off, the link opens bill payments. The status tab here only
                     // matches "billpayments/status", which can never be the module on this route,
                     // because its first segment is "nol".
-                    NavigationServiceParameters.BillPayments.SelectedTopTab = 0;
+                    NavigationServiceParameters.BillPayments.SelectedTopTab = BillPaymentsMainTabs.AllBills;
                     if (module.EqualsCI("/billpayments/status".TrimStart('/')))
                     {
-                        NavigationServiceParameters.BillPayments.SelectedTopTab = 1;
+                        NavigationServiceParameters.BillPayments.SelectedTopTab = BillPaymentsMainTabs.BillStatus;
                     }
                     NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.BillPaymentsMain;
                     await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.BillPaymentsMain, NavigationLink.Root);
@@ -387,7 +387,7 @@ namespace BelteZo.Core.Services.DeepLinking
                             // The money transfer main screen opens here with the first
                             // international tab. The method then goes on to the shared navigation
                             // at the end and navigates to destinationKey as well.
-                            NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
+                            NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.Beneficiaries;
                             await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.MoneyTransferMain, NavigationLink.Root);
                         }
                     }
@@ -466,10 +466,10 @@ namespace BelteZo.Core.Services.DeepLinking
 
         private async Task NavigateToBillPaymentsModuleAsync(string module)
         {
-            NavigationServiceParameters.BillPayments.SelectedTopTab = 0;
+            NavigationServiceParameters.BillPayments.SelectedTopTab = BillPaymentsMainTabs.AllBills;
             if (module.EqualsCI("/billpayments/status".TrimStart('/')))
             {
-                NavigationServiceParameters.BillPayments.SelectedTopTab = 1;
+                NavigationServiceParameters.BillPayments.SelectedTopTab = BillPaymentsMainTabs.BillStatus;
             }
             NavigationServiceParameters.DeepLinkedNavigationKey = NavigationKeys.BillPaymentsMain;
             await _navigationService.NavigateToAsync(NavigationServiceParameters.CurrentNavigationKey, NavigationKeys.BillPaymentsMain, NavigationLink.Root);

@@ -90,7 +90,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 					}
 					else
 					{
-						NavigationServiceParameters.Nol.SelectedTopTab = 0;
+						NavigationServiceParameters.Nol.SelectedTopTab = NolRechargeMainTabs.Nol;
 						await this.NavigateToAsync("NolRechargeMain");
 					}
 				}

@@ -258,7 +258,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
                     return;
                 }
 
-                NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
+                NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.Beneficiaries;
 
                 await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
             }

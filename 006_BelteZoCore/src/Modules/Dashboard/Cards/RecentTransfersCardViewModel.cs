@@ -65,7 +65,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards
 		async Task ExecuteViewAllHistoryCommandAsync()
 		{
 			NavigationServiceParameters.MoneyTransfer.Destination = MoneyTransferDestination.International;
-			NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
+			NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.History;
 			await NavigateToAsync("MoneyTransferMain", NavigationLink.Simple);
 			Dictionary<string, string> parameters = new Dictionary<string, string>
 			{

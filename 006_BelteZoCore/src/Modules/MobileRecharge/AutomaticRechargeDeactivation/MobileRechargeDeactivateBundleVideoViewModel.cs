@@ -219,7 +219,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.AutomaticRechargeDeactivation
             }
             else
             {
-                NavigationServiceParameters.MobileRecharge.SelectedTopTab = 1;
+                NavigationServiceParameters.MobileRecharge.SelectedTopTab = MobileRechargeMainTabs.History;
 
                 await NavigateToAsync("MobileRechargeMain", NavigationLink.Simple);
             }

@@ -42,7 +42,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.AutomaticRechargesDeactivation
         protected override Task ExecuteGoBackCommandAsync()
         {
             // Makes the main recharge screen open on tab 1 when the user goes back.
-            NavigationServiceParameters.MobileRecharge.SelectedTopTab = 1;
+            NavigationServiceParameters.MobileRecharge.SelectedTopTab = MobileRechargeMainTabs.History;
             return base.ExecuteGoBackCommandAsync();
         }
 

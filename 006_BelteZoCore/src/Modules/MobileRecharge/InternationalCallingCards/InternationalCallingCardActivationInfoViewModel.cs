@@ -161,7 +161,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.InternationalCallingCards
 
             NavigationHelpersCore.ClearMobileRechargeNavigationParameters(NavigationService);
 
-            NavigationServiceParameters.MobileRecharge.SelectedTopTab = 1;
+            NavigationServiceParameters.MobileRecharge.SelectedTopTab = MobileRechargeMainTabs.History;
 
 			// On Android the app is told which screen to resume to after the dialler returns; on
 			// iOS it navigates there before dialling.
@@ -182,7 +182,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.InternationalCallingCards
         {
             NavigationHelpersCore.ClearMobileRechargeNavigationParameters(NavigationService);
 
-            NavigationServiceParameters.MobileRecharge.SelectedTopTab = 1;
+            NavigationServiceParameters.MobileRecharge.SelectedTopTab = MobileRechargeMainTabs.History;
 
             await NavigateToAsync("MobileRechargeMain", NavigationLink.Root);
         }
