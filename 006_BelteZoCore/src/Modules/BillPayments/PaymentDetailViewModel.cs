@@ -5,6 +5,7 @@ using BelteZo.Core.Helpers;
 using BelteZo.Core.Services.BillPayments;
 using BelteZo.Localization;
 using BelteZo.Models;
+using BelteZo.Models.Consts;
 using BelteZo.Base.Utilities;
 using BelteZo.Base.ViewModels;
 using BelteZo.Base.ViewServices.Navigation;
@@ -202,18 +203,19 @@ namespace BelteZo.Core.Modules.BillPayments
             }
             else
             {
-                // The remote flag defaults to true, so the Nol tab is selected when the setting is
-                // unavailable.
+                // The remote flag defaults to false, so when the setting is unavailable the Bill
+                // Payments top tab is set rather than the Nol one. The true passed to GetKey is
+                // shouldEncode.
                 var enableNolBottomNavKey = FirebaseRemoteConfiguration.GetKey("enable_nol_bottom_nav",
                     true);
 
                 if (await _remoteConfigurationService.GetBooleanAsync(enableNolBottomNavKey))
                 {
-                    NavigationServiceParameters.Nol.SelectedTopTab = 1;
+                    NavigationServiceParameters.Nol.SelectedTopTab = NolRechargeMainTabs.Status;
                 }
                 else
                 {
-                    NavigationServiceParameters.BillPayments.SelectedTopTab = 1;
+                    NavigationServiceParameters.BillPayments.SelectedTopTab = BillPaymentsMainTabs.BillStatus;
                 }
                 
                 await base.ExecuteGoBackCommandAsync();

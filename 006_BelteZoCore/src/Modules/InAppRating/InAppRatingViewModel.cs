@@ -80,11 +80,11 @@ namespace BelteZo.Core.Modules.InAppRating
                 var profile = await _usersService.GetUserProfileFromCacheAsync(cancellationToken);
                 // First returns null when no group or experiment matches, so the experiment is
                 // null and _isNoLoyaltyEnabled is set false, the same result as a missing profile.
-                var newProductExperimentGroup = profile?.ExperimentGroups?.First(group => group.FeatureName.EqualsCI("MoneyTransfer"));
-                var newSuccessFeeExperiment = newProductExperimentGroup?.Experiments?.First(experiment => experiment.Name.EqualsCI("NoLoyalty"));
+                var moneyTransferGroup = profile?.ExperimentGroups?.First(group => group.FeatureName.EqualsCI("MoneyTransfer"));
+                var noLoyaltyExperiment = moneyTransferGroup?.Experiments?.First(experiment => experiment.Name.EqualsCI("NoLoyalty"));
                 // Only group code "B", compared case-insensitively, switches the StartActivation
                 // flow to the referral screen.
-                _isNoLoyaltyEnabled = newSuccessFeeExperiment != null && newSuccessFeeExperiment.GroupCode.EqualsCI("B");
+                _isNoLoyaltyEnabled = noLoyaltyExperiment != null && noLoyaltyExperiment.GroupCode.EqualsCI("B");
             }
             catch (Exception e)
             {
@@ -187,7 +187,7 @@ namespace BelteZo.Core.Modules.InAppRating
                     NavigationHelpersCore.ClearMobileRechargeNavigationParameters(NavigationService);
                     // The tab index is set before navigating so the target screen opens on its
                     // second tab.
-                    NavigationServiceParameters.MobileRecharge.SelectedTopTab = 1;
+                    NavigationServiceParameters.MobileRecharge.SelectedTopTab = MobileRechargeMainTabs.History;
 
                     await NavigateToAsync("MobileRechargeMain");
                     break;
@@ -204,7 +204,7 @@ namespace BelteZo.Core.Modules.InAppRating
                     // NoLoyalty experiment.
                     if (beneficiary?.CountryCode2.EqualsCI("PK") == true)
                     {
-                        NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 1;
+                        NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.History;
                         await NavigateToAsync("MoneyTransferMain", NavigationLink.Root);
                     }
                     else
@@ -214,12 +214,12 @@ namespace BelteZo.Core.Modules.InAppRating
 
                     break;
                 case InAppRatingFlows.InAppRating_BillPayment:
-                    NavigationServiceParameters.BillPayments.SelectedTopTab = 1;
+                    NavigationServiceParameters.BillPayments.SelectedTopTab = BillPaymentsMainTabs.BillStatus;
 
                     await NavigateToAsync("BillPaymentsMain");
                     break;
                 case InAppRatingFlows.MoneyTransfer:
-                    NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = 0;
+                    NavigationServiceParameters.MoneyTransfer.International_SelectedTopTab = MoneyTransferMainTabs.Beneficiaries;
 
                     await NavigateToAsync("MoneyTransferMain");
                     break;
