@@ -170,8 +170,8 @@ namespace BelteZo.Droid.Helpers
                 var height = o.OutHeight;
                 var scale = 1;
                 // Halves until both sides are below requiredSize. Example: 4000x3000 with
-                // requiredSize 1000 gives scale 4 (1000x750, then 500x375, stops at 8 because 1000
-                // is not below 1000). A requiredSize of 0 or less never ends.
+                // requiredSize 1000 gives scale 8 (2000x1500, 1000x750, then 500x375; it does not
+                // stop at 4 because 1000 is not below 1000). A requiredSize of 0 or less never ends.
                 while (true)
                 {
                     if (width < requiredSize && height < requiredSize)

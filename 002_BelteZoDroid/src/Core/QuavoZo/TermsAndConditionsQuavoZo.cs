@@ -55,7 +55,7 @@ public class TermsAndConditionsQuavoZo : Java.Lang.Object, IWebViewListener
         if (@event == null)
             return;
 
-        // The button is enabled only on a ContentLoaded event. Any other event type disables it
+        // The button is enabled only on a PageFinished event. Any other event type disables it
         // again, so a reload or error leaves it off.
         UIHelpers.SetEnabled(_bottomSheetContinueButton, @event.EventType == WebPageEventTypes.PageFinished);
     }

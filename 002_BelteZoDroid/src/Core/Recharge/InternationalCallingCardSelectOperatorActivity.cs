@@ -174,7 +174,7 @@ public class InternationalCallingCardSelectOperatorActivity : ActivityBase<Inter
         }
         // Initialize the NumberedInstructionTipsAdapter with the current context and set the tips data.
         var adapter = new NumberedInstructionTipsAdapter(this, ViewModel?.Tips, false, string.Empty, null);
-        // Set the instructionAdapter as the adapter for the tipsRecyclerView.
+        // Set the NumberedInstructionTipsAdapter as the adapter for the tipsRecyclerView.
         _tipsRecyclerView.SetAdapter(adapter);
     }
     private void SetupTipsRecyclerView()

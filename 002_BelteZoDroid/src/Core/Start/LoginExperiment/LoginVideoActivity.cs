@@ -292,7 +292,7 @@ namespace BelteZo.Droid.Core.Start.LoginExperiment
 
         /// <summary>
         /// Polls every 250 ms while playing. Once the watched share reaches 75%, each tick sends
-        /// another VideoSkippable event and shows the list again.
+        /// another MinWatch event and shows the list again.
         /// </summary>
         private void ListenToVideoProgress()
         {
