@@ -72,20 +72,20 @@ namespace BelteZo.Droid.Controls
 
                             if (hasCBrand && hasOTP)
                             {
-                                var props1 = new Dictionary<string, string> { { "Device OS", DevicePlatform.Android.ToString() } };
-                                _eventTrackingManager?.Log("otp_received", props1);
+                                var receivedEventProperties = new Dictionary<string, string> { { "Device OS", DevicePlatform.Android.ToString() } };
+                                _eventTrackingManager?.Log("otp_received", receivedEventProperties);
 
                                 var code = string.Empty;
                                 var validCode = false;
                                 // The code is taken from just before "Protect": six characters
                                 // starting seven back, leaving one separator. For example, if
                                 // "Protect" is at index 20, the code is characters 13 to 18.
-                                var indexOf = message.IndexOf("Protect", StringComparison.OrdinalIgnoreCase);
+                                var protectIndex = message.IndexOf("Protect", StringComparison.OrdinalIgnoreCase);
                                 // An index of zero means nothing precedes the word; an index from
                                 // 1 to 6 makes Substring start negative and throw into the catch.
-                                if (indexOf > 0)
+                                if (protectIndex > 0)
                                 {
-                                    code = message.Substring(indexOf - 7, 6);
+                                    code = message.Substring(protectIndex - 7, 6);
                                     // The listener is only told when all six characters are
                                     // numeric; the outcome is logged either way.
                                     validCode = code.IsNumeric();
@@ -93,12 +93,12 @@ namespace BelteZo.Droid.Controls
                                         _listener?.OnSMSRead(code);
                                 }
 
-                                var props2 = new Dictionary<string, string> {
+                                var autoReadEventProperties = new Dictionary<string, string> {
                                     { "Is OTP Valid", validCode.ToString() },
                                     { "Device OS", DevicePlatform.Android.ToString() },
                                     { "Status", validCode ? "success" : "fail" }
                                 };
-                                _eventTrackingManager?.Log("otp_autoread", props2);
+                                _eventTrackingManager?.Log("otp_autoread", autoReadEventProperties);
                             }
                         }
 

@@ -95,8 +95,8 @@ namespace BelteZo.Droid.Controls
 
             // When the count is a multiple of three, nothing is filled and every step stays in its
             // reset look.
-            var mod3Complete = referralCountMod3 > 0;
-            if (shown && mod3Complete)
+            var hasPartialCycle = referralCountMod3 > 0;
+            if (shown && hasPartialCycle)
             {
                 // referralCountMod3 is at most 2, so only indexes 0 and 1 are filled.
                 for (var i = 0; i < referralCountMod3; i++)

@@ -163,11 +163,11 @@ namespace BelteZo.Droid.Helpers
 
             // The first pass reads only the bounds (OutWidth and OutHeight) and allocates no
             // pixels, so the using block wraps a null bitmap.
-            var o = new BitmapFactory.Options(){ InJustDecodeBounds = true };
-            using (BitmapFactory.DecodeStream(contentResolver.OpenInputStream(uri), null, o))
+            var boundsOptions = new BitmapFactory.Options(){ InJustDecodeBounds = true };
+            using (BitmapFactory.DecodeStream(contentResolver.OpenInputStream(uri), null, boundsOptions))
             {
-                var width = o.OutWidth;
-                var height = o.OutHeight;
+                var width = boundsOptions.OutWidth;
+                var height = boundsOptions.OutHeight;
                 var scale = 1;
                 // Halves until both sides are below requiredSize. Example: 4000x3000 with
                 // requiredSize 1000 gives scale 8 (2000x1500, 1000x750, then 500x375; it does not
@@ -182,9 +182,9 @@ namespace BelteZo.Droid.Helpers
                     scale *= 2;
                 }
                 
-                var o2 = new BitmapFactory.Options { InSampleSize = scale };
+                var decodeOptions = new BitmapFactory.Options { InSampleSize = scale };
                 // The stream is opened again because the first decode consumed the earlier one.
-                var bitmap = BitmapFactory.DecodeStream(contentResolver.OpenInputStream(uri), null, o2);
+                var bitmap = BitmapFactory.DecodeStream(contentResolver.OpenInputStream(uri), null, decodeOptions);
             
                 return bitmap;
             }

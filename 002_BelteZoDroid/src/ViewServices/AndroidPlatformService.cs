@@ -256,9 +256,9 @@ namespace BelteZo.Droid.ViewServices
 
             // Wi-Fi is tested before cellular, so a network with both transports reports Wi-Fi.
             // Any other transport returns null.
-            var wifiNetworkCapabilities = connectivityManager.GetNetworkCapabilities(activeNetwork);
+            var networkCapabilities = connectivityManager.GetNetworkCapabilities(activeNetwork);
 
-            if (wifiNetworkCapabilities == null)
+            if (networkCapabilities == null)
             {
                 return null;
             }
@@ -266,29 +266,29 @@ namespace BelteZo.Droid.ViewServices
             var result = new DeviceNetworkStatus();
 
             //is Wifi
-            if (wifiNetworkCapabilities.HasTransport(TransportType.Wifi))
+            if (networkCapabilities.HasTransport(TransportType.Wifi))
             {
                 var wifiManager = (Android.Net.Wifi.WifiManager)(context?.GetSystemService(Android.Content.Context.WifiService));
                 // A missing Wi-Fi connection info gives an RSSI of 0, which then feeds the level
                 // calculation.
-                var linkSpeed = wifiManager?.ConnectionInfo?.Rssi ?? 0;
+                var rssi = wifiManager?.ConnectionInfo?.Rssi ?? 0;
 
-                result.WifiSpeed = linkSpeed;
+                result.WifiSpeed = rssi;
                 // Maps the RSSI into 5 buckets, giving a level from 0 to 4.
-                result.LinkLevel = Android.Net.Wifi.WifiManager.CalculateSignalLevel(linkSpeed, 5); //int 0-4
+                result.LinkLevel = Android.Net.Wifi.WifiManager.CalculateSignalLevel(rssi, 5); //int 0-4
                 result.NetworkType = TransportType.Wifi.ToString();
-                result.DownloadSpeed = wifiNetworkCapabilities.LinkDownstreamBandwidthKbps;
-                result.UploadSpeed = wifiNetworkCapabilities.LinkUpstreamBandwidthKbps;
+                result.DownloadSpeed = networkCapabilities.LinkDownstreamBandwidthKbps;
+                result.UploadSpeed = networkCapabilities.LinkUpstreamBandwidthKbps;
 
                 return result;
             }
 
             //is data mobile
-            if (wifiNetworkCapabilities.HasTransport(TransportType.Cellular))
+            if (networkCapabilities.HasTransport(TransportType.Cellular))
             {
                 result.NetworkType = TransportType.Cellular.ToString();
-                result.DownloadSpeed = wifiNetworkCapabilities.LinkDownstreamBandwidthKbps;
-                result.UploadSpeed = wifiNetworkCapabilities.LinkUpstreamBandwidthKbps;
+                result.DownloadSpeed = networkCapabilities.LinkDownstreamBandwidthKbps;
+                result.UploadSpeed = networkCapabilities.LinkUpstreamBandwidthKbps;
 
                 return result;
             }

@@ -322,11 +322,11 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
         void OnAddBeneficiaryButtonClick(object sender, System.EventArgs e)
         {
-            var value = ViewModel;
-            if (value == null) return;
+            var viewModel = ViewModel;
+            if (viewModel == null) return;
 
             // Adding from this screen always starts with the international beneficiary option.
-            value.AddBeneficiaryAsyncCommand.ExecuteAsync(MoneyTransferBeneficiaryOptionType.International)
+            viewModel.AddBeneficiaryAsyncCommand.ExecuteAsync(MoneyTransferBeneficiaryOptionType.International)
                 .FireAndForgetSafeAsync();
         }
 

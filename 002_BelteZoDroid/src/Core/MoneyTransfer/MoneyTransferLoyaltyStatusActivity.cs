@@ -378,13 +378,13 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             if (_loyaltyFreeTransferFirstLineTextView != null)
             {
                 var numberText = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, "1", Resource.Color.blueTxt, 16, false);
-                var text1 = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, "st", Resource.Color.blueTxt, 10, false);
-                var text3 = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, " " + Strings.Loyalty_Transfer, Resource.Color.blueTxt, 16, false);
-                var text4 = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, " " + Strings.Loyalty_Free, Resource.Color.color18, 16, false);
+                var suffixText = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, "st", Resource.Color.blueTxt, 10, false);
+                var transferText = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, " " + Strings.Loyalty_Transfer, Resource.Color.blueTxt, 16, false);
+                var freeText = SpannableHelpers.GetFormattedText(this, FontTypes.Bold, " " + Strings.Loyalty_Free, Resource.Color.color18, 16, false);
 
-                var joinFirstWord = SpannableHelpers.Concat(numberText, text1, text3, text4);
+                var joinFirstWord = SpannableHelpers.Concat(numberText, suffixText, transferText, freeText);
                 // SuperScriptText finds the "st" span within the joined text, so the suffix string
-                // has to match the text of text1 above.
+                // has to match the text of suffixText above.
                 var firstLineSpan = SpannableHelpers.SuperScriptText(joinFirstWord, "st");
                 _loyaltyFreeTransferFirstLineTextView.SetTextFormatted(firstLineSpan);
             }

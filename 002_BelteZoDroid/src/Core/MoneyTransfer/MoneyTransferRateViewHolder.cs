@@ -175,12 +175,12 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                 {
                     // The amount is split into integer and decimal parts so each can be drawn at
                     // its own size, 20 for the integer and 16 for the decimals.
-                    var integerPartObject = CurrencyHelpers.GetIntAndDecimals(rate?.TotalCreditAmount ?? decimal.Zero);
+                    var intAndDecimals = CurrencyHelpers.GetIntAndDecimals(rate?.TotalCreditAmount ?? decimal.Zero);
 
                     var integerPart = SpannableHelpers.GetFormattedText(
                             _context!,
                             Resource.String.TextSpanAmountDecimals,
-                            integerPartObject.IntValue,
+                            intAndDecimals.IntValue,
                             Resource.Color.TextColorDark,
                             20
                         );
@@ -188,7 +188,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                     var decimalsPart = SpannableHelpers.GetFormattedText(
                             _context!,
                             Resource.String.TextSpanAmountDecimals,
-                            integerPartObject.DecimalsValue,
+                            intAndDecimals.DecimalsValue,
                             Resource.Color.TextColorDark,
                             16
                         );

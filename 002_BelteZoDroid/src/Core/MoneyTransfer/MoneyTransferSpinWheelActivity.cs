@@ -83,8 +83,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
             // The GIF is started by hand here because OnResourceReady stopped or hid it; if it has
             // not loaded yet, nothing animates.
-            if (_spinWheelGifView.Drawable is IAnimatable sg && sg != null)
-                sg.Start();
+            if (_spinWheelGifView.Drawable is IAnimatable animatable && animatable != null)
+                animatable.Start();
 
             _spinWheelImageView.SetVisible(false);
             _spinWheelGifView.SetVisible(true);
@@ -103,23 +103,23 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
         public bool OnResourceReady(Java.Lang.Object p0, Java.Lang.Object p1, ITarget p2, DataSource p3, bool p4)
         {
-            if (p0 is GifDrawable v && v != null)
+            if (p0 is GifDrawable gifDrawable && gifDrawable != null)
             {
                 // Plays the wheel spin once instead of looping.
-                v.SetLoopCount(1);
+                gifDrawable.SetLoopCount(1);
                 _listener?.OnLoad();
 
                 // If continue was already allowed from an earlier load, the new GIF is kept still
                 // until the user taps continue.
-                if (ViewModel?.CanContinue == true && v is IAnimatable sa && sa != null)
+                if (ViewModel?.CanContinue == true && gifDrawable is IAnimatable animatable && animatable != null)
                 {
-                    sa.Stop();
+                    animatable.Stop();
                 }
 
                 // The GIF view stays hidden until OnContinue swaps it for the static wheel.
                 _spinWheelGifView.SetVisible(false);
 
-                v?.RegisterAnimationCallback(new SpinWheelGifAnimationCallBack(_listener));
+                gifDrawable?.RegisterAnimationCallback(new SpinWheelGifAnimationCallBack(_listener));
 
                 // Continue is enabled only once a GIF is ready; a failed load leaves it to the
                 // view model to decide.
@@ -137,9 +137,9 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                 return;
             }
 
-            var req = GlideHelpers.From(this, ViewModel?.GifUrl, ImageUrlTypes.Url);
-            req?.AddListener(this);
-            req.IntoImageView(_spinWheelGifView);
+            var request = GlideHelpers.From(this, ViewModel?.GifUrl, ImageUrlTypes.Url);
+            request?.AddListener(this);
+            request.IntoImageView(_spinWheelGifView);
         }
     }
 }

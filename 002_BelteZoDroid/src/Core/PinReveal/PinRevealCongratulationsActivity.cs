@@ -42,10 +42,10 @@ namespace BelteZo.Droid.Core.PinReveal
                 // Splits the localized text at "Whatsapp", ignoring case. If a translation lacks
                 // that word, the whole text goes in the first part and the second is empty.
                 var text = LocalizationHelpers.GetString("IfYouNeedPinUrgently");
-                int indexOfAnd = text.IndexOf("Whatsapp", StringComparison.OrdinalIgnoreCase);
-                if (indexOfAnd < 0) indexOfAnd = text.Length;
-                string part1 = text.Substring(0, indexOfAnd);
-                string part2 = text.Substring(indexOfAnd);
+                int whatsappIndex = text.IndexOf("Whatsapp", StringComparison.OrdinalIgnoreCase);
+                if (whatsappIndex < 0) whatsappIndex = text.Length;
+                string part1 = text.Substring(0, whatsappIndex);
+                string part2 = text.Substring(whatsappIndex);
                 var colored = SpannableHelpers.GetFormattedText(this, Resource.Font.font_medium, part1, Resource.Color.textview_color_link, 13, false);
                 var underline = SpannableHelpers.GetFormattedText(this, Resource.Font.font_medium, part2, Resource.Color.grey_dark, 13, true);
 

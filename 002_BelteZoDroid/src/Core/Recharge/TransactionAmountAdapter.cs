@@ -52,9 +52,9 @@ public class TransactionAmountAdapter : RecyclerView.Adapter
     public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
     {
         // Out-of-range positions and holders of another type are ignored.
-        if (position >= 0 && position < ItemCount && holder is TransactionAmountViewHolder cardsViewHolder)
+        if (position >= 0 && position < ItemCount && holder is TransactionAmountViewHolder amountViewHolder)
         {
-            cardsViewHolder.BindData(_amounts![position]);
+            amountViewHolder.BindData(_amounts![position]);
         }
     }
     /// <summary>

@@ -157,13 +157,13 @@ namespace BelteZo.Droid.Core.SalaryAdvance
 
             // Each seekbar step is 10 currency units above the minimum, e.g. progress 3 with min
             // 500 gives 530 before rounding.
-            var progress = SalaryAdvanceHelpers.RoundAmount(_amountSeekBar.Progress * 10 + minLoanAmount);
-            progress = SalaryAdvanceHelpers.RoundAmount(progress);
+            var amount = SalaryAdvanceHelpers.RoundAmount(_amountSeekBar.Progress * 10 + minLoanAmount);
+            amount = SalaryAdvanceHelpers.RoundAmount(amount);
 
             // UpdateAmountText detaches the text listener, so this write does not bounce back into
             // the seekbar.
-            UpdateAmountText(progress);
-            ViewModel?.UpdateLoanAmountAsyncCommand?.ExecuteAsync(progress);
+            UpdateAmountText(amount);
+            ViewModel?.UpdateLoanAmountAsyncCommand?.ExecuteAsync(amount);
         }
 
         private void OnInputLoanAmountChanged(object sender, Android.Text.TextChangedEventArgs e)

@@ -109,11 +109,11 @@ namespace BelteZo.Droid.Controls.Camera.Overlay
                 var t = (int)rect.Top + Padding;
                 var b = (int)rect.Bottom - Padding;
 
-                var drawableId = ResourceHelpers.GetDrawable(_context, CropFrameResourceId);
-                if (drawableId != null)
+                var cropFrameDrawable = ResourceHelpers.GetDrawable(_context, CropFrameResourceId);
+                if (cropFrameDrawable != null)
                 {
-                    drawableId.SetBounds((int)l, (int)t, (int)r, (int)b);
-                    drawableId.Draw(canvas);
+                    cropFrameDrawable.SetBounds((int)l, (int)t, (int)r, (int)b);
+                    cropFrameDrawable.Draw(canvas);
                 }
             }
 

@@ -34,9 +34,9 @@ namespace BelteZo.Droid.Core.HR.LeaveManagement
             if (position >= 0 && position < ItemCount)
             {
                 // Items whose holder is of another type are left unbound.
-                if (holder is LeaveRequestsHistoryViewHolder leaveRequestsBalanceViewHolder)
+                if (holder is LeaveRequestsHistoryViewHolder historyViewHolder)
                 {
-                    leaveRequestsBalanceViewHolder.BindData(_history[position]);
+                    historyViewHolder.BindData(_history[position]);
                 }
             }
         }

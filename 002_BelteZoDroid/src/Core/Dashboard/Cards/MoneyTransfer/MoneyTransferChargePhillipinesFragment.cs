@@ -166,10 +166,10 @@ namespace BelteZo.Droid.Core.Dashboard.Cards.MoneyTransfer
         void UpdateFirstTransfer()
         {
             // The badge stays hidden when there is no view model.
-            var value = ViewModel?.IsFirstTransfer ?? false;
+            var isFirstTransfer = ViewModel?.IsFirstTransfer ?? false;
 
             if (_firstTransferFreeImageView != null)
-                UIHelpers.SetVisible(_firstTransferFreeImageView, value);
+                UIHelpers.SetVisible(_firstTransferFreeImageView, isFirstTransfer);
         }
 
         /// <summary>
