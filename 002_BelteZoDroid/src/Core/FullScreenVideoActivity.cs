@@ -164,7 +164,7 @@ namespace BelteZo.Droid.Core
 
 			float videoWidth = mp.VideoWidth;
 			float videoHeight = mp.VideoHeight;
-			float videoProportion = (float)videoWidth / (float)videoHeight;
+			float videoProportion = videoWidth / videoHeight;
 			int screenWidth = VideoView.Width;
 			int screenHeight = VideoView.Height;
 			float screenProportion = (float)screenWidth / (float)screenHeight;

@@ -46,8 +46,7 @@ namespace BelteZo.Droid.Control.InputFields
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             var view = LayoutInflater.From(_context)?.Inflate(Resource.Layout.InputField_Layout, parent, false);
-            var viewHolder = new InputFieldRecyclerViewHolder(view);
-            return viewHolder;
+            return new InputFieldRecyclerViewHolder(view);
         }
 
         /// <summary>

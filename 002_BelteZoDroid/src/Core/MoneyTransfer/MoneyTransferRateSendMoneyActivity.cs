@@ -746,9 +746,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                 return;
             }
 
-            var navigationKey = SendMoneyScreenKey;
             KeyboardHelper.HideSoftKeyboard();
-            ViewModel.NavigateToVideoHelpPageAsyncCommand.ExecuteAsync(navigationKey).FireAndForgetSafeAsync(ViewModel.ErrorHandler);
+            ViewModel.NavigateToVideoHelpPageAsyncCommand.ExecuteAsync(SendMoneyScreenKey).FireAndForgetSafeAsync(ViewModel.ErrorHandler);
         }
     }
 }
