@@ -14,6 +14,7 @@ using BelteZo.Droid.Controls.ViewPagers;
 using BelteZo.Droid.Helpers;
 using BelteZo.Localization;
 using BelteZo.Models;
+using BelteZo.Models.Consts;
 using Xamarin.Essentials;
 
 namespace BelteZo.Droid.Core.HR.LeaveManagement
@@ -42,7 +43,7 @@ namespace BelteZo.Droid.Core.HR.LeaveManagement
         public void TabSelected(int tabIndex)
         {
             string eventName = "hr_leaverequest_mybalancetab";
-            if (tabIndex == 1)
+            if (tabIndex == LeaveRequestsMainTabs.History)
             {
                 eventName = "hr_leaverequest_myhistorytab";
             }
