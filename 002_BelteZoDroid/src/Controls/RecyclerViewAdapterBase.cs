@@ -47,8 +47,7 @@ namespace BelteZo.Droid.Controls
 
         protected View InflateItemLayout(ViewGroup parent, int itemLayoutId)
         {
-            var itemView = LayoutInflater.From(Context).Inflate(itemLayoutId, parent, false);
-            return itemView;
+            return LayoutInflater.From(Context).Inflate(itemLayoutId, parent, false);
         }
     }
 

@@ -15,16 +15,14 @@ namespace BelteZo.Droid.Helpers
             var displayMetrics = context.Resources.DisplayMetrics;
             // Scales by the physical Xdpi over the 160 dpi baseline rather than by the density
             // bucket, so at 320 dpi 100 dp becomes 200 px.
-            var pixels = (int) Math.Round(dp * (displayMetrics.Xdpi / (float)DisplayMetrics.DensityDefault));
-            return pixels;
+            return (int) Math.Round(dp * (displayMetrics.Xdpi / (float)DisplayMetrics.DensityDefault));
         }
         
         public static int ConvertDpToPixels(Context context, int dp)
         {
             var displayMetrics = context.Resources.DisplayMetrics;
             // Uses the density bucket. Example: 24 dp at 480 dpi gives 24 * 3 = 72 px.
-            var pixels = (int) Math.Round(dp * ((int)displayMetrics.DensityDpi / (float)DisplayMetrics.DensityDefault));
-            return pixels;
+            return (int) Math.Round(dp * ((int)displayMetrics.DensityDpi / (float)DisplayMetrics.DensityDefault));
         }
 
         public static DisplaySize GetDisplaySize(this Activity activity)

@@ -12,8 +12,7 @@ namespace BelteZo.Droid.Helpers
             if (fontResourceId <= 0)
                 fontResourceId = Resource.Font.montserrat_regular;
             
-            var typeface = ResourcesCompat.GetFont(context, fontResourceId);
-            return typeface;
+            return ResourcesCompat.GetFont(context, fontResourceId);
         }
     }
 }

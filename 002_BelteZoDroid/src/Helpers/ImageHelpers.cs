@@ -21,8 +21,7 @@ namespace BelteZo.Droid.Helpers
             if (base64Array == null)
                 return null;
             
-            var bitmap = BitmapFactory.DecodeByteArray(base64Array, 0, base64Array.Length);
-            return bitmap;
+            return BitmapFactory.DecodeByteArray(base64Array, 0, base64Array.Length);
         }
 
         /// <summary>

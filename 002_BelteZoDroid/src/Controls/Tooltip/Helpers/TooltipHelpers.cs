@@ -55,16 +55,14 @@ namespace BelteZo.Droid.Controls.Tooltip.Helpers
         public static int ConvertPixelsToDp(Context context, int pixels)
         {
             DisplayMetrics metrics = context.Resources.DisplayMetrics;
-            int dp = Math.Round(pixels / (metrics.Xdpi / (float)DisplayMetrics.DensityDefault));
-            return dp;
+            return Math.Round(pixels / (metrics.Xdpi / (float)DisplayMetrics.DensityDefault));
         }
 
         public static int ConvertDpToPixels(Context context, int dp)
         {
             DisplayMetrics metrics = context.Resources.DisplayMetrics;
             // Uses the density bucket: at 480 dpi, 10 dp becomes 10 * 480 / 160 = 30 px.
-            int pixels = Math.Round(dp * ((int)metrics.DensityDpi / (float)DisplayMetrics.DensityDefault));
-            return pixels;
+            return Math.Round(dp * ((int)metrics.DensityDpi / (float)DisplayMetrics.DensityDefault));
         }
 
         /// <summary>
