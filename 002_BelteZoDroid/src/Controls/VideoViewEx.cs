@@ -106,7 +106,7 @@ namespace BelteZo.Droid.Controls
             {
                 // Detached from the view before disposal, so the view no longer refers to a
                 // disposed controller.
-                SetMediaController((MediaController)null);
+                SetMediaController(null);
                 _mediaController.Dispose();
                 _mediaController = null;
             }

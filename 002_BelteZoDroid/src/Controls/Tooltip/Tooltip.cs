@@ -1235,8 +1235,8 @@ namespace BelteZo.Droid.Controls.Tooltip
             }
 
             // Any value outside the enum's declared range falls back to RectangularRounded.
-            if ((int)_overlaySettings.HighlightShape < (int)HighlightShapes.Oval
-                || (int)_overlaySettings.HighlightShape > (int)HighlightShapes.RectangularRounded)
+            if (_overlaySettings.HighlightShape < HighlightShapes.Oval
+                || _overlaySettings.HighlightShape > HighlightShapes.RectangularRounded)
             {
                 _overlaySettings.HighlightShape = HighlightShapes.RectangularRounded;
             }
