@@ -333,9 +333,9 @@ namespace BelteZo.Base.Bootstrap
             var parameters = Parameters.Of;
             // When the same type appears twice, the later pair is applied on top of the earlier
             // rule in this chain.
-            foreach ((Type depedencyType, object serviceKey) in subDependenciesKeys)
+            foreach ((Type dependencyType, object serviceKey) in subDependenciesKeys)
             {
-                parameters = parameters.Type(depedencyType, serviceKey: serviceKey);
+                parameters = parameters.Type(dependencyType, serviceKey: serviceKey);
             }
 
             return Made.Of(parameters: parameters);

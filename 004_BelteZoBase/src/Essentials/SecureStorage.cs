@@ -45,9 +45,9 @@ namespace BelteZo.Base.Essentials
         public virtual async Task<T> GetAsync<T>(string key)
             where T : class, new()
         {
-            var s = await GetAsync(key);
+            var json = await GetAsync(key);
             // Returns null when no serializer was injected.
-            return _jsonSerializer?.Deserialize<T>(s);
+            return _jsonSerializer?.Deserialize<T>(json);
         }
 
         public async Task<bool> GetBooleanAsync(string key, bool defaultValue)

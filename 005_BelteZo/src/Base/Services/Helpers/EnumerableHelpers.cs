@@ -307,7 +307,7 @@ namespace BelteZo.Base.Services.Helpers
         /// </summary>
         public static int Count<TSource>( this IEnumerable<TSource> source, Func<TSource, bool> predicate = null )
         {
-            var contador = 0;
+            var count = 0;
 
             if (source != null)
             {
@@ -315,12 +315,12 @@ namespace BelteZo.Base.Services.Helpers
                 {
                     if (item != null && (predicate == null || predicate(item)))
                     {
-                        contador++;
+                        count++;
                     }
                 }
             }
 
-            return contador;
+            return count;
         }
 
         public static IReadOnlyList<TSource> AsReadOnly<TSource>( this IEnumerable<TSource> source )
