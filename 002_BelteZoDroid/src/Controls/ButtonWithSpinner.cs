@@ -723,11 +723,11 @@ namespace BelteZo.Droid.Controls
         /// Has an effect only for link buttons. Text is read back from the label, so while busy the
         /// label is cleared rather than restored.
         /// </summary>
-        public void SetUnderlineVisibility(bool isUnderlineVisibile)
+        public void SetUnderlineVisibility(bool isUnderlineVisible)
         {
             if (_buttonType == ButtonStyleType.Link)
             {
-                if (isUnderlineVisibile)
+                if (isUnderlineVisible)
                 {
                     var underlinedText = new SpannableString(Text ?? "");
                     underlinedText.SetSpan(new UnderlineSpan(), 0, underlinedText.Length(), 0);

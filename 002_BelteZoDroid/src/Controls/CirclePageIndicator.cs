@@ -127,15 +127,15 @@ namespace BelteZo.Droid.Controls
 
             for (var i = 0; i < tabCount; i++)
             {
-                var img = new View(Context);
-                SelectTabAt(img, i == 0);
+                var dot = new View(Context);
+                SelectTabAt(dot, i == 0);
 
                 // Each dot is sized from 24 by 8 through the display helper, giving a wide pill
                 // rather than a circle.
                 var itemWidth = Helpers.DisplayHelpers.ConvertDpToPixelsByXdpi(Context, 24);
                 var itemHeight = Helpers.DisplayHelpers.ConvertDpToPixelsByXdpi(Context, 8);
 
-                AddView(img, new ViewGroup.LayoutParams(itemWidth, itemHeight));
+                AddView(dot, new ViewGroup.LayoutParams(itemWidth, itemHeight));
             }
         }
     }

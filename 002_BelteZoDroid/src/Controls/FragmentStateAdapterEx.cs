@@ -24,9 +24,9 @@ namespace BelteZo.Droid.Controls
         /// The factory must return a new fragment on every call, because the state adapter owns and
         /// recreates them.
         /// </summary>
-        public override Fragment CreateFragment(int p0)
+        public override Fragment CreateFragment(int position)
         {
-            return _fragmentFactory(p0);
+            return _fragmentFactory(position);
         }
     }
 }

@@ -58,8 +58,8 @@ public static class CardBalanceHelpers
         // Null becomes zero first, so the colour comparison and the formatting below see the same
         // value.
         amount = amount ?? 0;
-        var isAmoutSpentOrAuthorized = amount > 0;
-        var color = isAmoutSpentOrAuthorized ? Resource.Color.c3SuccessColor : Resource.Color.c3Black;
+        var isAmountSpentOrAuthorized = amount > 0;
+        var color = isAmountSpentOrAuthorized ? Resource.Color.c3SuccessColor : Resource.Color.c3Black;
         var intAndDecimals = amount.GetValueOrDefault().GetIntAndDecimals(decimalsCount, true, AmountIndicator.Negative);
         var intValue = SpannableHelpers.GetFormattedText(context, Resource.String.Int, intAndDecimals.IntValue, color, 18f);
         var decimalsValue = SpannableHelpers.GetFormattedText(context, Resource.String.Decimals, intAndDecimals.DecimalsValue, color, 14f);

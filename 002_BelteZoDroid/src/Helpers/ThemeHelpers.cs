@@ -134,10 +134,10 @@ namespace BelteZo.Droid.Helpers
                 activity.Window.AddFlags(WindowManagerFlags.LayoutNoLimits);
 
                 activity.Window.SetStatusBarColor(Color.Transparent);
-                var color1 = new Color(ContextCompat.GetColor(activity, startColorResourceId));
-                var color2 = new Color(ContextCompat.GetColor(activity, endColorResourceId));
+                var startColor = new Color(ContextCompat.GetColor(activity, startColorResourceId));
+                var endColor = new Color(ContextCompat.GetColor(activity, endColorResourceId));
 
-                var gradient = new GradientDrawable(GradientDrawable.Orientation.TopBottom, new int[] { (int) color1, (int) color2, });
+                var gradient = new GradientDrawable(GradientDrawable.Orientation.TopBottom, new int[] { (int) startColor, (int) endColor, });
 
                 var root = (FrameLayout) activity.Window.DecorView;
                 var visibility = root.SystemUiVisibility;

@@ -159,11 +159,11 @@ namespace BelteZo.Droid.ViewServices
 
                     if (calendarConfiguration != null && calendarConfiguration.NoOfMonthsToGoForward != null)
                     {
-                        var validateMonthsToGoFutureForward = Math.Max(calendarConfiguration.NoOfMonthsToGoForward.Value, 0);
+                        var validMonthsToGoForward = Math.Max(calendarConfiguration.NoOfMonthsToGoForward.Value, 0);
                         // minDate already sits "back" months in the past, so adding back plus
                         // forward lands "forward" months after today. Example: back 3, forward 2
                         // gives -3 + 5 = +2 months.
-                        minDate.Add(Java.Util.CalendarField.Month, validMonthsToGoBack + validateMonthsToGoFutureForward);
+                        minDate.Add(Java.Util.CalendarField.Month, validMonthsToGoBack + validMonthsToGoForward);
 
                         datePickerDialog.DatePicker.MaxDate = minDate.TimeInMillis;
                     }
@@ -171,9 +171,9 @@ namespace BelteZo.Droid.ViewServices
                 else if (calendarConfiguration != null && calendarConfiguration.NoOfMonthsToGoForward != null)
                 {
                     var maxDate = Java.Util.Calendar.Instance;
-                    var validateMonthsToGoFutureForward = Math.Max(calendarConfiguration.NoOfMonthsToGoForward.Value, 0);
+                    var validMonthsToGoForward = Math.Max(calendarConfiguration.NoOfMonthsToGoForward.Value, 0);
 
-                    maxDate.Add(Java.Util.CalendarField.Month, validateMonthsToGoFutureForward);
+                    maxDate.Add(Java.Util.CalendarField.Month, validMonthsToGoForward);
                     datePickerDialog.DatePicker.MaxDate = maxDate.TimeInMillis;
                 }
             }
