@@ -281,8 +281,7 @@ namespace BelteZo.Droid.Controls
 
         private void OnPageSelected(object sender, PageSelectedEventArgs e)
         {
-            var position = e.Position;
-            OnPageSelected(position);
+            OnPageSelected(e.Position);
         }
 
         /// <summary>

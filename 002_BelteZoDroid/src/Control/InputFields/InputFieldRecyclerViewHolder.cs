@@ -262,8 +262,7 @@ namespace BelteZo.Droid.Control.InputFields
             {
                 // The value is trimmed before it is stored, so leading and trailing spaces are
                 // never saved.
-                var newValue = _editText.EditText?.Text?.Trim() ?? string.Empty;
-                detail.Value = newValue;
+                detail.Value = _editText.EditText?.Text?.Trim() ?? string.Empty;
                 detail.Listener?.OnValueChanged(detail);
             }
         }
