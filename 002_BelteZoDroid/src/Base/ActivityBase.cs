@@ -491,17 +491,17 @@ namespace BelteZo.Droid.Base
 
         #region InAppNotificationButtonListener
 
-        public void OnInAppButtonClick(IDictionary<string, string> p0)
+        public void OnInAppButtonClick(IDictionary<string, string> payload)
         {
             // The "deeplink" key is matched case-insensitively, so "DeepLink" is accepted too.
-            var deeplinkKey = p0?.Keys == null
+            var deeplinkKey = payload?.Keys == null
                 ? null
-                : EnumerableHelpers.First(p0.Keys, key => StringsHelpers.EqualsCI(key, "deeplink"));
+                : EnumerableHelpers.First(payload.Keys, key => StringsHelpers.EqualsCI(key, "deeplink"));
 
             if (string.IsNullOrWhiteSpace(deeplinkKey))
                 return;
 
-            var deeplink = p0[deeplinkKey];
+            var deeplink = payload[deeplinkKey];
             if (string.IsNullOrWhiteSpace(deeplink))
                 return;
 

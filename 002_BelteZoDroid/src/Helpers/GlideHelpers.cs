@@ -198,20 +198,20 @@ public static class GlideHelpers
             _loopCount = loopCount;
         }
 
-        public bool OnLoadFailed(GlideException p0, Java.Lang.Object p1, ITarget p2, bool p3)
+        public bool OnLoadFailed(GlideException exception, Java.Lang.Object model, ITarget target, bool isFirstResource)
         {
             // Returning true marks the failure as handled, so Glide does not apply its own error
             // handling to the target.
             return true;
         }
 
-        public bool OnResourceReady(Java.Lang.Object p0, Java.Lang.Object p1, ITarget p2, Bumptech.Glide.Load.DataSource p3, bool p4)
+        public bool OnResourceReady(Java.Lang.Object resource, Java.Lang.Object model, ITarget target, Bumptech.Glide.Load.DataSource dataSource, bool isFirstResource)
         {
             // A missing or non-positive count leaves the drawable's own looping as it is.
             var loopCount = _loopCount ?? -1;
             if (loopCount > 0)
             {
-                if (p0 is GifDrawable gifDrawable)
+                if (resource is GifDrawable gifDrawable)
                 {
                     gifDrawable?.SetLoopCount(loopCount);
                 }
