@@ -573,8 +573,7 @@ namespace BelteZo.Api.Client
                 // Without deserialization, any 2xx other than 204 counts as true.
                 if (!deserialize)
                 {
-                    object defaultObject = Convert.ChangeType(true, typeof(TResult));
-                    return (TResult)defaultObject;
+                    return (TResult)Convert.ChangeType(true, typeof(TResult));
                 }
 
                 string boolStr = await response.Content.ReadAsStringAsync();
@@ -582,20 +581,17 @@ namespace BelteZo.Api.Client
                 // empty one, yields false.
                 if (bool.TryParse(boolStr, out bool parsedBool))
                 {
-                    object convertedBool = Convert.ChangeType(parsedBool, typeof(TResult));
-                    return (TResult)convertedBool;
+                    return (TResult)Convert.ChangeType(parsedBool, typeof(TResult));
                 }
 
-                object defaultValue = Convert.ChangeType(false, typeof(TResult));
-                return (TResult)defaultValue;
+                return (TResult)Convert.ChangeType(false, typeof(TResult));
             }
 
             if (typeof(TResult) == typeof(string))
             {
                 // string results are the raw body text, even when deserialize is false.
                 var textContent = await response.Content.ReadAsStringAsync();
-                object convertedValue = Convert.ChangeType(textContent, typeof(TResult));
-                return (TResult)convertedValue;
+                return (TResult)Convert.ChangeType(textContent, typeof(TResult));
             }
 
             // Other types with deserialize false return default, so null for reference types.
