@@ -169,8 +169,8 @@ namespace BelteZo.Api.Base
             }
 
             var responseWithHeaders = await _apiClient.PostSignedJsonAsync<T>(privateKey, requestUri, content, requestHeaders, cancellationToken).ConfigureAwait(false);
-            // A null reply passes null to ChangeType, which can only convert to a reference or
-            // nullable T.
+            // A null reply passes null to ChangeType, which gives null for a reference T and
+            // throws for any value T, nullable ones included.
             if (responseWithHeaders == null)
             {
                 return (T)System.Convert.ChangeType(null, typeof(T));

@@ -5,8 +5,8 @@ using BelteZoModel = BelteZo.Models.EmiratesId.UpdateEmiratesIdRequest;
 namespace BelteZo.Api.Adapters.EmiratesId;
 
 /// <summary>
-/// The generic arguments list the DTO first and the model second, the reverse of the other request
-/// adapters, while Adapt still maps model to DTO.
+/// The generic arguments list the DTO first and the model second, the reverse of the other
+/// EmiratesId request adapters, while Adapt still maps model to DTO.
 /// </summary>
 public class UpdateEmiratesIdRequestAdapter: AdapterBase<UpdateEmiratesIdRequestDto, BelteZoModel>
 {

@@ -24,8 +24,8 @@ namespace BelteZo.Api.Api.OTP
         {
             string url = UrlBase;
 
-            // Headers are left out because passcodes are requested before the holder has a
-            // session; the null argument is passed through to PostJsonAsync as given.
+            // No bearer token is sent (authenticate: false) because passcodes are requested before
+            // the holder has a session; the null adds no headers beyond the defaults.
             await PostJsonAsync(url, request, null, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
 
@@ -37,7 +37,7 @@ namespace BelteZo.Api.Api.OTP
             string url = UrlBase + "/verification";
 
             // Posts to the verification path under the same module root as the request call, also
-            // without headers.
+            // with no extra headers and no bearer token.
             return await PostJsonAsync<string>(url, request, null, cancellationToken, authenticate: false).ConfigureAwait(false);
         }
     }

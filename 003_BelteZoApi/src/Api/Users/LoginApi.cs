@@ -131,7 +131,7 @@ namespace BelteZo.Api.Api.Users
         /// Verifies forgot password details.
         /// </summary>
         /// <param name="request">The request DTO containing the details to be verified.</param>
-        /// <param name="headers">The headers DTO to be verified.</param>
+        /// <param name="headers">Extra headers sent with the request.</param>
         /// <param name="cancellationToken">The cancellation token to be used for the async operation.</param>
         /// <returns>A task representing the asynchronous operation.</returns>
         public async Task<string> VerifyForgotPasswordDetailsAsync(VerifyForgotPasswordDetailsRequestDto request, IDictionary<string, string> headers, CancellationToken cancellationToken, bool isPinConfirmationRequired = true)
@@ -153,7 +153,7 @@ namespace BelteZo.Api.Api.Users
         /// Verifies app unblock details.
         /// </summary>
         /// <param name="request">The request DTO containing the details to be verified.</param>
-        /// <param name="headers">The headers DTO to be verified.</param>
+        /// <param name="headers">Extra headers sent with the request.</param>
         /// <param name="cancellationToken">The cancellation token to be used for the async operation.</param>
         /// <returns>A task representing the asynchronous operation.</returns>
         public async Task<string> VerifyAppUnblockDetailsAsync(VerifyAutoUnblockDetailsRequestDto request, IDictionary<string, string> headers, CancellationToken cancellationToken, bool isPinConfirmationRequired = true)
@@ -188,7 +188,7 @@ namespace BelteZo.Api.Api.Users
                 PhoneNumber = phoneNumber
             };
 
-            // Sent without headers. The typed response is deserialized from the body, so its
+            // Sent with no extra headers. The typed response is deserialized from the body, so its
             // fields decide whether the unblock flow may continue.
             return await PostJsonAsync<VerifyPhoneNumberAutoUnblockResponseDto>(url, eligibilityRequest, null, cancellationToken, authenticate: false).ConfigureAwait(false);
         }

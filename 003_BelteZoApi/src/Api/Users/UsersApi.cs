@@ -167,8 +167,7 @@ namespace BelteZo.Api.Api.Users
                 cvv = cvv,
                 pin = pin
             };
-            // The null fills the positional slot after the body, so the remaining arguments are
-            // named to bind correctly.
+            // The null is the extra-headers argument, so no headers are added to the defaults.
             return await PostJsonAsync<string>(url, requestContent, null, cancellationToken, authenticate: true).ConfigureAwait(false);
         }
 
