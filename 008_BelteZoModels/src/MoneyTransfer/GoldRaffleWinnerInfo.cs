@@ -3,7 +3,7 @@ namespace BelteZo.Models.MoneyTransfer
     public class GoldRaffleWinnerInfo
     {
         /// <summary>
-        /// Name and ticket number are combined into one string.
+        /// An image link only; the name and ticket number come combined in NameAndTicketNumber.
         /// </summary>
         public string ImageUrl { get; set; }
         public string LastRaffleDate { get; set; }

@@ -30,7 +30,7 @@ namespace BelteZo.Models.MoneyTransfer
         public string Remarks { get; set; }
 
         /// <summary>
-        /// The Delay fields below are nullable and may all be null when the transfer has no delay.
+        /// Not nullable: None (0) means no delay, and the Delay fields below may then all be null.
         /// </summary>
         public MoneyTransferDelayType DelayType { get; set; }
 

@@ -50,8 +50,9 @@ namespace BelteZo.Models.HR.LeaveManagement
 		/// <returns>System.Int32.</returns>
 		public int GetDuration()
 		{
-			// Inclusive day count. Fractional days are truncated before adding 1. With both dates
-			// unset the result is 1, and an end date before the start date gives zero or less.
+			// Inclusive day count. Fractional days are truncated toward zero before adding 1. With
+			// both dates unset the result is 1, and an end date a whole day or more before the start
+			// date gives zero or less.
 			return (int)(EndDate - StartDate).TotalDays + 1;
 		}
 	}
