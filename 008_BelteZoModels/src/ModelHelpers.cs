@@ -13,22 +13,22 @@ namespace BelteZo.Models
         {
             var output = new StringBuilder();
 
-            var space = false;
+            var previousWasWhiteSpace = false;
 
             foreach (var c in input)
             {
                 if (char.IsWhiteSpace(c))
                 {
-                    if (!space)
+                    if (!previousWasWhiteSpace)
                     {
                         output.Append(c);
                     }
 
-                    space = true;
+                    previousWasWhiteSpace = true;
                 }
                 else
                 {
-                    space = false;
+                    previousWasWhiteSpace = false;
                     output.Append(c);
                 }
             }
