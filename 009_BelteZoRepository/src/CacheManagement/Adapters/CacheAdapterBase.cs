@@ -24,16 +24,16 @@ namespace BelteZo.Repository.CacheManagement.Adapters
         /// A null list stays null; an empty list maps through Convert and gives whatever Convert
         /// returns for no items.
         /// </summary>
-        public IReadOnlyList<TModel> Adapt(IReadOnlyList<TCacheEntity> dtos)
+        public IReadOnlyList<TModel> Adapt(IReadOnlyList<TCacheEntity> cacheEntities)
         {
-            if (dtos == null)
+            if (cacheEntities == null)
             {
                 return null;
             }
 
             // Each element goes through the single-item overload; Convert skips null elements, so
             // they are dropped.
-            return dtos.Convert(dto => Adapt(dto))?.AsReadOnly();
+            return cacheEntities.Convert(cacheEntity => Adapt(cacheEntity))?.AsReadOnly();
         }
 
         public IReadOnlyList<TCacheEntity> Adapt(IReadOnlyList<TModel> models)
@@ -50,7 +50,7 @@ namespace BelteZo.Repository.CacheManagement.Adapters
         /// Returns null unless overridden, so a subclass that forgets an override silently maps
         /// everything to null.
         /// </summary>
-        public virtual TModel Adapt(TCacheEntity dto)
+        public virtual TModel Adapt(TCacheEntity cacheEntity)
         {
             return default;
         }
