@@ -24,7 +24,7 @@ namespace BelteZo.Repository.CacheManagement.Tables
         public string Currency { get; set; }
 
         /// <summary>
-        /// Stored as ticks because of the flags used on the shared connection.
+        /// Stored as ticks because the shared connection is opened with storeDateTimeAsTicks.
         /// </summary>
         [ColumnAttribute(name: "date")]
         public DateTime Date { get; set; }
