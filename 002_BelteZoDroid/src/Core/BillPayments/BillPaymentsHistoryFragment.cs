@@ -52,7 +52,7 @@ namespace BelteZo.Droid.Core.BillPayments
         }
 
         /// <summary>
-        /// Shared scroll handler for both subscription paths: ScrollChange above API 23 and the
+        /// Shared scroll handler for both subscription paths: ScrollChange from API 23 and the
         /// view tree listener below it.
         /// </summary>
         public void OnScrollChanged()

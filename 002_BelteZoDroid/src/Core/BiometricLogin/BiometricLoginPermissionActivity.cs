@@ -74,7 +74,7 @@ namespace BelteZo.Droid.Core.BiometricLogin
         }
 
         /// <summary>
-        /// A result from another screen can count as declining. On devices at API 28 and below,
+        /// A result from another screen can count as declining. On devices below API 28,
         /// results are ignored and nothing is skipped from here.
         /// </summary>
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)

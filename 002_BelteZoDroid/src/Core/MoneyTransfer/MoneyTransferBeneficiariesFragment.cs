@@ -376,7 +376,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                 _hasScrolled = true;
             }
 
-            // On API 29 and below the media controller is hidden on scroll, presumably so it does
+            // Below API 29 the media controller is hidden on scroll, presumably so it does
             // not float over scrolled content; newer versions leave it alone.
             if (!SdkVersionHelpers.RunningAboveApi29())
             {

@@ -252,7 +252,7 @@ public class InternationalRechargeSelectProductActivity : ActivityBase<Internati
         _progressBar?.Show(isBusy);
     }
     /// <summary>
-    /// Handles the scroll change event of the bundles list on Android SDK versions above 23.
+    /// Handles the scroll change event of the bundles list on Android SDK 23 and above.
     /// </summary>
     /// <param name="sender">View that was scrolled</param>
     /// <param name="e">Scroll details.</param>

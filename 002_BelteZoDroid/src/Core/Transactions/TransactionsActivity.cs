@@ -141,7 +141,7 @@ namespace BelteZo.Droid.Core.Transactions
 
             if (_transactionsRecyclerView != null)
 			{
-				// ScrollChange on a view is used only above API 23; older devices get scroll
+				// ScrollChange on a view is used only from API 23; older devices get scroll
 				// callbacks through the view tree observer with this activity as listener.
 				if(Helpers.SdkVersionHelpers.RunningAboveApi23())
 				{
