@@ -197,13 +197,13 @@ namespace BelteZo.Droid.Core.MoneyTransfer
                 }
 
                 // The rate shows four decimals, so a rate of 22.5 reads as 22.5000.
-                var exchangerRateValue = CurrencyHelpers.GetFormattedAmountWithDecimals(rate?.FxRate ?? decimal.Zero, 4);
-                UIHelpers.SetText(_rateValueTextView, exchangerRateValue);
+                var exchangeRateValue = CurrencyHelpers.GetFormattedAmountWithDecimals(rate?.FxRate ?? decimal.Zero, 4);
+                UIHelpers.SetText(_rateValueTextView, exchangeRateValue);
 
                 // Loyalty rows always show a zero fee whatever TotalFeeAmount holds; a missing fee
                 // also shows as zero in AED.
-                var feeVale = _isLoyalty ? decimal.Zero : rate?.TotalFeeAmount ?? decimal.Zero;
-                var feeValueString = CurrencyHelpers.GetFormattedAmountWithDecimalsAndCurrency(feeVale, currencyCode: "AED");
+                var feeValue = _isLoyalty ? decimal.Zero : rate?.TotalFeeAmount ?? decimal.Zero;
+                var feeValueString = CurrencyHelpers.GetFormattedAmountWithDecimalsAndCurrency(feeValue, currencyCode: "AED");
                 UIHelpers.SetText(_feeValueTextView, feeValueString);
             }
         }

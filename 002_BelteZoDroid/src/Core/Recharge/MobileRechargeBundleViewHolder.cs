@@ -101,11 +101,11 @@ namespace BelteZo.Droid.Core.Recharge
             _dataBundleDescriptionTextView?.SetVisible(!string.IsNullOrWhiteSpace(description), false);
             _dataBundleDescriptionTextView?.SetText(description); 
             
-            var validityInDays = CellViewModel?.Product?.ValidityPeriodIso?.Trim();
+            var validityPeriodIso = CellViewModel?.Product?.ValidityPeriodIso?.Trim();
             // The label is concatenated even when validity is empty; the next line hides the view
             // in that case.
-            _dataBundleValidityTextView.SetText(LocalizationHelpers.GetString("MobileRecharge_BundleDetails_Validity") + global::BelteZo.Core.Helpers.StringsHelpers.GetFormattedValidityInDays(validityInDays));
-            _dataBundleValidityTextView?.SetVisible(!string.IsNullOrWhiteSpace(validityInDays), false);
+            _dataBundleValidityTextView.SetText(LocalizationHelpers.GetString("MobileRecharge_BundleDetails_Validity") + global::BelteZo.Core.Helpers.StringsHelpers.GetFormattedValidityInDays(validityPeriodIso));
+            _dataBundleValidityTextView?.SetVisible(!string.IsNullOrWhiteSpace(validityPeriodIso), false);
 
             // The price is built from two styled spans: a localized label plus an "amount
             // currency" pair, both in grey at size 12.
@@ -162,12 +162,12 @@ namespace BelteZo.Droid.Core.Recharge
             _dataBundleDescriptionTextView?.SetVisible(false, false);
             _dataBundleValidityTextView?.SetVisible(false, false);
 
-            var validityInDays = CellViewModel?.Product?.ValidityPeriodIso?.Trim();
+            var validityPeriodIso = CellViewModel?.Product?.ValidityPeriodIso?.Trim();
 
             if (CellViewModel.Product.ProductType.EqualsCI("Data"))
             {
                 _dataBundleDescriptionTextView?.SetVisible(isExpanded, false);
-                _dataBundleValidityTextView?.SetVisible(isExpanded && !string.IsNullOrWhiteSpace(validityInDays), false);
+                _dataBundleValidityTextView?.SetVisible(isExpanded && !string.IsNullOrWhiteSpace(validityPeriodIso), false);
             }
 
             _dataBundlePriceTextView?.SetVisible(isExpanded, false);

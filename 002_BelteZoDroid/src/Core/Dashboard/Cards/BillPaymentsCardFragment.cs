@@ -69,8 +69,8 @@ namespace BelteZo.Droid.Core.Dashboard.Cards
 
             // Malayalam and Tamil titles are drawn at 16 instead of 18, since those scripts run
             // wider; any other culture gets 18.
-            int sizeForML = StringsHelpers.EqualsCI(LocalizationHelpers.CurrentCulture, "ml") || StringsHelpers.EqualsCI(LocalizationHelpers.CurrentCulture, "ta") ? 16 : 18;
-            var formattedTitle = SpannableHelpers.GetFormattedText(Context, Resource.Dimension.largeTextSize, LocalizationHelpers.GetString("BillPayments_CardInfo1"), Resource.Color.orangeDesignColor,sizeForML);
+            int titleTextSize = StringsHelpers.EqualsCI(LocalizationHelpers.CurrentCulture, "ml") || StringsHelpers.EqualsCI(LocalizationHelpers.CurrentCulture, "ta") ? 16 : 18;
+            var formattedTitle = SpannableHelpers.GetFormattedText(Context, Resource.Dimension.largeTextSize, LocalizationHelpers.GetString("BillPayments_CardInfo1"), Resource.Color.orangeDesignColor,titleTextSize);
             UIHelpers.SetTextFormatted(_billPaymentsTitle, formattedTitle);
             UIHelpers.SetText(_billPaymentsSubTitle, LocalizationHelpers.GetString("BillPayments_CardInfo2"));
             UIHelpers.SetText(_payNowButton, LocalizationHelpers.GetString("BillPayments_PayNow"));
