@@ -183,13 +183,11 @@ namespace BelteZo.Droid.Core.Dashboard
                 // whatever image the layout gives.
                 if (StringsHelpers.EqualsCI(ViewModel?.UserNationality, "IND"))
                 {
-                    var chargeResourceId = Resource.Drawable.receive_money_tranfer_icon;
-                    _transferChargeImageView?.SetImageResourceEx(Activity, chargeResourceId);
+                    _transferChargeImageView?.SetImageResourceEx(Activity, Resource.Drawable.receive_money_tranfer_icon);
                 }
                 if (StringsHelpers.EqualsCI(ViewModel?.UserNationality, "PAK"))
                 {
-                    var chargeResourceId = Resource.Drawable.paknationmsg;
-                    _transferChargeImageView?.SetImageResourceEx(Activity, chargeResourceId);
+                    _transferChargeImageView?.SetImageResourceEx(Activity, Resource.Drawable.paknationmsg);
                     // PAK fixes the label to "Free" and hides the rates text; UpdateBestPriceView
                     // skips PAK, so this is not overwritten later.
                     _bestPriceTextView?.SetText(LocalizationHelpers.GetString("MT_DashboardCard_Free"));
@@ -197,8 +195,7 @@ namespace BelteZo.Droid.Core.Dashboard
                 }
                 if (StringsHelpers.EqualsCI(ViewModel?.UserNationality, "NPL"))
                 {
-                    var chargeResourceId = Resource.Drawable.nepalnation;
-                    _transferChargeImageView?.SetImageResourceEx(Activity, chargeResourceId);
+                    _transferChargeImageView?.SetImageResourceEx(Activity, Resource.Drawable.nepalnation);
                 }
 
                 _transferChargeTextView?.SetText(LocalizationHelpers.GetString("MT_DashboardCard_TransferCharge"));

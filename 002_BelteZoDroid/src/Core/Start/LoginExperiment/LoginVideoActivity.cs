@@ -374,8 +374,7 @@ namespace BelteZo.Droid.Core.Start.LoginExperiment
         private void SetupErrorViews()
         {
             _linearLayoutError.SetVisible(false);
-            var errorImageResourceId = Resource.Drawable.ic_warning_red;
-            _imageViewError.SetImageResourceEx(this, errorImageResourceId);
+            _imageViewError.SetImageResourceEx(this, Resource.Drawable.ic_warning_red);
             _textViewError.SetText(LocalizationHelpers.GetError("VideoError"));
         }
 
