@@ -73,8 +73,7 @@ namespace BelteZo.Droid.Core.BNPL
 			// Payment method name/description
 			if (LayoutPosition == 0)
 			{
-				var paymentMethodDescription = installment.Description;
-				var paymentMethodDescriptionFormatted = SpannableHelpers.GetFormattedText(_context, Resource.Style.MontserratRegularTextView, paymentMethodDescription, Resource.Color.primary40, 14);
+				var paymentMethodDescriptionFormatted = SpannableHelpers.GetFormattedText(_context, Resource.Style.MontserratRegularTextView, installment.Description, Resource.Color.primary40, 14);
 				_monthName.TextFormatted = SpannableHelpers.Concat(paymentMethodDescriptionFormatted);
 
 				// Price
@@ -87,8 +86,7 @@ namespace BelteZo.Droid.Core.BNPL
 			{
 				// Rows after the first use the primary50 colour; the first row uses primary40 to
 				// set the upcoming instalment apart.
-				var paymentMethodDescription = installment.Description;
-				var paymentMethodDescriptionFormatted = SpannableHelpers.GetFormattedText(_context, Resource.Style.MontserratRegularTextView, paymentMethodDescription, Resource.Color.primary50, 14);
+				var paymentMethodDescriptionFormatted = SpannableHelpers.GetFormattedText(_context, Resource.Style.MontserratRegularTextView, installment.Description, Resource.Color.primary50, 14);
 				_monthName.TextFormatted = SpannableHelpers.Concat(paymentMethodDescriptionFormatted);
 
 				// Price
