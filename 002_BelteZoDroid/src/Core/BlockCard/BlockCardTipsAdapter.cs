@@ -38,8 +38,8 @@ namespace BelteZo.Droid.Core.BlockCard
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
-            View v = LayoutInflater.From(_context)?.Inflate(Resource.Layout.cell_block_card_tip, parent, false);
-            return new BlockCardTipsViewHolder(_context, v);
+            View itemView = LayoutInflater.From(_context)?.Inflate(Resource.Layout.cell_block_card_tip, parent, false);
+            return new BlockCardTipsViewHolder(_context, itemView);
         }
 
         /// <summary>

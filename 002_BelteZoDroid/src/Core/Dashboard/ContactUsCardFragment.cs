@@ -97,11 +97,11 @@ namespace BelteZo.Droid.Core.Dashboard
             if(command == null)
                 return;
 
-            var err = viewModel.ErrorHandler;
+            var errorHandler = viewModel.ErrorHandler;
 
             // The call is not awaited so the click handler returns at once; failures go to the
             // view model's error handler.
-            command.ExecuteAsync().FireAndForgetSafeAsync(err);
+            command.ExecuteAsync().FireAndForgetSafeAsync(errorHandler);
         }
         #endregion
     }

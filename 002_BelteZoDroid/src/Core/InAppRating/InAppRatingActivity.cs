@@ -207,8 +207,8 @@ namespace BelteZo.Droid.Core.InAppRating
         {
             try
             {
-                var str = _commentsEditText?.Text;
-                var length = str?.Length ?? 0;
+                var commentsText = _commentsEditText?.Text;
+                var length = commentsText?.Length ?? 0;
 
                 // Comments are capped at 250 characters; pasting 300 keeps the first 250 and puts
                 // the cursor at the end.
@@ -216,15 +216,15 @@ namespace BelteZo.Droid.Core.InAppRating
                 {
                     // Detached while setting Text, which would otherwise re-enter this handler.
                     _commentsEditText.TextChanged -= OnCommentsTextChanged;
-                    str = str.Substring(0, 250);
-                    _commentsEditText.Text = str;
+                    commentsText = commentsText.Substring(0, 250);
+                    _commentsEditText.Text = commentsText;
                     _commentsEditText.SetSelection(_commentsEditText.Text.Length);
                     _commentsEditText.TextChanged += OnCommentsTextChanged;
                 }
 
                 // The trimmed text is what reaches the view model, so it never holds more than 250
                 // characters.
-                ViewModel?.UpdateRatingCommentsAsyncCommand?.ExecuteAsync(str).FireAndForgetSafeAsync();
+                ViewModel?.UpdateRatingCommentsAsyncCommand?.ExecuteAsync(commentsText).FireAndForgetSafeAsync();
             }
             catch
             {
