@@ -114,7 +114,7 @@ namespace BelteZo.Droid.Core.BiometricLogin
 
         /// <summary>
         /// Sets button text, title and icon from the view model's BiometryType. Nothing changes
-        /// when it is null or a value other than FaceUnlock or Fingerprint, so the previous state
+        /// when it is null or a value other than Face or Fingerprint, so the previous state
         /// stays on screen.
         /// </summary>
         private void UpdateUIAsPerBiometryType()

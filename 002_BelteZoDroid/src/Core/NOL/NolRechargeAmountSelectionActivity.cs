@@ -78,7 +78,7 @@ namespace BelteZo.Droid.Core.NOL
         }
 
         /// <summary>
-        /// Every view that had been identified use of in FindViews should be cleared in this method
+        /// Every view that had been identified use of in FindControls should be cleared in this method
         /// </summary>
         protected override void Cleanup()
         {

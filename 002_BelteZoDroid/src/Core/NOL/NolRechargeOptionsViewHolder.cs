@@ -11,7 +11,7 @@ using BelteZo.Models.BillPayments;
 namespace BelteZo.Droid.Core.NOL
 {
     /// <summary>
-    /// One row of the options list. Only the AddNol option gets a title and an icon; other values
+    /// One row of the options list. Only the AddNewBiller option gets a title and an icon; other values
     /// show empty text and image resource 0.
     /// </summary>
     public class NolRechargeOptionsViewHolder : ViewHolderBase
@@ -90,7 +90,7 @@ namespace BelteZo.Droid.Core.NOL
         {
             base.SetupControls();
 
-            // Stays empty for any option other than AddNol.
+            // Stays empty for any option other than AddNewBiller.
             var titleText = string.Empty;
 
             // Nothing is set when Data is not a BillPaymentsOptionType.

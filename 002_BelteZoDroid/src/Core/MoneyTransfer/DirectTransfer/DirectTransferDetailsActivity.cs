@@ -172,7 +172,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer.DirectTransfer
             string transferStatus = ViewModel?.Status;
 
             // Cancelling is offered only for PENDING, compared case-insensitively. When hidden,
-            // the button keeps its space instead of collapsing, because goneIfFalse is false.
+            // the button keeps its space instead of collapsing, because setToInvisibleInsteadOfGone is true.
             _cancelButton.SetVisible(transferStatus.EqualsCI("PENDING"), setToInvisibleInsteadOfGone: true);
 
             UpdateTransferStatusTextView(transferStatus);

@@ -67,7 +67,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer.DirectTransfer
                 var moneyTransfer = moneyTransferCellViewModel.Data;
                 // The month header is bound on every row, but it only takes up visible space on
                 // the first transfer of each month. Other rows hide it while keeping its space,
-                // because goneIfFalse is false.
+                // because setToInvisibleInsteadOfGone is true.
                 _monthYearTextView.SetText(BelteZo.Core.Helpers.StringsHelpers.GetLongFormatMonthAndYear(moneyTransfer.DateSent));
                 _monthYearTextView.SetVisible(moneyTransferCellViewModel.IsFirstTransferInMonth, setToInvisibleInsteadOfGone: true);
 
