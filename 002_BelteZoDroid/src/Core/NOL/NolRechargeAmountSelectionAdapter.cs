@@ -200,7 +200,7 @@ namespace BelteZo.Droid.Core.NOL
             var amount = product.ProductAmount;
             // The amount is shown with decimals and the currency code beside it.
             var formattedAmount = amount.Amount.GetFormattedAmountWithDecimals();
-            _amountTextView?.SetText($"{formattedAmount}");
+            _amountTextView?.SetText(formattedAmount);
             _currencyTextView?.SetText($"{amount.Currency}");
 
             // Every bind resets the unselected style, so a recycled cell never keeps an earlier

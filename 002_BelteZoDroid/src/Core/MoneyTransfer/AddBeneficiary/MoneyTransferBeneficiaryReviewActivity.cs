@@ -140,8 +140,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer.AddBeneficiary
         {
             base.SetupControls();
 
-            _titleTextView.SetText($"{LocalizationHelpers.GetString("Review_Confirm")}");
-            _changePurposeButton.SetText($"{LocalizationHelpers.GetString("ChangePurposeOfTransfer")}");
+            _titleTextView.SetText(LocalizationHelpers.GetString("Review_Confirm"));
+            _changePurposeButton.SetText(LocalizationHelpers.GetString("ChangePurposeOfTransfer"));
             // Stays hidden until UpdateTransferDescriptionTextView knows the transfer type.
             _detailsTextView.SetVisible(false);
             
@@ -245,8 +245,8 @@ namespace BelteZo.Droid.Core.MoneyTransfer.AddBeneficiary
             if (isTransferTypeBankAccount.HasValue == false) return;
 
             _detailsTextView.SetText(isTransferTypeBankAccount.Value
-                ? $"{LocalizationHelpers.GetString("Beneficiary_Review_Details")}"
-                : $"{LocalizationHelpers.GetString("Beneficiary_Review_Details_Cashpickup")}");
+                ? LocalizationHelpers.GetString("Beneficiary_Review_Details")
+                : LocalizationHelpers.GetString("Beneficiary_Review_Details_Cashpickup"));
 
             _detailsTextView.SetVisible();
         }

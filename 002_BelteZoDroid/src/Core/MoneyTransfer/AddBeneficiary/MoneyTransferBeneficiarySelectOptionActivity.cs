@@ -128,11 +128,11 @@ namespace BelteZo.Droid.Core.MoneyTransfer.AddBeneficiary
         }
 
         private void SetupTextViews() {
-            _chooseOptionTextView?.SetText($"{LocalizationHelpers.GetString("MoneyTransfer_AddBeneficiary_SelectOption")}");
-            _enterIFSCTextView?.SetText($"{LocalizationHelpers.GetString("MoneyTransfer_AddBeneficiary_EnterIFSC")}");
-            _iFSCExampleTextView?.SetText($"{LocalizationHelpers.GetString("MoneyTransfer_AddBeneficiary_ExampleIFSC")}");
-            _selectBankTextView?.SetText($"{LocalizationHelpers.GetString("MoneyTransfer_AddBeneficiary_SelectBank")}");
-            _bankDetailsTextView?.SetText($"{LocalizationHelpers.GetString("MoneyTransfer_AddBeneficiary_Description")}");
+            _chooseOptionTextView?.SetText(LocalizationHelpers.GetString("MoneyTransfer_AddBeneficiary_SelectOption"));
+            _enterIFSCTextView?.SetText(LocalizationHelpers.GetString("MoneyTransfer_AddBeneficiary_EnterIFSC"));
+            _iFSCExampleTextView?.SetText(LocalizationHelpers.GetString("MoneyTransfer_AddBeneficiary_ExampleIFSC"));
+            _selectBankTextView?.SetText(LocalizationHelpers.GetString("MoneyTransfer_AddBeneficiary_SelectBank"));
+            _bankDetailsTextView?.SetText(LocalizationHelpers.GetString("MoneyTransfer_AddBeneficiary_Description"));
         }
 
         // Action
