@@ -70,11 +70,11 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
             // Only the fixed texts are set here. Texts that need the recipient's name wait for
             // CashPickupPinInfo to change.
-            _transferConfirmationTextView.SetText($"{string.Format(LocalizationHelpers.GetString("You_Are_Done"))}");
-            _firstStepCashPickupPinTitleTextView.SetText($"{string.Format(LocalizationHelpers.GetString("Cash_Pickup_Congraluations"))}");
-            _firstStepCashPickupPinMessageTextView.SetText($"{string.Format(LocalizationHelpers.GetString("Cash_Pickup_Transfer_Started"))}");
-            _nextStepCashPickupPinTitleTextView.SetText($"{string.Format(LocalizationHelpers.GetString("Cash_Pickup_Next_Step"))}");
-            _finalStepCashPickupPinTitleTextView.SetText($"{string.Format(LocalizationHelpers.GetString("Cash_Pickup_Final_Step"))}");
+            _transferConfirmationTextView.SetText(string.Format(LocalizationHelpers.GetString("You_Are_Done")));
+            _firstStepCashPickupPinTitleTextView.SetText(string.Format(LocalizationHelpers.GetString("Cash_Pickup_Congraluations")));
+            _firstStepCashPickupPinMessageTextView.SetText(string.Format(LocalizationHelpers.GetString("Cash_Pickup_Transfer_Started")));
+            _nextStepCashPickupPinTitleTextView.SetText(string.Format(LocalizationHelpers.GetString("Cash_Pickup_Next_Step")));
+            _finalStepCashPickupPinTitleTextView.SetText(string.Format(LocalizationHelpers.GetString("Cash_Pickup_Final_Step")));
 
             // The button text is set here once and again whenever the experiment group arrives, so
             // a late group still updates it.
@@ -124,13 +124,13 @@ namespace BelteZo.Droid.Core.MoneyTransfer
         {
             // Null view-model values reach string.Format as null arguments, which format as empty
             // text, so missing names give blank spots rather than an exception.
-            _nextStepCashPickupPinMessageTextView.SetText($"{string.Format(LocalizationHelpers.GetString("CashPickupPin_NextStep_Message_Without_Digit"), ViewModel?.CashPickupPinInfo?.FirstName, ViewModel?.Beneficiary?.CountryName)}");
-            _finalStepCashPickupPinMessageTextView.SetText($"{string.Format(LocalizationHelpers.GetString("CashPickupPin_FinalStep_Message"), ViewModel?.CashPickupPinInfo?.FirstName)}");
-            _shareCashPickupPinMessageTextView.SetText($"{string.Format(LocalizationHelpers.GetString("Cash_Pickup_Status_Share_Pin_Info_Without_Digit"), ViewModel?.CashPickupPinInfo?.FirstName)}");
+            _nextStepCashPickupPinMessageTextView.SetText(string.Format(LocalizationHelpers.GetString("CashPickupPin_NextStep_Message_Without_Digit"), ViewModel?.CashPickupPinInfo?.FirstName, ViewModel?.Beneficiary?.CountryName));
+            _finalStepCashPickupPinMessageTextView.SetText(string.Format(LocalizationHelpers.GetString("CashPickupPin_FinalStep_Message"), ViewModel?.CashPickupPinInfo?.FirstName));
+            _shareCashPickupPinMessageTextView.SetText(string.Format(LocalizationHelpers.GetString("Cash_Pickup_Status_Share_Pin_Info_Without_Digit"), ViewModel?.CashPickupPinInfo?.FirstName));
             // The PIN is laid out by MoneyTransferHelpers.GetFormattedCashPickupPin. The result is
             // then passed to string.Format as the format string, so any braces in it are read as
             // placeholders.
-            _cashPickupPinTextView.SetText($"{string.Format(MoneyTransferHelpers.GetFormattedCashPickupPin(ViewModel?.CashPickupPinInfo?.CashPickupTransferDetails?.CashPickupPin))}");
+            _cashPickupPinTextView.SetText(string.Format(MoneyTransferHelpers.GetFormattedCashPickupPin(ViewModel?.CashPickupPinInfo?.CashPickupTransferDetails?.CashPickupPin)));
         }
 
         private void OnWhatsAppIconImageViewClick(object sender, EventArgs e)
