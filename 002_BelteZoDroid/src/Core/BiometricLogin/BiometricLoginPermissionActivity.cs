@@ -74,7 +74,7 @@ namespace BelteZo.Droid.Core.BiometricLogin
         }
 
         /// <summary>
-        /// A result from another screen can count as declining. On devices at API 28 and below,
+        /// A result from another screen can count as declining. On devices below API 28,
         /// results are ignored and nothing is skipped from here.
         /// </summary>
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
@@ -114,7 +114,7 @@ namespace BelteZo.Droid.Core.BiometricLogin
 
         /// <summary>
         /// Sets button text, title and icon from the view model's BiometryType. Nothing changes
-        /// when it is null or a value other than FaceUnlock or Fingerprint, so the previous state
+        /// when it is null or a value other than Face or Fingerprint, so the previous state
         /// stays on screen.
         /// </summary>
         private void UpdateUIAsPerBiometryType()
