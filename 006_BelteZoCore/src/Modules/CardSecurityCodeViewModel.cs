@@ -108,8 +108,7 @@ namespace BelteZo.Core.Modules
             var configName = FirebaseRemoteConfiguration.GetKey("enable_device_binding_video", true);
             // If _remoteConfigurationService were null, the ?. would leave a null task, and
             // awaiting it would throw a NullReferenceException. The ?. does not protect the await.
-            var isVideoEnable = await _remoteConfigurationService?.GetBooleanAsync(configName, false);
-            this._enableDeviceBindingVideo = isVideoEnable;
+            this._enableDeviceBindingVideo = await _remoteConfigurationService?.GetBooleanAsync(configName, false);
             if (this._enableDeviceBindingVideo && NavigationServiceParameters.WizardFlow == WizardFlow.DeviceBinding)
             {
                 var durationConfigName = FirebaseRemoteConfiguration.GetKey("cvv_gw_duration", true);

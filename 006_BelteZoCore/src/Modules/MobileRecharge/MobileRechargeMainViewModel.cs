@@ -78,8 +78,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
             var enableMobileRechargeBeneficiariesV2 = FirebaseRemoteConfiguration.GetKey("enable_mobile_recharge_beneficiaries_V2", true);
             // The service is null-conditional here, but awaiting a null task throws, so a missing
             // service ends the start with an exception instead of using the false default.
-            var enableMobileRechargeBeneficiariesV2Result = await _remoteConfigurationService?.GetBooleanAsync(enableMobileRechargeBeneficiariesV2, false);
-            EnableMobileRechargeBeneficiariesV2 = enableMobileRechargeBeneficiariesV2Result;
+            EnableMobileRechargeBeneficiariesV2 = await _remoteConfigurationService?.GetBooleanAsync(enableMobileRechargeBeneficiariesV2, false);
             // The property has a private setter with no change notification of its own, so
             // bindings only see the new value after this explicit raise.
             RaisePropertyChanged(nameof(EnableMobileRechargeBeneficiariesV2));

@@ -91,8 +91,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
 
             try
             {
-                var response = await _mobileRechargeService.GetMobileRechargeDetailsAsync(NavigationService.GetParameter("TransactionId"), cancellationToken);
-                _transaction = response;
+                _transaction = await _mobileRechargeService.GetMobileRechargeDetailsAsync(NavigationService.GetParameter("TransactionId"), cancellationToken);
 
                 TransactionStatus = _transaction?.Status.ToTitleCase();
                 ActivationPhoneNumber = LocalizationHelpers.GetString("LocalCallingCard_Tip_1");

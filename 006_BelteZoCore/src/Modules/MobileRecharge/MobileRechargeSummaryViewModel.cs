@@ -107,8 +107,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
 
             // The remote flag defaults to false, so auto-renewal stays hidden when the value
             // cannot be read.
-            var isEnabled = await _remoteConfigurationService?.GetBooleanAsync(isAutoRenewalKey, false);
-            IsAutoRenewalEnabledInFirebase = isEnabled;
+            IsAutoRenewalEnabledInFirebase = await _remoteConfigurationService?.GetBooleanAsync(isAutoRenewalKey, false);
 
             // Order matters: the rows and the initial toggle state are built from the details
             // loaded here. If loading fails, TransactionDetails stays null, the list is empty and

@@ -119,8 +119,7 @@ namespace BelteZo.Core.Modules.MobileRecharge
         {
             // The profile comes from the cache; the next lines read LoginVideoUrl from it without
             // a null check, so start-up needs a cached profile.
-            var userProfile = await _usersService.GetUserProfileFromCacheAsync(cancellationToken).ConfigureAwait(false);
-            _userProfile = userProfile;
+            _userProfile = await _usersService.GetUserProfileFromCacheAsync(cancellationToken).ConfigureAwait(false);
             VideoDetails = new VideoDetails
             {
                 Url = _userProfile.LoginVideoUrl

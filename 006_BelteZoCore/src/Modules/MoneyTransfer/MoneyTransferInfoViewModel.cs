@@ -428,8 +428,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             // The referral code is attached only to a first transfer.
             if (NavigationService.GetParameter<bool>("IsFirstTransfer"))
             {
-                var referralCode = NavigationService.GetParameter(NavigationServiceParameters.MoneyTransfer.ReferralCode);
-                moneyTransferPostRequest.ReferralCode = referralCode;
+                moneyTransferPostRequest.ReferralCode = NavigationService.GetParameter(NavigationServiceParameters.MoneyTransfer.ReferralCode);
             }
             var sendMoneyResponse = await _moneyTransferService.SendMoneyAsync(moneyTransferPostRequest, cancellationToken);
             // A FAILED status is treated the same as a missing response.

@@ -200,8 +200,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             RaisePropertyChanged(nameof(CachedRate));
 
             var disableReceiveAmountFieldEditKey = FirebaseRemoteConfiguration.GetKey("disable_receive_amount_field_edit", true);
-            bool disableReceiveAmount = await _remoteConfigurationService?.GetBooleanAsync(disableReceiveAmountFieldEditKey, false);
-            DisableReceiveAmountFieldEdit = disableReceiveAmount;
+            DisableReceiveAmountFieldEdit = await _remoteConfigurationService?.GetBooleanAsync(disableReceiveAmountFieldEditKey, false);
             RaisePropertyChanged(nameof(DisableReceiveAmountFieldEdit));
 
             // The card balance is loaded during start-up. If it fails, CardBalance stays null and

@@ -83,8 +83,7 @@ namespace BelteZo.Core.Modules.NOL
                 var key = FirebaseRemoteConfiguration.GetKey("nol_card_image", true);
                 // The null check applies only to the service; if it is null, awaiting the
                 // resulting null task throws into the catch below.
-                var link = await _remoteConfigurationService?.GetStringAsync(key);
-                NolCardImageUrl = link;
+                NolCardImageUrl = await _remoteConfigurationService?.GetStringAsync(key);
                 RaisePropertyChanged(nameof(NolCardImageUrl));
             }
             catch (Exception ex)

@@ -38,8 +38,7 @@ namespace BelteZo.Core.Modules.QuavoZo
 			EventTracker?.Log("Quavozo_lifeinsurance_result_page_open");
 			// The result is supplied by the screen that submitted the nominee; nothing is fetched
 			// here.
-			LifeInsuranceAddNomineeDataResponseQuavoZo responseObject = NavigationServiceParameters.QuavoZo.LifeInsuranceAddNomineeDataResponseQuavoZo;
-			_lifeInsuranceAddNomineeResponseQuavoZo = responseObject;
+			_lifeInsuranceAddNomineeResponseQuavoZo = NavigationServiceParameters.QuavoZo.LifeInsuranceAddNomineeDataResponseQuavoZo;
 			if(_lifeInsuranceAddNomineeResponseQuavoZo != null){
 				RaisePropertyChanged(nameof(LifeInsuranceAddNomineeResponseQuavoZo));
 			}

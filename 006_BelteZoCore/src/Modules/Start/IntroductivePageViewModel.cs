@@ -308,8 +308,7 @@ namespace BelteZo.Core.Modules.Start
             Language = await _secureStorage.GetAsync<Language>("AppLanguage").ConfigureAwait(false);
             if(Language == null)
             {
-                var lang = new Language{ Name = "English", Culture = "en"};
-                Language = lang;
+                Language = new Language{ Name = "English", Culture = "en"};
             }
         }
 

@@ -81,8 +81,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.InternationalRecharge
             var mobileRechargeBundleDisplayNameKey = FirebaseRemoteConfiguration.GetKey("mobile_recharge_bundle_display_name", isVersionDependent: true);
             // If the remote configuration service is null the awaited task is null and this await
             // throws, so the service is effectively required here.
-            string mobileRechargeBundleDisplayName = await _remoteConfigurationService?.GetStringAsync(mobileRechargeBundleDisplayNameKey);
-            _mobileRechargeBundleDisplayNameKey = mobileRechargeBundleDisplayName;
+            _mobileRechargeBundleDisplayNameKey = await _remoteConfigurationService?.GetStringAsync(mobileRechargeBundleDisplayNameKey);
             var key = FirebaseRemoteConfiguration.GetKey("enable_recharge_data_bundles_v2", isVersionDependent: true);
             // Read before loading, because it decides both the event version and which product
             // calls GetBundlesAsync makes.

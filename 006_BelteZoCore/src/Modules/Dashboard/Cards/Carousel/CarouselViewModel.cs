@@ -39,8 +39,7 @@ namespace BelteZo.Core.Modules.Dashboard.Cards.Carousel
             await base.StartAsync(cancellationToken);
 
             var isEnabled = GetKey("enable_carousel_auto_slider");
-            var isAutoSliderEnabled = await _remoteConfigurationService?.GetBooleanAsync(isEnabled);
-            IsAutoSliderEnabled = isAutoSliderEnabled;
+            IsAutoSliderEnabled = await _remoteConfigurationService?.GetBooleanAsync(isEnabled);
 
             // The cards are requested with the page's cancellation token.
             var cards = await _carouselService.GetCarouselCardsAsync(cancellationToken);
