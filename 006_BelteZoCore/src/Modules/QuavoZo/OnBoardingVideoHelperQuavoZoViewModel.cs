@@ -81,8 +81,7 @@ namespace BelteZo.Core.Modules.QuavoZo
             await base.StartAsync(cancellationToken);
             // ConfigureAwait(false) means the rest of this method, including the property-changed
             // notifications, may run off the UI thread.
-            var user = await _usersService.GetUserProfileFromCacheAsync(cancellationToken).ConfigureAwait(false);
-            _currentUser = user;
+            _currentUser = await _usersService.GetUserProfileFromCacheAsync(cancellationToken).ConfigureAwait(false);
             // Set before the data check, so Continue is enabled even when the dialog or error path
             // is taken.
             CanContinue = true;

@@ -62,8 +62,7 @@ namespace BelteZo.Core.Modules.SalaryAdvance
         protected override async Task StartAsync(CancellationToken cancellationToken)
         {
             await base.StartAsync(cancellationToken);
-            var language = await _secureStorage.GetAsync<Language>("AppLanguage").ConfigureAwait(false);
-            AppLanguage = language;
+            AppLanguage = await _secureStorage.GetAsync<Language>("AppLanguage").ConfigureAwait(false);
             PageUrl = GetHtmlFileName();
         }
         #endregion

@@ -85,8 +85,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.InternationalRecharge
             var key = FirebaseRemoteConfiguration.GetKey("enable_recharge_data_bundles_v2", isVersionDependent: true);
             // Read before loading, because it decides both the event version and which product
             // calls GetBundlesAsync makes.
-            bool enableRechargeDataBundlesV2 = await _remoteConfigurationService?.GetBooleanAsync(key, false);
-            EnableRechargeDataBundlesV2 = enableRechargeDataBundlesV2;
+            EnableRechargeDataBundlesV2 = await _remoteConfigurationService?.GetBooleanAsync(key, false);
             // Sent as the Version attribute of the screen-open event so the two bundle modes can
             // be told apart.
             string version = EnableRechargeDataBundlesV2 ? "v2" : "v1";
