@@ -81,11 +81,10 @@ namespace BelteZo.Core.Modules
 
             // Whether the stricter length rule applies is decided by remote configuration on every
             // start, so the same user can see different rules between visits.
-            var enableNewPasswordExperiemnt = FirebaseRemoteConfiguration.GetKey("enable_password_char_count_experiment");
+            var newPasswordExperimentKey = FirebaseRemoteConfiguration.GetKey("enable_password_char_count_experiment");
             // The null-conditional only guards the service; if it is null, awaiting the resulting
             // null task throws instead of falling back to false.
-            var result = await _remoteConfigurationService?.GetBooleanAsync(enableNewPasswordExperiemnt);
-            EnableNewPasswordPolicyExperiment = result;
+            EnableNewPasswordPolicyExperiment = await _remoteConfigurationService?.GetBooleanAsync(newPasswordExperimentKey);
             // Opening, video-click and back-button events all carry the same two keys so they can
             // be compared by experiment arm and flow.
             Dictionary<string, string> param = new Dictionary<string, string>()
@@ -128,8 +127,8 @@ namespace BelteZo.Core.Modules
 
             // This flag is read for every flow, and its result also gates the ChangePassword
             // guidance block below, not only ForgotPassword.
-            var enableGwInForgetPasswordFlow = FirebaseRemoteConfiguration.GetKey("enable_gw_in_forget_password_flow");
-            var enableGwTooltip = await _remoteConfigurationService?.GetBooleanAsync(enableGwInForgetPasswordFlow);
+            var enableGwInForgetPasswordFlowKey = FirebaseRemoteConfiguration.GetKey("enable_gw_in_forget_password_flow");
+            var enableGwTooltip = await _remoteConfigurationService?.GetBooleanAsync(enableGwInForgetPasswordFlowKey);
             if (StringsHelpers.EqualsCI(NavigationServiceParameters.WizardFlow, "ForgotPassword") && enableGwTooltip)
             {
                 EventTracker?.Log("create_password_guidance_enabled", null);

@@ -75,10 +75,10 @@ namespace BelteZo.Core.Modules.MobileRecharge
             await base.StartAsync(cancellationToken);
             // The second argument of GetKey is passed as true; what it changes about the key name
             // is decided inside FirebaseRemoteConfiguration.
-            var enableMobileRechargeBeneficiariesV2 = FirebaseRemoteConfiguration.GetKey("enable_mobile_recharge_beneficiaries_V2", true);
+            var enableMobileRechargeBeneficiariesV2Key = FirebaseRemoteConfiguration.GetKey("enable_mobile_recharge_beneficiaries_V2", true);
             // The service is null-conditional here, but awaiting a null task throws, so a missing
             // service ends the start with an exception instead of using the false default.
-            EnableMobileRechargeBeneficiariesV2 = await _remoteConfigurationService?.GetBooleanAsync(enableMobileRechargeBeneficiariesV2, false);
+            EnableMobileRechargeBeneficiariesV2 = await _remoteConfigurationService?.GetBooleanAsync(enableMobileRechargeBeneficiariesV2Key, false);
             // The property has a private setter with no change notification of its own, so
             // bindings only see the new value after this explicit raise.
             RaisePropertyChanged(nameof(EnableMobileRechargeBeneficiariesV2));

@@ -232,12 +232,12 @@ namespace BelteZo.Core.Modules.QuavoZo
 
         private async Task GetValuePropsBenefitsDetails()
         {
-            var valuePropsDetails = FirebaseRemoteConfiguration.GetKey("drararix_plus_benefit_values_map", true);
+            var valuePropsDetailsKey = FirebaseRemoteConfiguration.GetKey("drararix_plus_benefit_values_map", true);
             // The remote value must be a JSON array of QuavoZoBenefitsDetails; malformed JSON
             // throws and is caught by StartAsync.
             NavigationServiceParameters.QuavoZo.QuavoZoBenefitsDetails =
                 JsonConvert.DeserializeObject<global::System.Collections.Generic.IReadOnlyList<QuavoZoBenefitsDetails>>(
-                    await _remoteConfigurationService?.GetStringAsync(valuePropsDetails));
+                    await _remoteConfigurationService?.GetStringAsync(valuePropsDetailsKey));
         }
 
         protected override async Task ExecuteGoBackCommandAsync()

@@ -38,8 +38,8 @@ namespace BelteZo.Core.Modules.Dashboard.Cards.Carousel
         {
             await base.StartAsync(cancellationToken);
 
-            var isEnabled = GetKey("enable_carousel_auto_slider");
-            IsAutoSliderEnabled = await _remoteConfigurationService?.GetBooleanAsync(isEnabled);
+            var autoSliderEnabledKey = GetKey("enable_carousel_auto_slider");
+            IsAutoSliderEnabled = await _remoteConfigurationService?.GetBooleanAsync(autoSliderEnabledKey);
 
             // The cards are requested with the page's cancellation token.
             var cards = await _carouselService.GetCarouselCardsAsync(cancellationToken);
