@@ -335,16 +335,12 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
             // unchanged.
             if (smartDefault.Type.EqualsCI("Send"))
             {
-                var amountToSet = Math.Max(smartDefault.Amount.Amount, (decimal)smartDefaultAmountInAed);
-
-                smartDefault.Amount.Amount = amountToSet;
+                smartDefault.Amount.Amount = Math.Max(smartDefault.Amount.Amount, (decimal)smartDefaultAmountInAed);
             }
             else if (smartDefault.Type.EqualsCI("Receive"))
             {
-                var amountToSet = Math.Max(smartDefault.Amount.Amount,
+                smartDefault.Amount.Amount = Math.Max(smartDefault.Amount.Amount,
                     (decimal)smartDefaultAmountInAed * fxRate);
-
-                smartDefault.Amount.Amount = amountToSet;
             }
 
             // The result is stored in shared navigation state rather than returned, so later

@@ -53,9 +53,7 @@ public class EWATermsAndConditionViewModel : BelteZo.Base.ViewModels.ViewModelBa
 
         // After ConfigureAwait(false) the rest of the method may run off the UI thread, including
         // the PageUrl change notification.
-        var lang = await  _secureStorage.GetAsync<Language>("AppLanguage").ConfigureAwait(false);
-
-        AppLanguage = lang;
+        AppLanguage = await  _secureStorage.GetAsync<Language>("AppLanguage").ConfigureAwait(false);
 
         PageUrl = GetHtmlFileName();
     }

@@ -407,9 +407,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
         {
             try
             {
-                var result = await _mobileRechargeService.GetMobileRechargeOperatorsAsync(_country?.Code2, cancellationToken);
-
-                _internationalRechargeOperators = result;
+                _internationalRechargeOperators = await _mobileRechargeService.GetMobileRechargeOperatorsAsync(_country?.Code2, cancellationToken);
                 RaisePropertyChanged(nameof(InternationalRechargeOperators));
             }
             catch (Exception ex)
@@ -474,9 +472,7 @@ namespace BelteZo.Core.Modules.MobileRecharge.Beneficiaries
             try
             {
                 // Local operators are always fetched for the UAE, whatever country is selected.
-                var operators = await _mobileRechargeService.GetMobileRechargeOperatorsAsync(CountryHelper.UAE.Code2, cancellationToken);
-
-                _localRechargeOperators = operators;
+                _localRechargeOperators = await _mobileRechargeService.GetMobileRechargeOperatorsAsync(CountryHelper.UAE.Code2, cancellationToken);
                 RaisePropertyChanged(nameof(LocalRechargeOperators));
             }
             catch (Exception ex)
