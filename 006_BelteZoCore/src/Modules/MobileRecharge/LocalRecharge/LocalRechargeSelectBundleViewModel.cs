@@ -10,6 +10,7 @@ using BelteZo.Core.Services.Users;
 using BelteZo.Models;
 using BelteZo.Models.Api;
 using BelteZo.Models.Api.Products;
+using BelteZo.Models.Consts;
 using Serilog;
 using System;
 using System.Collections.Generic;
@@ -98,10 +99,11 @@ namespace BelteZo.Core.Modules.MobileRecharge.LocalRecharge
             LogContinueEventAsync(cancellationToken);
 
             // These shared navigation parameters are set before navigating so the summary screen
-            // reads the local method, the selected product and the top tab.
+            // reads the local method and the selected product. The products top tab is also set
+            // to the bundle tab, though no screen reads it back.
             NavigationServiceParameters.MobileRecharge.MethodType = "Local";
             NavigationService.AddParameter("SelectedProduct", _selectedBundle);
-            NavigationServiceParameters.MobileRecharge.Products_SelectedTopTab = 1;
+            NavigationServiceParameters.MobileRecharge.Products_SelectedTopTab = MobileRechargeSelectProductTabs.Bundle;
             return NavigateToAsync("MobileRechargeSummary", NavigationLink.Simple);
         }
 
