@@ -542,16 +542,16 @@ namespace BelteZo.Core.Modules
             }
             catch (Exception ex)
             {
-                var mesageEx = ex.Message;
+                var exceptionMessage = ex.Message;
 
                 // Only the first comparison ignores case. The others need an exact match. All four
                 // messages use the same "InvalidCardNumber" text.
-                if (mesageEx.EqualsCI("InvalidUserCardCombination") || mesageEx.Equals("InvalidCard") || mesageEx.Equals("InvalidCardNumber") || mesageEx.Equals("InvalidCardSerialNumber"))
+                if (exceptionMessage.EqualsCI("InvalidUserCardCombination") || exceptionMessage.Equals("InvalidCard") || exceptionMessage.Equals("InvalidCardNumber") || exceptionMessage.Equals("InvalidCardSerialNumber"))
                 {
-                    mesageEx = "InvalidCardNumber";
+                    exceptionMessage = "InvalidCardNumber";
                 }
 
-                ErrorResource error = LocalizationHelpers.GetErrorResource(mesageEx);
+                ErrorResource error = LocalizationHelpers.GetErrorResource(exceptionMessage);
                 
                 await _dialogService?.ShowAsync(error.Message, LocalizationHelpers.GetString("CTA_TryAgain"), cancellationToken);
             }

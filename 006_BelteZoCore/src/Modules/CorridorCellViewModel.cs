@@ -23,15 +23,15 @@ namespace BelteZo.Core.Modules
 
             var currency = Country.Currency;
 
-            var curr = string.Empty;
+            var currencySuffix = string.Empty;
 
             // The suffix is skipped when the currency is null or blank, avoiding a trailing " - ".
             if (Identifier == CountryIdentifier.Currency && !string.IsNullOrWhiteSpace(currency))
             {
-                curr = $" - {currency}";
+                currencySuffix = $" - {currency}";
             }
 
-            return $"{Country.Name}{curr}";
+            return $"{Country.Name}{currencySuffix}";
         }
     }
 }

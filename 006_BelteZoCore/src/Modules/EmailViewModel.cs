@@ -285,9 +285,9 @@ namespace BelteZo.Core.Modules
                 errorKey = "InvalidCardNumber";
             }
 
-            var er = LocalizationHelpers.GetErrorResource(errorKey);
+            var errorResource = LocalizationHelpers.GetErrorResource(errorKey);
 
-            var driverResponse = await _dialogService.ShowAsync(er.Message,
+            var driverResponse = await _dialogService.ShowAsync(errorResource.Message,
                 LocalizationHelpers.GetString("CTA_TryAgain"),
                 LocalizationHelpers.GetString("CreateAccount_Email_Skip"),
                 false, ct: cancellationToken);

@@ -722,12 +722,12 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
 
             if (beneficiaries != null)
             {
-                var beneVal = beneficiaries.Count;
+                var beneficiaryCount = beneficiaries.Count;
 
-                if (userProfile.MTInternationalBeneficiaryCount == beneVal)
+                if (userProfile.MTInternationalBeneficiaryCount == beneficiaryCount)
                     return;
 
-                userProfile.MTInternationalBeneficiaryCount = beneVal;
+                userProfile.MTInternationalBeneficiaryCount = beneficiaryCount;
             }
             else
             {

@@ -688,13 +688,13 @@ namespace BelteZo.Core.Modules.MainMenu
             {
                 return;
             }
-            var cachedCaroundCards = await GetCachedCarouselCards();
+            var cachedCarouselCards = await GetCachedCarouselCards();
             // Cards already cached take precedence over the passed ones. The passed cards are
             // shown and cached only when the cache is empty, so the first set received is kept
             // until the cache is cleared.
-            if (cachedCaroundCards != null && cachedCaroundCards.Any())
+            if (cachedCarouselCards != null && cachedCarouselCards.Any())
             {
-                CarouselCards = cachedCaroundCards;
+                CarouselCards = cachedCarouselCards;
             }
             else
             {

@@ -191,15 +191,15 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 {
                     // The money transfer experiment group supplies both the Android retention
                     // group and the NoLoyalty flag used later in Continue routing.
-                    var experimentGropus = userProfile?.ExperimentGroups?.First(group => group.FeatureName.EqualsCI("MoneyTransfer"));
+                    var moneyTransferGroup = userProfile?.ExperimentGroups?.First(group => group.FeatureName.EqualsCI("MoneyTransfer"));
                     #region In-App Rating Check
                     if (Globals.DevicePlatform == DevicePlatform.Android && NavigationServiceParameters.MoneyTransfer.InfoType != MoneyTransferInfoTypes.BenificiaryCheck)
                     {
-                        SpinAndGoldRetentionExperimentGroup = experimentGropus?.Experiments?.First(experiment => experiment.Name.EqualsCI("Retention_GoldAndSpinWheel"))?.GroupCode; 
+                        SpinAndGoldRetentionExperimentGroup = moneyTransferGroup?.Experiments?.First(experiment => experiment.Name.EqualsCI("Retention_GoldAndSpinWheel"))?.GroupCode; 
                         RaisePropertyChanged(nameof(SpinAndGoldRetentionExperimentGroup));                    
                     }
                     #endregion In-App Rating Check
-                    var experimentNoLoyalty = experimentGropus?.Experiments?.First(experiment => experiment.Name.EqualsCI("NoLoyalty"));
+                    var experimentNoLoyalty = moneyTransferGroup?.Experiments?.First(experiment => experiment.Name.EqualsCI("NoLoyalty"));
 
                     // NoLoyalty counts as on only for group code "B" (any casing). A missing
                     // experiment keeps the loyalty status screen as the default destination.

@@ -476,9 +476,9 @@ namespace BelteZo.Core.Modules.NOL
             // card-blocking screen from the secondary button.
             if (cardStatus.EqualsCI("Blocked") || cardStatus.EqualsCI("HardBlocked"))
             {
-                var dr = await _dialogService.ShowAsync(null, LocalizationHelpers.GetError("UnblockYourCard"), LocalizationHelpers.GetString("CTA_Cancel"), LocalizationHelpers.GetString("CTA_UnblockCard"), false, cancellationToken);
+                var dialogResponse = await _dialogService.ShowAsync(null, LocalizationHelpers.GetError("UnblockYourCard"), LocalizationHelpers.GetString("CTA_Cancel"), LocalizationHelpers.GetString("CTA_UnblockCard"), false, cancellationToken);
 
-                if (dr == DialogResponse.Ok)
+                if (dialogResponse == DialogResponse.Ok)
                 {
                     await NavigateToAsync("BlockCard");
                 }

@@ -68,8 +68,8 @@ namespace BelteZo.Core.Services.Login
             // The user id comes from the navigation parameter "UserId", so an earlier step in the
             // flow must have set it. If it is absent, whatever GetParameter returns is sent to the
             // API unchanged.
-            var uerId = _navigationService.GetParameter("UserId");
-            await this._loginApi.UpdatePasswordAsync(uerId, password, headers, cancellationToken).ConfigureAwait(false);
+            var userId = _navigationService.GetParameter("UserId");
+            await this._loginApi.UpdatePasswordAsync(userId, password, headers, cancellationToken).ConfigureAwait(false);
         }
 
         public async Task<string> VerifyPhoneNumberForForgotPasswordAsync(string phoneNumber, CancellationToken cancellationToken)
