@@ -203,7 +203,7 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
 
             var additionalFields = GetAdditionalFields();
 
-            var beneficiary = new MoneyTransferBeneficiaryRequest
+            return new MoneyTransferBeneficiaryRequest
             {
                 TransferMethod = NavigationServiceParameters.MoneyTransfer.Method,
                 ReasonId = reason?.Id ?? 8,
@@ -223,8 +223,6 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
                     BranchId = branchId
                 }
             };
-
-            return beneficiary;
         }
 
         /// <summary>
@@ -350,7 +348,7 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
 
         private static MoneyTransferSmartDefaultResponse GetDefaultSmartDefault()
         {
-            var smartDefault = new MoneyTransferSmartDefaultResponse()
+            return new MoneyTransferSmartDefaultResponse()
             {
                 Amount = new TransactionAmount()
                 {
@@ -359,8 +357,6 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
                 },
                 Type = "Send",
             };
-
-            return smartDefault;
         }
 
         /// <summary>
@@ -785,7 +781,7 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
             else if (showCTA)
                 playerModes = new[] { VideoPlayerModes.ShowCTA };
 
-            var config = new StoryVideoConfig()
+            return new StoryVideoConfig()
             {
                 Identifier = NavigationServiceParameters.MoneyTransfer.IsStoryVideoShownFromHelpClick == true ? identifier : string.Empty,
                 NextIdentifier = NavigationServiceParameters.MoneyTransfer.IsStoryVideoShownFromHelpClick == false ? identifier : string.Empty,
@@ -793,8 +789,6 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
                 Url = multimedia.Url,
                 VideoPlayerModes = playerModes,
             };
-
-            return config;
         }
 
         private static async Task<Multimedia> GetMultimediaForStories(string identifier)

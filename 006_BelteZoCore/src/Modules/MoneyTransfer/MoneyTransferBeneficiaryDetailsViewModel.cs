@@ -918,15 +918,13 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 userIdentifier = _userProfile.Id;
             }
 
-            var request = new PostBeneficiaryRequest
+            return new PostBeneficiaryRequest
             {
                 UserId = userIdentifier,
                 MoneyTransferMethodId = NavigationServiceParameters.MoneyTransfer.TransferMethod.Id,
                 MoneyTransferReasonId = 8,
                 SubmittedFields = beneficarySummaries,
             };
-
-            return request;
         }
 
         /// <summary>

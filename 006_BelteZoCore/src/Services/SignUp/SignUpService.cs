@@ -118,14 +118,12 @@ public class SignUpService(ISignUpApi signUpApi, IUsersRepository usersRepositor
     private Dictionary<string, string> GetHeaders(string otpCode, string phoneNumber)
     {
         phoneNumber = PhoneNumberHelpers.FormatUaePhoneNumberForApiCall(phoneNumber);
-        var headers = new Dictionary<string, string>
+        return new Dictionary<string, string>
         {
             [ApiConfigurationManager.Settings["Headers:Keys:VerificationTokenType"]] = "OTP",
             [ApiConfigurationManager.Settings["Headers:Keys:VerificationToken"]] = otpCode,
             [ApiConfigurationManager.Settings["Headers:Keys:VerificationTokenIdentifier"]] = phoneNumber
         };
-
-        return headers;
     }
 
     public async Task SubscribeAsync(string subscriptionId, string otpCode, string phoneNumber, CancellationToken cancellationToken)
