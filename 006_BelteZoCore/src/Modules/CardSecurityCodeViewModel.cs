@@ -108,8 +108,7 @@ namespace BelteZo.Core.Modules
             var configName = FirebaseRemoteConfiguration.GetKey("enable_device_binding_video", true);
             // If _remoteConfigurationService were null, the ?. would leave a null task, and
             // awaiting it would throw a NullReferenceException. The ?. does not protect the await.
-            var isVideoEnable = await _remoteConfigurationService?.GetBooleanAsync(configName, false);
-            this._enableDeviceBindingVideo = isVideoEnable;
+            this._enableDeviceBindingVideo = await _remoteConfigurationService?.GetBooleanAsync(configName, false);
             if (this._enableDeviceBindingVideo && NavigationServiceParameters.WizardFlow == WizardFlow.DeviceBinding)
             {
                 var durationConfigName = FirebaseRemoteConfiguration.GetKey("cvv_gw_duration", true);
@@ -543,16 +542,16 @@ namespace BelteZo.Core.Modules
             }
             catch (Exception ex)
             {
-                var mesageEx = ex.Message;
+                var exceptionMessage = ex.Message;
 
                 // Only the first comparison ignores case. The others need an exact match. All four
                 // messages use the same "InvalidCardNumber" text.
-                if (mesageEx.EqualsCI("InvalidUserCardCombination") || mesageEx.Equals("InvalidCard") || mesageEx.Equals("InvalidCardNumber") || mesageEx.Equals("InvalidCardSerialNumber"))
+                if (exceptionMessage.EqualsCI("InvalidUserCardCombination") || exceptionMessage.Equals("InvalidCard") || exceptionMessage.Equals("InvalidCardNumber") || exceptionMessage.Equals("InvalidCardSerialNumber"))
                 {
-                    mesageEx = "InvalidCardNumber";
+                    exceptionMessage = "InvalidCardNumber";
                 }
 
-                ErrorResource error = LocalizationHelpers.GetErrorResource(mesageEx);
+                ErrorResource error = LocalizationHelpers.GetErrorResource(exceptionMessage);
                 
                 await _dialogService?.ShowAsync(error.Message, LocalizationHelpers.GetString("CTA_TryAgain"), cancellationToken);
             }

@@ -203,7 +203,7 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
 
             var additionalFields = GetAdditionalFields();
 
-            var beneficiary = new MoneyTransferBeneficiaryRequest
+            return new MoneyTransferBeneficiaryRequest
             {
                 TransferMethod = NavigationServiceParameters.MoneyTransfer.Method,
                 ReasonId = reason?.Id ?? 8,
@@ -223,8 +223,6 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
                     BranchId = branchId
                 }
             };
-
-            return beneficiary;
         }
 
         /// <summary>
@@ -335,16 +333,12 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
             // unchanged.
             if (smartDefault.Type.EqualsCI("Send"))
             {
-                var amountToSet = Math.Max(smartDefault.Amount.Amount, (decimal)smartDefaultAmountInAed);
-
-                smartDefault.Amount.Amount = amountToSet;
+                smartDefault.Amount.Amount = Math.Max(smartDefault.Amount.Amount, (decimal)smartDefaultAmountInAed);
             }
             else if (smartDefault.Type.EqualsCI("Receive"))
             {
-                var amountToSet = Math.Max(smartDefault.Amount.Amount,
+                smartDefault.Amount.Amount = Math.Max(smartDefault.Amount.Amount,
                     (decimal)smartDefaultAmountInAed * fxRate);
-
-                smartDefault.Amount.Amount = amountToSet;
             }
 
             // The result is stored in shared navigation state rather than returned, so later
@@ -354,7 +348,7 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
 
         private static MoneyTransferSmartDefaultResponse GetDefaultSmartDefault()
         {
-            var smartDefault = new MoneyTransferSmartDefaultResponse()
+            return new MoneyTransferSmartDefaultResponse()
             {
                 Amount = new TransactionAmount()
                 {
@@ -363,8 +357,6 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
                 },
                 Type = "Send",
             };
-
-            return smartDefault;
         }
 
         /// <summary>
@@ -726,12 +718,12 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
 
             if (beneficiaries != null)
             {
-                var beneVal = beneficiaries.Count;
+                var beneficiaryCount = beneficiaries.Count;
 
-                if (userProfile.MTInternationalBeneficiaryCount == beneVal)
+                if (userProfile.MTInternationalBeneficiaryCount == beneficiaryCount)
                     return;
 
-                userProfile.MTInternationalBeneficiaryCount = beneVal;
+                userProfile.MTInternationalBeneficiaryCount = beneficiaryCount;
             }
             else
             {
@@ -789,7 +781,7 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
             else if (showCTA)
                 playerModes = new[] { VideoPlayerModes.ShowCTA };
 
-            var config = new StoryVideoConfig()
+            return new StoryVideoConfig()
             {
                 Identifier = NavigationServiceParameters.MoneyTransfer.IsStoryVideoShownFromHelpClick == true ? identifier : string.Empty,
                 NextIdentifier = NavigationServiceParameters.MoneyTransfer.IsStoryVideoShownFromHelpClick == false ? identifier : string.Empty,
@@ -797,8 +789,6 @@ namespace BelteZo.Core.Helpers.MoneyTransfer
                 Url = multimedia.Url,
                 VideoPlayerModes = playerModes,
             };
-
-            return config;
         }
 
         private static async Task<Multimedia> GetMultimediaForStories(string identifier)
