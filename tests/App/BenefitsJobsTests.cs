@@ -170,6 +170,31 @@ namespace BelteZo.Tests.App
         }
 
         [Fact]
+        public void Unblocking_the_card_from_the_unemployment_insurance_summary_opens_the_unblock_without_posting_the_payment()
+        {
+            AppHost.Launch();
+            AppHost.SignIn("00971501234573", "dubai@2024");
+            Service<IUsersService>().BlockCardAsync(CancellationToken.None).Wait();
+            try
+            {
+                WatchVideo(Device.Find("mainLayout", AppHost.Find("iloeCardContainerFrameLayout")), "ILOEVideoActivity");
+                AppHost.Click("ContinueButton");
+                Pick("premiumRecyclerView", 0);
+                AppHost.Click("ContinueButton");
+                AppHost.Click("ContinueButton");
+                AppHost.Click("ContinueButton");
+                AppHost.Click("android:id/button1");
+
+                Assert.Equal("BlockCardActivity", AppHost.Screen);
+                Assert.Empty(Device.Dialogs);
+            }
+            finally
+            {
+                Service<IUsersService>().UnblockCardAsync(CancellationToken.None).Wait();
+            }
+        }
+
+        [Fact]
         public void A_QuavoZo_member_subscribes_from_the_sign_in_offer_names_a_nominee_downloads_the_certificate_and_sees_the_benefits()
         {
             AppHost.Launch();

@@ -213,7 +213,8 @@ namespace BelteZo.Core.Modules
         private async Task GetMoneyTransferCountriesAsync(CancellationToken cancellationToken)
         {
             // Money transfer shows only popular countries; the full list stays null.
-            _popularCountries = (await _moneyTransferService.GetMoneyTransferCountriesAsync(cancellationToken))?.Where(cty => cty?.IsPopular == true)?.Convert(c => ToCellViewModel(c, CountryIdentifier.Currency))?.ToList();
+            _moneyTransferCountries = await _moneyTransferService.GetMoneyTransferCountriesAsync(cancellationToken);
+            _popularCountries = _moneyTransferCountries?.Where(cty => cty?.IsPopular == true)?.Convert(c => ToCellViewModel(c, CountryIdentifier.Currency))?.ToList();
         }
 
         /// <summary>

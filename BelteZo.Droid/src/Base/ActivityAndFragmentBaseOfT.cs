@@ -399,7 +399,7 @@ public abstract class FragmentBase<T> : FragmentBase where T : class, IViewModel
     }
 
     /// <summary>
-    /// Unlike the activity base, this handler runs on whatever thread raised the event. Changes
+    /// As in the activity base, the handling is posted to the UI thread. Changes
     /// raised before the fragment's view exists (the model starts in OnCreate) are left to the
     /// view's setup, which reads the model.
     /// </summary>
@@ -408,7 +408,7 @@ public abstract class FragmentBase<T> : FragmentBase where T : class, IViewModel
         if (View == null)
             return;
 
-        OnViewModelPropertyChanged(e.PropertyName);
+        Activity?.RunOnUiThread(() => { OnViewModelPropertyChanged(e.PropertyName); });
     }
 
     protected virtual void OnViewModelPropertyChanged(string propertyName)

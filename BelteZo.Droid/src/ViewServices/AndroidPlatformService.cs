@@ -321,9 +321,9 @@ namespace BelteZo.Droid.ViewServices
 
         public string GetFilePathIfExists(string filename)
         {
-            // Combines the Downloads folder name constant with the file name and returns the path
-            // only when a file exists there, otherwise null.
-            var path = Path.Combine(Android.OS.Environment.DirectoryDownloads, filename);
+            // Combines the device's Downloads folder with the file name and returns the path only
+            // when a file exists there, otherwise null.
+            var path = Path.Combine(Android.OS.Environment.ExternalStorageDirectory.AbsolutePath, Android.OS.Environment.DirectoryDownloads, filename);
 
             return File.Exists(path) ? path : null;
         }

@@ -35,9 +35,7 @@ namespace BelteZo.Api.Api.HR
 
         public Task<IReadOnlyList<LeaveDto>> GetLeaveRequestsAsync(int pageSize, int pageNumber, CancellationToken cancellationToken)
         {
-            // pageSize and pageNumber are not put into the URL, so the request is the same for
-            // every page.
-            var url = $"{UrlBase}/user/leaves";
+            var url = UrlHelpers.AddQueryParameters($"{UrlBase}/user/leaves", ("pageSize", pageSize.ToString()), ("pageNumber", pageNumber.ToString()));
             return GetAsync<IReadOnlyList<LeaveDto>>(url, cancellationToken, true);
         }
 

@@ -20,8 +20,8 @@ using BelteZo.Base.Monitoring;
 namespace BelteZo.Core.Modules.ILOE
 {
     /// <summary>
-    /// Pays the chosen premium. The balance check does not block the payment; its result is sent to
-    /// the server as IsBalanceAvailable.
+    /// Pays the chosen premium. The balance check does not block the payment, unless the user
+    /// leaves to unblock the card; its result is sent to the server as IsBalanceAvailable.
     /// </summary>
     public class ILOESummaryViewModel : ViewModelBase
     {
@@ -53,8 +53,8 @@ namespace BelteZo.Core.Modules.ILOE
             {
                 IncrementBusyCounter();
 
-                // A missing balance, a blocked card or too little balance all give false, and the
-                // payment request is still posted.
+                // A missing balance, a blocked card the user does not unblock or too little
+                // balance all give false, and the payment request is still posted.
                 var userHasEnoughBalance = await AssertUserHasEnoughBalanceAsync(cancellationToken);
                 var premiumPaymentRequest = new ILOEPaymentRequest
                 {
@@ -126,9 +126,10 @@ namespace BelteZo.Core.Modules.ILOE
                 var response = await _dialogService.ShowAsync(null, message, cancelButtonText, unblockCardButtonText, false, cancellationToken);
                 if (response == DialogResponse.Ok)
                 {
-                    // Navigation happens inside the check, but the caller still goes on to post
-                    // the payment afterwards.
+                    // Navigation happens inside the check; the cancellation stops the caller from
+                    // posting the payment afterwards.
                     await NavigateToAsync(NavigationKeys.BlockCard, NavigationLink.Simple);
+                    throw new OperationCanceledException();
                 }
 
                 return false;

@@ -77,6 +77,8 @@ namespace BelteZo.Core.Modules.MoneyTransfer
                 _userProfile = await _usersService.GetUserProfileFromCacheAsync(cancellationToken);
 
                 _beneficiaries = await _moneyTransferService.GetMoneyTransferBeneficiariesAsync(cancellationToken, null);
+
+                CanContinue = true;
             }
             catch (Exception ex)
             {
@@ -87,8 +89,6 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             finally
             {
                 DecrementBusyCounter();
-
-                CanContinue = true;
             }
         }
 

@@ -94,7 +94,7 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             // The length is in milliseconds. For example, 65000 ms gives 65 - 5 = 60 seconds
             // before the button shows. Lengths under 5000 give zero or a negative value, which
             // shows the button on the first tick.
-            if (VideoPlayerModes.Contains(BelteZo.Models.Stories.VideoPlayerModes.ShowCTA) && length != 0)
+            if (VideoPlayerModes?.Contains(BelteZo.Models.Stories.VideoPlayerModes.ShowCTA) == true && length != 0)
             {
                 _mustWatchNumberOfSeconds = length / 1000 - 5;
             }
@@ -141,8 +141,8 @@ namespace BelteZo.Core.Modules.MoneyTransfer
             };
             EventTracker?.Log("v3_mt_screen_load", analyticsParameters);
 
-            // VideoPlayerModes can stay null here. OnPlayVideo calls Contains on it, and that
-            // requires a non-null array.
+            // VideoPlayerModes can stay null here. OnPlayVideo then keeps the default watch
+            // threshold.
             VideoPlayerModes = NavigationServiceParameters.MoneyTransfer.MTStoryVideoConfig?.VideoPlayerModes;
             RaisePropertyChanged(nameof(VideoPlayerModes));
 

@@ -58,22 +58,24 @@ namespace BelteZo.Core.Services.MobileRecharge
         {
             var cacheAdapter = new MobileRechargeBeneficiaryCacheAdapter(_jsonSerializer);
 
-            // The local cache is read first. Only an empty result triggers a server fetch, so a
-            // cache holding even one beneficiary is returned as is and is not refreshed here.
+            // The local cache holds the beneficiaries of every recharge type, so it serves only a
+            // request for all types (an empty rechargeType). Only an empty result triggers a
+            // server fetch, so a cache holding even one beneficiary is returned as is and is not
+            // refreshed here. A request for one type always asks the server.
             var cachedResponse = await _cacheService.GetAllAsync<MobileRechargeBeneficiaryCache>().ConfigureAwait(false);
             var beneficiaries = cacheAdapter.Adapt(cachedResponse);
-            if (!beneficiaries.Any())
+            if (!string.IsNullOrEmpty(rechargeType) || !beneficiaries.Any())
             {
                 var userId = await _usersRepository.GetUserIdAsync(cancellationToken).ConfigureAwait(false);
-                // rechargeType applies only to this server fetch. The cached list is returned
-                // whatever type is asked for, so whichever type filled the cache first decides
-                // what later calls see.
                 var response = await _mobileRechargeApi.GetMobileRechargeBeneficiariesAsync(userId, rechargeType, cancellationToken).ConfigureAwait(false);
                 beneficiaries = new MobileRechargeBeneficiaryAdapter().Adapt(response);
-                // The server result is written back so later calls are served from the cache. An
-                // empty server list writes nothing useful, and the next call asks the server
+                // The list of all types is written back so later calls are served from the cache.
+                // An empty server list writes nothing useful, and the next call asks the server
                 // again.
-                await _cacheService.InsertAsync(cacheAdapter.Adapt(beneficiaries)).ConfigureAwait(false);
+                if (string.IsNullOrEmpty(rechargeType))
+                {
+                    await _cacheService.InsertAsync(cacheAdapter.Adapt(beneficiaries)).ConfigureAwait(false);
+                }
             }
 
             return beneficiaries;

@@ -177,7 +177,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
         {
             // The close button appears only in CanClose mode and is never hidden again here
             // once shown.
-            if (ViewModel.VideoPlayerModes.Contains(VideoPlayerModes.CanClose))
+            if (ViewModel.VideoPlayerModes?.Contains(VideoPlayerModes.CanClose) == true)
             {
                 _closeButton?.SetVisible(true);
             }

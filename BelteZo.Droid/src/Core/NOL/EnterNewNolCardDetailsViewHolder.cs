@@ -64,20 +64,19 @@ namespace BelteZo.Droid.Core.NOL
             }
             _editText.SetIsMandatory(detail.IsMandatory);
 
-            // The hint is set only when the helper returns nothing, and then the raw type name is
-            // used.
+            // When the helper returns nothing, the raw type name is used as the hint.
             var hint = MoneyTransferHelpers.GetHint(detail.Type);
             if (string.IsNullOrEmpty(hint))
             {
                 hint = detail.Type;
-                _editText.SetHint(hint);
             }
+            _editText.SetHint(hint);
             var hintWhenFocused = MoneyTransferHelpers.GetHintWhenFocused(detail);
             if (string.IsNullOrEmpty(hintWhenFocused))
             {
                 hintWhenFocused = detail.Placeholder;
-                _editText.SetHintWhenFocused(hintWhenFocused);
             }
+            _editText.SetHintWhenFocused(hintWhenFocused);
             // An exact length, when given, takes the place of the maximum length.
             _editText.SetMaxLength(detail?.ExactLength ?? detail.MaxLength);
 

@@ -197,7 +197,7 @@ namespace BelteZo.Droid.Core.Recharge
 
             if (_relationshipEditText != null)
             {
-                _relationshipEditText.UnsubscribeFromViewEvents();
+                _relationshipEditText.SubscribeToViewEvents();
                 _relationshipEditText.TextChanged += RelationshipEditTextChanged;
             }
 

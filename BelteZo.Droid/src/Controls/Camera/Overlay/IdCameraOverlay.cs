@@ -48,11 +48,8 @@ namespace BelteZo.Droid.Controls.Camera.Overlay
             FrameRect = GetWindowRect(canvas);
 
             CutWindowForIdOverlay(overlayCanvas, FrameRect);
-            canvas.DrawBitmap(overlay, 0, 0, _overlayPaint);
-
-            // The frame and border are drawn on the offscreen bitmap after it has already been
-            // copied to the screen, so they do not show in this pass.
             FillWindowWithIdOverlay(overlayCanvas, FrameRect);
+            canvas.DrawBitmap(overlay, 0, 0, _overlayPaint);
         }
 
         private void Init(Context context)

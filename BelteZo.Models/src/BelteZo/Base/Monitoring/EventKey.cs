@@ -253,13 +253,8 @@ namespace BelteZo.Base.Monitoring
             public const string Video_language = "Video_language";
             public const string video_duration = "video_duration";
             public const string unemployment_ins_add_emirates_id = "unemployment_ins_add_emirates_id";
-            /// <summary>
-            /// This value and the next are both "video_duration", the same string as video_duration
-            /// above, so all three are logged under one property name and cannot be told apart in
-            /// analytics.
-            /// </summary>
-            public const string unemployment_ins_validating_emirates_id = "video_duration";
-            public const string unemployment_ins_emirates_id_success = "video_duration";
+            public const string unemployment_ins_validating_emirates_id = "unemployment_ins_validating_emirates_id";
+            public const string unemployment_ins_emirates_id_success = "unemployment_ins_emirates_id_success";
             public const string policy_type = "policy_type";
             public const string policy_status = "policy_status";
             public const string toggle_status = "toggle_status";
