@@ -49,9 +49,9 @@ namespace BelteZo.Droid.Base
         #region Properties
 
         protected abstract int LayoutId { get; }
-        protected virtual int StatusBarColorResourceId { get; } = 2131099806;
-        protected virtual int NavigationColorResourceId { get; } = 2131099806;
-        protected virtual int BackgroundColorResourceId { get; } = 2131099806;
+        protected virtual int StatusBarColorResourceId { get; } = Resource.Color.color_7f06009e;
+        protected virtual int NavigationColorResourceId { get; } = Resource.Color.color_7f06009e;
+        protected virtual int BackgroundColorResourceId { get; } = Resource.Color.color_7f06009e;
         protected ButtonWithSpinner ContinueButton { get; set; }
 
         // NOTE: you can override this property
@@ -282,7 +282,7 @@ namespace BelteZo.Droid.Base
 
             if (Window != null)
             {
-                Window.DecorView.SetBackgroundColor(ResourceHelpers.GetColor(this, 2131100345));
+                Window.DecorView.SetBackgroundColor(ResourceHelpers.GetColor(this, Resource.Color.color_7f0602b9));
                 Window.EnterTransition = null;
                 Window.ExitTransition = null;
                 Window.SharedElementsUseOverlay = false;
@@ -480,7 +480,7 @@ namespace BelteZo.Droid.Base
             if (SdkVersionHelpers.RunningAboveApi28()) {
                 #pragma warning disable CA1422
                 var taskDescription = new ActivityManager.TaskDescription(
-                    null, 2131689472, Color.White);
+                    null, Resource.Mipmap.mipmap_7f0f0000, Color.White);
 
                 SetTaskDescription(taskDescription);
                 #pragma warning restore CA1422

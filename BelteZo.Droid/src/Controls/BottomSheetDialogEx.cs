@@ -138,7 +138,7 @@ namespace BelteZo.Droid.Controls
 			var padding = DisplayHelpers.ConvertDpToPixels(context, 16);
 			textView.SetPadding(padding, padding, padding, padding);
 
-			var textColorId = option.IsActionCancel ? AppResources.TextMango : 2131099812;
+			var textColorId = option.IsActionCancel ? AppResources.TextMango : Resource.Color.color_7f0600a4;
 
 			var text = SpannableHelpers.GetFormattedText(context, Resource.Font.montserrat_medium, option.ActionTitle, textColorId, 16, false);
 			UIHelpers.SetTextFormatted(textView, text);

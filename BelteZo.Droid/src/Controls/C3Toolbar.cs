@@ -16,7 +16,7 @@ namespace BelteZo.Droid.Controls
     /// </summary>
     public class C3Toolbar : Toolbar
     {
-        private const int DefaultToolbarStyle = 2131952627;
+        private const int DefaultToolbarStyle = Resource.Style.style_7f1303f3;
 
         private Action _goBackDelegate;
         private Context _context;

@@ -74,7 +74,7 @@ namespace BelteZo.Droid.Controls
             _context = context;
 
             _loyaltyCountActiveTextColor = ResourceHelpers.GetColor(_context, Resource.Color.loyalty_count_text_active);
-            _loyaltyCountInactiveTextColor = ResourceHelpers.GetColor(_context, 2131099808);
+            _loyaltyCountInactiveTextColor = ResourceHelpers.GetColor(_context, Resource.Color.color_7f0600a0);
 
             Inflate(context, Resource.Layout.LoyaltyView, this);
         }
@@ -402,7 +402,7 @@ namespace BelteZo.Droid.Controls
                 var firstLineFormattedText4 = _context.GetFormattedText(
                     Resource.Font.Inter_Medium,
                     $" {Strings.Loyalty_Free}",
-                    2131100362,
+                    Resource.Color.color_7f0602ca,
                     textSize: 16);
 
                 var firstLineFormattedText = SpannableHelpers.Concat(new ICharSequence[]

@@ -215,7 +215,7 @@ namespace BelteZo.Droid.ViewServices
             var ctx = Application.CurrentActivity;
             // Unlike the other methods there is no null check here, so a missing activity reaches
             // the dialog constructor.
-            var menu = new BottomSheetDialogEx(ctx, 2131951893);
+            var menu = new BottomSheetDialogEx(ctx, Resource.Style.style_7f130115);
             if (menu.Setup(ctx, options, @delegate, true))
             {
                 menu.Show();
@@ -250,7 +250,7 @@ namespace BelteZo.Droid.ViewServices
                 return;
             }
 
-            Java.Lang.ICharSequence titleText = SpannableHelpers.GetFormattedText(context, Resource.Font.montserrat_bold, title, 2131099687, 20);
+            Java.Lang.ICharSequence titleText = SpannableHelpers.GetFormattedText(context, Resource.Font.montserrat_bold, title, Resource.Color.color_7f060027, 20);
             dialog.SetTitle(titleText);
         }
 
@@ -261,7 +261,7 @@ namespace BelteZo.Droid.ViewServices
                 return;
             }
 
-            Java.Lang.ICharSequence messageText = SpannableHelpers.GetFormattedText(context, Resource.Font.montserrat_regular, message, 2131099812, 16);
+            Java.Lang.ICharSequence messageText = SpannableHelpers.GetFormattedText(context, Resource.Font.montserrat_regular, message, Resource.Color.color_7f0600a4, 16);
             dialog.SetMessage(messageText);
         }
 
@@ -280,7 +280,7 @@ namespace BelteZo.Droid.ViewServices
 
             // The colour resource changes with isDestructive; the font and the 16 size are the
             // same as the other buttons.
-            int titleColor = isDestructive ? 2131100362 : 2131099685;
+            int titleColor = isDestructive ? Resource.Color.color_7f0602ca : Resource.Color.color_7f060025;
 
             button.TextFormatted = SpannableHelpers.GetFormattedText(
                 context,
@@ -309,7 +309,7 @@ namespace BelteZo.Droid.ViewServices
                 context,
                 Resource.Font.montserrat_bold,
                 buttonText,
-                2131099810,
+                Resource.Color.color_7f0600a2,
                 16);
             button.SetAllCaps(false);
         }
@@ -331,7 +331,7 @@ namespace BelteZo.Droid.ViewServices
                 context,
                 Resource.Font.montserrat_bold,
                 buttonText,
-                2131099685,
+                Resource.Color.color_7f060025,
                 16);
             button.SetAllCaps(false);
         }

@@ -89,17 +89,13 @@ namespace BelteZo.Droid.ViewServices
                 return;
             }
 
-            // The text is percent-escaped before it is shared, so the recipient sees escaped text;
-            // for example, a space arrives as %20.
-            var encodedValue = System.Uri.EscapeDataString(sharePin);
-
             var isWhatsAppInstalled = IsPackageInstalled("com.whatsapp");
 
             if (isWhatsAppInstalled)
             {
                 Intent whatsAppIntent = new Intent();
                 whatsAppIntent.SetAction(Intent.ActionSend);
-                whatsAppIntent.PutExtra(Intent.ExtraText, encodedValue);
+                whatsAppIntent.PutExtra(Intent.ExtraText, sharePin);
                 whatsAppIntent.SetType("text/plain");
 
                 whatsAppIntent.SetPackage("com.whatsapp");

@@ -217,8 +217,6 @@ namespace BelteZo.Core.Modules.BNPL
                 // Cleared only after the update succeeds, so a failed save keeps the order
                 // available for a retry.
                 NavigationServiceParameters.Market.MarketOrderNoDeliveryAddress = null;
-
-                await NavigateToAsync("BNPLOrderSuccessful", NavigationLink.Simple);
             }
             catch
             {
@@ -232,6 +230,10 @@ namespace BelteZo.Core.Modules.BNPL
 
                 DecrementBusyCounter();
             }
+
+            // Opened only after the saved order and the new-order flag are stored, as the
+            // confirmation screen reads them.
+            await NavigateToAsync("BNPLOrderSuccessful", NavigationLink.Simple);
         }
 
         private Task ExecuteSelectCityCommandAsync(BNPLCity city)

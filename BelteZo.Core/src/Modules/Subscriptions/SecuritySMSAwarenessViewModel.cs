@@ -191,18 +191,19 @@ namespace BelteZo.Core.Modules.Subscriptions
         }
 
         /// <summary>
-        /// Runs under the task manager's cancellation token. An early return or an error still
-        /// passes through the finally block, so the busy counter is decremented on every exit path.
+        /// Runs under the task manager's cancellation token. A call while busy returns before the
+        /// try; after that, an early return or an error still passes through the finally block, so
+        /// the busy counter is decremented once for its increment.
         /// </summary>
         private async Task ExecuteSubscribeCommandAsync(CancellationToken cancellationToken)
         {
+            if (IsBusy)
+            {
+                return;
+            }
+
             try
             {
-                if (IsBusy)
-                {
-                    return;
-                }
-
                 EventTracker.Log("security_sms_awareness_subscribe");
                 IncrementBusyCounter();
 

@@ -100,9 +100,9 @@ namespace BelteZo.Core.Modules.Subscriptions
         }
         private async Task ExecuteSubscribeCommandAsync(CancellationToken cancellationToken)
         {
+            if (IsBusy) return;
             try
             {
-                if (IsBusy) return;
                 IncrementBusyCounter();
                 var userSubscriptions = await _subscriptionsService.GetUserSubscriptionsAsync(cancellationToken);
                 // If the user has no subscriptions, nothing happens: there is no navigation and no

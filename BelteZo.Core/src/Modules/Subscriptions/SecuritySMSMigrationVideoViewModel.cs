@@ -142,7 +142,6 @@ namespace BelteZo.Core.Modules.Subscriptions
 
             //Handling video load issue
             CanContinue = true;
-            StartTimer();
 
             var configKey = FirebaseRemoteConfiguration.GetKey("sms_migration_video_timer_duration");
             var sms_migration_video_timer_duration = await _remoteConfigurationService?.GetStringAsync(configKey);
@@ -159,6 +158,10 @@ namespace BelteZo.Core.Modules.Subscriptions
             {
                 _waitPeriodForVideoToLoad = _defaultPeriodForVideoToLoad;
             }
+
+            // Started once the wait period is known, so the first tick does not compare against
+            // an unset period of 0.
+            StartTimer();
         }
 
         private Task IncrementLoopCountCommandAsync()
@@ -227,12 +230,12 @@ namespace BelteZo.Core.Modules.Subscriptions
 
         private async Task ExecuteSubscribeCommandAsync(CancellationToken cancellationToken)
         {
+            // Guards against a second tap starting a parallel subscribe while one is in flight.
+            // It returns before the try, so the finally does not release a count it never took.
+            if (IsBusy)
+                return;
             try
             {
-                // Guards against a second tap starting a parallel subscribe while one is in
-                // flight.
-                if (IsBusy)
-                    return;
                 IncrementBusyCounter();
 
                 var subscriptions = await _subscriptionsService.GetUserSubscriptionsAsync(cancellationToken);

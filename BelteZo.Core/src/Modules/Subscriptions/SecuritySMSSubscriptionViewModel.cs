@@ -178,16 +178,17 @@ namespace BelteZo.Core.Modules.Subscriptions
 
           private async Task ExecuteSubscribeCommandAsync(bool subscribe, CancellationToken cancellationToken)
           {
+               // A second tap while a subscribe is already running is ignored, before the try, so
+               // the finally does not undo a flag this call never set. The busy counter is raised
+               // only on the subscribe path, so this guard does not cover overlapping unsubscribe
+               // taps.
+               if (IsBusy)
+               {
+                    return;
+               }
+
                try
                {
-                    // A second tap while a subscribe is already running is ignored. The busy
-                    // counter is raised only on the subscribe path, so this guard does not cover
-                    // overlapping unsubscribe taps.
-                    if (IsBusy)
-                    {
-                         return;
-                    }
-
                     // The subscribe path shows the busy indicator, while the unsubscribe path
                     // flips IsUnsubscribing. The finally block undoes whichever flag was set here,
                     // even on the early returns below.

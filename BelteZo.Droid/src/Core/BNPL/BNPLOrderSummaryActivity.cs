@@ -184,8 +184,8 @@ namespace BelteZo.Droid.Core.BNPL
                 // Amount and "per month" suffix are built as two spans with sizes 16 and 10, then
                 // joined, so the amount reads larger. The "AED" prefix here is fixed, while the
                 // button below uses the amount's own currency.
-                var phonePriceSpannable = SpannableHelpers.GetFormattedText(this, Resource.Font.montserrat_bold, $"AED {installmentPerMonthAmount.Amount}", 2131099687, 16, false);
-                var phoneFeeFrequencySpannable = SpannableHelpers.GetFormattedText(this, Resource.Font.montserrat_bold, $" {LocalizationHelpers.GetString("ServiceFees_Fee_Iteration_PerMonth").ToLower()}", 2131099687, 10, false);
+                var phonePriceSpannable = SpannableHelpers.GetFormattedText(this, Resource.Font.montserrat_bold, $"AED {installmentPerMonthAmount.Amount}", Resource.Color.color_7f060027, 16, false);
+                var phoneFeeFrequencySpannable = SpannableHelpers.GetFormattedText(this, Resource.Font.montserrat_bold, $" {LocalizationHelpers.GetString("ServiceFees_Fee_Iteration_PerMonth").ToLower()}", Resource.Color.color_7f060027, 10, false);
 
                 _phonePriceTextView.TextFormatted = SpannableHelpers.Concat(phonePriceSpannable, phoneFeeFrequencySpannable);
 

@@ -20,7 +20,7 @@ namespace BelteZo.Droid.Core.BillPayments
     {
         #region Public Properties
 
-        protected override int StatusBarColorResourceId => 2131099806;
+        protected override int StatusBarColorResourceId => Resource.Color.color_7f06009e;
         protected override int LayoutId => Resource.Layout.Core_BillPayments_BillStatusDetails;
         protected override string MainMenuItem => "/billpayments";
 
@@ -148,7 +148,7 @@ namespace BelteZo.Droid.Core.BillPayments
         private void SetupStatusViews()
         {
             _transferStatusTextView?.SetBackgroundResource(Resource.Drawable.moneytransfer_status_yellow_background);
-            _transferStatusTextView?.SetTextColor(ResourceHelpers.GetColor(this, 2131100342));
+            _transferStatusTextView?.SetTextColor(ResourceHelpers.GetColor(this, Resource.Color.color_7f0602b6));
 
             UIHelpers.SetVisible(_failureReasonLinearLayout, false);
 
@@ -161,7 +161,7 @@ namespace BelteZo.Droid.Core.BillPayments
             if (ViewModel.Status.EqualsCI("SUCCESSFUL"))
             {
                 _transferStatusTextView?.SetBackgroundResource(Resource.Drawable.recharge_history_status_green_background);
-                _transferStatusTextView?.SetTextColor(ResourceHelpers.GetColor(this, 2131100345));
+                _transferStatusTextView?.SetTextColor(ResourceHelpers.GetColor(this, Resource.Color.color_7f0602b9));
             }
 
             // Only FAILED shows the failure reason block. Its text comes from the Reason property
@@ -169,7 +169,7 @@ namespace BelteZo.Droid.Core.BillPayments
             if (ViewModel.Status.EqualsCI("FAILED"))
             {
                 _transferStatusTextView?.SetBackgroundResource(Resource.Drawable.recharge_history_status_red_background);
-                _transferStatusTextView?.SetTextColor(ResourceHelpers.GetColor(this, 2131100345));
+                _transferStatusTextView?.SetTextColor(ResourceHelpers.GetColor(this, Resource.Color.color_7f0602b9));
 
                 UIHelpers.SetVisible(_failureReasonLinearLayout, true);
             }

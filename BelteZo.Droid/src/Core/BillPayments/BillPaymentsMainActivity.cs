@@ -27,7 +27,7 @@ namespace BelteZo.Droid.Core.BillPayments
 
         protected override int LayoutId => Resource.Layout.Core_BillPayments_Main;
 
-        protected override int StatusBarColorResourceId => 2131099806;
+        protected override int StatusBarColorResourceId => Resource.Color.color_7f06009e;
 
         protected override string MainMenuItem => "/billpayments";
 
@@ -167,10 +167,10 @@ namespace BelteZo.Droid.Core.BillPayments
                                       new FragmentBase[] { new BillPaymentsAllBillsFragment(), new BillPaymentsHistoryFragment() },
                                       null,
                                       Resource.Font.montserrat_bold,
-                                      2131099685,
+                                      Resource.Color.color_7f060025,
                                       Resource.Drawable.edittext_background,
                                       Resource.Font.montserrat_light,
-                                      2131099811,
+                                      Resource.Color.color_7f0600a3,
                                       Resource.Drawable.transparent,
                                       Resource.Layout.Core_ViewPagerTab,
                                       false);
@@ -178,10 +178,10 @@ namespace BelteZo.Droid.Core.BillPayments
             _tabLayout?.Setup(LocalizationHelpers.GetString("AllBills"),
                               LocalizationHelpers.GetString("BillStatus"),
                               Resource.Font.montserrat_bold,
-                              2131099685,
+                              Resource.Color.color_7f060025,
                               Resource.Drawable.edittext_background,
                               Resource.Font.montserrat_light,
-                              2131099811,
+                              Resource.Color.color_7f0600a3,
                               Resource.Drawable.transparent);
         }
 

@@ -73,7 +73,7 @@ namespace BelteZo.Droid.Core.BillPayments
         {
             base.SetupControls();
 
-            ChangeLanguageButton.SetStyleProperty(ButtonStyleProperty.PlainSecondary, 2131099690);
+            ChangeLanguageButton.SetStyleProperty(ButtonStyleProperty.PlainSecondary, Resource.Color.color_7f06002a);
             ChangeLanguageButton?.SetText(LocalizationHelpers.GetString("ML_ChangeLanguage"));
 
             UIHelpers.SetText(ContinueButton, LocalizationHelpers.GetString("Done"));

@@ -49,7 +49,7 @@ namespace BelteZo.Droid.Core.CardRenewal
             _statusImageView.LoadGIF(this, Resource.Drawable.structure_loading_spinner, 1);
 
             // The title is drawn with an inline icon at size 24; the countdown line uses size 16.
-            var titleWithIcon = SpannableHelpers.GetFormattedText(this, Resource.Font.montserrat_bold, LocalizationHelpers.GetString("CardRenewal_ActivateNewCard_Waiting"), 2131099687, 24, false);
+            var titleWithIcon = SpannableHelpers.GetFormattedText(this, Resource.Font.montserrat_bold, LocalizationHelpers.GetString("CardRenewal_ActivateNewCard_Waiting"), Resource.Color.color_7f060027, 24, false);
             _titleTextView.SetTextFormatted(titleWithIcon);
         }
 
@@ -71,7 +71,7 @@ namespace BelteZo.Droid.Core.CardRenewal
             // must contain {0}.
             var stringToReturn = string.Format(LocalizationHelpers.GetString("CardRenewal_ActivateNewCard_Waiting_Timer"), ViewModel?.DefaultTimerDuration);
 
-            var titleWithIcon = SpannableHelpers.GetFormattedText(this, Resource.Font.montserrat_medium, stringToReturn, 2131099687, 16, false);
+            var titleWithIcon = SpannableHelpers.GetFormattedText(this, Resource.Font.montserrat_medium, stringToReturn, Resource.Color.color_7f060027, 16, false);
             _subTitleTextView.SetTextFormatted(titleWithIcon);
         }
     }

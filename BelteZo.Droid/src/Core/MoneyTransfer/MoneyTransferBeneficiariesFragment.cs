@@ -235,7 +235,7 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             // changes.
             _freeTransferBannerLayout.SetVisible(false, false);
 
-            _seeWinnerImageView?.SetColorFilter(ResourceHelpers.GetColor(Context, 2131099813), PorterDuff.Mode.SrcIn);
+            _seeWinnerImageView?.SetColorFilter(ResourceHelpers.GetColor(Context, Resource.Color.color_7f0600a5), PorterDuff.Mode.SrcIn);
             _goldIncentiveTicketTitleTextView.SetText(LocalizationHelpers.GetString("Your_Ticket_Number"));
             _seeWinnerTextView.SetText(LocalizationHelpers.GetString("See_Winner"));
             _goldIncentiveImageView?.LoadGIF(Context, Resource.Drawable.gold_incentive_ticket_background);

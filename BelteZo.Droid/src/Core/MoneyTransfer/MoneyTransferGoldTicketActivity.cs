@@ -105,11 +105,11 @@ namespace BelteZo.Droid.Core.MoneyTransfer
             var goldWinnerRaffleDate = SpannableHelpers.GetFormattedText(this, Resource.Attribute.defaultRegularFontAttribute, ViewModel.WinGoldFakeDoor.RaffleDate, Resource.Color.defaultTextFontColor, 16);
             _checkGoldDateTextView.SetTextFormatted(goldWinnerRaffleDate);
 
-            var goldWinner = SpannableHelpers.GetFormattedText(this, Resource.Attribute.defaultRegularFontAttribute, ViewModel.WinGoldFakeDoor.LastWinnerName, 2131100381, 24);
+            var goldWinner = SpannableHelpers.GetFormattedText(this, Resource.Attribute.defaultRegularFontAttribute, ViewModel.WinGoldFakeDoor.LastWinnerName, Resource.Color.color_7f0602dd, 24);
             _winnerTitleTextView.SetTextFormatted(goldWinner);
 
             // "GoldCoinTicketPrefix" also needs a {0} placeholder for the winner's ticket number.
-            var goldWinnerTicketNo = SpannableHelpers.GetFormattedText(this, Resource.Attribute.defaultTextFontFamilyAttribute, string.Format(LocalizationHelpers.GetString("GoldCoinTicketPrefix"), ViewModel.WinGoldFakeDoor.LastWinnerTicketNumber), 2131100381, 24);
+            var goldWinnerTicketNo = SpannableHelpers.GetFormattedText(this, Resource.Attribute.defaultTextFontFamilyAttribute, string.Format(LocalizationHelpers.GetString("GoldCoinTicketPrefix"), ViewModel.WinGoldFakeDoor.LastWinnerTicketNumber), Resource.Color.color_7f0602dd, 24);
             _winnerTicketNoTextView.SetTextFormatted(goldWinnerTicketNo);
 
             var buttonText = SpannableHelpers.GetFormattedText(this, Resource.Attribute.defaultRegularFontAttribute, LocalizationHelpers.GetString("Next"), Resource.Color.white, 16);

@@ -268,8 +268,11 @@ namespace BelteZo.Droid.Core.MoneyTransfer
 
             HightlightViews(loyaltyDetails.LoyaltyCount);
             // This writes the same two text views as SetProgressFreeTransferText above, so its
-            // text replaces the congratulations text.
-            SetFirstFreeTransferText();
+            // text replaces the congratulations text until the free transfer is earned.
+            if (transfersLeft > 0)
+            {
+                SetFirstFreeTransferText();
+            }
         }
 
         /// <summary>
